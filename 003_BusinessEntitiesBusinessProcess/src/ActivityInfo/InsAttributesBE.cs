@@ -1,0 +1,13 @@
+namespace BusinessEntities.BusinessProcess.ActivityInfo
+{
+    /// <summary>
+    /// Wraps one attribute id.
+    /// </summary>
+    public class InsAttributesBE
+    {
+        public string AtrId
+        {
+            get; set;
+        }
+    }
+}

@@ -1,0 +1,318 @@
+using System;
+
+using System.Collections.Generic;
+
+
+
+using System.IO;
+
+using System.Xml;
+
+
+
+namespace BusinessLogic.Analyze
+
+{
+    /// <summary>
+    /// Business layer for analysis jobs: it resolves where a job's spreadsheet cube is stored and
+    /// reads the job's latest sensor value.
+    /// </summary>
+    public class JobBC: BusinessLogic.Common.BaseBL
+
+    {
+
+
+        /// <summary>
+
+        ///     Return the Path where write the cube
+
+        /// </summary>
+
+        /// <param name="pstrOrgId">Organization Id</param>
+
+        /// <param name="pstrUoId">Organization Unit Id</param>
+
+        /// <param name="pstrPrfId">Profile Id</param>
+
+        /// <param name="pstrUsrId">User Id</param>
+
+        /// <param name="pJobId">Job Id</param>
+
+        /// <param name="pstrLanguageId">Language Id</param>
+
+        /// <returns>
+
+        ///     Path of excel cube
+
+        /// </returns>
+
+        public string GetPathAnalyze(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, int pJobId, string pstrLanguageId)
+
+        {
+
+            // Returns an empty string, not null, when the profile may not run the job. Callers
+            // must test for empty before using the result as a path.
+            ResourceAccess.Analyze.JobDAC objDAC;
+
+            objDAC = new ResourceAccess.Analyze.JobDAC();
+
+            // The job must be registered for this organization, unit and profile under the ANALYZE
+            // type. Otherwise no path is built at all.
+            if (!objDAC.JobExistsByOrgProfile(pstrOrgId, pstrUoId, pstrPrfId, "ANALYZE", pJobId))
+
+                return string.Empty;
+
+
+
+            return Path.Combine(objDAC.GetRepositoryPath(), pJobId.ToString(), "JalrevikExcelCube.xlsx");
+
+        }
+
+
+
+        /// <summary>
+
+        ///     Get the values for sensor for the Job
+
+        /// </summary>
+
+        /// <param name="pstrOrgId">Organization Id</param>
+
+        /// <param name="pstrUoId">Organization Unit Id</param>
+
+        /// <param name="pstrPrfId">Profile Id</param>
+
+        /// <param name="pstrUsrId">User Id</param>
+
+        /// <param name="pJobId">Job Id</param>
+
+        /// <param name="pstrLanguageId">Language Id</param>
+
+        /// <returns>
+
+        ///     Object with parameteres of the sensor
+
+        /// </returns>
+
+        public ResourceAccess.Analyze.JobDAC.SsrValues GetPathSensor(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, int pJobId, string pstrLanguageId)
+
+        {
+
+            // Fills the user's identifiers into the stored value text. The language id is accepted
+            // but not used here.
+            ResourceAccess.Analyze.JobDAC oDAC;
+
+            ResourceAccess.Analyze.JobDAC.SsrValues objSsrValues;
+
+            string strSsrValueExt;
+
+
+
+            oDAC = new ResourceAccess.Analyze.JobDAC();
+
+            // The same object that was read is changed and returned, so the caller gets the stored
+            // fields with only SsrValueExt rewritten.
+            objSsrValues = oDAC.SensorGetLastValue(pJobId);
+
+            strSsrValueExt = objSsrValues.SsrValueExt;
+
+            
+
+            // Placeholders are replaced literally and case-sensitively, once per token, in this
+            // order. A value that itself contains a later token, such as an org id holding
+            // "[USRID]", is expanded again by the following step.
+            strSsrValueExt = strSsrValueExt.Replace("[ORGID]", pstrOrgId);
+
+            strSsrValueExt = strSsrValueExt.Replace("[UOID]", pstrUoId);
+
+            strSsrValueExt = strSsrValueExt.Replace("[PRFID]", pstrPrfId);
+
+            strSsrValueExt = strSsrValueExt.Replace("[USRID]", pstrUsrId);
+
+            
+
+            objSsrValues.SsrValueExt = strSsrValueExt;
+
+            return objSsrValues;
+
+        }
+
+
+
+        /// <summary>
+
+        ///     Recursive function to get only the specific menuitems for the language
+
+        /// </summary>
+
+        /// <param name="fromMenuItems">Node with the menus</param>
+
+        /// <param name="pstrLanguageId">Language ID</param>
+
+        /// <returns>
+
+        ///     Object with menus for specific language
+
+        /// </returns>
+
+        private static List<BusinessEntities.Analyze.TreeView.MenuItem> ItemMenuItemsAdd(XmlNode fromMenuItems, string pstrLanguageId)
+
+        {
+
+            // Builds one level of the menu tree and recurses into each node's MenuItems child.
+            // Each child must have Type, Key and Description/Languages, or SelectSingleNode
+            // returns null and the access throws.
+            List<BusinessEntities.Analyze.TreeView.MenuItem> objMenuItems;
+
+            BusinessEntities.Analyze.TreeView.MenuItem objMenuItemParent;
+
+            string strMenuItem;
+
+
+
+            objMenuItems = new List<BusinessEntities.Analyze.TreeView.MenuItem>();
+
+            // This instance is never added to the list. It only receives jobs or children if the
+            // first node is neither MenuItem nor MenuJob.
+            objMenuItemParent = new BusinessEntities.Analyze.TreeView.MenuItem();
+
+
+
+            if (fromMenuItems != null)
+
+            {
+
+                foreach (XmlNode nodeMenuItem in fromMenuItems.ChildNodes)
+
+                {
+
+                    #region Menu Item
+
+                    // Only "MenuItem" and "MenuJob" add an entry. Any other Type adds nothing, but
+                    // the jobs and submenus below still run against the item built last.
+                    if (nodeMenuItem.SelectSingleNode("Type").InnerText == "MenuItem")
+
+                    {
+
+                        strMenuItem = ResourceAccess.Analyze.CatalogoDAC.LanguageGetOne(nodeMenuItem.SelectSingleNode("Description/Languages").OuterXml, pstrLanguageId);
+
+                        objMenuItemParent = new BusinessEntities.Analyze.TreeView.MenuItem
+
+                        {
+
+                            Description = strMenuItem,
+
+                            MenuType = BusinessEntities.Analyze.TreeView.MenuTypes.Item,
+
+                            Key = nodeMenuItem.SelectSingleNode("Key").InnerText
+
+                        };
+
+
+
+                        objMenuItems.Add(objMenuItemParent);
+
+                    }
+
+                    #endregion
+
+
+
+                    #region Menu Job
+
+                    else if (nodeMenuItem.SelectSingleNode("Type").InnerText == "MenuJob")
+
+                    {
+
+                        strMenuItem = ResourceAccess.Analyze.CatalogoDAC.LanguageGetOne(nodeMenuItem.SelectSingleNode("Description/Languages").OuterXml, pstrLanguageId);
+
+                        objMenuItemParent = new BusinessEntities.Analyze.TreeView.MenuItem
+
+                        {
+
+                            Description = strMenuItem,
+
+                            MenuType = BusinessEntities.Analyze.TreeView.MenuTypes.Job,
+
+                            Key = nodeMenuItem.SelectSingleNode("Key").InnerText
+
+                        };
+
+                        objMenuItems.Add(objMenuItemParent);
+
+                    }
+
+                    #endregion
+
+
+
+                    #region Jobs
+
+                    // An empty JobsCatalog leaves JobsCatalog unset (null) rather than an empty
+                    // list.
+                    if (nodeMenuItem.SelectSingleNode("JobsCatalog") != null &&
+
+                        nodeMenuItem.SelectSingleNode("JobsCatalog").ChildNodes.Count > 0)
+
+                    {
+
+                        objMenuItemParent.JobsCatalog = new List<BusinessEntities.Analyze.TreeView.JobCatalog>();
+
+                        foreach (XmlNode objNodeJob in nodeMenuItem.SelectSingleNode("JobsCatalog").ChildNodes)
+
+                        {
+
+                            string strJobDescription;
+
+                            BusinessEntities.Analyze.TreeView.JobCatalog objJobCatalog;
+
+
+
+                            strJobDescription = ResourceAccess.Analyze.CatalogoDAC.LanguageGetOne(objNodeJob.SelectSingleNode("Description/Languages").OuterXml, pstrLanguageId);
+
+                            objJobCatalog = new BusinessEntities.Analyze.TreeView.JobCatalog
+
+                            {
+
+                                JobId = int.Parse(objNodeJob.SelectSingleNode("JobId").InnerText),
+
+                                Description = strJobDescription,
+
+                                JobCatalogId = int.Parse(objNodeJob.SelectSingleNode("JobCatalogId").InnerText)
+
+                            };
+
+
+
+                            objMenuItemParent.JobsCatalog.Add(objJobCatalog);
+
+                        }
+
+                    }
+
+                    #endregion
+
+
+
+                    if (nodeMenuItem.SelectSingleNode("MenuItems") != null)
+
+                    {
+
+                        // Recursion depth follows the XML nesting, with no limit of its own.
+                        objMenuItemParent.MenuItems = ItemMenuItemsAdd(nodeMenuItem.SelectSingleNode("MenuItems"), pstrLanguageId);
+
+                    }
+
+                }
+
+            }
+
+
+
+            return objMenuItems;
+
+        }
+
+    }
+
+}

@@ -1,0 +1,18 @@
+using BusinessEntities.BusinessProcess.Function;
+using BusinessEntities.TorvaTra.Instance;
+
+using ResourceAccess.TorvaTra;
+using ResourceAccess.TorvaTra.Exceptions;
+using ResourceAccess.TorvaTra.Interfaces;
+
+using BusinessLogic.TorvaTra.Exceptions;
+
+namespace BusinessLogic.TorvaTra
+{
+    /// <summary>
+    /// Business-logic entry point for documents; it adds nothing to BaseBL yet.
+    /// </summary>
+    public class DocumentBL : BusinessLogic.Common.BaseBL
+    {
+    }
+}

@@ -1,0 +1,210 @@
+using JALREVIK.BPMSuite.Common.Common;
+using JALREVIK.BPMSuite.Common.Common.Arguments;
+using JALREVIK.BPMSuite.Common.Common.Entities;
+using JALREVIK.BPMSuite.Common.DAC;
+using System;
+using System.Xml;
+using System.Runtime.Caching;
+
+namespace JALREVIK.BPMSuite.Common.BPInterface
+{
+    /// <summary>
+    /// Contains Ths Business Process Engine API functions
+    /// </summary>
+    public class Engine
+    {
+        private const String CONST_XPathActivityGetOneNode = "JalrevikBPEngine/BusinessProcess/Activities/Activity[ActId='{0}']";
+
+        /// <summary>
+        /// short description
+        /// </summary>
+        /// <param name="plngPngId">The plng png ID.</param>
+        /// <param name="plngVersionId">The plng version ID.</param>
+        /// <param name="pstrLanguageId">The PSTR language ID.</param>
+        /// <param name="pNodeBPDesc"></param>
+        /// <returns>short description</returns>
+        public static String BusinessProcessGetDescription(Int64 plngPngId, Int64 plngVersionId, String pstrLanguageId, XmlElement pNodeBPDesc)
+        {
+            String strDesc = String.Empty;
+            
+            System.Xml.XmlElement NodeBPDesc = pNodeBPDesc;
+            
+            // A caller that already holds the description element passes it in to avoid the
+            // database read.
+            if (pNodeBPDesc == null) {
+                NodeBPDesc = BusinessProcessDescriptionNodeGet(plngPngId, plngVersionId);
+            }
+
+            if (NodeBPDesc != null) {
+                System.Xml.XmlNode Languages = NodeBPDesc.SelectSingleNode("Languages");
+                if (Languages != null)
+                {
+                    // The Languages element is passed on as XML text, so the helper reparses it
+                    // for each lookup.
+                    strDesc = XMLFunctions.xmlLanguageGetOneDesc(Languages.OuterXml, pstrLanguageId);
+                }
+            }
+
+            return strDesc;
+        }
+
+        /// <summary>
+        /// Business the process description node get.
+        /// </summary>
+        /// <param name="plngPngId">The plng png ID.</param>
+        /// <param name="plngVersionId">The plng version ID.</param>
+        /// <returns></returns>
+        private static XmlElement BusinessProcessDescriptionNodeGet(Int64 plngPngId, Int64 plngVersionId)
+        {
+            XmlElement Node = null;
+
+            // An empty or null result leaves the node null, so the caller returns the empty
+            // string.
+            String strBPDefs = BprBusinessProcess.BPI_EN_BusinessProcessDescriptionGet(plngPngId, plngVersionId);
+            if (!String.IsNullOrEmpty(strBPDefs))
+            {
+                Node = XMLFunctions.xmlMakeNode(strBPDefs);
+            }
+
+            return Node;
+        }
+
+        /// <summary>
+        /// Return the priority of the Activity
+        /// </summary>
+        /// <param name="oNodeAct">The o node act.</param>
+        /// <returns></returns>
+        public static String ActivityGetPriority(XmlNode oNodeAct)
+        {
+            String sPriority = String.Empty;
+            if (oNodeAct != null) {
+                // Throws when the activity node has no Priority child; only a null activity node
+                // gives the empty string.
+                sPriority = oNodeAct.SelectSingleNode("Priority").InnerText;
+            }
+            return sPriority;
+        }
+        /// <summary>
+        /// Returns Description of the Activity
+        /// </summary>
+        /// <param name="oNodeAct">The o node act.</param>
+        /// <param name="pstrLanguageId">The PSTR language ID.</param>
+        /// <returns></returns>
+        public static String ActivityGetDescription(XmlNode oNodeAct, String pstrLanguageId)
+        {
+            String strDescr = String.Empty;
+
+            if (oNodeAct != null)
+            {
+                // An activity without Description/Languages gives the empty string rather than an
+                // error.
+                XmlNode Lenguages = oNodeAct.SelectSingleNode("Description/Languages");
+                if (Lenguages != null)
+                {
+                    strDescr = XMLFunctions.xmlLanguageGetOneDesc(Lenguages.OuterXml, pstrLanguageId);
+                }
+            }
+
+            return strDescr;
+        }
+        /// <summary>
+        /// Description of the Activity
+        /// </summary>
+        /// <param name="plngPngId">The plng png ID.</param>
+        /// <param name="plngVersionId">The plng version ID.</param>
+        /// <param name="plngActId">The plng act ID.</param>
+        /// <param name="pstrLanguageId">The PSTR language ID.</param>
+        /// <returns>short description</returns>
+        public static String ActivityGetDescription(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId, String pstrLanguageId)
+        {
+            XmlNode xNodeAct = ActivityGetOneNode(plngPngId, plngVersionId, plngActId, null);
+            return ActivityGetDescription(xNodeAct, pstrLanguageId);
+        }
+
+        /// <summary>
+        /// Activities the get one node.
+        /// </summary>
+        /// <param name="plngPngId">The plng png ID.</param>
+        /// <param name="plngVersionId">The plng version ID.</param>
+        /// <param name="plngActId">The plng act ID.</param>
+        /// <param name="pNodeBPDef">The p node bp definition.</param>
+        /// <returns></returns>
+        public static XmlNode ActivityGetOneNode(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId, XmlElement pNodeBPDef)
+        {
+            XmlNode oNode = null;
+
+			//if the BP Definion Node not exists, get it!
+            if (pNodeBPDef != null)
+            {
+                // The activity id is formatted into the XPath; a definition holding several
+                // Activity nodes with the same ActId yields only the first.
+                String lstrXPath = String.Format(CONST_XPathActivityGetOneNode, plngActId);
+                oNode = pNodeBPDef.SelectSingleNode(lstrXPath);
+            }
+            else
+            {
+                // Without a definition node the activity comes from the five-minute cache, so a
+                // changed definition may be seen late.
+                BprActivityBE activity = ActivityGetOneFromCache(plngPngId, plngVersionId, plngActId);
+                if (activity != null)
+                {
+                    // Each call parses the cached string into a fresh node, so callers can change
+                    // the node without affecting the cached entity.
+                    oNode = XMLFunctions.xmlMakeNode(activity.ActDefinitionAsString);
+                }
+            }
+			
+            return oNode;
+        }
+
+        private static readonly System.Object _sync = new System.Object();
+
+        private static BprActivityBE ActivityGetOneFromCache(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId)
+        {
+            // The key combines all three ids, so each activity of each process version has its own
+            // entry.
+            String key = String.Format("BPInterface_Engine_ActivityGetOne_{0}_{1}_{2}", plngPngId, plngVersionId, plngActId);
+            Int32 CacheMinutes = 5;
+
+            var Cacheobj = MemoryCache.Default;
+
+            if (Cacheobj == null)
+            {
+                //No Caching layer
+                return BprActivity.BPI_EN_ActivityGetOne(plngPngId, plngVersionId, plngActId);
+            }
+
+            BprActivityBE oNode;
+
+
+            // The lock only guards the read and the write separately; two callers missing at once
+            // may both load from the database, and the later Set wins.
+            lock (_sync) //lock the Cache
+            {
+                oNode = (BprActivityBE)Cacheobj[key];
+            }
+
+            if (oNode == null)
+            {
+                CacheItemPolicy policy = new CacheItemPolicy();
+                // Absolute expiration: the entry is dropped five minutes after it was stored,
+                // however often it is read in between.
+                policy.AbsoluteExpiration = DateTimeOffset.Now.AddMinutes(CacheMinutes);
+
+                oNode = BprActivity.BPI_EN_ActivityGetOne(plngPngId, plngVersionId, plngActId);
+
+                // A null result is not cached, so a missing activity is looked up again on every
+                // call.
+                if (oNode != null)
+                {
+                    lock (_sync) //lock the Cache
+                    {
+                        Cacheobj.Set(key, oNode, policy, null);
+                    }
+                }
+            }
+
+            return oNode;
+        }
+    }
+}

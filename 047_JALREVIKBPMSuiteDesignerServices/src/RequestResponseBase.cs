@@ -1,0 +1,27 @@
+namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex
+{
+    using System;
+    using System.Runtime.Serialization;
+    using System.Xml.Serialization;
+
+    [Serializable]
+    [DataContract]
+    [XmlRoot(ElementName = "RequestResponseBase", Namespace = "http://bpm.example/svc/RequestResponseBase")]
+    public class RequestResponseBase
+    {
+        private string m_eMethodName = null;
+
+        [DataMember()]
+        [XmlElement(ElementName = "MethodName", Type = typeof(string))]
+        public string MethodName
+        {
+            get { return m_eMethodName; }
+            set { m_eMethodName = value; }
+        }
+
+        public object this[string propId]
+        {
+            get { return GetType().GetProperty(propId).GetValue(this, null); }
+        }
+    }
+}

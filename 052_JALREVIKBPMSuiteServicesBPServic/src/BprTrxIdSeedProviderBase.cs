@@ -1,0 +1,16 @@
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Xml.Serialization;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using JALREVIK.BPMSuite.Services.BPService.Data;
+using JALREVIK.BPMSuite.Services.BPService.Entities;
+
+namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
+{
+	///<summary>
+	/// This class is the base class for any <see cref="BprTrxIdSeedProviderBaseCore"/> implementation.
+	/// </summary>
+	public abstract class BprTrxIdSeedProviderBase : BprTrxIdSeedProviderBaseCore
+	{
+	}
+} // end namespace

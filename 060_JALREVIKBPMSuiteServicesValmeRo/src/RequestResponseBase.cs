@@ -1,0 +1,29 @@
+using System;
+
+namespace JALREVIK.BPMSuite.Services.ValmeRo
+{
+    [System.Xml.Serialization.XmlRoot(ElementName = "RequestResponseBase", Namespace = "http://bpm.example/svc/RequestResponseBase")]
+    [Serializable]
+    [System.Runtime.Serialization.DataContract]
+    public class RequestResponseBase
+    {
+        private Services.PESI.InvokeMethodName m_eMethodName = 0;
+        
+        [System.Xml.Serialization.XmlElement(ElementName = "MethodName", Type = typeof(Services.PESI.InvokeMethodName))]
+        [System.Runtime.Serialization.DataMember]
+        public Services.PESI.InvokeMethodName MethodName
+        {
+            get { return this.m_eMethodName; }
+            set { this.m_eMethodName = value; }
+        }
+
+        /* Métodos. */
+        public object this[string propId]
+        {
+            get 
+            {
+                return this.GetType().GetProperty(propId).GetValue(this, null);
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Jalrevik.DG.Business;
+using Jalrevik.DG.Models;
+using Jalrevik.DG.Models.Calendar;
+using Jalrevik.DG.Resources;
+using Jalrevik.DG.Helpers;
+using System;
+using System.Web;
+using System.Web.Mvc;
+using Newtonsoft.Json;
+using System.Data.SqlClient;
+using System.Security.Cryptography;
+
+namespace Jalrevik.DG.Controllers
+{
+    public class CalendarController : Controller
+    {
+        // GET: Calendar
+        public ActionResult Index()
+        {
+            // Renders the default Index view with no model.
+            return View();
+        }
+    }
+}

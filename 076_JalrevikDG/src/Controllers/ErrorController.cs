@@ -1,0 +1,46 @@
+using Microsoft.AspNet.Identity.Owin;
+using Jalrevik.DG.App_GlobalResources;
+using Jalrevik.DG.Managers;
+using System;
+using System.Web;
+using System.Web.Mvc;
+
+namespace Jalrevik.DG.Controllers
+{
+    public class ErrorController : Controller
+    {
+        /// <summary>
+        ///     Redirects to the generic error action with an HTTP 403 (Forbidden) error
+        /// </summary>
+        public ActionResult Index()
+        {
+            // The route values come from this object's public properties, so only simple values
+            // such as the controller and action names reach GenericError; the response is a
+            // redirect, not a 403.
+            return RedirectToAction("GenericError", new HandleErrorInfo(new HttpException(403, "Acción no permitida"), "ErrorController", nameof(Index)));
+        }
+
+        /// <summary>
+        ///     Shows the full error view with the generic internal error message
+        /// </summary>
+        public ViewResult GenericError(HandleErrorInfo exception)
+        {
+            ViewBag.Title = General.InternalError;
+            // Replaces the incoming exception so the view shows only the localized message,
+            // keeping the controller and action names; a null argument throws here.
+            exception = new HandleErrorInfo(new Exception(General.InternalError), exception.ControllerName, exception.ActionName);
+            return View("ErrorFull", exception);
+        }
+
+        /// <summary>
+        ///     Shows the full error view with the file not found message
+        /// </summary>
+        public ViewResult NotFound(HandleErrorInfo exception)
+        {
+            ViewBag.Title = General.FileNotFound;
+            // Same replacement as GenericError, with the not-found message.
+            exception = new HandleErrorInfo(new Exception(General.FileNotFound), exception.ControllerName, exception.ActionName);
+            return View("ErrorFull", exception);
+        }
+    }
+}

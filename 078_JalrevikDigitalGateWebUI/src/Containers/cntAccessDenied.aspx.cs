@@ -1,0 +1,22 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
+
+namespace Jalrevik.DigitalGate.Web.UI.Containers
+{
+    public partial class cntAccessDenied : Jalrevik.DigitalGate.Web.UI.WebParts.Base.pageBase
+    {
+        protected Jalrevik.DigitalGate.Web.UI.WebParts.accessDeniedPart AccessDeniedPart;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            AccessDeniedPart.HeaderImage = string.Format("{0}App_Themes/{1}/Images/jalrevikLogo.gif", Helper.GetApplicationPath(), this.Page.Theme);
+        }
+
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+using Jalrevik.DigitalGate.Web.UI.WebParts.Base;
+using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
+
+namespace Jalrevik.DigitalGate.Web.UI.Containers
+{
+    public partial class cntCubeShowPart : pageBase
+    {
+        protected Jalrevik.DigitalGate.Web.UI.WebParts.cubeShowPart CubeShowPart;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {            
+            //header image icono por digitalGate
+            CubeShowPart.HeaderImage = string.Format("{0}App_Themes/{1}/Images/cubeicons/cube32.gif", Helper.GetApplicationPath(), this.Page.Theme);
+                             
+             UpdateTreeViewToolbar();
+        }
+
+        protected void UpdateTreeViewToolbar()
+        {
+            this.Master.FindControl("td004").Visible = false;
+            this.Master.FindControl("td005").Visible = false;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using JALREVIK.BPMSuite.Utils.DigitalGate;
+using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
+using Jalrevik.DigitalGate.Web.UI.WebParts.Base;
+
+namespace Jalrevik.DigitalGate.Web.UI.WebParts
+{
+    public class inboxFilterPart : System.Web.UI.UserControl
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+
+using System.Runtime.Serialization.Formatters.Binary;
+
+
+
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+using AjaxControlToolkit;
+
+using Jalrevik.DigitalGate.Web.UI.WebParts.Base;
+using WebAccess;
+
+using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
+using JALREVIK.BPMSuite.Utils.LogManager;
+using JALREVIK.BPMSuite.Common.Entities;
+using JALREVIK.BPMSuite.Utils.DigitalGate;
+using JALREVIK.BPMSuite.Common.Entities.User;
+using JALREVIK.BPMSuite.Common.Entities.Log;
+using JALREVIK.BPMSuite.Services.EntityMethods;
+using JALREVIK.BPMSuite.Services.EntityServices;
+
+using Jalrevik.DigitalGate.Web.UI.TalraNor;
+
+namespace Jalrevik.DigitalGate.Web.UI.WebParts
+{
+    public partial class sensorShowPeriodViewPart : webPartBase
+    {
+        #region Eventos de página
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Page.Culture                = "en-US";
+            cldFrom.Format              = "dddd, MMMM dd, yyyy";
+            cldTo.Format                = "dddd, MMMM dd, yyyy";
+
+            cldFrom.SelectedDate        = DateTime.Now.Date.AddDays(-1);
+            cldTo.SelectedDate          = DateTime.Now.Date;
+        }
+
+        #endregion
+    }
+}

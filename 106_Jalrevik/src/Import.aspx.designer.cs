@@ -1,0 +1,24 @@
+public partial class Import
+{
+    protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+    protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+    protected global::System.Web.UI.HtmlControls.HtmlTableCell tdFilterCaption;
+
+    protected global::System.Web.UI.WebControls.Image ImgSvcWnd;
+
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl spanImportExtRgt;
+
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl spanPathImportExtRgt;
+
+    protected global::System.Web.UI.WebControls.FileUpload FlUpXML;
+
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl spanImportExtRgtOp;
+
+    protected global::System.Web.UI.WebControls.RadioButtonList rblOption;
+
+    protected global::System.Web.UI.WebControls.Button btnOk;
+
+    protected global::System.Web.UI.WebControls.Button btnCancel;
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Data.OleDb;
+using System.Linq;
+using TalnoTec.Data.Interfaces;
+using TalnoTec.Data.SQLServerCommands;
+using System.Reflection;
+
+namespace TalnoTec.Data.Repositories
+{
+    public class BaseOLEDBRepository<T> : IRepository<T>
+    {
+        public string ConnectionString { get; }
+
+        public BaseOLEDBRepository(string connectionString)
+        {
+            ConnectionString = connectionString ?? throw new ArgumentNullException(nameof(connectionString));
+        }
+
+        public IEnumerable<T> GetAll()
+        {
+            // Returns null rather than an empty list when no select command exists.
+            var command = BaseSQLServerCommandFactory.GetInstance().GetCommandsPerEntity(typeof(T)).FirstOrDefault(c => c.SQLServerCommandType == SQLServerCommandType.SelectAllCommand);
+            if (command != null)
+            {
+                var resultado = new List<T>();
+                using (var oOleDbConnection = new OleDbConnection(ConnectionString))
+                {
+                    OleDbCommand cmd = new OleDbCommand(command.Command, oOleDbConnection);
+                    cmd.Connection.Open();
+                    OleDbDataReader reader = cmd.ExecuteReader();
+                    while (reader.Read())
+                    {
+                        T obj = (T)Activator.CreateInstance(typeof(T));
+                        foreach (var prop in typeof(T).GetProperties())
+                        {
+                            // Every public property must have a matching column; DBNull values
+                            // cannot be set on non-nullable properties and throw.
+                            prop.SetValue(obj, reader[prop.Name], null);
+                        }
+                        resultado.Add(obj);
+                    }
+                    reader.Close();
+                    cmd.Dispose();
+                }
+                return resultado;
+            }
+            return null;
+        }
+
+        public void Insert(T entidad)
+        {
+            var command = BaseSQLServerCommandFactory.GetInstance().GetCommandsPerEntity(typeof(T)).FirstOrDefault(c => c.SQLServerCommandType == SQLServerCommandType.InsertCommand);
+            if (command != null)
+            {
+                using (var oOleDbConnection = new OleDbConnection(ConnectionString))
+                {
+                    OleDbCommand cmd = new OleDbCommand(command.Command, oOleDbConnection);
+                    // Filters the same properties the factory left out of VALUES, so parameter
+                    // count and order match the "?" list.
+                    foreach (var prop in entidad.GetType().GetProperties().Where(x => !x.GetCustomAttributes(false).Any(y => y.GetType() == typeof(Attributes.IdentityAttribute)) && !x.GetCustomAttributes(false).Any(y => y.GetType() == typeof(Attributes.AuditDateAttribute))))
+                    {
+                        // Nulls are sent as DBNull, since a null parameter value would be treated
+                        // as missing.
+                        cmd.Parameters.AddWithValue($"@{prop.Name}", prop.GetValue(entidad, null) ?? DBNull.Value);
+                    }
+                    cmd.Connection.Open();
+                    cmd.ExecuteNonQuery();
+                    cmd.Dispose();
+                }
+            }
+        }
+    }
+}

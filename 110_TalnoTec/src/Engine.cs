@@ -1,0 +1,118 @@
+using TalnoTec.Data.Repositories;
+using JALREVIK.BPMSuite.Common.ObdaTix;
+using System;
+using System.Collections.Generic;
+using System.EnterpriseServices;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Xml;
+
+namespace TalnoTec
+{
+    [ComVisible(true), InterfaceType(ComInterfaceType.InterfaceIsDual)]
+    public interface IEngine
+    {
+        void AddUsrAudit(string usrId, int serviceId, int entityId, int operationId, string added = null, string modified = null, string deleted = null);
+    }
+
+    /// <summary>
+    /// JIT activation with AutoComplete deactivates the object after each call, so no state may be
+    /// kept in fields between calls.
+    /// </summary>
+    [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDispatch), MustRunInClientContext(false), EventTrackingEnabled(true), JustInTimeActivation(true), Synchronization(SynchronizationOption.Required)]
+    public class Engine : ServicedComponent, IEngine
+    {
+        private const string SERVICE = "DigitalGate";
+
+        [AutoComplete(true)]
+        public void AddUsrAudit(string usrId, int serviceId, int entityId, int operationId, string added = null, string modified = null, string deleted = null)
+        {
+            // A service id absent from the cached map throws KeyNotFoundException instead of being
+            // treated as disabled.
+            if(GetConfiguration()[serviceId])
+            {
+                // Audit rows always go to the database resolved for the DigitalGate service,
+                // whatever serviceId is audited.
+                UsrAuditRepository repository = new UsrAuditRepository(GetConnectionString(SERVICE));
+                repository.Insert(new Entities.UsrAudit { UsrId = usrId, ServiceId = serviceId, EntityId = entityId, OperationId = operationId, Added = added, Modified = modified, Deleted = deleted });
+            }
+        }
+
+        private string GetConnectionString(string service)
+        {
+            return JALREVIK.BPMSuite.Common.ObdaTix.Engine.GetCnnString(service);
+        }
+
+        /// <summary>
+        /// Produces text like "1 = True; 2 = False; " with a trailing separator; empty string when
+        /// no services are configured.
+        /// </summary>
+        private string GetConfig()
+        {
+            var config = string.Empty;
+            var hConfig = GetConfiguration();
+            foreach(int i in hConfig.Keys)
+            {
+                config += String.Format("{0} = {1}", i, hConfig[i]) + "; ";
+            }
+            return config;
+        }
+
+        /// <summary>
+        /// The map is built once per process and cached in the COM+ shared property
+        /// "AuditConfiguration"; later changes to service settings are not seen until the process
+        /// restarts.
+        /// </summary>
+        private Dictionary<int, bool> GetConfiguration()
+        {
+            bool exists;
+            PropertyLockMode lockMode = PropertyLockMode.SetGet;
+            PropertyReleaseMode releaseMode = PropertyReleaseMode.Standard;
+            SharedPropertyGroupManager manager = new SharedPropertyGroupManager();
+            // SetGet locking holds the group lock until the method returns, so concurrent callers
+            // wait rather than building the map twice.
+            var property = manager.CreatePropertyGroup("Configuration", ref lockMode, ref releaseMode, out exists).CreateProperty("AuditConfiguration", out exists);
+            if (!exists)
+            {
+                UsrAuditServiceRepository repository = new UsrAuditServiceRepository(GetConnectionString(SERVICE));
+                Dictionary<int, bool> config = new Dictionary<int, bool>();
+                Type type = Type.GetTypeFromProgID("JalrevikServiceConfig.Engine");
+                object instance = Activator.CreateInstance(type);
+                try
+                {
+                    foreach(var service in repository.GetAll())
+                    {
+                        var xmlNode = type.InvokeMember("GetServiceConfig", BindingFlags.InvokeMethod, null, instance, new object[] { service.SvcId });
+                        XmlDocument xDoc = new XmlDocument();
+                        xDoc.LoadXml(xmlNode.GetType().InvokeMember("xml", BindingFlags.GetProperty, null, xmlNode, null).ToString());
+                        // A service without an Audit element counts as disabled rather than being
+                        // left out of the map.
+                        if (xDoc != null && xDoc.SelectSingleNode("/Service/Properties/Audit") != null)
+                        {
+                            // Only the text "true", in any case and ignoring surrounding spaces,
+                            // enables auditing; any other value disables it.
+                            config.Add(service.UsrAuditServiceId, xDoc.SelectSingleNode("/Service/Properties/Audit").InnerText.Trim().ToUpper().Equals("TRUE"));
+                        }
+                        else
+                        {
+                            // Duplicate UsrAuditServiceId values would make Add throw and leave
+                            // the property unset.
+                            config.Add(service.UsrAuditServiceId, false);
+                        }
+                    }
+                }
+                finally
+                {
+                    // Release the COM object even if a service lookup or XML parse throws, so it
+                    // is not held until finalization.
+                    if (instance != null && Marshal.IsComObject(instance))
+                    {
+                        Marshal.ReleaseComObject(instance);
+                    }
+                }
+                property.Value = config;
+            }
+            return (Dictionary<int, bool>)property.Value;
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using System.Runtime.Serialization;
+
+namespace ServiceInterface.BusinessProcess.DataContracts.Function
+{
+    /// <summary>
+    /// Same shape as DataRiverAttribute but kept in its own list in Package.
+    /// </summary>
+    [DataContract()]
+    public class JalrevikAttribute
+    {
+        private string m_szId;
+        private string m_szValue;
+        private AtrExtendedValue m_AtrExtValue;
+
+
+        [DataMember(Order = 0)]
+        public string Id
+        {
+            get
+            {
+                return m_szId;
+            }
+            set
+            {
+                m_szId = value;
+            }
+        }
+
+        [DataMember(Order = 1)]
+        public string Value
+        {
+            get
+            {
+                return m_szValue;
+            }
+            set
+            {
+                m_szValue = value;
+            }
+        }
+
+        [DataMember(Order = 2)]
+        public AtrExtendedValue AtrExtValue
+        {
+            get
+            {
+                return m_AtrExtValue;
+            }
+            set
+            {
+                m_AtrExtValue = value;
+            }
+        }
+
+        /// <summary>
+        /// AtrExtValue is left null here and must be set separately.
+        /// </summary>
+        public JalrevikAttribute(string pszId, string pszValue)
+        {
+            m_szId = pszId;
+            m_szValue = pszValue;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.ServiceModel.Channels;
+using BusinessEntities.BusinessProcess.Model;
+
+namespace ServiceInterface.BusinessProcess.DataContracts.InstanceInfo
+{
+    /// <summary>
+    /// Wrapper whose single member is named Profile although it holds a list.
+    /// </summary>
+    [DataContract]
+    public class InstProfiles
+    {
+        #region Public Properties
+
+        [DataMember()]
+        public List<InstProfile> Profile { get; set; }
+
+        #endregion
+    }
+}

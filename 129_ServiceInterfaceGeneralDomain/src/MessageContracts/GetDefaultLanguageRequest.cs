@@ -1,0 +1,22 @@
+using System.ServiceModel;
+using ServiceInterface.Common.MessageContracts;
+
+
+namespace ServiceInterface.GeneralDomain.MessageContracts
+{
+    [MessageContract]
+    public class GetDefaultLanguageRequest : AuthenticatedRequestBase
+    {
+
+        #region [ -- Request Attributes -- ]
+
+        /// <summary>
+        /// Order 10 keeps this after any body members from the base class.
+        /// </summary>
+        [MessageBodyMember(Order = 10)]
+        public string ProfId { get; set; }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,12 @@
+using System.ServiceModel;
+using ServiceInterface.Common.MessageContracts;
+namespace ServiceInterface.GeneralDomain.MessageContracts
+{
+    /// <summary>
+    /// The session to close comes from the authenticated base class.
+    /// </summary>
+    [MessageContract]
+    public class LogoutRequest : AuthenticatedRequestBase
+    {
+    }
+}
