@@ -67,7 +67,7 @@ namespace Jalrevik.Services.LogWriter
                 // processed one at a time.
                 mq.BeginPeek();
             }
-            catch(Exception ex)
+            catch(System.Exception ex)
             {
                 lmEngine.GrabarEventViewer(ex.Message + ex.StackTrace,"Jalrevik Log Manager");
             }
