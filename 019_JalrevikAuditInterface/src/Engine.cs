@@ -17,7 +17,7 @@ namespace Jalrevik.AuditInterface
                     engine.AddUsrAudit(usrId, serviceId, entityId, operationId, added, modified, deleted);
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 // Any failure, including from creating or disposing the inner engine, is sent to
                 // the log queue under "UserManager", so the audit call never throws back to the
