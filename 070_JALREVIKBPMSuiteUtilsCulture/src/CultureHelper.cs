@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Xml;
 using System.Collections;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using JALREVIK.BPMSuite.Utils.LogManager;
 
 

@@ -1,6 +1,7 @@
 using System;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using System.Xml;
 
 namespace Jalrevik.UsrSettings
