@@ -2,6 +2,7 @@ namespace JALREVIK.BPMSuite.Services.WF {
     using JALREVIK.BPMSuite.Common.Entities.LogEntity;
     using TelleTix;
     using System;
+    using Exception = System.Exception;
     using System.Collections.Generic;
     using System.Data;
     using System.Data.SqlClient;
