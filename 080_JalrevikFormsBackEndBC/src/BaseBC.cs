@@ -1,8 +1,4 @@
-using Elrevio.Framework.UDA;
-using Elrevio.Framework.Helpers.Data;
-using Elrevio.Framework.Helpers.Log;
 using System.Web.UI.WebControls;
-using Elrevio.Framework.Cache;
 using System.Data.SqlClient;
 
 namespace Jalrevik.Forms.BackEnd.BC

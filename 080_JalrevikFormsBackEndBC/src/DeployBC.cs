@@ -14,7 +14,7 @@ using Jalrevik.Forms.BackEnd.BE;
 using Jalrevik.Forms.BackEnd.DAC;
 using System.Diagnostics;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 using Elrevio.Framework.DataBase;
 using Microsoft.Practices.RepositoryFactory.SchemaDiscovery;

@@ -17,36 +17,6 @@ namespace Jalrevik.Forms.BackEnd.BC
 		}
 		
 		
-		public static void InsertBatch(OrigenDeDatosVistaList pOrigenDeDatosVistaList)
-		{
-           OrigenDeDatosVistaDAC.InsertBatch(pOrigenDeDatosVistaList);
-		}
-		
-		
-		public static void Update(OrigenDeDatosVistaBE pOrigenDeDatosVistaBE)
-		{
-            OrigenDeDatosVistaDAC.Update(pOrigenDeDatosVistaBE);
-		}
-		
-		
-		public static void UpdateBatch(OrigenDeDatosVistaList pOrigenDeDatosVistaList)
-		{
-           OrigenDeDatosVistaDAC.UpdateBatch(pOrigenDeDatosVistaList);
-		}
-		
-		
-		public static void Delete(int pIdOrigenDeDatosVista)
-		{
-            OrigenDeDatosVistaDAC.Delete(pIdOrigenDeDatosVista);
-		}
-		
-		
-		public static DataSet GetAll()
-		{
-			return OrigenDeDatosVistaDAC.GetAll();
-		}
-		
-		
 		public static OrigenDeDatosVistaList GetByParam(OrigenDeDatosVistaBE pOrigenDeDatosVistaBE)
 		{
 			DataSet ds = OrigenDeDatosVistaDAC.GetByParam(pOrigenDeDatosVistaBE);
@@ -71,9 +41,5 @@ namespace Jalrevik.Forms.BackEnd.BC
 		}
 		
 		
-		public static DataSet GetAllPaginated(int pPageNum, int pPageSize)
-		{
-			return OrigenDeDatosVistaDAC.GetAllPaginated(pPageNum, pPageSize);
-		}
 	}
 }

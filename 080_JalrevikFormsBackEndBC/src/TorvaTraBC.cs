@@ -3,6 +3,7 @@ namespace Jalrevik.Forms.BackEnd.BC
     using System.Collections.Generic;
     using System.Xml;
     using Jalrevik.Forms.BackEnd.BC.TorvaTraReference;
+    using Jalrevik.Forms.BackEnd.BusinessEntities;
 
     /// <summary>
     /// Static wrapper over the workflow engine service client. Every call builds its request, opens
@@ -106,7 +107,7 @@ namespace Jalrevik.Forms.BackEnd.BC
             OpenOBPIClient();
             // The end request is sent before the package delete. If either call throws,
             // CloseOBPIClient is skipped and the opened client is left open.
-            InvokeResponse oResponce = m_oOBPIClient.Invoke(oRequest);
+            InvokeResponse oResponce = m_oOBPIClient.Invoke(oRequest) as InvokeResponse;
             m_oOBPIClient.Invoke(oLockRequest);
             CloseOBPIClient();
 
@@ -132,7 +133,7 @@ namespace Jalrevik.Forms.BackEnd.BC
             oLockRequest.ParamList = string.Format("TrxId={0}", plTrxId);
 
             OpenOBPIClient();
-            InvokeSimpleResponse oResponce = m_oOBPIClient.Invoke(oRequest);
+            InvokeSimpleResponse oResponce = (InvokeSimpleResponse)m_oOBPIClient.Invoke(oRequest);
             m_oOBPIClient.Invoke(oLockRequest);
             CloseOBPIClient();
             
@@ -149,7 +150,7 @@ namespace Jalrevik.Forms.BackEnd.BC
             oRequest.ParamList = string.Format("TrxId={0},AtrId={1}", plTrxId, pszAtrId);
 
             PESIClient oPESIClient = new PESIClient();
-            InvokeSimpleResponse oResponce = oPESIClient.Invoke(oRequest);
+            InvokeSimpleResponse oResponce = (InvokeSimpleResponse)oPESIClient.Invoke(oRequest);
             oPESIClient.Close();
             
             return oResponce.Result;
@@ -247,7 +248,7 @@ namespace Jalrevik.Forms.BackEnd.BC
             oRequest.ParamList = string.Format("TrxId={0},Lock={1}", plTrxId, System.Convert.ToInt32(pbLock));
 
             OpenOBPIClient();
-            InvokeSimpleResponse oResponce = m_oOBPIClient.Invoke(oRequest);
+            InvokeSimpleResponse oResponce = (InvokeSimpleResponse)m_oOBPIClient.Invoke(oRequest);
             CloseOBPIClient();
             
             return oResponce.Result;
@@ -260,7 +261,7 @@ namespace Jalrevik.Forms.BackEnd.BC
             oRequest.ParamList = string.Format("TrxId={0}", plTrxId);
 
             OpenOBPIClient();
-            InvokeSimpleResponse oResponce = m_oOBPIClient.Invoke(oRequest);
+            InvokeSimpleResponse oResponce = m_oOBPIClient.Invoke(oRequest) as InvokeSimpleResponse;
             CloseOBPIClient();
             oRequest = null;
         }

@@ -7,7 +7,6 @@ using Elrevio.Framework.Bases.BackEnd;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using System.Data.Common;
-using Elrevio.Framework.Bases.BackEnd.Exceptions;
 using System.Data.SqlClient;
 using Jalrevik.Forms.Utils.Encrypter;
 using Jalrevik.Forms.BackEnd.BE;

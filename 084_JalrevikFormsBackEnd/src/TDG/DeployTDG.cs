@@ -1,6 +1,5 @@
 using System.Data;
 using Elrevio.Framework.Bases.BackEnd;
-using Elrevio.Framework.Bases.BackEnd.Exceptions;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data.Sql;
 using System.Data.Common;
