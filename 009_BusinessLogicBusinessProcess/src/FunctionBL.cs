@@ -1,23 +1,18 @@
-using BusinessEntities.Execution;
 using Elrevio.LorneZa.Helpers.Serialization;
 using System;
 using System.Linq;
 using System.Xml;
 using ResourceAccess.Common;
-using BusinessLogic.BusinessProcess.Resources;
 using BusinessLogic.BusinessProcess.XmlTranslators;
 using BusinessLogic.BusinessProcess.Exceptions;
 using BusinessLogic.Common.Exceptions;
 using System.Collections.Generic;
-using BusinessEntities.BusinessProcess.Common.BpNavigation;
-using BusinessEntities.BusinessProcess.Logs;
 using BusinessEntities.BusinessProcess.Function;
 using JALREVIK.BPMSuite.Common.LantaNix;
 using JALREVIK.BPMSuite.Services.BPService.Entities;
 using System.Text;
 using System.Data;
 using Dapper;
-using Common.Converts;
 
 namespace BusinessLogic.BusinessProcess
 {

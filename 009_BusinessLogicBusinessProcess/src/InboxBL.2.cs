@@ -1,17 +1,12 @@
 using BusinessEntities.BusinessProcess.ActivityInfo;
-using BusinessEntities.BusinessProcess.Exceptions;
 using BusinessEntities.BusinessProcess.Inbox;
 using BusinessEntities.BusinessProcess.TreeView;
-using BusinessLogic.BusinessProcess.Common;
 using BusinessLogic.BusinessProcess.Factories;
 using BusinessLogic.BusinessProcess.Interfaces;
 using BusinessLogic.Common.Exceptions;
 using BusinessLogic.Common.Factories;
-using BusinessLogic.Common.Security;
 using Jalrevik.UsrSettings;
 using JALREVIK.BPMSuite.Common.BPInterface;
-using JALREVIK.BPMSuite.Services.BPService.Entities.Instance;
-using ResourceAccess.BusinessProcess.Factories;
 using ResourceAccess.BusinessProcess.Interfaces;
 using System;
 using System.Collections.Generic;
@@ -61,7 +56,7 @@ namespace BusinessLogic.BusinessProcess
 
         private void ValidacionParametros(string pszOrgId, string pszUoId, string pszProfId, string pszUserId, int piPngId, int piVersionId, int piActId, int piPaginateRowsByPage, BPModeSearchBE pBPModeSearchBE)
         {
-            if (pBPModeSearchBE == BPModeSearchBE.BakUser)
+            if (pBPModeSearchBE == BPModeSearchBE.NoAplica)
             {
                 if (string.IsNullOrEmpty(pszOrgId))
                     throw new InvalidParameterException(GetString("InvalidParameter", "OrgId"));
@@ -122,7 +117,7 @@ namespace BusinessLogic.BusinessProcess
                                 oInstanceFilterBE.AttributeId = _Filter.AttributeId;
                                 oInstanceFilterBE.EvalType = GetOperatorType(_Filter.EvalType);
                                 oInstanceFilterBE.AttributeValue = _Filter.AttributeValue;
-                                oInstanceFilterBE.ConvertType = InstanceConvertType.Texto;
+                                oInstanceFilterBE.ConvertType = InstanceConvertType.String;
                                 oInstanceFilterBE.guid = FilterGuid;
                                 poInstanceFilters.Add(oInstanceFilterBE);
 
@@ -153,43 +148,45 @@ namespace BusinessLogic.BusinessProcess
 
         public static InstanceEvalOperatorType GetOperatorType(string pszOperator)
         {
-            InstanceEvalOperatorType _opType = InstanceEvalOperatorType.Igual;
+            InstanceEvalOperatorType _opType = InstanceEvalOperatorType.Equal;
 
             switch (pszOperator.ToUpper())
             {
                 case "=":
                 case "EQUAL":
                 case "":
-                    _opType = InstanceEvalOperatorType.Igual;                           
+                    _opType = InstanceEvalOperatorType.Equal;                           
                     break;
                 case ">":
                 case "MAJOR":
-                    _opType = InstanceEvalOperatorType.Mayor;
+                    _opType = InstanceEvalOperatorType.Major;
                     break;
                 case "<":
                 case "MINOR":
-                    _opType = InstanceEvalOperatorType.Menor;
+                    _opType = InstanceEvalOperatorType.Minor;
                     break;
                 case ">=":
                 case "HIGHEROREQUAL":
-                    _opType = InstanceEvalOperatorType.MayorIgual;
+                    _opType = InstanceEvalOperatorType.HigherOrEqual;
                     break;
                 case "<=":
                 case "LESSOREQUAL":
-                    _opType = InstanceEvalOperatorType.MenorIgual;
+                    _opType = InstanceEvalOperatorType.LessOrEqual;
                     break;
                 case "<>":
                 case "UNLIKE":
-                    _opType = InstanceEvalOperatorType.Is;
+                    _opType = InstanceEvalOperatorType.Unlike;
                     break;
                 case "LIKE":
                     _opType = InstanceEvalOperatorType.Like;
                     break;
                 case "LIKER":
-                    _opType = InstanceEvalOperatorType.LikeR;
+                case "LIKERIGHT":
+                    _opType = InstanceEvalOperatorType.LikeRight;
                     break;
                 case "LIKEL":
-                    _opType = InstanceEvalOperatorType.LikeL;
+                case "LIKELEFT":
+                    _opType = InstanceEvalOperatorType.LikeLeft;
                     break;
                 case "IN":
                     _opType = InstanceEvalOperatorType.In;
@@ -376,37 +373,37 @@ namespace BusinessLogic.BusinessProcess
                 }
             }
 
-            InstanceEvalOperatorType EvalType = InstanceEvalOperatorType.Igual;
+            InstanceEvalOperatorType EvalType = InstanceEvalOperatorType.Equal;
 
             switch (strOperator.ToUpper())
             {
                 case "=":
                 case "":
-                    EvalType = InstanceEvalOperatorType.Igual;
+                    EvalType = InstanceEvalOperatorType.Equal;
                     break;
                 case ">":
-                    EvalType = InstanceEvalOperatorType.Mayor;
+                    EvalType = InstanceEvalOperatorType.Major;
                     break;
                 case "<":
-                    EvalType = InstanceEvalOperatorType.Menor;
+                    EvalType = InstanceEvalOperatorType.Minor;
                     break;
                 case ">=":
-                    EvalType = InstanceEvalOperatorType.MayorIgual;
+                    EvalType = InstanceEvalOperatorType.HigherOrEqual;
                     break;
                 case "<=":
-                    EvalType = InstanceEvalOperatorType.MenorIgual;
+                    EvalType = InstanceEvalOperatorType.LessOrEqual;
                     break;
                 case "<>":
-                    EvalType = InstanceEvalOperatorType.Is;
+                    EvalType = InstanceEvalOperatorType.Unlike;
                     break;
                 case "LIKE":
                     EvalType = InstanceEvalOperatorType.Like;
                     break;
                 case "LIKER":
-                    EvalType = InstanceEvalOperatorType.LikeR;
+                    EvalType = InstanceEvalOperatorType.LikeRight;
                     break;
                 case "LIKEL":
-                    EvalType = InstanceEvalOperatorType.LikeL;
+                    EvalType = InstanceEvalOperatorType.LikeLeft;
                     break;
                 case "IN":
                     EvalType = InstanceEvalOperatorType.In;
@@ -482,19 +479,19 @@ namespace BusinessLogic.BusinessProcess
                 }
             }
 
-            InstanceConvertType _converType = InstanceConvertType.Numerico;
+            InstanceConvertType _converType = InstanceConvertType.Numeric;
 
             switch (strType.ToUpper())
             {
                 case "C":
-                    _converType = InstanceConvertType.Texto;
+                    _converType = InstanceConvertType.String;
                     break;
                 case "I":
                 case "N":
-                    _converType = InstanceConvertType.Numerico;
+                    _converType = InstanceConvertType.Numeric;
                     break;
                 case "D":
-                    _converType = InstanceConvertType.Fecha;
+                    _converType = InstanceConvertType.DateTime;
                     break;
             }
             return _converType;

@@ -4,12 +4,8 @@ using System.Linq;
 using BusinessLogic.BusinessProcess.Interfaces;
 using BusinessLogic.Common;
 using BusinessLogic.Common.Exceptions;
-using BusinessLogic.BusinessProcess.BPInterfaces;
 using ResourceAccess.BusinessProcess;
 using BusinessEntities.BusinessProcess.Inbox;
-using Jalrevik.USR.DefaultValues;
-using BusinessLogic.BusinessProcess.BPInterfaces.Entities;
-using JALREVIK.BPMSuite.Services.BusinessProcessInterface.Entities;
 using JALREVIK.BPMSuite.Common.BPInterface;
 using System.Data;
 using System.Data.SqlClient;
@@ -18,20 +14,9 @@ using System.Xml;
 using ResourceAccess.Common;
 using System.Text;
 using JALREVIK.BPMSuite.Common.LantaNix;
-using BusinessLogic.Common.ExtensionMethods;
 using JALREVIK.BPMSuite.Utils.Reflection;
 using System.Globalization;
-using BusinessEntities.BusinessProcess.ActivityAssignments;
-using BusinessEntities.BusinessProcess.HumanActivities;
-using BusinessEntities.BusinessProcess.CaseManagement;
-using BusinessLogic.BusinessProcess.BPInterfaces.UIServiceControl;
-using BusinessEntities.BusinessProcess.UIServiceControl;
 using System.Xml.Serialization;
-using BusinessEntities.BusinessProcess.FilesMng;
-using BusinessEntities.BusinessProcess.GenericValues;
-using BusinessEntities.BusinessProcess.ProcessManager;
-using BusinessLogic.BusinessProcess.BPInterfaces.CaseVarMng;
-using BusinessEntities.BusinessProcess.CaseVarsMng;
 
 namespace BusinessLogic.BusinessProcess
 {
@@ -66,7 +51,7 @@ namespace BusinessLogic.BusinessProcess
             // invariant form. For example "1,5" under es-ES becomes 1.5, so SQL Server always
             // receives a dot as the decimal separator. AllowDecimalPoint permits no sign and no
             // thousands separator, so "-3" or "1.000,5" are rejected.
-            if (pszAtrConvert == InstanceConvertType.NUMERIC || pszAtrConvert == InstanceConvertType.CHECKBOX)
+            if (pszAtrConvert == InstanceConvertType.Numeric || pszAtrConvert == InstanceConvertType.Decimal)
             {
                 double number;
                 if (double.TryParse(pszAtrValue, NumberStyles.AllowDecimalPoint, culture, out number))
@@ -83,7 +68,7 @@ namespace BusinessLogic.BusinessProcess
 
             }
 
-            else if (pszAtrConvert == InstanceConvertType.DATETIME)
+            else if (pszAtrConvert == InstanceConvertType.DateTime)
             {
                 DateTime date;
                 if (DateTime.TryParse(pszAtrValue, culture, DateTimeStyles.None, out date))
@@ -106,13 +91,13 @@ namespace BusinessLogic.BusinessProcess
                 pszAtrValue = " '" + EscapeSqlLiteral(pszAtrValue) + "' ";
             }
 
-            if (pszAtrConvert == InstanceConvertType.NUMERIC || pszAtrConvert == InstanceConvertType.CHECKBOX)
+            if (pszAtrConvert == InstanceConvertType.Numeric || pszAtrConvert == InstanceConvertType.Decimal)
             {
                 // The stored attribute value is converted on the database side as well, so both
                 // sides of the comparison have the same SQL type.
                 szcondtionAttrValue = " dbo.fnConvertDecimal(AtrValue) ";
             }
-            else if (pszAtrConvert == InstanceConvertType.DATETIME)
+            else if (pszAtrConvert == InstanceConvertType.DateTime)
             {
                 // The language code passed here follows the same SPA test used to pick the parse
                 // culture, so stored and entered dates are read the same way.
@@ -128,37 +113,37 @@ namespace BusinessLogic.BusinessProcess
 
             switch (pszAtrEval)
             {
-                case InstanceEvalOperatorType.EQUAL:
+                case InstanceEvalOperatorType.Equal:
                     szResultEval = szcondtionAttrValue + "=" + pszAtrValue;
                     break;
 
-                case InstanceEvalOperatorType.GREATERTHAN:
+                case InstanceEvalOperatorType.Major:
                     szResultEval = szcondtionAttrValue + ">" + pszAtrValue;
                     break;
 
-                case InstanceEvalOperatorType.LESSTHAN:
+                case InstanceEvalOperatorType.Minor:
                     szResultEval = szcondtionAttrValue + "<" + pszAtrValue;
                     break;
 
-                case InstanceEvalOperatorType.GREATERTHANEQUAL:
+                case InstanceEvalOperatorType.HigherOrEqual:
                     szResultEval = szcondtionAttrValue + ">=" + pszAtrValue;
                     break;
 
-                case InstanceEvalOperatorType.LESSTHANEQUAL:
+                case InstanceEvalOperatorType.LessOrEqual:
                     szResultEval = szcondtionAttrValue + "<=" + pszAtrValue;
                     break;
 
-                case InstanceEvalOperatorType.NOTEQUAL:
+                case InstanceEvalOperatorType.Unlike:
                     szResultEval = szcondtionAttrValue + "<>" + pszAtrValue;
                     break;
 
-                case InstanceEvalOperatorType.CONTAINS:
+                case InstanceEvalOperatorType.Like:
                     switch (pszAtrConvert)
                     {
                         // For numeric and checkbox values, CONTAINS and STARTSWITH use LIKE with
                         // no wildcards, so they only match the whole value.
-                        case InstanceConvertType.NUMERIC:
-                        case InstanceConvertType.CHECKBOX:
+                        case InstanceConvertType.Numeric:
+                        case InstanceConvertType.Decimal:
                             szResultEval = szcondtionAttrValue + " LIKE '" + szLikeValue + "'";
                             break;
                         default:
@@ -167,11 +152,11 @@ namespace BusinessLogic.BusinessProcess
                     }
                     break;
 
-                case InstanceEvalOperatorType.STARTSWITH:
+                case InstanceEvalOperatorType.LikeRight:
                     switch (pszAtrConvert)
                     {
-                        case InstanceConvertType.NUMERIC:
-                        case InstanceConvertType.CHECKBOX:
+                        case InstanceConvertType.Numeric:
+                        case InstanceConvertType.Decimal:
                             szResultEval = szcondtionAttrValue + " LIKE '" + szLikeValue + "'";
                             break;
                         default:
@@ -180,11 +165,11 @@ namespace BusinessLogic.BusinessProcess
                     }
                     break;
 
-                case InstanceEvalOperatorType.ENDSWITH:
+                case InstanceEvalOperatorType.LikeLeft:
                     switch (pszAtrConvert)
                     {
-                        case InstanceConvertType.NUMERIC:
-                        case InstanceConvertType.CHECKBOX:
+                        case InstanceConvertType.Numeric:
+                        case InstanceConvertType.Decimal:
                             // For numeric and checkbox values, ENDSWITH compares with equals
                             // against the quoted text instead.
                             szResultEval = szcondtionAttrValue + " = '" + szLikeValue + "'";
@@ -194,7 +179,7 @@ namespace BusinessLogic.BusinessProcess
                             break;
                     }
                     break;
-                case InstanceEvalOperatorType.INLIST:
+                case InstanceEvalOperatorType.In:
                     // INLIST is built from the raw filter text, not from the converted literal.
                     // Each item is quoted or kept numeric by BuildSqlInList itself.
                     szResultEval = szcondtionAttrValue + " IN (" + BuildSqlInList(szFilterValue) + ")";

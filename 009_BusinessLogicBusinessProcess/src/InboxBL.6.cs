@@ -19,9 +19,7 @@ using JALREVIK.BPMSuite.Common.LantaNix;
 
 using Elrevio.LorneZa.Helpers.Serialization;
 
-using Constants = BusinessLogic.BusinessProcess.Constants;
 
-using XmlDocumentBE = BusinessEntities.BusinessProcess.XmlDocument.XmlDocumentBE;
 
 #endregion
 namespace BusinessLogic.BusinessProcess

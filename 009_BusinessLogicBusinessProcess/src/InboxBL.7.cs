@@ -4,23 +4,18 @@ using BusinessEntities.Common;
 using BusinessLogic.BusinessProcess.Interfaces;
 using BusinessLogic.Common;
 using JALREVIK.BPMSuite.Common.BPInterface;
-using BusinessLogic.Common.Data;
 using Dapper;
-using ResourceAccess.BusinessProcess.DataAccess;
-using ResourceAccess.BusinessProcess.DataAccess.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using Jalrevik.UsrSettings;
 using System.Linq;
-using BusinessLogic.Common.Repository;
 using System.Xml;
 using System.Text;
 using System.Collections;
 using JALREVIK.BPMSuite.Common.LantaNix;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Caching;
-using BusinessEntities.BusinessProcess.DTO;
 
 #endregion Using Directives
 

@@ -2,7 +2,6 @@ using BusinessEntities.BusinessProcess;
 using BusinessLogic.BusinessProcess.Interfaces;
 using BusinessLogic.Common;
 using Dapper;
-using JALREVIK.BPMSuite.Common.LantaNix.BPPackage;
 using System;
 using System.Data;
 using System.Xml;
@@ -13,9 +12,8 @@ namespace BusinessLogic.BusinessProcess
     /// <summary>
     /// Business Object methods for Treat Items in Process Inbox
     /// </summary>
-    public class InboxBL : BaseBL, IInboxBL
+    public partial class InboxBL : BaseBL, IInboxBL
     {
-        public string LanguageId { get; set; }
         /// <summary>
         /// Returns an empty string for ids of zero or less, or when no rows come back.
         /// </summary>

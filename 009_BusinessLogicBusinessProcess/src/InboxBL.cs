@@ -149,18 +149,18 @@ namespace BusinessLogic.BusinessProcess
 
             switch (pModeSearch)
             {
-                case BPModeSearchBE.Structured:
-                case BPModeSearchBE.TreeViewUsrExpected:
-                case BPModeSearchBE.TreeViewUsrSettings:
+                case BPModeSearchBE.VistaFiltro:
+                case BPModeSearchBE.BuscarEnPerfiles:
+                case BPModeSearchBE.JalrevikParaHoy:
                     TreeViewBL oTreeView = BusinessLogic.BusinessProcess.Factories.TreeViewCOMFactory.Create(LanguageId);
                     TreeViewBE oTree;
-                    if (pModeSearch == BPModeSearchBE.TreeViewUsrExpected || pModeSearch == BPModeSearchBE.TreeViewUsrSettings)
+                    if (pModeSearch == BPModeSearchBE.JalrevikParaHoy)
                     {
                         oTree = oTreeView.GetTreeView(pszOrgId, pszUoId, pszPrfId, pszUsrId, 1);
                     }
                     else
                     {
-                        oTree = oTreeView.GetTreeView(pszOrgId, pszUoId, pszPrfId, pszUsrId);
+                        oTree = oTreeView.GetTreeView(pszOrgId, pszUoId, pszPrfId, pszUsrId, 0);
                     }
                     if (oTree == null)
                         break;
@@ -176,8 +176,8 @@ namespace BusinessLogic.BusinessProcess
                             , pISPAState, pszConnectionString);
                     }
                     break;
-                case BPModeSearchBE.Unstructured:
-                case BPModeSearchBE.AllBusinessProcessUsrSettings:
+                case BPModeSearchBE.BuscarEnProcesoDeNegocio:
+                case BPModeSearchBE.JalrevikParaHoyExtendido:
                     DataSet ds = m_InboxDAC.InboxsDefinitionGet(pszOrgId, pszUoId, pszPrfId, pszUsrId);
                     if (ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
                         break;
@@ -226,8 +226,8 @@ namespace BusinessLogic.BusinessProcess
                     }
                     break;
 
-                case BPModeSearchBE.AdvancedSearch:
-                case BPModeSearchBE.AdvancedSearchHistorical:
+                case BPModeSearchBE.FullSearch:
+                case BPModeSearchBE.FullSearchOnlyHistoric:
                     // Añadimos una sola bandeja para asegurar que desde el Inbox funciona el comportamiento según la filosofía GetOne
                     InboxBE oEntity = GetInbox(piPngId, piVersionId,
                         string.Empty, string.Empty, string.Empty, string.Empty,
@@ -285,7 +285,7 @@ namespace BusinessLogic.BusinessProcess
             int _piActId = 0;
             int _piSubProId = 0;
 
-            if (pBPModeSearchBE == BPModeSearchBE.AdvancedSearchHistorical)
+            if (pBPModeSearchBE == BPModeSearchBE.FullSearchOnlyHistoric)
                 bnlExcludeAssignmentsMono = true;
 
             if (piPaginateCurrentPage > 0)
@@ -368,7 +368,7 @@ namespace BusinessLogic.BusinessProcess
             ActivityBE _ActivityBE = _ActivityBL.ActivityGetOne(_PngId, _VersionId, _piActId, pszConnectionString);
 
 
-            if (pBPModeSearchBE == BPModeSearchBE.AdvancedSearch || pBPModeSearchBE == BPModeSearchBE.AdvancedSearchHistorical)
+            if (pBPModeSearchBE == BPModeSearchBE.FullSearch || pBPModeSearchBE == BPModeSearchBE.FullSearchOnlyHistoric)
             {
                 piActId = 0;
                 piSubProId = 0;
@@ -414,7 +414,7 @@ namespace BusinessLogic.BusinessProcess
                     if (_ActivityBE.InsAttributes != null && _ActivityBE.InsAttributes.Count > 0)
                     {
                         _bnlInboxStandar = false;
-                        if (pBPModeSearchBE == BPModeSearchBE.AdvancedSearch || pBPModeSearchBE == BPModeSearchBE.AdvancedSearchHistorical)
+                        if (pBPModeSearchBE == BPModeSearchBE.FullSearch || pBPModeSearchBE == BPModeSearchBE.FullSearchOnlyHistoric)
                             _ActivityBE.InsDescription = _ActivityBL.ActivityGetOne(_PngId, _VersionId, _Instance.ActId, pszConnectionString).InsDescription;
                     }
                     else
@@ -484,13 +484,13 @@ namespace BusinessLogic.BusinessProcess
         {
             foreach (MenuItemBE oMi in pMenuItems)
             {
-                if (oMi.Type == MenuItemType.Node)
+                if (oMi.Type == MenuItemType.Activity)
                 {
                     if (pListActs.Exists(delegate (int x) { return x == oMi.BusinessProcessProperties.ActId; }))
                         continue;
                     pListActs.Add(oMi.BusinessProcessProperties.ActId);
 
-                    BPModeSearchBE objBPModeSearch = BPModeSearchBE.TreeView;
+                    BPModeSearchBE objBPModeSearch = BPModeSearchBE.BuscarEnPerfiles;
                     string keyAux = oMi.Key;
                     if (poInstanceFilters != null && poInstanceFilters.Count > 0)
                     {
@@ -502,7 +502,7 @@ namespace BusinessLogic.BusinessProcess
                         , pISPAState, pszConnectionString);
                     pListInboxes.Add(oInbox);
                 }
-                else if (oMi.Type == MenuItemType.Menu)
+                else if (oMi.Type == MenuItemType.MenuItem)
                 {
                     ProcesarMenuItems(pBP, oMi.MenuItems, pListInboxes, pListActs, pszBPDescription, pBPAttributes, poInstanceFilters, pModeSearch
                         , pszOrgId, pszUoId, pszPrfId, pszUsrId, pbOverrideExistingFilters, piPaginateRowsByPage, pszInsWhere, piInsOrder, pbLastPage, pISPAState, pszConnectionString);
@@ -512,8 +512,8 @@ namespace BusinessLogic.BusinessProcess
 
         public long GetInstancesCount(string pszOrgId, string pszUoId, string pszProfId, string pszUsrId, int piPngId, int piVersionId, int piSubProId, int piActId, string pszNodeKey, List<InstanceFilterBE> poInstanceFilters, int piPaginateRowsByPage, bool pbOverrideExistingFilters)
         {
-            BPModeSearchBE eModeSearch = BPModeSearchBE.TreeView;
-            eModeSearch = BPModeSearchBE.TreeView;
+            BPModeSearchBE eModeSearch = BPModeSearchBE.BuscarEnPerfiles;
+            eModeSearch = BPModeSearchBE.BuscarEnPerfiles;
             ValidacionParametros(pszOrgId, pszUoId, pszProfId, pszUsrId, piPngId, piVersionId, piActId, piPaginateRowsByPage, eModeSearch);
 
 

@@ -1,4 +1,3 @@
-using BusinessLogic.BusinessProcess.Resources;
 using BusinessLogic.Common.Exceptions;
 
 namespace BusinessLogic.BusinessProcess.Exceptions

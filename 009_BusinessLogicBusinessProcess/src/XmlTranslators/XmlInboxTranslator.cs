@@ -104,7 +104,7 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
                 {
                     // In any mode other than All, only the first row for each InsId is kept.
                     // Exists scans the list, so cost grows with the square of the row count.
-                    if (pBPModeSearchBE == BPModeSearchBE.BPModeSearchBE_All ||
+                    if (pBPModeSearchBE == BPModeSearchBE.FullSearch ||
                         !oListInstancesBE1.Exists(x => x.InsId == Int32.Parse(_Row["InsId"].ToString())))
                     {
                         oInstanceBE = new InboxInstanceBE();
@@ -240,7 +240,7 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
                 oInboxConfig.StartedIsVisible = xmlHelp.ReadBoolean("Started/Visible");
                 oInboxConfig.DueIsVisible = xmlHelp.ReadBoolean("Due/Visible");
                 oInboxConfig.InstanceIsVisible = xmlHelp.ReadBoolean("Instance/Visible");
-                oInboxConfig.MonoInstanceButtonIsVisible = xmlHelp.ReadBoolean("MonoInstanceBotton/Visible");
+                oInboxConfig.MonoInstanceButtonIsVisible = xmlHelp.ReadBoolean("MonoInstanceButton/Visible");
             }
 
             return oInboxConfig;
@@ -502,34 +502,32 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
 
             switch (poOperator)
             {
-                case InstanceEvalOperatorType.Equals:
+                case InstanceEvalOperatorType.Equal:
                     sOperator = "=";
                     break;
-                case InstanceEvalOperatorType.Greater:
+                case InstanceEvalOperatorType.Major:
                     sOperator = ">";
                     break;
-                case InstanceEvalOperatorType.Less:
+                case InstanceEvalOperatorType.Minor:
                     sOperator = "<";
                     break;
-                case InstanceEvalOperatorType.GreaterEquals:
+                case InstanceEvalOperatorType.HigherOrEqual:
                     sOperator = ">=";
                     break;
-                case InstanceEvalOperatorType.LessEquals:
+                case InstanceEvalOperatorType.LessOrEqual:
                     sOperator = "<=";
                     break;
-                case InstanceEvalOperatorType.NotEqual:
+                case InstanceEvalOperatorType.Unlike:
                     sOperator = "<>";
                     break;
                 case InstanceEvalOperatorType.Like:
                     sOperator = "LIKE";
                     break;
-                case InstanceEvalOperatorType.LikeL:
-                    // LikeL maps to "LIKER" and LikeR maps to "LIKEL"; the engine's tokens are
-                    // crossed relative to the enum names.
-                    sOperator = "LIKER";
-                    break;
-                case InstanceEvalOperatorType.LikeR:
+                case InstanceEvalOperatorType.LikeLeft:
                     sOperator = "LIKEL";
+                    break;
+                case InstanceEvalOperatorType.LikeRight:
+                    sOperator = "LIKER";
                     break;
                 case InstanceEvalOperatorType.In:
                     sOperator = "IN";
@@ -562,10 +560,10 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
 
             switch (poConvert)
             {
-                case InstanceConvertType.AsNumber:
+                case InstanceConvertType.Numeric:
                     sOperator = "N";
                     break;
-                case InstanceConvertType.AsDate:
+                case InstanceConvertType.DateTime:
                     sOperator = "D";
                     break;
                 // Anything other than number or date is compared as a string, "S".

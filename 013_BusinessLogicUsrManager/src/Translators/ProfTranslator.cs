@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using BusinessEntities.UsrManager.LoginProperty;
 
 using JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerVertical;

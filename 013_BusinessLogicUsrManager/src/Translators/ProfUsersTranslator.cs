@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BusinessEntities.UsrManager.LoginProperty;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo;
 
 

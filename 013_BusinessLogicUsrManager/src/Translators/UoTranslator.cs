@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using BusinessEntities.UsrManager.LoginProperty;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerVertical;
 

@@ -2,11 +2,7 @@ using System;
 using System.ServiceModel;
 
 using ServiceInterface.Common;
-using ServiceInterface.Common.DataContracts;
-using ServiceInterface.Common.ServiceContracts;
-using ServiceInterface.Common.ServiceImplementation;
 using ServiceInterface.Common.MessageContracts;
-using ServiceInterface.Common.Exceptions;
 
 using BusinessLogic.BAM.Factories;
 using BusinessLogic.BAM;

@@ -7,7 +7,6 @@ namespace ServiceInterface.TorvaTra.ServiceImplementation
     using System.ServiceModel;
     using System.Xml;
     using BusinessEntities.BusinessProcess.Function;
-    using BusinessEntities.Common.Language;
     using BusinessEntities.TorvaTra;
     using BusinessEntities.TorvaTra.Instance;
     using BusinessLogic.BusinessProcess;

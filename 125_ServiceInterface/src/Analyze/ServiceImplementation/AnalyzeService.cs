@@ -2,7 +2,6 @@ using System;
 using BusinessEntities.Analyze;
 using BusinessEntities.Analyze.TreeView;
 using BusinessLogic.Analyze;
-using ResourceAccess.Analyze.JobDAC;
 using ServiceInterface.Analyze.DataContracts;
 using ServiceInterface.Analyze.MessageContracts;
 using ServiceInterface.Analyze.ServiceContracts;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using BusinessEntities.BusinessProcess.Model;
 
 namespace ServiceInterface.BusinessProcess.DataContracts.Inbox
 {

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using BusinessEntities.BusinessProcess.Model;
 
 namespace ServiceInterface.BusinessProcess.DataContracts.Inbox
 {

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using System.ServiceModel.Channels;
-using BusinessEntities.BusinessProcess.Model;
 
 namespace ServiceInterface.BusinessProcess.DataContracts.InstanceInfo
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.ServiceModel.Channels;
-using BusinessEntities.BusinessProcess.Model;
 
 namespace ServiceInterface.BusinessProcess.DataContracts.InstanceInfo
 {
