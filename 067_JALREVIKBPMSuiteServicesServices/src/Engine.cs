@@ -10,6 +10,7 @@ using Entities = JALREVIK.BPMSuite.Services.EntityServices;
 using EntitiesMethods = JALREVIK.BPMSuite.Services.EntityMethods;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using LogEngine = JALREVIK.BPMSuite.Utils.LogManager.Engine;
+using Exception = System.Exception;
 
 #endregion //USING
 
