@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Xml;
 
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 
 namespace JALREVIK.BPMSuite.Utils.Reflection
 {
@@ -34,9 +35,10 @@ namespace JALREVIK.BPMSuite.Utils.Reflection
         /// <param name="pszAppId">The ProgID of the application as defined in the Windows Registry</param>
         public ComApplication(String pszAppId)
         {
-            // An unregistered ProgID makes GetTypeFromProgID return null, and CreateInstance then
-            // throws before the object exists.
-            m_oCom = Activator.CreateInstance(Type.GetTypeFromProgID(pszAppId));
+            // Created by ProgID through the VB runtime (there is no COM registry under Mono: it
+            // finds the class whose [ProgId] or full name fits). An unknown ProgID throws before
+            // the object exists.
+            m_oCom = Microsoft.VisualBasic.Interaction.CreateObject(pszAppId);
         }
 
         /// <summary>
@@ -45,7 +47,7 @@ namespace JALREVIK.BPMSuite.Utils.Reflection
         /// </summary>
         ~ComApplication()
         {
-            if (m_oCom != null)
+            if (m_oCom != null && Marshal.IsComObject(m_oCom))
                 Marshal.ReleaseComObject(m_oCom);
         }
         #endregion
