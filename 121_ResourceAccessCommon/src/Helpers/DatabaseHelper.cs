@@ -31,7 +31,7 @@ namespace ResourceAccess.Common.Helpers
         /// <returns></returns>
         public static string GetConnectionString(string pszService)
         {
-            string stringConnection = ObdaTix.Engine.GetCnnString(pszService.ToString());
+            string stringConnection = JALREVIK.BPMSuite.Common.ObdaTix.Engine.GetCnnString(pszService.ToString());
             // Drops everything up to and including the first ';'. With no ';', IndexOf gives -1,
             // so Remove(0, 0) returns the string unchanged.
             return stringConnection.Remove(0, stringConnection.IndexOf(";") + 1);
