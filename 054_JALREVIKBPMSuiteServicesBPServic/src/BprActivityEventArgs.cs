@@ -57,10 +57,5 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 	}
 	#endregion BprActivityEventArgs
 
-	#region BprActivityEventHandler
-	/// <summary>
-	/// This delegate represents the event handler invoked when a BprActivity property is changing, or has changed.
-	/// </summary>
-	public delegate void BprActivityEventHandler(object sender, BprActivityEventArgs e);
-	#endregion BprActivityEventHandler
+	// BprActivityEventHandler is declared once, in pecBaseConstants.cs.
 }

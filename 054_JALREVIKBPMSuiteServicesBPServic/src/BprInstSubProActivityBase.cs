@@ -134,7 +134,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				EntityId.InsId = value;
 				// Only NoChanges moves to Changed, so Added and other states are kept. While
 				// deserializing, the state is left untouched.
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -172,7 +172,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				OnColumnChanging(BprInstSubProActivityColumn.PngId, entityData.PngId);
 				this.entityData.PngId = value;
 				EntityId.PngId = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -210,7 +210,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				OnColumnChanging(BprInstSubProActivityColumn.ProId, entityData.ProId);
 				this.entityData.ProId = value;
 				EntityId.ProId = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -248,7 +248,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				OnColumnChanging(BprInstSubProActivityColumn.ActId, entityData.ActId);
 				this.entityData.ActId = value;
 				EntityId.ActId = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -286,7 +286,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				OnColumnChanging(BprInstSubProActivityColumn.VersionId, entityData.VersionId);
 				this.entityData.VersionId = value;
 				EntityId.VersionId = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -323,7 +323,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				
 				OnColumnChanging(BprInstSubProActivityColumn.IspaState, entityData.IspaState);
 				this.entityData.IspaState = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -352,7 +352,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				
 				OnColumnChanging(BprInstSubProActivityColumn.UsrId, entityData.UsrId);
 				this.entityData.UsrId = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -381,7 +381,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				
 				OnColumnChanging(BprInstSubProActivityColumn.IspaDate, entityData.IspaDate);
 				this.entityData.IspaDate = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -410,7 +410,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				
 				OnColumnChanging(BprInstSubProActivityColumn.IspaLock, entityData.IspaLock);
 				this.entityData.IspaLock = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -440,7 +440,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				
 				OnColumnChanging(BprInstSubProActivityColumn.IspaUsrIdLock, entityData.IspaUsrIdLock);
 				this.entityData.IspaUsrIdLock = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -472,7 +472,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				
 				OnColumnChanging(BprInstSubProActivityColumn.IspaDue, entityData.IspaDue);
 				this.entityData.IspaDue = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -504,7 +504,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				
 				OnColumnChanging(BprInstSubProActivityColumn.LockLog, entityData.LockLog);
 				this.entityData.LockLog = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -534,7 +534,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				
 				OnColumnChanging(BprInstSubProActivityColumn.DueLog, entityData.DueLog);
 				this.entityData.DueLog = value;
-				if(!this._deserializing && this.EntityState == EntityState.NoChanges)
+				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
 					this.EntityState = EntityState.Changed;
 				}
@@ -661,7 +661,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 						this.EntityState = EntityState.Added;
 						bindingIsNew = false;
 					}
-					else if(this.EntityState == EntityState.NoChanges)
+					else if(this.EntityState == EntityState.Unchanged)
 					{
 						this.EntityState = EntityState.Changed;
 					}

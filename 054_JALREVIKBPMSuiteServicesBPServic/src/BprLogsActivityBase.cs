@@ -25,7 +25,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 	[DataObject]
 	[CLSCompliant( true )]
 	public abstract class BprLogsActivityBase
-		: EntityBase, IBprLogsActivity, IEntityId<BprLogsActivityKey>
+		: EntityBase, IBprLogsActivity, IEntityId<BprLogsActivityKey>, System.ComponentModel.IEditableObject
 	{
 	#region Variable Declarations
 

@@ -3,7 +3,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 	using System;
 	using System.Data;
 	using Microsoft.Practices.EnterpriseLibrary.Caching;
-	using Microsoft.Practices.ObjectBuilder;
 	
     /// <summary>
 	/// Represents the columns of the '<c>BprLogsActivity</c>' table.

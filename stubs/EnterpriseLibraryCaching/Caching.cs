@@ -1,0 +1,50 @@
+// Stand-in for Enterprise Library Caching (Microsoft.Practices.EnterpriseLibrary.Caching), which no
+// registry serves: only the types that 054's IEntityCacheItem declares.
+namespace Microsoft.Practices.EnterpriseLibrary.Caching
+{
+    /// <summary> How readily a cached item is dropped when the cache is scavenged. </summary>
+    public enum CacheItemPriority
+    {
+        None = 0,
+        Low = 1,
+        Normal = 2,
+        High = 3,
+        NotRemovable = 4
+    }
+
+    /// <summary> Decides when a cached item has expired. </summary>
+    public interface ICacheItemExpiration
+    {
+        bool HasExpired();
+        void Notify();
+        void Initialize(CacheItem owningCacheItem);
+    }
+
+    /// <summary> Called when an item leaves the cache. </summary>
+    public interface ICacheItemRefreshAction
+    {
+        void Refresh(string removedKey, object expiredValue, CacheItemRemovedReason removalReason);
+    }
+
+    /// <summary> Why an item left the cache. </summary>
+    public enum CacheItemRemovedReason
+    {
+        Expired,
+        Removed,
+        Scavenged,
+        Unknown = 9999
+    }
+
+    /// <summary> A key and value held by the cache. </summary>
+    public class CacheItem
+    {
+        public CacheItem(string key, object value)
+        {
+            Key = key;
+            Value = value;
+        }
+
+        public string Key { get; private set; }
+        public object Value { get; private set; }
+    }
+}
