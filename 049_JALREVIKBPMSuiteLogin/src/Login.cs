@@ -6,6 +6,8 @@ using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Utils.Reflection;
 using JALREVIK.BPMSuite.Utils.Sessions;
 using System;
+using Exception = System.Exception;
+using LogManager = JALREVIK.BPMSuite.Utils.LogManager;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.DirectoryServices;

@@ -2,6 +2,8 @@ using JALREVIK.BPMSuite.Common.Entities.LogEntity;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using Jalrevik.ProfRights;
 using System;
+using Exception = System.Exception;
+using LogManager = JALREVIK.BPMSuite.Utils.LogManager;
 using System.Xml;
 
 namespace JALREVIK.BPMSuite.Login
