@@ -202,7 +202,7 @@ namespace BusinessLogic.Analyze
 
                             Description = strMenuItem,
 
-                            MenuType = BusinessEntities.Analyze.TreeView.MenuTypes.Item,
+                            MenuType = BusinessEntities.Analyze.TreeView.MenuTypes.MenuItem,
 
                             Key = nodeMenuItem.SelectSingleNode("Key").InnerText
 
@@ -232,7 +232,7 @@ namespace BusinessLogic.Analyze
 
                             Description = strMenuItem,
 
-                            MenuType = BusinessEntities.Analyze.TreeView.MenuTypes.Job,
+                            MenuType = BusinessEntities.Analyze.TreeView.MenuTypes.MenuJob,
 
                             Key = nodeMenuItem.SelectSingleNode("Key").InnerText
 
