@@ -206,7 +206,7 @@ public partial class _Default : JALREVIK.BPMSuite.Login.FrontEnd.PageBase
 
             if (oLogin.AuthenticateUser(szToolId))
             {
-                if (oLogin.ValidateResult == JALREVIK.BPMSuite.Login.LoginState.Valid)
+                if (oLogin.ValidateResult == JALREVIK.BPMSuite.Login.LoginState.LoggedOk)
                 {
                     if (jalrevikEngine.IsVerticalsAssignedCorruptedByOneUser(txtUsername.Text))
                     {
@@ -232,7 +232,7 @@ public partial class _Default : JALREVIK.BPMSuite.Login.FrontEnd.PageBase
                     authErrorStruct.Description = GetLocalResourceObject("LoginError" + oLogin.ValidateResultEx.ToString()).ToString().Split('|')[2];
                     Session["LoginError"] = authErrorStruct;
                     LoginAttempts = attempts + 1;
-                    if (oLogin.ValidateResult == JALREVIK.BPMSuite.Login.LoginState.ChangePassword)
+                    if (oLogin.ValidateResult == JALREVIK.BPMSuite.Login.LoginState.PasswordExpired)
                     {
                         szRedirectUrl = oLogin.ToolUrl + oLogin.QueryString;
                         szRedirectUrl = "loginerror.aspx?ToolId=" + szToolId + "&ToolUrl=" + Server.UrlEncode(szRedirectUrl) + "&PathToolUrl=" + oLogin.ToolUrl;
