@@ -50,10 +50,9 @@ namespace Jalrevik.OrgInterface
 
 			try
 			{
-				Type objType = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-				obj = Activator.CreateInstance(objType);
+				obj = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
 
-				string CnnString = objType.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, obj, Parameters).ToString();
+				string CnnString = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)obj).InvokeString("GetCnnString", Parameters);
 				Start = CnnString.IndexOf(strToFind);
 				End = CnnString.IndexOf(strEndTag, Start);
 

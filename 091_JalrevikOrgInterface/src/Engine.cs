@@ -7,6 +7,7 @@ using System.Transactions;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrganization;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerProfile;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using Jalrevik.UsrSettings;
 using LogManager = JALREVIK.BPMSuite.Utils.LogManager.Engine;
 using ProfRightsEngine = Jalrevik.ProfRights.Engine;

@@ -55,11 +55,10 @@ namespace Jalrevik.ProfInterface
             args[0] = "DigitalGate";
             try
             {
-                Type t = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                oDB = Activator.CreateInstance(t);
+                oDB = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
 
                 //Obtains connection string
-                string MiCnnString = t.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, oDB, args).ToString();
+                string MiCnnString = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)oDB).InvokeString("GetCnnString", args);
 
                 //deletes provider 
                 iPosicionProvider = MiCnnString.IndexOf(_Provider);

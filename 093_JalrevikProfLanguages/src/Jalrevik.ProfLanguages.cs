@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using Jalrevik.ProfInterface;
 
 namespace Jalrevik.ProfLanguages

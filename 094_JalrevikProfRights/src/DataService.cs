@@ -67,9 +67,8 @@ namespace Jalrevik.ProfRights
 
             try
             {
-                clase = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                objClass = Activator.CreateInstance(clase);
-                cnnString = clase.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, objClass, objParams).ToString();
+                objClass = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
+                cnnString = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)objClass).InvokeString("GetCnnString", objParams);
 
                 // Example: "Provider=SQLOLEDB;Data Source=x;" gives a start at 0 and the first ";"
                 // at 16, so Remove(0, 17) leaves "Data Source=x;". The trailing semicolon of the

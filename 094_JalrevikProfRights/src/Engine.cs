@@ -6,6 +6,7 @@ using System.Transactions;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerProfileRights;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 
 using Jalrevik.UsrSettings;
 

@@ -51,13 +51,12 @@ namespace Jalrevik.ProfSvcWnds
             try
             {
                 // Variables and Constants
-                Type typoBD = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
 
                 // Inicialize the corporative engine to connect with de BD.
-                oBD = Activator.CreateInstance(typoBD);
+                oBD = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
 
                 // It reads the connection string from a corporative tier-three object.
-                string retStr = typoBD.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, oBD, BDParameters).ToString();
+                string retStr = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)oBD).InvokeString("GetCnnString", BDParameters);
                 // The Provider entry runs from the first "Provider" up to and including the next
                 // ";", and all of it is cut out. SqlDatabase and SqlConnection reject a Provider
                 // keyword, which is why it must go. If there is no "Provider", the -1 passed to

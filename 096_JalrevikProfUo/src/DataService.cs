@@ -63,11 +63,9 @@ namespace Jalrevik.ProfUo
             {
                 
                 // The connection string comes from a COM component registered under this ProgID.
-                // If it is not registered, GetTypeFromProgID returns null and CreateInstance
-                // throws, so the constructor fails.
-                System.Type byDomainType = System.Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                jalrevikCnnManager = System.Activator.CreateInstance(byDomainType); //creo la instancia
-                string str = byDomainType.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, jalrevikCnnManager, parametro).ToString();
+                // If it is not registered, the call fails, so the constructor fails.
+                jalrevikCnnManager = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine"); //creo la instancia
+                string str = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)jalrevikCnnManager).InvokeString("GetCnnString", parametro);
                 intIni = str.IndexOf(prov);
                 // Searching from intIni finds the semicolon that ends the Provider pair, not an
                 // earlier one. A Provider pair with no trailing semicolon makes this -1, and
@@ -110,9 +108,8 @@ namespace Jalrevik.ProfUo
             try
             {
 
-                System.Type byDomainType = System.Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                jalrevikCnnManager = System.Activator.CreateInstance(byDomainType); //creo la instancia
-                string str = byDomainType.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, jalrevikCnnManager, parametro).ToString();
+                jalrevikCnnManager = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine"); //creo la instancia
+                string str = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)jalrevikCnnManager).InvokeString("GetCnnString", parametro);
                 intIni = str.IndexOf(prov);
                 intCant = str.IndexOf(point, intIni);
                 // Strips the "Provider=...;" segment just as BuildCnnString does. The same -1 case

@@ -1,4 +1,5 @@
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerOrganizationOperationalUnit;
 using LogManagerEngine = JALREVIK.BPMSuite.Utils.LogManager.Engine;
 using Jalrevik.UsrSettings;

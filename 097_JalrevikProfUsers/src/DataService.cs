@@ -1,4 +1,5 @@
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using System;
 using System.Collections.Generic;
 using Elrevio.LorneZa.Helpers.Data;
@@ -75,11 +76,9 @@ namespace Jalrevik.ProfUsers
             try
             {
                 // The connection manager is late-bound by ProgID through COM, so its component
-                // must be registered on the machine running this code. Otherwise GetTypeFromProgID
-                // returns null and CreateInstance throws.
-                Type oCnnER = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                oCnnManager = Activator.CreateInstance(oCnnER);
-                string stCnnStringFull = oCnnER.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, oCnnManager, oParameters).ToString();
+                // must be registered on the machine running this code. Otherwise the call fails.
+                oCnnManager = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
+                string stCnnStringFull = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)oCnnManager).InvokeString("GetCnnString", oParameters);
                 iStart = stCnnStringFull.IndexOf(stSearch1);
                 iStard = stCnnStringFull.IndexOf(stSearch2, iStart);
 
@@ -126,9 +125,8 @@ namespace Jalrevik.ProfUsers
             {
                 // Same late-bound COM lookup as BuildCnnString, asked for the "BAM" entry instead
                 // of "DigitalGate".
-                Type oCnnER = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                oCnnManager = Activator.CreateInstance(oCnnER);
-                string stCnnStringFull = oCnnER.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, oCnnManager, oParameters).ToString();
+                oCnnManager = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
+                string stCnnStringFull = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)oCnnManager).InvokeString("GetCnnString", oParameters);
                 iStart = stCnnStringFull.IndexOf(stSearch1);
                 iStard = stCnnStringFull.IndexOf(stSearch2, iStart);
 

@@ -2,6 +2,7 @@ namespace Jalrevik.ProfUsers
 {
   using Jalrevik.ProfUo;
   using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+  using Exception = System.Exception;
   using JALREVIK.BPMSuite.Common.Entities.UserManagerOrganizationOperationalUnit;
   using JALREVIK.BPMSuite.Common.Entities.UserManagerProfile;
   using JALREVIK.BPMSuite.Common.Entities.UserManagerUser;

@@ -3,6 +3,7 @@ using System.Xml;
 using System.Security.Cryptography;
 using LogManager = JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 
 namespace Jalrevik.RssInterface
 {
@@ -66,11 +67,10 @@ namespace Jalrevik.RssInterface
 
 			try
 			{
-				Type execBPM = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
 
-				myEngine = Activator.CreateInstance(execBPM);
+				myEngine = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
 
-				string szCnn = execBPM.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, myEngine, arg ).ToString();
+				string szCnn = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)myEngine).InvokeString("GetCnnString", arg);
 			
 				intInit		= szCnn.IndexOf(strCnnHeader);
 				// If "Provider" is absent, intInit is -1 and the IndexOf/Remove calls throw, which

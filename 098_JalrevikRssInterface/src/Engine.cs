@@ -4,6 +4,7 @@ using System.Security;
 using System.Xml;
 using LogManager = JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 
 namespace Jalrevik.RssInterface
 {

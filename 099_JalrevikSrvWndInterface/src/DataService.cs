@@ -53,14 +53,11 @@ namespace Jalrevik.SrvWndInterface
 		    try
 			{
 				// The connection string comes from the COM component registered under this ProgID,
-				// not from the CLR config file. If the ProgID is not registered, CreateInstance
+				// not from the CLR config file. If the ProgID is not registered, the call
 				// fails and the catch below wraps the error.
-				Type ctrType = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-				obj = Activator.CreateInstance(ctrType);
+				obj = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
 				
-				string cnn = ctrType.InvokeMember("GetCnnString",
-					System.Reflection.BindingFlags.InvokeMethod, 
-					null, obj, paramArray).ToString();
+				string cnn = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)obj).InvokeString("GetCnnString", paramArray);
 				// The "Provider=...;" segment is removed along with its closing semicolon, so
 				// "Provider=X;Data Source=Y" becomes "Data Source=Y". If "Provider" is missing,
 				// posIni is -1 and the second IndexOf throws. If no ";" follows it, the Remove

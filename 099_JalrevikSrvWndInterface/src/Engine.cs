@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerSvcWnd;
 
 

@@ -64,10 +64,9 @@ namespace Jalrevik.ToolsInterface
             {
                 // The connection string comes from a COM component registered under this ProgID,
                 // asked for the "DigitalGate" entry; if the component is not registered,
-                // GetTypeFromProgID returns null and the failure surfaces through the catch below.
-                Type prototype = System.Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                Esty = System.Activator.CreateInstance(prototype);
-                string strCnnInfo = prototype.InvokeMember("GetCnnString",System.Reflection.BindingFlags.InvokeMethod,null, Esty,Params).ToString();
+                // the call fails and the failure surfaces through the catch below.
+                Esty = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
+                string strCnnInfo = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)Esty).InvokeString("GetCnnString", Params);
                 // The returned string starts as an OLE DB style string; the "Provider=...;"
                 // segment is cut out, including its closing semicolon, so that the rest can be
                 // used by SqlClient and DataHelper.

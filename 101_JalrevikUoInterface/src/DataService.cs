@@ -60,11 +60,10 @@ namespace Jalrevik.UoInterface
 
       try
       {
-        // Late-bound COM lookup by ProgID; if the ProgID is not registered, GetTypeFromProgID
-        // returns null and the wrapped exception below is thrown.
-        Type cnnManagerObject = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-        cnnManagerInstanceObject = Activator.CreateInstance(cnnManagerObject);
-        string strCnn = cnnManagerObject.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, cnnManagerInstanceObject, parameters).ToString();
+        // Late-bound COM lookup by ProgID; if the ProgID is not registered, the call
+        // fails and the wrapped exception below is thrown.
+        cnnManagerInstanceObject = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
+        string strCnn = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)cnnManagerInstanceObject).InvokeString("GetCnnString", parameters);
 
         //Quitamos el provider
         intPosIni = strCnn.IndexOf(providerPart);

@@ -4,6 +4,7 @@ using System.Data;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerOperationalUnit;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 
 namespace Jalrevik.UoInterface
 {

@@ -44,10 +44,9 @@ namespace Jalrevik.UoOrganizations
 
                   try   
                   {
-                        Type objType = Type.GetTypeFromProgID( "JalrevikCnnManager.Engine" );
-                        objJalrevikCnnServer = Activator.CreateInstance ( objType );
+                        objJalrevikCnnServer = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
                         
-                        strCnn = objType.InvokeMember( "GetCnnString" , BindingFlags.InvokeMethod , null , objJalrevikCnnServer , objParam ).ToString();
+                        strCnn = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)objJalrevikCnnServer).InvokeString("GetCnnString", objParam);
                         
                         iPos = strCnn.IndexOf( strFormat );
                         iLenCut = strCnn.IndexOf( strSeparator , iPos );

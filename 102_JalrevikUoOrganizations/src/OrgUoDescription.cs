@@ -1,9 +1,10 @@
 using System;
-using JALREVIK.BPMSuite.Common.Entities.UserManager.OrganizationOperationalUnit;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerOrganizationOperationalUnit;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Elrevio.LorneZa.Helpers.Data;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 
 namespace Jalrevik.UoOrganizations
 {

@@ -59,10 +59,9 @@ namespace Jalrevik.UoUsers
 			try
 			{
 				// Late-bound COM lookup by ProgID; the connection-manager component must be
-				// registered on the machine, or the type is null and CreateInstance throws.
-				System.Type typObjType = System.Type.GetTypeFromProgID( "JalrevikCnnManager.Engine" );
-				objUtils = Activator.CreateInstance(typObjType);
-				string cadena=typObjType.InvokeMember("GetCnnString",BindingFlags.InvokeMethod, null, objUtils, Parameters).ToString();
+				// registered on the machine, or the call fails.
+				objUtils = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
+				string cadena=((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)objUtils).InvokeString("GetCnnString", Parameters);
 				intPosInicio=cadena.IndexOf(ProviderName);
 				// The search starts at the Provider position, so the ';' found ends that pair and
 				// not an earlier one. With no ';' after it, the length is negative and Remove

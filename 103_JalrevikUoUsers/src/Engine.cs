@@ -6,6 +6,7 @@ using System.Data;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrganization;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 
 using JALREVIKDataEncode;
 namespace Jalrevik.UoUsers

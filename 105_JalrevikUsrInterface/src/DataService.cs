@@ -35,14 +35,12 @@ namespace Jalrevik.UsrInterface
             try
             {
                 // Se crea el objeto y se llama al metodo
-                Type oType = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                // CreateInstance throws when the ProgID is not registered, because
-                // GetTypeFromProgID then returns null. The catch below turns that into the
+                // The call fails when the ProgID is not registered. The catch below turns that into the
                 // connection-string error.
-                oCnnManager = System.Activator.CreateInstance(oType);
+                oCnnManager = new JALREVIK.BPMSuite.Utils.Reflection.ComApplication("JalrevikCnnManager.Engine");
                 // The COM method takes one argument, the name given in myParameters[0]. ToString
                 // throws if the result is null, and that error is also wrapped.
-                string strCnn = oType.InvokeMember("GetCnnString", System.Reflection.BindingFlags.InvokeMethod, null, oCnnManager, myParameters).ToString();
+                string strCnn = ((JALREVIK.BPMSuite.Utils.Reflection.ComApplication)oCnnManager).InvokeString("GetCnnString", myParameters);
                 // The match is ordinal and case-sensitive, so "provider=" in lower case is not
                 // found.
                 IPosProvider = strCnn.IndexOf(StrProvider);

@@ -20,6 +20,7 @@ using LogEngine = JALREVIK.BPMSuite.Utils.LogManager.Engine;
 using VtlEngine = Jalrevik.VtlInterface.Engine;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using JALREVIK.BPMSuite.Utils.Reflection;
 using Jalrevik.UsrSettings;
 
