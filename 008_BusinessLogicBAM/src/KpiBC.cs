@@ -108,16 +108,16 @@ namespace BusinessLogic.BAM
                 //Graficos
                 int piCantidadMedicionesAUsar = 0;
                 Kpi_Graphic oKpi_Graphic = new Kpi_Graphic();
-                // Realtime asks the data layer for a single measurement, while Historical and
-                // Runtime pass 0 and rely on the date range. An unlisted type leaves the graphic
+                // RealTime asks the data layer for a single measurement, while Historical and
+                // Mobile pass 0 and rely on the date range. An unlisted type leaves the graphic
                 // Id null, which throws at the pie check below.
                 switch (peKpiGraphicType)
                 {
-                    case KpiGraphicType.Realtime:
+                    case KpiGraphicType.RealTime:
                         piCantidadMedicionesAUsar = 1;
                         oKpi_Graphic.Id = woKPIWizardDef.SelectedGraphics.Realtime.Id;
                         oKpi_Graphic.Name = woKPIWizardDef.SelectedGraphics.Realtime.Name;
-                        oKpi_Graphic.Type = KpiGraphicType.Realtime;
+                        oKpi_Graphic.Type = KpiGraphicType.RealTime;
                         break;
                     case KpiGraphicType.Historical:
                         piCantidadMedicionesAUsar = 0;
@@ -125,11 +125,11 @@ namespace BusinessLogic.BAM
                         oKpi_Graphic.Name = woKPIWizardDef.SelectedGraphics.Historical.Name;
                         oKpi_Graphic.Type = KpiGraphicType.Historical;
                         break;
-                    case KpiGraphicType.Runtime:
+                    case KpiGraphicType.Mobile:
                         piCantidadMedicionesAUsar = 0;
                         oKpi_Graphic.Id = woKPIWizardDef.SelectedGraphics.Mobile.Id;
                         oKpi_Graphic.Name = woKPIWizardDef.SelectedGraphics.Mobile.Name;
-                        oKpi_Graphic.Type = KpiGraphicType.Runtime;
+                        oKpi_Graphic.Type = KpiGraphicType.Mobile;
                         break;
                     default:
                         break;
