@@ -8,6 +8,7 @@ using BusinessLogic.Common.Factories;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using LogManager = JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using ResourceAccess.Common;
 using JALREVIK.BPMSuite.Services.ServicesControlPanelInterface;
 using System.Net.Configuration;
