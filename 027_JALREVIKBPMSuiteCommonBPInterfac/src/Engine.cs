@@ -1,5 +1,4 @@
 using JALREVIK.BPMSuite.Common.Common;
-using JALREVIK.BPMSuite.Common.Common.Arguments;
 using JALREVIK.BPMSuite.Common.Common.Entities;
 using JALREVIK.BPMSuite.Common.DAC;
 using System;

@@ -139,8 +139,8 @@ namespace JALREVIK.BPMSuite.Common.LantaNix.Packages
 			if (pDescDataAdd) 
 			{
 				// Descriptions are looked up in the caller's language.
-				XmlNode NodeActivity = BPInterface.Engine.ActivityGetOneNode(plngPngId, plngVersionId, plngActId);
-				strDescription = BPInterface.Engine.BusinessProcessGetDescription(plngPngId, plngVersionId, pstrLanguageId);
+				XmlNode NodeActivity = BPInterface.Engine.ActivityGetOneNode(plngPngId, plngVersionId, plngActId, null);
+				strDescription = BPInterface.Engine.BusinessProcessGetDescription(plngPngId, plngVersionId, pstrLanguageId, null);
 				strDescriptionAct = BPInterface.Engine.ActivityGetDescription(NodeActivity, pstrLanguageId);
 			}
 
