@@ -125,7 +125,7 @@ namespace ServiceInterface.BAM.Translators {
             if (from.Schedule != null)
             {
                 result.Schedule.Active = from.Schedule.Active;
-                result.Schedule.IntervalType = from.Schedule.IntervalType;
+                result.Schedule.IntervalType = (DataContracts.KpiIntervalType)from.Schedule.IntervalType;
                 result.Schedule.Value = from.Schedule.Value;
             }
 

@@ -2,6 +2,7 @@ using System;
 using BusinessEntities.Analyze;
 using BusinessEntities.Analyze.TreeView;
 using BusinessLogic.Analyze;
+using static ResourceAccess.Analyze.JobDAC;
 using ServiceInterface.Analyze.DataContracts;
 using ServiceInterface.Analyze.MessageContracts;
 using ServiceInterface.Analyze.ServiceContracts;

@@ -25,10 +25,10 @@ namespace ServiceInterface.BAM.Translators
                     {
                         Description = fromMenuItem.Description,
                         Key = fromMenuItem.Key,
-                        MenuType = fromMenuItem.MenuType,
+                        MenuType = (DataContracts.MenuTypes)fromMenuItem.MenuType,
                         OrgId = fromMenuItem.OrgId,
                         PrfId = fromMenuItem.PrfId,
-                        UoId = fromMenuItem.PrfId,
+                        UoId = fromMenuItem.UoId,
                     };
 
                     // Child menus are copied before job catalogs. Either order gives the same
