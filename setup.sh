@@ -13,3 +13,36 @@ fi
 
 # --- Log files of 020 Engine.AddLog (026 App.config, section JalrevikConfigurations/ServicesBAM).
 mkdir -p /var/log/jalrevik
+
+# --- SQL Server stand-in (stubs/SqlServer, issue 3): PostgreSQL database "enterprise" (one schema per
+# SQL Server database name), db/<Database>/*.sql loaded into schema lower(<Database>) in name order,
+# then the TDS listener on 127.0.0.1:1433 (log: /tmp/sqlserver-standin.log).
+if ! pg_lsclusters -h 2>/dev/null | grep -q online; then
+  pg_ctlcluster 15 main start || { pg_createcluster 15 main >/dev/null 2>&1 || true; pg_ctlcluster 15 main start; }
+fi
+for _ in $(seq 30); do runuser -u postgres -- psql -qAtc 'SELECT 1' >/dev/null 2>&1 && break; sleep 1; done
+runuser -u postgres -- psql -qAt -v ON_ERROR_STOP=1 <<'SQL' >/dev/null
+SELECT 'CREATE ROLE enterprise LOGIN PASSWORD ''enterprise'''
+  WHERE NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = 'enterprise') \gexec
+SELECT 'CREATE DATABASE enterprise OWNER enterprise'
+  WHERE NOT EXISTS (SELECT 1 FROM pg_database WHERE datname = 'enterprise') \gexec
+SQL
+export PGPASSWORD=enterprise
+psql_db() { psql -h 127.0.0.1 -U enterprise -d enterprise -qAt -v ON_ERROR_STOP=1 "$@"; }
+psql_db -f stubs/SqlServer/tsql.sql >/dev/null
+for dir in db/*/; do
+  [ -d "$dir" ] || continue
+  schema=$(basename "$dir" | tr '[:upper:]' '[:lower:]')
+  psql_db -c "CREATE SCHEMA IF NOT EXISTS \"$schema\"" >/dev/null
+  for f in "$dir"*.sql; do
+    [ -e "$f" ] || continue
+    { echo "SET search_path TO \"$schema\", public;"; cat "$f"; } | psql_db -f - >/dev/null || { echo "setup.sh: loading $f failed" >&2; exit 1; }
+  done
+done
+standin=stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll
+[ -f "$standin" ] || dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q -clp:ErrorsOnly
+if ! (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
+  (setsid dotnet "$standin" > /tmp/sqlserver-standin.log 2>&1 &)
+  for _ in $(seq 30); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.5; done
+  (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null || { echo "setup.sh: SQL Server stand-in did not start, see /tmp/sqlserver-standin.log" >&2; exit 1; }
+fi
