@@ -9,5 +9,7 @@ namespace JALREVIK.BPMSuite.DigitalGate.SiteHelper
         public long ID { get; set; }
         public string Description { get; set; }
         public bool Default { get; set; }
+        public string Version { get; set; }
+        public string Category { get; set; }
     }
 }

@@ -22,6 +22,7 @@ namespace JALREVIK.BPMSuite.DigitalGate.SiteHelper
         public void Add(string pszParamName, int piParamValue) { Add(pszParamName, piParamValue.ToString(), typeof(int)); }
         public void Add(string pszParamName, long plParamValue) { Add(pszParamName, plParamValue.ToString(), typeof(long)); }
         public void Add(string pszParamName, bool pbParamValue) { Add(pszParamName, pbParamValue.ToString(), typeof(bool)); }
+        public void Add(string pszParamName, double pdParamValue) { Add(pszParamName, pdParamValue.ToString(), typeof(double)); }
 
         /// <summary>A name added again replaces its earlier value.</summary>
         private void Add(string pszParamName, string pszParamValue, Type ptType)

@@ -83,7 +83,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             TalraNor.InvokeSimpleRequest oInvokeSimpleRequestRight;
             TalraNor.InvokeResponse oInvokeResponseUser;
             TalraNor.InvokeResponse oInvokeResponseRight;
-            Jalrevik.Common.Entities.UsrManager.Users oUsers;
+            JALREVIK.BPMSuite.Common.Entities.UserManagerUser.Users oUsers;
             XmlDocument xmlUser = null;
             string szMinValue = "0";
 
@@ -123,8 +123,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 throw;
             }
 
-            oUsers = new Jalrevik.Common.Entities.UsrManager.Users();
-            oUsers = Elrevio.LorneZa.Helpers.Serialization.SerializationHelper.Deserialize(System.Text.Encoding.Unicode.GetBytes(oInvokeResponseUser.Body), typeof(Jalrevik.Common.Entities.UsrManager.Users)) as Jalrevik.Common.Entities.UsrManager.Users;
+            oUsers = new JALREVIK.BPMSuite.Common.Entities.UserManagerUser.Users();
+            oUsers = Elrevio.LorneZa.Helpers.Serialization.SerializationHelper.Deserialize(System.Text.Encoding.Unicode.GetBytes(oInvokeResponseUser.Body), typeof(JALREVIK.BPMSuite.Common.Entities.UserManagerUser.Users)) as JALREVIK.BPMSuite.Common.Entities.UserManagerUser.Users;
 
             if (oUsers != null)
             {

@@ -16,6 +16,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
     using JALREVIK.BPMSuite.Utils.LogManager;
     using JALREVIK.BPMSuite.Common.Entities.LogEntity;
     using System.Collections.Generic;
+    using Exception = System.Exception;
     #endregion
     public partial class functionShowPart : webPartBase
     {

@@ -50,7 +50,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
     oInvokeResponse = client.Invoke(oInvokeRequest);
    }
    catch (Exception exc) {
-    Jalrevik.DigitalGate.Web.UI.WebParts.ExceptionRedirecter.HandleException(exc);
+    Jalrevik.DigitalGate.Web.UI.ExceptionRedirecter.HandleException(exc);
     throw;
    }
 

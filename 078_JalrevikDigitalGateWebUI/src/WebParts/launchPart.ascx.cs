@@ -216,7 +216,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
     client.Close();
    }
    catch (Exception exc) {
-    Jalrevik.DigitalGate.Web.UI.WebParts.ExceptionRedirecter.HandleException(exc);
+    Jalrevik.DigitalGate.Web.UI.ExceptionRedirecter.HandleException(exc);
     throw;
    }
 
@@ -253,7 +253,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
     client.Close();
    }
    catch (Exception exc) {
-    Jalrevik.DigitalGate.Web.UI.WebParts.ExceptionRedirecter.HandleException(exc);
+    Jalrevik.DigitalGate.Web.UI.ExceptionRedirecter.HandleException(exc);
     throw;
    }
    if (oInvokeResponse.Body.Trim() == string.Empty)
@@ -308,7 +308,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
     client.Close();
    }
    catch (Exception exc) {
-    Jalrevik.DigitalGate.Web.UI.WebParts.ExceptionRedirecter.HandleException(exc);
+    Jalrevik.DigitalGate.Web.UI.ExceptionRedirecter.HandleException(exc);
     throw;
    }
    if (oInvokeResponse.Body.Trim() == string.Empty)
@@ -329,7 +329,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
     client.Close();
    }
    catch (Exception exc) {
-    Jalrevik.DigitalGate.Web.UI.WebParts.ExceptionRedirecter.HandleException(exc);
+    Jalrevik.DigitalGate.Web.UI.ExceptionRedirecter.HandleException(exc);
     throw;
    }
 
@@ -366,7 +366,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
     client.Close();
    }
    catch (Exception exc) {
-    Jalrevik.DigitalGate.Web.UI.WebParts.ExceptionRedirecter.HandleException(exc);
+    Jalrevik.DigitalGate.Web.UI.ExceptionRedirecter.HandleException(exc);
     throw;
    }
   }

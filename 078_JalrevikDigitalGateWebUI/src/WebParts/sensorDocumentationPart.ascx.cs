@@ -8,14 +8,12 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using Jalrevik.DigitalGate.Web.UI.WebParts.Base;
-using WebAccess;
 
 using JALREVIK.BPMSuite.Utils.DigitalGate;
 using JALREVIK.BPMSuite.Common.Entities;
 using JALREVIK.BPMSuite.Services.EntityMethods;
 using JALREVIK.BPMSuite.Services.EntityServices;
 using JALREVIK.BPMSuite.Utils.LogManager;
-using JALREVIK.BPMSuite.Common.Entities.Log;
 using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
 
 namespace Jalrevik.DigitalGate.Web.UI.WebParts

@@ -16,14 +16,11 @@ using System.Web.UI.HtmlControls;
 
 
 using Jalrevik.DigitalGate.Web.UI.WebParts.Base;
-using WebAccess;
 
 using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities;
 using JALREVIK.BPMSuite.Utils.DigitalGate;
-using JALREVIK.BPMSuite.Common.Entities.User;
-using JALREVIK.BPMSuite.Common.Entities.Log;
 using JALREVIK.BPMSuite.Services.EntityMethods;
 using JALREVIK.BPMSuite.Services.EntityServices;
 

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using Jalrevik.DigitalGate.Web.UI.WebParts.Base;
-using WebAccess;
 
 using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
 using JALREVIK.BPMSuite.Utils.LogManager;

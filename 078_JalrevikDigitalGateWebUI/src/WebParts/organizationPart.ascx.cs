@@ -13,7 +13,7 @@ using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
 using Elrevio.LorneZa.Helpers.Serialization;
 using System.Text;
 using TalraNor = Jalrevik.DigitalGate.Web.UI.TalraNor;
-using JALREVIK.BPMSuite.Common.Entities.OrgUoPerf;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerOrgUoPerf;
 using JALREVIK.BPMSuite.Utils.DigitalGate;
 
 
