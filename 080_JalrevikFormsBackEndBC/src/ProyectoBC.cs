@@ -99,12 +99,12 @@ namespace Jalrevik.Forms.BackEnd.BC
         }
 
         /// <summary>
-        /// Always overwrites the caller's Estado with "Deploy generado" before saving, so the
+        /// Always overwrites the caller's Estado with "DeployGenerado" before saving, so the
         /// passed-in value is ignored and the object is changed.
         /// </summary>
         public static void UpdateEstado(ProyectoBE pProyectoBE)
         {
-            pProyectoBE.Estado = "Deploy generado";
+            pProyectoBE.Estado = "DeployGenerado";
             ProyectoDAC.UpdateEstado(pProyectoBE);
         }
 

@@ -157,7 +157,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                     if (ctrlEx.Source.GetType() == typeof(Combo))
                     {
                         Combo cmb = (Combo)ctrlEx.Source;
-                        if (cmb.TipoDeLista == TipoLista.Fija)
+                        if (cmb.TipoDeLista == TipoLista.ListaFija)
                         {
                             fixedValues = cmb.ConfiguracionLista.ListaFija;
                         }
@@ -166,7 +166,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                     if (ctrlEx.Source.GetType() == typeof(ComboMultiSelect))
                     {
                         ComboMultiSelect cmb = (ComboMultiSelect)ctrlEx.Source;
-                        if (cmb.TipoDeLista == TipoLista.Fija)
+                        if (cmb.TipoDeLista == TipoLista.ListaFija)
                         {
                             fixedValues = cmb.ConfiguracionLista.ListaFija;
                         }

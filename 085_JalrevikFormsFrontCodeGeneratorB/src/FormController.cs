@@ -27,14 +27,14 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates {
         public virtual string TransformText() {
             this.Write("//------------------------------------------------------------------------------\r\n// <auto-" +
                     "generated>\r\n//   Este codigo fue generado por Jalrevik Forms\r\n// \r\n//   Cambios en este archivo pueden ocasionar un comportamiento incorrecto.\r\n// </auto-generated>\r\n//------------------------------------------------------------------------------\r\n\r\nusing Newtonsoft.Json;\r\nusing ");
-            this.Write(this.ToStringHelper.ToStringWithCulture(model.NameSpaces[DeployBC.Namespace.BusinessEntities]));
+            this.Write(this.ToStringHelper.ToStringWithCulture(model.NameSpaces[DeployBC.Namespace.BackEndBE]));
             this.Write(";\r\nusing ");
-            this.Write(this.ToStringHelper.ToStringWithCulture(model.NameSpaces[DeployBC.Namespace.BackEnd]));
+            this.Write(this.ToStringHelper.ToStringWithCulture(model.NameSpaces[DeployBC.Namespace.FrontEnd]));
             this.Write(".Helpers;\r\nusing ");
-            this.Write(this.ToStringHelper.ToStringWithCulture(model.NameSpaces[DeployBC.Namespace.BackEnd]));
+            this.Write(this.ToStringHelper.ToStringWithCulture(model.NameSpaces[DeployBC.Namespace.FrontEnd]));
             this.Write(".Models;\r\nusing System;\r\nusing System.Collections.Generic;\r\nusing System.Linq;\r\nusing Sys" +
                     "tem.Web.Mvc;\r\n\r\nnamespace ");
-            this.Write(this.ToStringHelper.ToStringWithCulture(model.NameSpaces[DeployBC.Namespace.BackEnd]));
+            this.Write(this.ToStringHelper.ToStringWithCulture(model.NameSpaces[DeployBC.Namespace.FrontEnd]));
             this.Write(".Controllers\r\n{\r\n    public partial class ");
             // This must strip the same characters as every other use of FileName in this class, or
             // the class name, routes and view model type will not match.
@@ -394,7 +394,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates {
             Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo pCombo = (Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo)pCtrl.Source;
             // Static lists come from a per-control API method named after the control id; the JSON
             // is a list of key/value string pairs.
-            if(pCombo.TipoDeLista == Jalrevik.Forms.BackEnd.BE.FormDefinicion.TipoLista.Estatica)
+            if(pCombo.TipoDeLista == Jalrevik.Forms.BackEnd.BE.FormDefinicion.TipoLista.ListaFija)
             {
 
             #line default
@@ -419,7 +419,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates {
             #line 284 "C:\Jalrevik\Desarrollo\DA Framework Octubre 16\Code\Jalrevik.Forms.FrontCodeGenerator.BC\Templates\FormController.tt"
 
             }
-            else if (pCombo.TipoDeLista == Jalrevik.Forms.BackEnd.BE.FormDefinicion.TipoLista.Dinamica && pCombo.ConfiguracionLista.ListaDinamica != null && pCombo.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty)
+            else if (pCombo.TipoDeLista == Jalrevik.Forms.BackEnd.BE.FormDefinicion.TipoLista.ListaDinamica && pCombo.ConfiguracionLista.ListaDinamica != null && pCombo.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty)
             {
 
             #line default
@@ -502,7 +502,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates {
         /// </summary>
         private void ProcessComboMultiSelectIndexGet(Jalrevik.Forms.BackEnd.BE.FormDefinicion.ComboMultiSelect cmb, string pCtrlId)
         {
-            if (cmb.TipoDeLista == Jalrevik.Forms.BackEnd.BE.FormDefinicion.TipoLista.Estatica)
+            if (cmb.TipoDeLista == Jalrevik.Forms.BackEnd.BE.FormDefinicion.TipoLista.ListaFija)
             {
 
             #line default
@@ -527,7 +527,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates {
             #line 315 "C:\Jalrevik\Desarrollo\DA Framework Octubre 16\Code\Jalrevik.Forms.FrontCodeGenerator.BC\Templates\FormController.tt"
 
             }
-            else if (cmb.TipoDeLista == Jalrevik.Forms.BackEnd.BE.FormDefinicion.TipoLista.Dinamica && cmb.ConfiguracionLista.ListaDinamica != null && cmb.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty)
+            else if (cmb.TipoDeLista == Jalrevik.Forms.BackEnd.BE.FormDefinicion.TipoLista.ListaDinamica && cmb.ConfiguracionLista.ListaDinamica != null && cmb.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty)
             {
 
             #line default

@@ -336,7 +336,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
         private void ProcessComboIndexGet(ControlEx pCtrl)
         {
             Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo cmb = ((Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo)(pCtrl.Source));
-            if (cmb.TipoDeLista == TipoLista.Estatica)
+            if (cmb.TipoDeLista == TipoLista.ListaFija)
             {
                 this.Write("            // ");
 
@@ -365,7 +365,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                 this.Write(");\r\n");
 
             }
-            else  if (cmb.TipoDeLista == TipoLista.Dinamica && cmb.ConfiguracionLista.ListaDinamica != null && cmb.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty) {
+            else  if (cmb.TipoDeLista == TipoLista.ListaDinamica && cmb.ConfiguracionLista.ListaDinamica != null && cmb.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty) {
                 this.Write("            // ");
 
                 this.Write(this.ToStringHelper.ToStringWithCulture(pCtrl.Id));
@@ -380,7 +380,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 
                 this.Write("/GetAll\", TrxId, GUID, ref szToken);\r\n");
 
-                if (cmb.Ordenamiento == TipoOrdenamiento.CampoTextoAscendente)
+                if (cmb.Ordenamiento == TipoOrdenamiento.Ascendente)
                 {
 
                     this.Write("            ViewBag.SelectList_");
@@ -402,7 +402,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                     this.Write(").ToList();\r\n");
 
                 }
-                else if (cmb.Ordenamiento == TipoOrdenamiento.CampoTextoDescendente)
+                else if (cmb.Ordenamiento == TipoOrdenamiento.Descendente)
                 {
 
                     this.Write("            ViewBag.SelectList_");
@@ -447,7 +447,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 
         private void ProcessComboMultiSelectIndexGet(Jalrevik.Forms.BackEnd.BE.FormDefinicion.ComboMultiSelect cmb, string pCtrlId)
         {
-            if (cmb.TipoDeLista == TipoLista.Estatica)
+            if (cmb.TipoDeLista == TipoLista.ListaFija)
             {
                 this.Write("            // ");
 
@@ -476,7 +476,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                 this.Write(");\r\n");
 
             }
-            else if (cmb.TipoDeLista == TipoLista.Dinamica && cmb.ConfiguracionLista.ListaDinamica != null && cmb.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty)
+            else if (cmb.TipoDeLista == TipoLista.ListaDinamica && cmb.ConfiguracionLista.ListaDinamica != null && cmb.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty)
             {
                 this.Write("            // ");
 
@@ -492,7 +492,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 
                 this.Write("/GetAll\", TrxId, GUID, ref szToken);\r\n");
 
-                if (cmb.Ordenamiento == TipoOrdenamiento.CampoTextoAscendente)
+                if (cmb.Ordenamiento == TipoOrdenamiento.Ascendente)
                 {
 
                     this.Write("            ViewBag.SelectList_");
@@ -514,7 +514,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                     this.Write(").ToList();\r\n");
 
                 }
-                else if (cmb.Ordenamiento == TipoOrdenamiento.CampoTextoDescendente)
+                else if (cmb.Ordenamiento == TipoOrdenamiento.Descendente)
                 {
 
                     this.Write("            ViewBag.SelectList_");

@@ -314,7 +314,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 
             if (!bGrilla)
             {
-                if (cmb.TipoDeLista == TipoLista.MANUAL)
+                if (cmb.TipoDeLista == TipoLista.ListaFija)
                 {
                     this.Write("          @Html.DropDownListFor(m => m.");
                     this.Write(this.ToStringHelper.ToStringWithCulture(GetModelProperty(cmb.OrigenDatos)));
@@ -374,7 +374,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             }
             else
             {
-                if (cmb.TipoDeLista == TipoLista.MANUAL)
+                if (cmb.TipoDeLista == TipoLista.ListaFija)
                 {
                     this.Write("          @Html.DropDownList(\"");
                     this.Write(this.ToStringHelper.ToStringWithCulture(pCtrl.Id));
@@ -444,7 +444,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             string modelProperty = cmb.DestinoDatos.OrigenDatos + "List";
             if (!bGrilla)
             {
-                if (cmb.TipoDeLista == TipoLista.MANUAL)
+                if (cmb.TipoDeLista == TipoLista.ListaFija)
                 {
                     if (!cmb.SoloLectura)
                     {
@@ -1386,13 +1386,13 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 
                             switch (pForm.Operador)
                             {
-                                case TipoDeOperador.MENOS:
+                                case TipoDeOperador.Resta:
                                     sOperator = "-";
                                     break;
-                                case TipoDeOperador.POR:
+                                case TipoDeOperador.Multiplicacion:
                                     sOperator = "*";
                                     break;
-                                case TipoDeOperador.DIVIDIDO:
+                                case TipoDeOperador.Division:
                                     sOperator = "/";
                                     break;
                                 default:
@@ -1425,7 +1425,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                             this.Write(".val()) &&  $.isNumeric(o");
                             this.Write(this.ToStringHelper.ToStringWithCulture(Source_Control_B));
                             this.Write(".val())) {\r\n");
-                            if (pForm.Operador == TipoDeOperador.DIVIDIDO)
+                            if (pForm.Operador == TipoDeOperador.Division)
                             {
                                 this.Write("                if (Number(o");
                                 this.Write(this.ToStringHelper.ToStringWithCulture(Source_Control_B));
@@ -1466,13 +1466,13 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 
                             switch (pForm.Operador)
                             {
-                                case TipoDeOperador.MENOS:
+                                case TipoDeOperador.Resta:
                                     sOperator = "-";
                                     break;
-                                case TipoDeOperador.POR:
+                                case TipoDeOperador.Multiplicacion:
                                     sOperator = "*";
                                     break;
-                                case TipoDeOperador.DIVIDIDO:
+                                case TipoDeOperador.Division:
                                     sOperator = "/";
                                     break;
                                 default:
@@ -1483,7 +1483,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                             this.Write("\r\n    function calculateValue_");
                             this.Write(this.ToStringHelper.ToStringWithCulture(pTargetId));
                             this.Write("()\r\n    {\r\n");
-                            if (pForm.Operador != TipoDeOperador.DIVIDIDO || pForm.Valor != decimal.Zero)
+                            if (pForm.Operador != TipoDeOperador.Division || pForm.Valor != decimal.Zero)
                             {
                                 this.Write("        var o");
                                 this.Write(this.ToStringHelper.ToStringWithCulture(Source_Control_A));
@@ -1652,13 +1652,13 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                         this.Write("\");\r\n\t                o");
                         this.Write(this.ToStringHelper.ToStringWithCulture(pId));
                         this.Write(".empty();\r\n           \r\n\t                if (data != null && data.length > 0) {\r\n");
-                        if (pCombo.Ordenamiento == TipoOrdenamiento.AscendentePorDescriptivo)
+                        if (pCombo.Ordenamiento == TipoOrdenamiento.Ascendente)
                         {
                             this.Write("                        data.sort(compareValues('");
                             this.Write(this.ToStringHelper.ToStringWithCulture(pCombo.ConfiguracionLista.ListaDinamica.CampoMostrar));
                             this.Write("', 'asc')); \r\n");
                         }
-                        else if (pCombo.Ordenamiento == TipoOrdenamiento.DescendentePorDescriptivo)
+                        else if (pCombo.Ordenamiento == TipoOrdenamiento.Descendente)
                         {
                             this.Write("                        data.sort(compareValues('");
                             this.Write(this.ToStringHelper.ToStringWithCulture(pCombo.ConfiguracionLista.ListaDinamica.CampoMostrar));
@@ -1860,7 +1860,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                                     this.Write(this.ToStringHelper.ToStringWithCulture(ctrl.Id));
                                     this.Write("\");\r\n");
                                 }
-                                else if (ctrl.Source.TipoDeControl == TipoControl.ListaDesplegable)
+                                else if (ctrl.Source.TipoDeControl == TipoControl.Combo)
                                 { //para campos listas desplegables
                                     foreach (SeccionEx seccionDt in pGrillaEx.Secciones)
                                     {
@@ -1868,7 +1868,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                                         {
                                             foreach (ControlEx ctrlDt in columnaDt.Controles)
                                             {
-                                                if (ctrlDt.Source.GetType() != typeof(Grilla) && ctrlDt.Source.OrigenDatos != null && ctrlDt.Source.TipoDeControl == TipoControl.ListaDesplegable)
+                                                if (ctrlDt.Source.GetType() != typeof(Grilla) && ctrlDt.Source.OrigenDatos != null && ctrlDt.Source.TipoDeControl == TipoControl.Combo)
                                                 {
                                                     Combo pCombo = (Combo)ctrlDt.Source;
                                                     // pasar el valor oculto del padre a los combos hijos
@@ -2025,7 +2025,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                                     this.Write(this.ToStringHelper.ToStringWithCulture(ctrl.Id));
                                     this.Write("\").text('');\r\n");
                                 }
-                                else if (ctrl.Source.TipoDeControl == TipoControl.ListaDesplegable)
+                                else if (ctrl.Source.TipoDeControl == TipoControl.Combo)
                                 { //para campos listas desplegables
                                     this.Write("            $('#");
                                     this.Write(this.ToStringHelper.ToStringWithCulture(ctrl.Id));

@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using System.CodeDom.Compiler;
-using Jalrevik.Forms.BackEnd.BEBase;
 using Jalrevik.Forms.BackEnd.BE;
-using Jalrevik.Forms.BackEnd.BE.ComplementoDatos;
 using Jalrevik.Forms.BackEnd.BE.FormDefinicion;
 using Jalrevik.Forms.BackEnd.BE.FormDefinicion.Validaciones;
 
@@ -1477,7 +1475,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             
             #line 625 "PWAFormViewControls.tt"
              
-                                    if (cmb.Ordenamiento == TipoOrdenamiento.Alfabetico)
+                                    if (cmb.Ordenamiento == TipoOrdenamiento.Ascendente)
                                     {
                 
             
@@ -1496,7 +1494,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             
             #line 629 "PWAFormViewControls.tt"
                                    }
-                                   else if (cmb.Ordenamiento == TipoOrdenamiento.AlfabeticoInverso)
+                                   else if (cmb.Ordenamiento == TipoOrdenamiento.Descendente)
                                    {
                 
             
@@ -1646,7 +1644,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             
             #line 683 "PWAFormViewControls.tt"
  
-                                    if (cmb.Ordenamiento == TipoOrdenamiento.Alfabetico)
+                                    if (cmb.Ordenamiento == TipoOrdenamiento.Ascendente)
                                     {
                 
             
@@ -1665,7 +1663,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             
             #line 687 "PWAFormViewControls.tt"
                                    }
-                                   else if (cmb.Ordenamiento == TipoOrdenamiento.AlfabeticoInverso)
+                                   else if (cmb.Ordenamiento == TipoOrdenamiento.Descendente)
                                    {
                 
             

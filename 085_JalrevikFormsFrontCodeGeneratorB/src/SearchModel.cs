@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Jalrevik.Forms.BackEnd.BC;
 using Jalrevik.Forms.BackEnd.BE;
-using Jalrevik.Framework.Web.CodeGenerator;
+using CodeGenerator.Back.Common;
 
 namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 {

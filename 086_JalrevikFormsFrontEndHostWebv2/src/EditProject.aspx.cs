@@ -354,7 +354,7 @@ namespace Jalrevik.Forms.FrontEnd.Host.Web.v2
                 Atributo = new AtributoBE()
                 {
                     IdProceso = IdProceso,
-                    TipoAtributo = pTipoAtributo == TipoAtributo.Jalrevik ? "Jalrevik" : "DataBase",
+                    TipoAtributo = pTipoAtributo == TipoAtributo.Jalrevik ? "Jalrevik" : "Database",
                 }
             };
 
@@ -429,7 +429,7 @@ namespace Jalrevik.Forms.FrontEnd.Host.Web.v2
                 oRequest.TrxId = default(long);
                 oRequest.Proyecto = new ProyectoBE()
                 {
-                    Estado = "iniciado",
+                    Estado = "Iniciado",
                     FechaInicio = System.DateTime.Now,
                     FechaFinEstimada = System.DateTime.Now.AddYears(50),
                     Nombre = name,

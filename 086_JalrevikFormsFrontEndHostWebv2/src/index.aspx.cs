@@ -166,7 +166,7 @@ public partial class Default : System.Web.UI.Page
             var oClient = new Jalrevik.Forms.BackEnd.SVC.ServiceImplementation.SingleService();
             var request1 = new GenerarBackUpRequest();
             request1.IdProyecto = idproyecto;
-            var resBackUp = oClient.H_GenerarBackUp(request1);
+            oClient.H_GenerarBackUp(request1);
 
             var request2 = new RestaurarBackUpRequest();
             request2.H_IdProyecto = h_idproject;
@@ -197,7 +197,7 @@ public partial class Default : System.Web.UI.Page
             var request = new CrearNuevaVersionRequest();
             request.H_IdProyecto = h_idproject;
             request.Responsable = usrid;
-            var resObj = oClient.H_CrearNuevaVersion(request);
+            oClient.H_CrearNuevaVersion(request);
 
             return "OK";
         }
@@ -233,7 +233,7 @@ public partial class Default : System.Web.UI.Page
             var oClient = new Jalrevik.Forms.BackEnd.SVC.ServiceImplementation.SingleService();
             var request = new EliminarProyectoRequest();
             request.IdProyecto = idproyecto;
-            var resObj = oClient.EliminarProyecto(request);
+            oClient.EliminarProyecto(request);
             
             return "OK";
         }

@@ -3,7 +3,7 @@ using Elrevio.Framework.HelperFunctions;
 using Jalrevik.Forms.BackEnd.BC;
 using Jalrevik.Forms.BackEnd.BE;
 using Jalrevik.Forms.BackEnd.SVC.Faults;
-using Jalrevik.Forms.BackEnd.SVC.Helpers;
+using Jalrevik.Forms.BackEnd.BC.Helpers;
 using Jalrevik.Forms.BackEnd.SVC.MessageContracts;
 using Jalrevik.Forms.BackEnd.SVC.ServiceContracts;
 using Jalrevik.Forms.FrontCodeGenerator.BC;
@@ -1363,7 +1363,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
 
                 if (oList != null && oList.Count > 0)
                 {
-                    var oFormularioDef = SerializationHelpers.DeserializeObject<FormDefinicion.FormularioDef>(oList[0].Definicion);
+                    var oFormularioDef = SerializationHelpers.DeserializeObject<BE.FormDefinicion.FormularioDef>(oList[0].Definicion);
                     oResponse.DefinicionFormulario = oFormularioDef;
                 }
 
@@ -1461,7 +1461,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                                 var oFormularioBE = FormularioBC.GetByParam(new FormularioBE { IdFormulario = oIdFormulario }).FirstOrDefault();
                                 if (oFormularioBE != null && !string.IsNullOrWhiteSpace(oFormularioBE.Definicion))
                                 {
-                                    var oFormularioDef = SerializationHelpers.DeserializeObject<FormDefinicion.FormularioDef>(oFormularioBE.Definicion);
+                                    var oFormularioDef = SerializationHelpers.DeserializeObject<BE.FormDefinicion.FormularioDef>(oFormularioBE.Definicion);
                                     oFormularioDef.IdFormulario = (int)oIdFormulario;
 
                                     Engine.Generar(oFormularioDef, proyectoPath, apiPath, pwaPath);
@@ -1588,7 +1588,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                                 var oFormularioBE = FormularioBC.GetByParam(new FormularioBE { IdFormulario = oIdFormulario }).FirstOrDefault();
                                 if (oFormularioBE != null && !string.IsNullOrWhiteSpace(oFormularioBE.Definicion))
                                 {
-                                    var oFormularioDef = SerializationHelpers.DeserializeObject<FormDefinicion.FormularioDef>(oFormularioBE.Definicion);
+                                    var oFormularioDef = SerializationHelpers.DeserializeObject<BE.FormDefinicion.FormularioDef>(oFormularioBE.Definicion);
                                     oFormularioDef.IdFormulario = (int)oIdFormulario;
 
                                     Engine.Generar(oFormularioDef, proyectoPath, apiPath, pwaPath);
