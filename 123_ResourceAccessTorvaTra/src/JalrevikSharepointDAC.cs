@@ -1,4 +1,5 @@
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Utils.Reflection;
 using ResourceAccess.TorvaTra.Exceptions;
