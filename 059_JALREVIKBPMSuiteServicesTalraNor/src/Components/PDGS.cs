@@ -6,8 +6,8 @@ using System.Reflection;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using Elrevio.LorneZa.Helpers.Serialization;
-using JALREVIK.BPMSuite.UserManager.UsrInterface;
-using Jalrevik.Common.Entities.UsrManager;
+using Jalrevik.UsrInterface;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerUser;
 
 namespace JALREVIK.BPMSuite.Services.TalraNor.Components
 {

@@ -1,7 +1,8 @@
 using System;
 using JALREVIK.BPMSuite.Services.TalraNor.Interfaces;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
-using JALREVIK.BPMSuite.UserManager.UsrInterface;
+using Jalrevik.UsrInterface;
+using Exception = System.Exception;
 
 namespace JALREVIK.BPMSuite.Services.TalraNor.Services
 {
