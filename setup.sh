@@ -46,3 +46,25 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
   for _ in $(seq 30); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.5; done
   (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null || { echo "setup.sh: SQL Server stand-in did not start, see /tmp/sqlserver-standin.log" >&2; exit 1; }
 fi
+
+# --- Connection strings (issue 4): HKLM\SOFTWARE\Jalrevik Technology\Suite\DataService\<service>\CnnString,
+# read by 111 ObdaTix.Engine.GetCnnString (for 135 DataHelper, 121 DatabaseHelper, 110 TalnoTec). Stored
+# shielded as the code reads it, written through 114 DorteRen.ShieldData and Mono's registry (files under
+# /etc/mono/registry). Every service points at the SQL Server stand-in; the database is the service's name
+# (registry keys ignore case: Jalrevik = JALREVIK), except SSO_SECURITY, which shares Jalrevik (the
+# sessions 073 writes on DataHelper's default service are the ones 121 checks). "service=Database" lines:
+cnn_services="Jalrevik=Jalrevik SSO_SECURITY=Jalrevik AnalyzeRepository=AnalyzeRepository Analize=Analize
+ BpBam=BpBam BpEngine=BpEngine BpRepository=BpRepository BpService=BpService BusinessProcess=BusinessProcess
+ ConectionString=ConectionString DigitalGate=DigitalGate Elrevio=Elrevio Engine=Engine eOperativosJW=eOperativosJW
+ HostService=HostService JalrevikAnalyze=JalrevikAnalyze Log=Log Org0001_JALREVIK_BPMSuite=Org0001_JALREVIK_BPMSuite
+ Org0001_JALREVIK_BPMSuite_SandBox=Org0001_JALREVIK_BPMSuite_SandBox Org0001_JALREVIK_BRules=Org0001_JALREVIK_BRules
+ PECTRABAM=PECTRABAM Services=Services SYAService=SYAService User=User USR_Manager=USR_Manager Usuario=Usuario"
+dorteren=114_JALREVIKBPMSuiteCommonDorteRen/bin/Debug/net48/JALREVIK.BPMSuite.Common.DorteRen.dll
+[ -f "$dorteren" ] || dotnet build 114_JALREVIKBPMSuiteCommonDorteRen/114_JALREVIKBPMSuiteCommonDorteRen.csproj -nologo -v q -clp:ErrorsOnly
+{
+  for pair in $cnn_services; do
+    echo "using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\Jalrevik Technology\\Suite\\DataService\\${pair%%=*}\"))"
+    echo "  k.SetValue(\"CnnString\", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(\"Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=${pair#*=};User ID=sa;Password=sa;\"));"
+  done
+} > /tmp/jalrevik-cnnstrings.cs
+csharp -r:"$dorteren" /tmp/jalrevik-cnnstrings.cs
