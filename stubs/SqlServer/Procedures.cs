@@ -70,6 +70,7 @@ sealed partial class Session
     {
         var parts = NameParts(name);
         string proc = parts[^1];
+        if (Trace) Console.Error.WriteLine($"  rpc {name}({string.Join(", ", ps.Select(p => p.Name + (p.Output ? " out" : "") + "=" + T.ToText(p.Value)))})");
         string db = parts.Count >= 3 && parts[^3].Length > 0 ? parts[^3] : database;
         switch (proc.ToLowerInvariant())
         {
@@ -282,8 +283,10 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
     {
         byte done = inRpc ? Tds.TokDoneInProc : Tds.TokDone;
         const ushort more = Tds.DoneMore;
+        if (Trace) Console.Error.WriteLine("  sql " + text);
         foreach (var st in TSql.Translate(text))
         {
+            if (Trace) Console.Error.WriteLine($"  -> {st.Kind} {st.Sql ?? st.Target}");
             List<NpgsqlParameter> Values() => st.ParamNames.Select(n =>
                 PgParam((ps.FirstOrDefault(p => string.Equals(p.Name, n, StringComparison.OrdinalIgnoreCase))
                     ?? throw new SqlError(137, $"Must declare the scalar variable \"{n}\".")).Value)).ToList();

@@ -41,6 +41,8 @@ sealed partial class Session
     byte[] txDescriptor = new byte[8];
     uint tdsVersion = 0x74000004;
 
+    public static readonly bool Trace = Environment.GetEnvironmentVariable("SQLSERVER_STANDIN_TRACE") == "1";
+
     public Session(Stream s, string pgConn) { tds = new TdsConnection(s); pgConnString = pgConn; }
 
     public void Run()
@@ -52,7 +54,8 @@ sealed partial class Session
                 var msg = tds.Read();
                 if (msg == null) break;
                 var w = new TdsWriter();
-                if ((msg.Status & 0x18) != 0 && pg != null) ResetConnection();
+                if (Trace) Console.Error.WriteLine($"[{database}] request 0x{msg.Type:X2} status 0x{msg.Status:X2} {msg.Data.Length} bytes");
+                if ((msg.Status & 0x18) != 0 && pg != null) ResetConnection((msg.Status & 0x10) != 0);
                 switch (msg.Type)
                 {
                     case Tds.PktPreLogin: PreLogin(msg.Data); continue;
@@ -83,6 +86,7 @@ sealed partial class Session
         {
             var (number, message) = MapError(e);
             if (e is not SqlError && e is not PostgresException) Console.Error.WriteLine(e);
+            else Console.Error.WriteLine($"error {number}: {message}");
             w.Error(number, 16, message, "");
             w.Done(Tds.TokDone, Tds.DoneError, 0, 0);
         }
@@ -172,9 +176,11 @@ sealed partial class Session
         tds.PacketSize = packetSize;
     }
 
-    void ResetConnection()
+    /// <summary>A pooled connection is reused: back to the login database; the open transaction is
+    /// rolled back unless the client asks to keep it (RESETCONNECTIONSKIPTRAN).</summary>
+    void ResetConnection(bool keepTransaction)
     {
-        if (inTx) { Exec("ROLLBACK"); inTx = false; }
+        if (inTx && !keepTransaction) { Exec("ROLLBACK"); inTx = false; }
         if (database != loginDatabase) SetDatabase(loginDatabase);
     }
 
@@ -231,6 +237,7 @@ sealed partial class Session
         var r = new TdsReader(data);
         r.SkipAllHeaders();
         int request = r.UShort();
+        if (Trace) Console.Error.WriteLine($"  transaction request {request}, in transaction: {inTx}");
         switch (request)
         {
             case 5: // TM_BEGIN_XACT: isolation level, name
