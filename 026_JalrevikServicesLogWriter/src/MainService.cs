@@ -24,7 +24,9 @@ namespace Jalrevik.Services.LogWriter
                 mq = MessageQueue.Create(@".\private$\JalrevikLogManager");
                 // Only a newly created queue gets this grant; SYSTEM is the account the installer
                 // runs the service under.
-                mq.SetPermissions("SYSTEM", MessageQueueAccessRights.FullControl, AccessControlEntryType.Allow);
+                // Mono's System.Messaging has no queue access lists: there the grant is left out.
+                try { mq.SetPermissions("SYSTEM", MessageQueueAccessRights.FullControl, AccessControlEntryType.Allow); }
+                catch (NotImplementedException) { }
             }
             else
             {
@@ -51,7 +53,8 @@ namespace Jalrevik.Services.LogWriter
 
         private  void OnPeekCompleted(object sender, PeekCompletedEventArgs asyncResult)
         {
-        var mq = (MessageQueue) sender;
+        // Mono raises PeekCompleted with its internal queue as the sender: the service's own queue is meant.
+        var mq = sender as MessageQueue ?? msgQueue;
             try
             {
                 Message msg = mq.EndPeek(asyncResult.AsyncResult);

@@ -423,7 +423,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
                 // recibirá el logentity y es el que irá serializado
                 // que se dispondrá en el message Queue
                 MessageQueue mq = new MessageQueue(szPath);
-                mq.MessageReadPropertyFilter.LookupId = true;
+                // The read filter LookupId is left out: Mono's System.Messaging lacks it and a send reads nothing.
                 mq.Send(logEnt, "LogEntity at " + DateTime.Now.ToShortDateString());
 
                 pGraba = true;
