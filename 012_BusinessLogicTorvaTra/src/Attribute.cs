@@ -1,5 +1,6 @@
 using BusinessEntities.BusinessProcess.Function;
 using BusinessEntities.TorvaTra.Instance;
+using AttributeBE = BusinessEntities.BusinessProcess.Function.AttributeBE;
 using BusinessLogic.Common;
 using BusinessLogic.Common.Exceptions;
 using BusinessLogic.TorvaTra.Interfaces;
@@ -46,10 +47,10 @@ namespace BusinessLogic.TorvaTra
                         case BusinessEntities.TorvaTra.Instance.AttributeExtValDataType.String:
                             retorno = UTF8Encoding.ASCII.GetString(dato);
                             break;
-                        case BusinessEntities.TorvaTra.Instance.AttributeExtValDataType.Integer:
+                        case BusinessEntities.TorvaTra.Instance.AttributeExtValDataType.Long:
                             retorno = Convert.ToInt64(UTF8Encoding.ASCII.GetString(dato));
                             break;
-                        case BusinessEntities.TorvaTra.Instance.AttributeExtValDataType.Int:
+                        case BusinessEntities.TorvaTra.Instance.AttributeExtValDataType.Integer:
                             retorno = Convert.ToInt32(UTF8Encoding.ASCII.GetString(dato));
                             break;
                         case BusinessEntities.TorvaTra.Instance.AttributeExtValDataType.Double:

@@ -424,11 +424,12 @@ namespace BusinessLogic.TorvaTra
             // Set ISPA lock properties if necessary
             if (PreviousState == 2 && pInsState != 2 && oDocument.HasChildNodes)
             {
-                XmlNode oLastAccess = oDocument.LastChild;
-                PosActId = long.Parse(oLastAccess.SelectSingleNode("Position/ActId").InnerText);
-                PosPngId = long.Parse(oLastAccess.SelectSingleNode("Position/PngId").InnerText);
-                PosVersionId = long.Parse(oLastAccess.SelectSingleNode("Position/VersionId").InnerText);
-                PosProId = long.Parse(oLastAccess.SelectSingleNode("Position/ProId").InnerText);
+                // The last State entry; its position values follow the Position marker, as written below.
+                XmlNode oLastAccess = oDocument.DocumentElement.LastChild;
+                PosActId = long.Parse(oLastAccess.SelectSingleNode("Position/following-sibling::ActId").InnerText);
+                PosPngId = long.Parse(oLastAccess.SelectSingleNode("Position/following-sibling::PngId").InnerText);
+                PosVersionId = long.Parse(oLastAccess.SelectSingleNode("Position/following-sibling::VersionId").InnerText);
+                PosProId = long.Parse(oLastAccess.SelectSingleNode("Position/following-sibling::ProId").InnerText);
 
                 m_IntanceDAC.InstanceISPAStateChangeByPosition(pInsId, PosPngId, PosVersionId, PosProId, PosActId, 1);
             }

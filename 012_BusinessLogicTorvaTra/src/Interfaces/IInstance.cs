@@ -3,6 +3,7 @@ using System.Messaging;
 using BusinessEntities.TorvaTra;
 using BusinessEntities.TorvaTra.Instance;
 using BusinessEntities.BusinessProcess.Function;
+using AttributeBE = BusinessEntities.TorvaTra.Instance.AttributeBE;
 
 namespace BusinessLogic.TorvaTra.Interfaces
 {
