@@ -92,8 +92,8 @@ namespace JALREVIK.BPMSuite.Utils.DigitalGate
             foreach (string p_szPair in szQS.Split('&'))
             {
                 // Matches the name exactly and case-sensitively; a leading "?" stays on the first
-                // name, so "?a=1" does not match "a".
-                if (p_szPair.Split('=')[0] != pszParamId)
+                // name, so "?a=1" does not match "a". An empty string keeps no pair.
+                if (p_szPair != string.Empty && p_szPair.Split('=')[0] != pszParamId)
                 {
                     szNewQS = szNewQS + p_szPair + "&";
                 }
