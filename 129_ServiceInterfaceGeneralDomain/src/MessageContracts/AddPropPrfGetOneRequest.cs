@@ -26,5 +26,10 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
         /// </summary>
         [MessageBodyMember(Order = 2)] 
         public string ItemId { get; set; }
+
+        public override string GetDescripcion()
+        {
+            return string.Format("UsrId: {0}, PrfId: {1}, GrpId: {2}, ItemId: {3}", UsrId, PrfId, GrpId, ItemId);
+        }
     }
 }

@@ -17,6 +17,11 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
         [MessageBodyMember(Order = 1)]
         public string ItemId { get; set; }
 
+
+        public override string GetDescripcion()
+        {
+            return string.Format("UsrId: {0}, GroupId: {1}, ItemId: {2}", UsrId, GroupId, ItemId);
+        }
     }
 
 }

@@ -18,5 +18,10 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
 
         #endregion
 
+
+        public override string GetDescripcion()
+        {
+            return string.Format("UsrId: {0}, ProfId: {1}", UsrId, ProfId);
+        }
     }
 }

@@ -18,5 +18,10 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
         public Language Language { get; set; }
 
         #endregion
+
+        public override string GetDescripcion()
+        {
+            return "GetDefaultLanguageResponse";
+        }
     }
 }

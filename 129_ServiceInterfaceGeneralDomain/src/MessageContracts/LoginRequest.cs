@@ -1,5 +1,4 @@
 using System.ServiceModel;
-using ServiceInterface.Common.Helper;
 using ServiceInterface.Common.MessageContracts;
 namespace ServiceInterface.GeneralDomain.MessageContracts
 {
@@ -23,5 +22,10 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
 
         #endregion
 
+
+        public override string GetDescripcion()
+        {
+            return string.Format("UsrId: {0}", UsrId);
+        }
     }
 }

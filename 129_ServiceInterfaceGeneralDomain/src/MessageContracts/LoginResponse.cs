@@ -37,5 +37,10 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
         {
             this.m_User = new UserInfo();
         }
+
+        public override string GetDescripcion()
+        {
+            return string.Format("SessionToken: {0}", SessionToken);
+        }
     }
 }

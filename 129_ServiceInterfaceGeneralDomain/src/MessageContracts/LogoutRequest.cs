@@ -8,5 +8,10 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
     [MessageContract]
     public class LogoutRequest : AuthenticatedRequestBase
     {
+
+        public override string GetDescripcion()
+        {
+            return string.Format("UsrId: {0}", UsrId);
+        }
     }
 }

@@ -19,5 +19,10 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
         public string NewPassword { get; set; }
 
         #endregion
+
+        public override string GetDescripcion()
+        {
+            return string.Format("UsrId: {0}", UsrId);
+        }
     }
 }

@@ -9,5 +9,10 @@ namespace ServiceInterface.GeneralDomain.MessageContracts
     [MessageContract]
     public class UsrChangePasswordResponse : ResponseBase
     {
+
+        public override string GetDescripcion()
+        {
+            return "UsrChangePasswordResponse";
+        }
     }
 }

@@ -577,7 +577,7 @@ namespace ServiceInterface.GeneralDomain.ServiceImplementation
             try
             {
                 //Chequeo si el servicio esta habilitado
-                CheckServiceState(SERVICE_NAME, "GetAddPropDef");
+                CheckServiceState(SERVICE_NAME, "GetAddPropUsr");
                 ValidateSession(request);
 
                 response = AddPropUsrGetOne(request);
