@@ -1,7 +1,8 @@
 // Stand-in for SQL Server: RPC requests and SQL batches. A stored procedure [dbo].[Proc_Name] is the
 // PostgreSQL function proc_name in the schema of the database (lower-cased), called with named
 // arguments; SETOF refcursor / refcursor OUT parameters are result sets, OUT/INOUT parameters are
-// output parameters, an OUT parameter return_value is the return value, RAISE EXCEPTION is error 50000.
+// output parameters, an OUT parameter return_value is the return value, an OUT parameter rows_affected
+// the count ExecuteNonQuery returns, RAISE EXCEPTION is error 50000.
 using Npgsql;
 
 namespace SqlServerStandIn;
@@ -107,6 +108,7 @@ sealed partial class Session
             WriteResult(w, rs);
             w.Done(Tds.TokDoneInProc, (ushort)(Tds.DoneMore | Tds.DoneCount), Tds.CmdSelect, rs.Rows.Count);
         }
+        if (res.RowsAffected >= 0) w.Done(Tds.TokDoneInProc, (ushort)(Tds.DoneMore | Tds.DoneCount), Tds.CmdUpdate, res.RowsAffected);
         w.Byte(Tds.TokReturnStatus); w.Int(res.ReturnValue);
         WriteOutputs(w, ps, res.Outputs);
         w.Done(Tds.TokDoneProc, final, Tds.CmdExec, 0);
@@ -136,6 +138,7 @@ sealed partial class Session
         public List<ResultSet> Sets = new();
         public Dictionary<string, object> Outputs = new(StringComparer.OrdinalIgnoreCase);
         public int ReturnValue;
+        public int RowsAffected = -1;
     }
 
     PgFunction FindFunction(string db, string proc)
@@ -192,6 +195,8 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
                 if (cursor) { if (value is string c) res.Sets.Add(Fetch(c)); }
                 else if (string.Equals(name, "return_value", StringComparison.OrdinalIgnoreCase))
                 { if (value is not DBNull) res.ReturnValue = Convert.ToInt32(value); }
+                else if (string.Equals(name, "rows_affected", StringComparison.OrdinalIgnoreCase))
+                { if (value is not DBNull) res.RowsAffected = Convert.ToInt32(value); }
                 else res.Outputs[name] = value;
             }
         }
@@ -231,7 +236,7 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
             int ord = 0;
             for (int i = 0; i < f.ArgNames.Length; i++)
             {
-                if (f.Modes[i] == 't' || string.Equals(f.ArgNames[i], "return_value", StringComparison.OrdinalIgnoreCase)) continue;
+                if (f.Modes[i] == 't' || f.ArgNames[i].ToLowerInvariant() is "return_value" or "rows_affected") continue;
                 var (sqlDbType, size, prec, scale, typeName) = SqlTypeOf(f.ArgTypes[i]);
                 short dir = f.Modes[i] is 'o' or 'b' ? (short)2 : (short)1;
                 rs.Rows.Add(new object[] { "@" + f.ArgNames[i], dir, sqlDbType, size, prec, scale, N, N, typeName, N, N, N, ++ord });
@@ -332,6 +337,7 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
                         WriteResult(w, rs);
                         w.Done(Tds.TokDoneInProc, (ushort)(more | Tds.DoneCount), Tds.CmdSelect, rs.Rows.Count);
                     }
+                    if (res.RowsAffected >= 0) w.Done(Tds.TokDoneInProc, (ushort)(more | Tds.DoneCount), Tds.CmdUpdate, res.RowsAffected);
                     w.Byte(Tds.TokReturnStatus); w.Int(res.ReturnValue);
                     w.Done(Tds.TokDoneProc, more, Tds.CmdExec, 0);
                     break;

@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: turns the T-SQL text the suite sends into PostgreSQL statements.
 // Only what the suite's SQL uses: [brackets], Db..Table / Db.dbo.Table names, TOP n, table hints
-// (NOLOCK ...), N'..' strings, ISNULL, CONVERT(type, x[, style]), CAST types, DATEADD-style date
+// (NOLOCK ...), N'..' strings, ISNULL, COUNT (int), CONVERT(type, x[, style]), CAST types, DATEADD-style date
 // parts, SELECT alias = expr, @name parameters, USE, EXEC, SET options and transaction statements.
 // T-SQL functions with a PostgreSQL twin of the same name (GETDATE, SCOPE_IDENTITY, LEN, NEWID,
 // string +, sysdatabases, ...) are defined in PostgreSQL by stubs/SqlServer/tsql.sql.
@@ -410,6 +410,10 @@ static class TSql
                     }
                     case "FROM": case "INTO":
                         inSelectList = false; break;
+                    case "COUNT":
+                        // COUNT is int in SQL Server, bigint in PostgreSQL
+                        if (call) { int m = Match(ts, n, end); sb.Append("CAST(COUNT(").Append(Emit(ts, n + 1, m, prms)).Append(") AS int)"); i = m + 1; continue; }
+                        break;
                     case "ISNULL":
                         if (call) { sb.Append("COALESCE"); i++; continue; }
                         break;

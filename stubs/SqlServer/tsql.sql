@@ -64,3 +64,21 @@ CREATE OR REPLACE FUNCTION public.db_name(dbid integer) RETURNS varchar LANGUAGE
 CREATE OR REPLACE FUNCTION public.db_name() RETURNS varchar LANGUAGE sql STABLE AS 'SELECT current_schema()::varchar';
 CREATE OR REPLACE FUNCTION public.has_dbaccess(name text) RETURNS integer LANGUAGE sql STABLE AS
   'SELECT CASE WHEN has_schema_privilege($1, ''USAGE'') THEN 1 ELSE 0 END';
+
+-- tsql(text): T-SQL fragments that procedures receive as text and run with EXECUTE (WHERE clauses
+-- built in C#, filters kept in process definitions) as PostgreSQL: [names], Db..T / dbo. names,
+-- table hints, N'..' strings, ISNULL.
+CREATE OR REPLACE FUNCTION public.tsql(sql text) RETURNS text LANGUAGE plpgsql IMMUTABLE AS $$
+DECLARE r text := sql;
+BEGIN
+  IF r IS NULL THEN RETURN NULL; END IF;
+  r := regexp_replace(r, '\s*WITH\s*\(\s*NOLOCK\s*\)', ' ', 'gi');
+  r := regexp_replace(r, '\(\s*NOLOCK\s*\)', ' ', 'gi');
+  r := regexp_replace(r, '\[([A-Za-z_][A-Za-z0-9_]*)\]', '\1', 'g');
+  r := regexp_replace(r, '([A-Za-z0-9_"])\.\.([A-Za-z_"])', '\1.\2', 'g');
+  r := regexp_replace(r, '([A-Za-z0-9_"])\.dbo\.', '\1.', 'gi');
+  r := regexp_replace(r, '(^|[^A-Za-z0-9_.])dbo\.', '\1', 'gi');
+  r := regexp_replace(r, '(^|[^A-Za-z0-9_''])N''', '\1''', 'g');
+  r := regexp_replace(r, '\mISNULL\s*\(', 'COALESCE(', 'gi');
+  RETURN r;
+END $$;
