@@ -4,6 +4,7 @@ using BusinessLogic.BusinessProcess.Interfaces;
 using BusinessLogic.BusinessProcess.Factories;
 using BusinessEntities.BusinessProcess.Inbox;
 using BusinessEntities.BusinessProcess.ActivityInfo;
+using ActivityBE = BusinessEntities.BusinessProcess.ActivityInfo.ActivityBE;
 using BusinessEntities.BusinessProcess.TreeView;
 using System.Data;
 using System.Text.RegularExpressions;

@@ -3,6 +3,7 @@
     using BusinessEntities.BusinessProcess.TreeView;
     using BusinessEntities.BusinessProcess.Inbox;
     using BusinessEntities.BusinessProcess.ActivityInfo;
+    using ActivityBE = BusinessEntities.BusinessProcess.ActivityInfo.ActivityBE;
     using System;
     using System.Xml.Linq;
 
