@@ -70,5 +70,21 @@ namespace Enterprise.Tests.DigitalGate
         {
             Assert.Equal(piExpected, Helper(pszBlock, pszPlainValue == null ? null : "PngId", pszPlainValue).GetParamNum("PngId"));
         }
+
+        [Fact]
+        public void TheEncryptedBlockTheLoginBuildsIsReadBackWithItsGuid()
+        {
+            QueryStringHelper oLogin = Helper(null);
+            oLogin.AddParam("UId", "jdoe");
+            oLogin.AddParam("PId", "ADMIN");
+            NameValueCollection oUrl = HttpUtility.ParseQueryString(oLogin.GetEncryptedQueryString().Substring(1));
+            Assert.StartsWith("#CRY#", oUrl["XMLQueryString"]);
+
+            oUrl["GUID"] = "guid";
+            QueryStringHelper oDigitalGate = new QueryStringHelper(oUrl);
+
+            Assert.Equal("jdoe", oDigitalGate.GetParam("UId"));
+            Assert.Equal("ADMIN", oDigitalGate.GetParam("PId"));
+        }
     }
 }
