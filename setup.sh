@@ -27,7 +27,7 @@ SELECT 'CREATE ROLE enterprise LOGIN PASSWORD ''enterprise'''
 SELECT 'CREATE DATABASE enterprise OWNER enterprise'
   WHERE NOT EXISTS (SELECT 1 FROM pg_database WHERE datname = 'enterprise') \gexec
 SQL
-export PGPASSWORD=enterprise
+export PGPASSWORD=enterprise PGOPTIONS="-c client_min_messages=warning"
 psql_db() { psql -h 127.0.0.1 -U enterprise -d enterprise -qAt -v ON_ERROR_STOP=1 "$@"; }
 psql_db -f stubs/SqlServer/tsql.sql >/dev/null
 for dir in db/*/; do
@@ -36,13 +36,20 @@ for dir in db/*/; do
   psql_db -c "CREATE SCHEMA IF NOT EXISTS \"$schema\"" >/dev/null
   for f in "$dir"*.sql; do
     [ -e "$f" ] || continue
-    { echo "SET search_path TO \"$schema\", public;"; cat "$f"; } | psql_db -f - >/dev/null || { echo "setup.sh: loading $f failed" >&2; exit 1; }
+    # a file that fails to load is reported and the others still load
+    { echo "SET search_path TO \"$schema\", public;"; cat "$f"; } | psql_db -f - >/dev/null || echo "setup.sh: loading $f failed (see the error above)" >&2
   done
 done
 standin=stubs/SqlServer/bin/Debug/net10.0/SqlServerStandIn.dll
 [ -f "$standin" ] || dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q -clp:ErrorsOnly
+pidfile=/tmp/sqlserver-standin.pid
+# a stand-in started here from an older build is restarted
+if [ -f "$pidfile" ] && [ "$standin" -nt "$pidfile" ] && kill -0 "$(cat "$pidfile")" 2>/dev/null; then
+  kill "$(cat "$pidfile")"; sleep 1
+fi
 if ! (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
-  (setsid dotnet "$standin" > /tmp/sqlserver-standin.log 2>&1 &)
+  setsid dotnet "$standin" > /tmp/sqlserver-standin.log 2>&1 < /dev/null &
+  echo $! > "$pidfile"
   for _ in $(seq 30); do (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null && break; sleep 0.5; done
   (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null || { echo "setup.sh: SQL Server stand-in did not start, see /tmp/sqlserver-standin.log" >&2; exit 1; }
 fi
