@@ -231,7 +231,7 @@ namespace JALREVIK.BPMSuite.Services.EvdProcessor
           while (iDueTime > 0)
           {
             x = 1;
-            while (x < 7)
+            while (x <= 7)
             {
               min = 0;
               if (min1 != 0 && !_bFlagAdvance1)
