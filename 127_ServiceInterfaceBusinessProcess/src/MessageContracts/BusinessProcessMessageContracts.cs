@@ -304,7 +304,7 @@ namespace ServiceInterface.BusinessProcess.MessageContracts
     public class GetFunctionResponse : ResponseBase
     {
         [MessageBodyMember(Order = 0)]
-        public Function Function { get; set; }
+        public DataContracts.Function.Function Function { get; set; }
 
         public override string GetDescripcion()
         {

@@ -591,7 +591,7 @@ namespace ServiceInterface.BusinessProcess.ServiceImplementation
 
             PackageBL packageBL = PackageCOMFactory.Create(LanguageId);
 
-            long result = packageBL.GetNewTrxIdSecure(request.OrgId, request.UoId, request.ProfId, request.UsrId, request.PngId, request.VersionId, request.SubProId, request.ActId, request.InsId, request.FunctionId, request.PkgId, LanguageId, request.Blocked);
+            Guid? result = packageBL.GetNewTrxIdSecure(request.OrgId, request.UoId, request.ProfId, request.UsrId, request.PngId, request.VersionId, request.SubProId, request.ActId, request.InsId, request.FunctionId, request.PkgId, LanguageId, request.Blocked);
 
             GetNewTrxIdSecureResponse response = new GetNewTrxIdSecureResponse();
             response.TrxId = result;
@@ -614,11 +614,11 @@ namespace ServiceInterface.BusinessProcess.ServiceImplementation
             BPModeSearchBE _ModeSearch;
             if (request.InstanceFilters != null && request.InstanceFilters.Count > 0)
             {
-                _ModeSearch = BPModeSearchBE.Advance;
+                _ModeSearch = BPModeSearchBE.VistaFiltro;
             }
             else
             {
-                _ModeSearch = BPModeSearchBE.Simple;
+                _ModeSearch = BPModeSearchBE.NoAplica;
             }
 
             InboxBE resultBE = inboxBL.GetInbox(request.PngId,
@@ -850,7 +850,7 @@ namespace ServiceInterface.BusinessProcess.ServiceImplementation
             inboxBL.LanguageId = request.LanguageId;
 
             //Obtengo la estructura de las actividades
-            InboxBE resultTrace = inboxBL.TraceTextGetByInsId(request.PngId
+            InstanceTraceBE resultTrace = inboxBL.TraceTextGetByInsId(request.PngId
                                                             , request.VersionId
                                                             , request.SubProId
                                                             , request.ActId
@@ -905,7 +905,7 @@ namespace ServiceInterface.BusinessProcess.ServiceImplementation
                     instTrace.UsrProperties.Gender = instItem.UsrProperties.Gender;
 
                     //AtrLogs
-                    foreach (AttributeBE attItem in instItem.AtrLogs)
+                    foreach (BusinessEntities.BusinessProcess.Inbox.AttributeBE attItem in instItem.AtrLogs)
                     {
                         AttributeTrace attTraceAtrLogs = new AttributeTrace();
                         attTraceAtrLogs.AtrId = attItem.AtrId;
