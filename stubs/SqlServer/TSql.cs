@@ -231,7 +231,7 @@ static class TSql
         }
         st.Kind = StmtKind.Sql;
         st.CurCmd = head.Up switch { "INSERT" => Tds.CmdInsert, "UPDATE" => Tds.CmdUpdate, "DELETE" => Tds.CmdDelete, _ => Tds.CmdSelect };
-        st.Sql = Emit(ts, 0, ts.Count, st.ParamNames).Trim();
+        st.Sql = Emit(ts, 0, ts.Count, st.ParamNames, true).Trim();
         return st;
     }
 
@@ -343,9 +343,27 @@ static class TSql
     static readonly HashSet<string> NotAliases = new(StringComparer.OrdinalIgnoreCase)
     { "FROM", "WHERE", "INTO", "UNION", "ORDER", "GROUP", "HAVING", "ON", "INNER", "LEFT", "RIGHT", "JOIN", "OUTER", "CROSS", "FULL", "SELECT", "SET", "VALUES", "AND", "OR", "NOT", "NULL", "IS", "AS" };
 
-    static string Emit(List<Tok> ts, int start, int end, List<string> prms)
+    /// <summary>End of a select-list item: the next top-level comma, FROM, INTO or UNION.</summary>
+    static int ItemEnd(List<Tok> ts, int e, int end)
+    {
+        int depth = 0;
+        while (e < end)
+        {
+            if (ts[e].IsOp("(")) depth++;
+            else if (ts[e].IsOp(")")) depth--;
+            else if (depth == 0 && (ts[e].IsOp(",") || ts[e].Is("FROM") || ts[e].Is("INTO") || ts[e].Is("UNION"))) break;
+            e++;
+        }
+        return e;
+    }
+
+    /// <summary>Translates tokens [start, end). Only the statement's own select list (top) names its
+    /// columns in the case they are written; ORDER BY there may name those aliases.</summary>
+    static string Emit(List<Tok> ts, int start, int end, List<string> prms, bool top = false)
     {
         var sb = new StringBuilder();
+        var aliases = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        bool inOrderBy = false;
         string limit = null;
         bool inSelectList = false, itemStart = false;
         int i = start;
@@ -354,24 +372,30 @@ static class TSql
             var t = ts[i];
             if (t.Kind == K.Ws) { sb.Append(' '); i++; continue; }
 
-            if (inSelectList && itemStart)
+            if (inSelectList && itemStart && top)
             {
                 itemStart = false;
                 // SELECT alias = expr
                 int eq = NextSig(ts, i + 1);
                 if ((t.Kind is K.Word or K.QIdent or K.Str) && eq < end && ts[eq].IsOp("=") && !NotAliases.Contains(t.Text))
                 {
-                    int e = eq + 1, depth = 0;
-                    while (e < end)
-                    {
-                        if (ts[e].IsOp("(")) depth++;
-                        else if (ts[e].IsOp(")")) depth--;
-                        else if (depth == 0 && (ts[e].IsOp(",") || ts[e].Is("FROM") || ts[e].Is("INTO") || ts[e].Is("UNION"))) break;
-                        e++;
-                    }
+                    int e = ItemEnd(ts, eq + 1, end);
                     string alias = t.Kind == K.Str ? t.Text.Trim('\'') : t.Text;
+                    aliases.Add(alias);
                     sb.Append(Emit(ts, eq + 1, e, prms).Trim()).Append(" AS ").Append(Session.Quote(alias)).Append(' ');
                     i = e;
+                    continue;
+                }
+                // a plain column (UsrId, T.UsrId) keeps the case it is written in, as SQL Server
+                // returns the column's declared name and PostgreSQL a lower-cased one
+                int ie = ItemEnd(ts, i, end);
+                var item = ts.Skip(i).Take(ie - i).Where(x => x.Kind != K.Ws).ToList();
+                bool plain = item.Count % 2 == 1 && item.Select((x, k) => k % 2 == 0 ? x.Kind == K.Word && !NotAliases.Contains(x.Text) : x.IsOp(".")).All(b => b);
+                if (plain && item[^1].Text.Any(char.IsUpper) && !item[^1].Is("CURRENT_TIMESTAMP"))
+                {
+                    sb.Append(string.Join("", item.Select(x => x.Text))).Append(" AS ").Append(Session.Quote(item[^1].Text)).Append(' ');
+                    aliases.Add(item[^1].Text);
+                    i = ie;
                     continue;
                 }
             }
@@ -412,7 +436,21 @@ static class TSql
                         inSelectList = false; break;
                     case "COUNT":
                         // COUNT is int in SQL Server, bigint in PostgreSQL
-                        if (call) { int m = Match(ts, n, end); sb.Append("CAST(COUNT(").Append(Emit(ts, n + 1, m, prms)).Append(") AS int)"); i = m + 1; continue; }
+                        if (call)
+                        {
+                            int m = Match(ts, n, end);
+                            sb.Append("CAST(COUNT(").Append(Emit(ts, n + 1, m, prms)).Append(')');
+                            int o = NextSig(ts, m + 1);
+                            if (o < end && ts[o].Is("OVER") && NextSig(ts, o + 1) < end && ts[NextSig(ts, o + 1)].IsOp("("))
+                            {
+                                int w0 = NextSig(ts, o + 1), w1 = Match(ts, w0, end);
+                                sb.Append(" OVER (").Append(Emit(ts, w0 + 1, w1, prms)).Append(')');
+                                m = w1;
+                            }
+                            sb.Append(" AS int)");
+                            i = m + 1;
+                            continue;
+                        }
                         break;
                     case "ISNULL":
                         if (call) { sb.Append("COALESCE"); i++; continue; }
@@ -466,12 +504,15 @@ static class TSql
                             continue;
                         }
                         break;
+                    case "ORDER":
+                        inOrderBy = true; break;
                     case "AS":
                     {
                         // keep the alias's case, as SQL Server returns it
-                        if (n < end && ts[n].Kind == K.Word && !NotAliases.Contains(ts[n].Text) && ts[n].Text.Any(char.IsUpper)
+                        if (top && inSelectList && n < end && ts[n].Kind == K.Word && !NotAliases.Contains(ts[n].Text) && ts[n].Text.Any(char.IsUpper)
                             && !(n + 1 < end && ts[NextSig(ts, n + 1) < end ? NextSig(ts, n + 1) : n].IsOp("(")))
                         {
+                            aliases.Add(ts[n].Text);
                             sb.Append("AS ").Append(Session.Quote(ts[n].Text));
                             i = n + 1;
                             continue;
@@ -479,7 +520,9 @@ static class TSql
                         break;
                     }
                 }
-                sb.Append(t.Text);
+                if (inOrderBy && aliases.Contains(t.Text) && !(i > start && ts[i - 1].IsOp(".")))
+                    sb.Append(Session.Quote(aliases.First(a => string.Equals(a, t.Text, StringComparison.OrdinalIgnoreCase))));
+                else sb.Append(t.Text);
                 i++;
                 continue;
             }
