@@ -238,7 +238,7 @@ namespace BusinessLogic.BusinessProcess
 
             return result;
         }
-        public void PackageDelOne(long pTrxId, string token)
+        public void PackageDelOne(long pTrxId, string token = null)
         {
             if (!string.IsNullOrEmpty(token))
             {
@@ -252,7 +252,7 @@ namespace BusinessLogic.BusinessProcess
             }
             ResourceAccess.BusinessProcess.PackageDAC.PackageDelOne( pTrxId);
         }
-        public void PackageDelOne(Guid pTrxId, string token)
+        public void PackageDelOne(Guid pTrxId, string token = null)
         {
             if (!string.IsNullOrEmpty(token))
             {
@@ -292,7 +292,7 @@ namespace BusinessLogic.BusinessProcess
         /// <summary>
         /// Se obtiene el Package
         /// </summary>
-        public PackageBE PackageGetOne(long plTrxId, string token)
+        public PackageBE PackageGetOne(long plTrxId, string token = null)
 		{
 			byte[] instDefinition;
 			DataSet dsPackage = ResourceAccess.BusinessProcess.PackageDAC.USP_BprPackageRepository_GetByTrxId(
@@ -341,7 +341,7 @@ namespace BusinessLogic.BusinessProcess
             }
         }
 
-        public PackageBE PackageGetOne(Guid pTrxId, string token)
+        public PackageBE PackageGetOne(Guid pTrxId, string token = null)
         {
             byte[] instDefinition;
             DataSet dsPackage = ResourceAccess.BusinessProcess.PackageDAC.USP_BprPackageRepository_GetByGuid(

@@ -8,6 +8,7 @@ namespace ServiceInterface.TorvaTra.ServiceImplementation
     using BusinessLogic.Common.Exceptions;
     using BusinessLogic.TorvaTra;
     using BusinessLogic.TorvaTra.Factories;
+    using InstanceFactory = BusinessLogic.TorvaTra.Factories.InstanceFactory;
     using BusinessLogic.TorvaTra.Interfaces;
     using MessageContracts;
     using ServiceInterface.TorvaTra.ServiceContracts;
@@ -68,17 +69,18 @@ namespace ServiceInterface.TorvaTra.ServiceImplementation
             this.LanguageId = this.GetDefaultLanguage(null, null, string.Empty).LanguageId;
 
             PackageBL loPkgBL = PackageCOMFactory.Create(this.LanguageId);
+            PackageBE loPkgBE;
 
             if (poRequest.SecureTrxID.HasValue)
             {
-                loPkgBL.PackageGetOne(poRequest.SecureTrxID.Value, poRequest.Token);
+                loPkgBE = loPkgBL.PackageGetOne(poRequest.SecureTrxID.Value, poRequest.Token);
             }
             else
             {
-                loPkgBL.PackageGetOne(poRequest.TrxID, poRequest.Token);
+                loPkgBE = loPkgBL.PackageGetOne(poRequest.TrxID, poRequest.Token);
             }
 
-            return this._InstanceLockUnLock(poRequest);
+            return this._InstanceLockUnLock(poRequest, loPkgBE);
         }
 
         private InstanceStateChangeOneResponse InstanceStateChangeOneToken(InstanceStateChangeOneTokenRequest poRequest)

@@ -14,6 +14,7 @@ namespace ServiceInterface.TorvaTra.ServiceImplementation
     using BusinessLogic.Common.Exceptions;
     using BusinessLogic.TorvaTra;
     using BusinessLogic.TorvaTra.Factories;
+    using InstanceFactory = BusinessLogic.TorvaTra.Factories.InstanceFactory;
     using BusinessLogic.TorvaTra.Interfaces;
     using MessageContracts;
     using ServiceInterface.Common;
@@ -924,7 +925,7 @@ namespace ServiceInterface.TorvaTra.ServiceImplementation
 
             PackageBE loPkgBE = PackageCOMFactory.Create(this.LanguageId).PackageGetOne(poRequest.TrxID);
 
-            return this._InstanceLockUnLock(poRequest);
+            return this._InstanceLockUnLock(poRequest, loPkgBE);
         }
 
         private InstanceLockUnLockResponse InstanceLockUnLockSecure(InstanceLockUnLockSecureRequest poRequest)
@@ -933,17 +934,17 @@ namespace ServiceInterface.TorvaTra.ServiceImplementation
 
             PackageBE loPkgBE = PackageCOMFactory.Create(this.LanguageId).PackageGetOne(poRequest.SecureTrxID);
 
-            return this._InstanceLockUnLock(poRequest);
+            return this._InstanceLockUnLock(poRequest, loPkgBE);
         }
 
-        private InstanceLockUnLockResponse _InstanceLockUnLock(InstanceLockUnLockRequest poRequest)
+        private InstanceLockUnLockResponse _InstanceLockUnLock(InstanceLockUnLockRequest poRequest, PackageBE poPkgBE)
         {
             IInstance loInstanceBL = InstanceFactory.Create();
             loInstanceBL.LanguageId = this.LanguageId;
 
             InstanceLockUnLockResponse loResponse = new InstanceLockUnLockResponse
             {
-                Result = loInstanceBL.InstanceLockUnLock(poRequest.PngId, poRequest.VersionId, poRequest.SubProId, poRequest.ActId, poRequest.InsId, poRequest.Lock, poRequest.UsrLock)
+                Result = loInstanceBL.InstanceLockUnLock(poRequest.PngId, poRequest.VersionId, poRequest.SubProId, poRequest.ActId, poRequest.InsId, poRequest.Lock, poRequest.UsrLock, poPkgBE.OrgId, poPkgBE.UoId, poPkgBE.PrfId)
             };
 
             return loResponse;
