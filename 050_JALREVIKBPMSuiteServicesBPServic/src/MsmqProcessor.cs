@@ -84,7 +84,7 @@ namespace JALREVIK.BPMSuite.Services.BPService
             }
             catch (ThreadAbortException ex)
             {
-                LogManager.Engine.SendToMessageQueue(LogEntityHelper.Fill(ex, "JALREVIK Business Process Engine Service"));
+                JALREVIK.BPMSuite.Utils.LogManager.Engine.SendToMessageQueue(LogEntityHelper.Fill(ex, "JALREVIK Business Process Engine Service"));
             }
             m_oThreadProc = null;
         }

@@ -1,5 +1,5 @@
 using System;
-using Elrevio.LorneZa.Libraries.gMSGQ.Core;
+using Elrevio.LorneZa.Libraries.gMSGQ;
 using Elrevio.LorneZa.Libraries.gMSGQ.Common;
 using JALREVIK.BPMSuite.Services.BPService.Entities;
 using Elrevio.LorneZa.Helpers.Data;

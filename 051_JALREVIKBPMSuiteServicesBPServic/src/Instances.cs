@@ -4,7 +4,7 @@ using JALREVIK.BPMSuite.Services.BPService.Data;
 using JALREVIK.BPMSuite.Services.BPService.Data.Bases;
 using JALREVIK.BPMSuite.Services.BPService.Entities;
 using JALREVIK.BPMSuite.Services.BPService.Entities.Jalrevik;
-using Attributes = JALREVIK.BPMSuite.Services.BPService.Entities.Jalrevik.Attributes;
+using JalrevikAttributes = JALREVIK.BPMSuite.Services.BPService.Entities.Jalrevik.Attributes;
 using JalrevikCQ = JALREVIK.BPMSuite.Services.BPService.Entities.JalrevikCQ;
 using System.Runtime.Caching;
 
@@ -42,7 +42,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 			return loBprInstances;
 		}
 
-		public static Attributes GetByPngIdVersionIdFromCache(int pngId, int versionId)
+		public static JalrevikAttributes GetByPngIdVersionIdFromCache(int pngId, int versionId)
 		{
 			// Crear una clave para la caché
 			string cacheKey = $"INSTANCES_GetByPngIdVersionId_{pngId}_{versionId}";
@@ -52,10 +52,10 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 			ObjectCache cache = MemoryCache.Default;
 
 			// Intentar obtener las instancias desde la caché
-			Attributes calendars;
+			JalrevikAttributes calendars;
 			lock (_sync)
 			{
-				calendars = (Attributes)cache[cacheKey];
+				calendars = (JalrevikAttributes)cache[cacheKey];
 			}
 		
 			if (calendars == null)

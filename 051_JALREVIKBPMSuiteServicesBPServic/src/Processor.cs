@@ -12,6 +12,7 @@ using System.Runtime.Caching;
 using System.Text;
 using System.Timers;
 using System.Xml.Serialization;
+using Exception = System.Exception;
 
 namespace JALREVIK.BPMSuite.Services.BPService.Components
 {

@@ -10,6 +10,7 @@ using System.Xml.Serialization;
 using System.Runtime.Caching;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
 using SubProcessEntity = JALREVIK.BPMSuite.Services.BPService.Entities.Jalrevik.SubProcess;
+using Exception = System.Exception;
 
 namespace JALREVIK.BPMSuite.Services.BPService.Components
 {
@@ -148,7 +149,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             }
             catch(Exception ex)
             {
-                LogManager.Engine.SendToMessageQueue(LogEntityHelper.Fill(new Exception(lsParameter, ex), "JALREVIK Business Process Engine (we)"));
+                JALREVIK.BPMSuite.Utils.LogManager.Engine.SendToMessageQueue(LogEntityHelper.Fill(new Exception(lsParameter, ex), "JALREVIK Business Process Engine (we)"));
                 // The error is logged with the step text as the outer message and the original as
                 // its inner exception, then rethrown with its stack trace kept.
                 throw;
