@@ -11,6 +11,7 @@ using JALREVIK.BPMSuite.Services.BPService.Data.Bases;
 using JALREVIK.BPMSuite.Services.BPService.Data.SqlClient;
 using JALREVIK.BPMSuite.Services.BPService.Entities;
 using JALREVIK.BPMSuite.Services.BPService.Components;
+using Exception = System.Exception;
 
 namespace JALREVIK.BPMSuite.Services.ValmeRo.Components
 {

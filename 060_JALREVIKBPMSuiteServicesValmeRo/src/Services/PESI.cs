@@ -7,6 +7,7 @@ using Elrevio.LorneZa.Helpers.Data;
 using JALREVIK.BPMSuite.Services.ValmeRo.Components;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 
 namespace JALREVIK.BPMSuite.Services.ValmeRo.Services
 {
