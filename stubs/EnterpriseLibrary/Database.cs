@@ -58,7 +58,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         /// <summary>
         /// A stored procedure command whose parameters are discovered from the database and given the
-        /// values in their order (the return value parameter is skipped).
+        /// values in their order (the return value parameter is skipped); the counts must agree.
         /// </summary>
         public DbCommand GetStoredProcCommand(string storedProcedureName, params object[] parameterValues)
         {
@@ -75,10 +75,9 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             foreach (DbParameter parameter in command.Parameters)
             {
                 if (parameter.Direction == ParameterDirection.ReturnValue) continue;
-                if (i >= parameterValues.Length) break;
-                parameter.Value = parameterValues[i++] ?? DBNull.Value;
+                if (i++ < parameterValues.Length) parameter.Value = parameterValues[i - 1] ?? DBNull.Value;
             }
-            if (i < parameterValues.Length)
+            if (i != parameterValues.Length)
                 throw new InvalidOperationException("The number of parameters does not match number of values for stored procedure " + storedProcedureName + ".");
             return command;
         }
