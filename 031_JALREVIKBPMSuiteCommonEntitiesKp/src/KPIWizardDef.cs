@@ -19,6 +19,21 @@ namespace JALREVIK.BPMSuite.Common.Entities.KpiWizard
 		public Schedule Schedule { get; set; }
 		public SelectedGraphics SelectedGraphics { get; set; }
 		public ActionPlan ActionPlan { get; set; }
+		// Where the value comes from (022 BAM engine): SP or query name, or web method, its
+		// connection string or WSDL URL, its parameters and the web proxy to go through.
+		public string SP_Name { get; set; }
+		public string SP_CnnString { get; set; }
+		[XmlArrayItem(ElementName="Param")]
+		public List<SPParam> SP_Params { get; set; } = new List<SPParam>();
+		public ProxyInfo ProxyInfo { get; set; } = new ProxyInfo();
+	}
+
+	[Serializable()]
+	public class SPParam
+	{
+		public string Name { get; set; }
+		public string Type { get; set; }
+		public string MixedValue { get; set; }
 	}
 
 	public enum IntervalType
@@ -43,6 +58,37 @@ namespace JALREVIK.BPMSuite.Common.Entities.KpiWizard
 	{
 		[XmlArrayItem(ElementName="Value")]
 		public List<ActionPlanValue> Values { get; set; }
+		/// <summary>Mail and script to queue per state (022).</summary>
+		public ActionPlanAction Action { get; set; } = new ActionPlanAction();
+	}
+
+	[Serializable()]
+	public class ActionPlanAction
+	{
+		[XmlElement(ElementName="State")]
+		public List<State> StateCollection { get; set; } = new List<State>();
+
+		public void Add(State poState)
+		{
+			StateCollection.Add(poState);
+		}
+	}
+
+	/// <summary>What to do when the KPI is in state Id (0 normal, 1 alert, 2 critical).</summary>
+	[Serializable()]
+	public class State
+	{
+		public int Id { get; set; }
+		public StateAction Mail { get; set; } = new StateAction();
+		public StateAction Script { get; set; } = new StateAction();
+	}
+
+	[Serializable()]
+	public class StateAction
+	{
+		[XmlAttribute]
+		public bool Selected { get; set; }
+		public string Definition { get; set; }
 	}
 
 	/// <summary>
