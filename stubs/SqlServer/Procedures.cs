@@ -79,7 +79,10 @@ sealed partial class Session
             {
                 string text = ps.Count > 0 ? ps[0].Value as string : null;
                 var values = ps.Skip(2).ToList();
-                RunText(text ?? "", values, w, true);
+                // SET options inside sp_executesql last for that call only
+                var (fmt, browse) = (fmtOnly, browseMode);
+                try { RunText(text ?? "", values, w, true); }
+                finally { (fmtOnly, browseMode) = (fmt, browse); }
                 w.Byte(Tds.TokReturnStatus); w.Int(0);
                 WriteOutputs(w, values, new Dictionary<string, object>());
                 w.Done(Tds.TokDoneProc, final, Tds.CmdExec, 0);
@@ -297,7 +300,13 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
                     ?? throw new SqlError(137, $"Must declare the scalar variable \"{n}\".")).Value)).ToList();
             switch (st.Kind)
             {
-                case StmtKind.Ignore: break;
+                case StmtKind.Ignore:
+                    // SET FMTONLY / NO_BROWSETABLE: SqlClient's schema-only and key-info reads
+                    if (st.Target == "FMTONLY ON") fmtOnly = true;
+                    else if (st.Target == "FMTONLY OFF") fmtOnly = false;
+                    else if (st.Target == "NO_BROWSETABLE ON") browseMode = true;
+                    else if (st.Target == "NO_BROWSETABLE OFF") browseMode = false;
+                    break;
                 case StmtKind.Use:
                 {
                     var old = database;
@@ -345,15 +354,16 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
                 default:
                 {
                     var values = Values();
+                    // FMTONLY: column information only, the statement's changes are undone
                     var (rs, count) = Atomic(() =>
                     {
                         using var cmd = new NpgsqlCommand(st.Sql, pg);
                         cmd.Parameters.AddRange(values.ToArray());
-                        using var rd = cmd.ExecuteReader();
-                        if (rd.FieldCount > 0) return (ReadResult(rd), 0);
+                        using var rd = cmd.ExecuteReader(browseMode ? System.Data.CommandBehavior.KeyInfo : System.Data.CommandBehavior.Default);
+                        if (rd.FieldCount > 0) { var r = ReadResult(rd, browseMode); if (fmtOnly) r.Rows.Clear(); return (r, 0); }
                         rd.Close();
                         return ((ResultSet)null, rd.RecordsAffected);
-                    });
+                    }, fmtOnly);
                     if (rs != null)
                     {
                         WriteResult(w, rs);

@@ -18,6 +18,10 @@ sealed class ResultSet
     public string[] Names;
     public TypeInfo[] Types;
     public List<object[]> Rows = new();
+    // browse mode (SET NO_BROWSETABLE ON, SqlCommandBuilder): base tables and, per column,
+    // its table (1-based, 0 = expression), base column name and whether it is a key column
+    public List<string> BaseTables;
+    public (int Table, string Column, bool Key)[] BaseColumns;
 }
 
 /// <summary>A parameter as the client sent it (RPC) or as a text command names it.</summary>
@@ -36,7 +40,7 @@ sealed partial class Session
     readonly string pgConnString;
     NpgsqlConnection pg;
     string database = "master", loginDatabase = "master";
-    bool inTx;
+    bool inTx, fmtOnly, browseMode;
     long txId;
     byte[] txDescriptor = new byte[8];
     uint tdsVersion = 0x74000004;
@@ -202,16 +206,16 @@ sealed partial class Session
 
     /// <summary>Runs a unit of work atomically: inside the client's transaction under a savepoint
     /// (so an error leaves the transaction usable, as in SQL Server), else in its own transaction.</summary>
-    T Atomic<T>(Func<T> body)
+    T Atomic<T>(Func<T> body, bool undo = false)
     {
         if (inTx)
         {
             Exec("SAVEPOINT tds_stmt");
-            try { var r = body(); Exec("RELEASE SAVEPOINT tds_stmt"); return r; }
+            try { var r = body(); Exec(undo ? "ROLLBACK TO SAVEPOINT tds_stmt" : "RELEASE SAVEPOINT tds_stmt"); return r; }
             catch { if (pg.State == System.Data.ConnectionState.Open) Exec("ROLLBACK TO SAVEPOINT tds_stmt"); throw; }
         }
         Exec("BEGIN");
-        try { var r = body(); Exec("COMMIT"); return r; }
+        try { var r = body(); Exec(undo ? "ROLLBACK" : "COMMIT"); return r; }
         catch { if (pg.State == System.Data.ConnectionState.Open) Exec("ROLLBACK"); throw; }
     }
 
@@ -263,18 +267,25 @@ sealed partial class Session
 
     // ------------------------------------------------------------------ result sets
 
-    static ResultSet ReadResult(NpgsqlDataReader rd)
+    static ResultSet ReadResult(NpgsqlDataReader rd, bool keyInfo = false)
     {
         int n = rd.FieldCount;
         var rs = new ResultSet { Names = new string[n], Types = new TypeInfo[n] };
         var clr = new Type[n];
         var scales = new int[n];
         var schema = rd.GetColumnSchema();
+        if (keyInfo) { rs.BaseTables = new(); rs.BaseColumns = new (int, string, bool)[n]; }
         for (int i = 0; i < n; i++)
         {
             rs.Names[i] = rd.GetName(i) == "?column?" ? "" : rd.GetName(i);
             clr[i] = rd.GetFieldType(i);
             scales[i] = schema[i].NumericScale ?? -1;
+            if (keyInfo && !string.IsNullOrEmpty(schema[i].BaseTableName))
+            {
+                int t = rs.BaseTables.IndexOf(schema[i].BaseTableName);
+                if (t < 0) { rs.BaseTables.Add(schema[i].BaseTableName); t = rs.BaseTables.Count - 1; }
+                rs.BaseColumns[i] = (t + 1, schema[i].BaseColumnName, schema[i].IsKey == true);
+            }
         }
         while (rd.Read())
         {
@@ -302,9 +313,25 @@ sealed partial class Session
         for (int i = 0; i < rs.Names.Length; i++)
         {
             w.UInt(0);
-            w.UShort(0x0005); // nullable, updatable
+            w.UShort(0x0009); // nullable, updatability unknown (SqlClient reads read-only as 0)
             T.WriteTypeInfo(w, rs.Types[i]);
             w.BVarChar(rs.Names[i]);
+        }
+        if (rs.BaseTables != null)
+        {
+            var tab = new TdsWriter();
+            foreach (var t in rs.BaseTables) { tab.Byte(1); tab.USVarChar(t); }
+            w.Byte(0xA4); w.UShort(tab.Length); w.Bytes(tab.ToArray());
+            var col = new TdsWriter();
+            for (int i = 0; i < rs.Names.Length; i++)
+            {
+                var (table, column, key) = rs.BaseColumns[i];
+                bool renamed = table > 0 && !string.Equals(column, rs.Names[i], StringComparison.Ordinal);
+                col.Byte((byte)(i + 1)); col.Byte((byte)table);
+                col.Byte((byte)((table == 0 ? 0x04 : 0) | (key ? 0x08 : 0) | (renamed ? 0x20 : 0)));
+                if (renamed) col.BVarChar(column);
+            }
+            w.Byte(0xA5); w.UShort(col.Length); w.Bytes(col.ToArray());
         }
         foreach (var row in rs.Rows)
         {

@@ -211,7 +211,9 @@ static class TSql
                 st.Kind = StmtKind.Use; st.Target = sig[1].Text; return st;
             case "SET":
                 if (sig.Count > 1 && sig[1].Kind == K.Param) throw new SqlError(8000, "SET @variable is not supported by the SQL Server stand-in");
-                st.Kind = StmtKind.Ignore; return st;
+                st.Kind = StmtKind.Ignore;
+                st.Target = string.Join(" ", sig.Skip(1).Select(t => t.Up));
+                return st;
             case "PRINT": st.Kind = StmtKind.Ignore; return st;
             case "BEGIN":
                 if (sig.Count > 1 && (sig[1].Is("TRAN") || sig[1].Is("TRANSACTION"))) { st.Kind = StmtKind.Begin; return st; }

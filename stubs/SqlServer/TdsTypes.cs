@@ -137,7 +137,8 @@ static class T
     {
         Money => (decimal)(((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4)) / 10000m,
         Money4 => BitConverter.ToInt32(b, 0) / 10000m,
-        DateTime => Base1900.AddDays(BitConverter.ToInt32(b, 0)).AddTicks((long)Math.Round(BitConverter.ToUInt32(b, 4) * (10000000.0 / 300))),
+        // 1/300 s units, to the millisecond as SqlClient reads them
+        DateTime => Base1900.AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) * (1000.0 / 300))),
         DateTim4 => Base1900.AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2)),
         _ => throw new NotSupportedException()
     };
@@ -219,7 +220,8 @@ static class T
         if (t == typeof(bool)) return TypeInfo.Of(BitN, 1);
         if (t == typeof(double)) return TypeInfo.Of(FltN, 8);
         if (t == typeof(float)) return TypeInfo.Of(FltN, 4);
-        if (t == typeof(System.DateTime) || t == typeof(DateTimeOffset) || t == typeof(DateOnly)) return TypeInfo.Of(DateTimN, 8);
+        // datetime2 keeps PostgreSQL's microseconds, so values read can be matched again (SqlCommandBuilder)
+        if (t == typeof(System.DateTime) || t == typeof(DateTimeOffset) || t == typeof(DateOnly)) return TypeInfo.Of(DateTime2N, 0, 0, 7);
         if (t == typeof(System.Guid)) return TypeInfo.Of(Guid, 16);
         if (t == typeof(decimal))
         {
