@@ -9,7 +9,6 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Web.UI.HtmlControls;
 
-using Jalrevik.Languages;
 using Jalrevik.ProfAddProps;
 using Jalrevik.ProfInterface;
 using Jalrevik.ProfLanguages;

@@ -13,7 +13,7 @@ using System.Web.UI.HtmlControls;
 using Jalrevik.UsrSettings;
 using Jalrevik.UsrInterface;
 using Jalrevik.UoOrganizations;
-using Jalrevik.Common.WebControls.ObneDex;
+using Jalrevik.Common.WebControls;
 #endregion Jalrevik
 #region BPMSuite
 using JALREVIK.BPMSuite.Utils.Culture;
@@ -51,14 +51,14 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             {
                 if (Session["Lng"].ToString() == "English")
                 {
-                    m_eCulture = Cultures.International;
+                    m_eCulture = Cultures.English;
                 }
-                else m_eCulture = Cultures.International;
+                else m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.International;
+            m_eCulture = Cultures.English;
         }
 
         if (!this.IsPostBack)
@@ -117,7 +117,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
         if ((this.ViewState["FilterUnAssigned"] == null) || (((bool)ViewState["FilterUnAssigned"]) == false))
         {
             //Inicializamos la consulta sql y le damos un método
-            Engine engineO = new Engine();
+            Jalrevik.UoOrganizations.Engine engineO = new Jalrevik.UoOrganizations.Engine();
 
             //Caso especial para el superadministrador
             if (strProfIdDefault == "SUPERADMIN")
@@ -127,7 +127,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 objDataSourceUnAssigned.SelectParameters.Clear();
                 objDataSourceUnAssigned.SelectParameters.Add("pUoId", strUoId);
 
-                engineO = new Engine();
+                engineO = new Jalrevik.UoOrganizations.Engine();
                 this.ViewState["UnAssignedRowsCount"] = engineO.OrgUnAssignedGetAllCountByUo(strUoId).ToString();
                 engineO = null;
             }
@@ -139,7 +139,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 objDataSourceUnAssigned.SelectParameters.Add("pUoId", strUoId);
                 objDataSourceUnAssigned.SelectParameters.Add("pUsrId", strUsrIdLogin);
 
-                engineO = new Engine();
+                engineO = new Jalrevik.UoOrganizations.Engine();
                 this.ViewState["UnAssignedRowsCount"] = engineO.OrgUnAssignedGetAllCountByUoByUser(strUoId, strUsrIdLogin).ToString();
                 engineO = null;
             }
@@ -151,7 +151,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
         if ((this.ViewState["FilterAssigned"] == null) || (((bool)ViewState["FilterAssigned"]) == false))
         {
             //Inicializamos la consulta sql y le damos un método
-            Engine engineO = new Engine();
+            Jalrevik.UoOrganizations.Engine engineO = new Jalrevik.UoOrganizations.Engine();
 
             //Caso especial para el superadministrador
             if (strProfIdDefault == "SUPERADMIN")
@@ -161,7 +161,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 objDataSourceAssigned.SelectParameters.Clear();
                 objDataSourceAssigned.SelectParameters.Add("pUoId", strUoId);
 
-                engineO = new Engine();
+                engineO = new Jalrevik.UoOrganizations.Engine();
                 this.ViewState["AssignedRowsCount"] = engineO.OrgAssignedGetAllCountByUo(strUoId).ToString();
                 engineO = null;
             }
@@ -173,7 +173,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 objDataSourceAssigned.SelectParameters.Add("pUoId", strUoId);
                 objDataSourceAssigned.SelectParameters.Add("pUsrId", strUsrIdLogin);
 
-                engineO = new Engine();
+                engineO = new Jalrevik.UoOrganizations.Engine();
                 this.ViewState["AssignedRowsCount"] = engineO.OrgAssignedGetAllCountByUoByUser(strUoId, strUsrIdLogin).ToString();
                 engineO = null;
             }
@@ -208,7 +208,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
         List<string> aOrgsToDelete = new List<string>();
         TextBox tbPK;
         CheckBox cbPK;
-        Engine engineO;
+        Jalrevik.UoOrganizations.Engine engineO;
 
         foreach (GridViewRow row in this.gridAssignedOrg.Rows)
         {
@@ -257,7 +257,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             }
         }
 
-        engineO = new Engine();
+        engineO = new Jalrevik.UoOrganizations.Engine();
         engineO.OrgsAddToUo(strUoId, aOrgsToAdd, aOrgsToDelete.ToArray());
 
         QueryStringHelper qs = new QueryStringHelper(Request.QueryString, Request["GUID"]);
@@ -591,7 +591,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
     }
     protected void btnAplicarFiltroUnAssigned_Click(object sender, EventArgs e)
     {
-        Engine engineO;
+        Jalrevik.UoOrganizations.Engine engineO;
         string szOrgIdWhere = txtOrgIdUnAssigned.Text.Trim();
         string szOrgDescriptionWhere = txtOrgDescriptionUnAssigned.Text.Trim();
 
@@ -607,7 +607,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 objDataSourceUnAssigned.SelectParameters.Add("pOrgId", TypeCode.String, szOrgIdWhere);
                 objDataSourceUnAssigned.SelectParameters.Add("pOrgDescription", TypeCode.String, szOrgDescriptionWhere);
 
-                engineO = new Engine();
+                engineO = new Jalrevik.UoOrganizations.Engine();
                 this.ViewState["UnAssignedRowsCount"] = engineO.OrgUnAssignedGetAllCountByUoWhere(strUoId, szOrgIdWhere, szOrgDescriptionWhere);
 
             }
@@ -621,7 +621,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 objDataSourceUnAssigned.SelectParameters.Add("pOrgDescription", TypeCode.String, szOrgDescriptionWhere);
                 objDataSourceUnAssigned.SelectParameters.Add("pUsrId", TypeCode.String, strUsrIdLogin);
 
-                engineO = new Engine();
+                engineO = new Jalrevik.UoOrganizations.Engine();
                 this.ViewState["UnAssignedRowsCount"] = engineO.OrgUnAssignedGetAllByUoWhereByUser(strUoId, szOrgIdWhere, szOrgDescriptionWhere, strUsrIdLogin).Rows.Count.ToString();
             }
 
@@ -635,7 +635,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
     }
     protected void btnRefrescarUnAssigned_Click(object sender, EventArgs e)
     {
-        Engine engineO;
+        Jalrevik.UoOrganizations.Engine engineO;
 
         //Caso especial para el superadministrador
         if (strProfIdDefault == "SUPERADMIN")
@@ -645,7 +645,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             objDataSourceUnAssigned.SelectParameters.Add("pUoId", TypeCode.String, strUoId);
             objDataSourceUnAssigned.SelectMethod = "OrgUnAssignedGetAllByUo";
 
-            engineO = new Engine();
+            engineO = new Jalrevik.UoOrganizations.Engine();
             this.ViewState["UnAssignedRowsCount"] = engineO.OrgUnAssignedGetAllCountByUo(strUoId).ToString();
         }
         else
@@ -656,7 +656,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             objDataSourceUnAssigned.SelectParameters.Add("pUsrId", TypeCode.String, strUsrIdLogin);
             objDataSourceUnAssigned.SelectMethod = "OrgUnAssignedGetAllByUoByUser";
 
-            engineO = new Engine();
+            engineO = new Jalrevik.UoOrganizations.Engine();
             this.ViewState["UnAssignedRowsCount"] = engineO.OrgUnAssignedGetAllCountByUoByUser(strUoId, strUsrIdLogin).ToString();
         }
 
@@ -672,7 +672,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
     }
     protected void btnAplicarFiltroAssigned_Click(object sender, EventArgs e)
     {
-        Engine engineO;
+        Jalrevik.UoOrganizations.Engine engineO;
         string szOrgIdWhere = txtOrgIdAssigned.Text.Trim();
         string szOrgDescriptionWhere = txtOrgDescriptionAssigned.Text.Trim();
 
@@ -688,7 +688,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 objDataSourceAssigned.SelectParameters.Add("pOrgId", TypeCode.String, szOrgIdWhere);
                 objDataSourceAssigned.SelectParameters.Add("pOrgDescription", TypeCode.String, szOrgDescriptionWhere);
 
-                engineO = new Engine();
+                engineO = new Jalrevik.UoOrganizations.Engine();
                 this.ViewState["AssignedRowsCount"] = engineO.OrgAssignedGetAllCountByUoWhere(strUoId, szOrgIdWhere, szOrgDescriptionWhere);
 
             }
@@ -702,7 +702,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 objDataSourceAssigned.SelectParameters.Add("pOrgDescription", TypeCode.String, szOrgDescriptionWhere);
                 objDataSourceAssigned.SelectParameters.Add("pUsrId", TypeCode.String, strUsrIdLogin);
 
-                engineO = new Engine();
+                engineO = new Jalrevik.UoOrganizations.Engine();
                 this.ViewState["AssignedRowsCount"] = engineO.OrgAssignedGetAllCountByUoWhereByUser(strUoId, szOrgIdWhere, szOrgDescriptionWhere, strUsrIdLogin);
             }
 
@@ -716,7 +716,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
     }
     protected void btnRefrescarAssigned_Click(object sender, EventArgs e)
     {
-        Engine engineO;
+        Jalrevik.UoOrganizations.Engine engineO;
 
         //Caso especial para el superadministrador
         if (strProfIdDefault == "SUPERADMIN")
@@ -726,7 +726,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             objDataSourceAssigned.SelectParameters.Add("pUoId", TypeCode.String, strUoId);
             objDataSourceAssigned.SelectMethod = "OrgAssignedGetAllByUo";
 
-            engineO = new Engine();
+            engineO = new Jalrevik.UoOrganizations.Engine();
             this.ViewState["AssignedRowsCount"] = engineO.OrgAssignedGetAllCountByUo(strUoId).ToString();
         }
         else
@@ -737,7 +737,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             objDataSourceAssigned.SelectParameters.Add("pUsrId", TypeCode.String, strUsrIdLogin);
             objDataSourceAssigned.SelectMethod = "OrgAssignedGetAllByUoByUser";
 
-            engineO = new Engine();
+            engineO = new Jalrevik.UoOrganizations.Engine();
             this.ViewState["AssignedRowsCount"] = engineO.OrgAssignedGetAllCountByUoByUser(strUoId, strUsrIdLogin).ToString();
         }
 

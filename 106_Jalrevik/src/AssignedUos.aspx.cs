@@ -19,12 +19,13 @@ using JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerUserVertical;
 
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using JALREVIK.BPMSuite.Utils.LogManager;
 using Image = System.Web.UI.WebControls.Image;
 
 public partial class Profiles_Profile_AssignedUos_AssignedUos : ObneDex
 {
-    private Cultures m_eCulture = Cultures.en_US;
+    private Cultures m_eCulture = Cultures.English;
     private string strProfId;
     private string strUoIdText;
     private string strUoDescriptionText;
@@ -44,7 +45,7 @@ public partial class Profiles_Profile_AssignedUos_AssignedUos : ObneDex
         QueryStringHelper oQuery = new QueryStringHelper(this.Request.QueryString, this.Request["GUID"]);
 
         //Validacion de privilegios de la funcionalidad
-        Engine oEngine = new Engine();
+        Jalrevik.ProfRights.Engine oEngine = new Jalrevik.ProfRights.Engine();
         if (oEngine.USR_RGT_RgtGetAccessByPrf(oQuery.GetParam("PId"), "USRSEC", "PrfOrgs") == "0"
             || String.IsNullOrEmpty(oEngine.USR_RGT_RgtGetAccessByPrf(oQuery.GetParam("PId"), "USRSEC", "PrfOrgs")))
         {
@@ -58,16 +59,16 @@ public partial class Profiles_Profile_AssignedUos_AssignedUos : ObneDex
         {
             if (this.Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.es_MX;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.en_US;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.en_US;
+            m_eCulture = Cultures.English;
         }
 
         if (!IsPostBack)

@@ -23,16 +23,16 @@ public partial class CheckServices : ObneDex
         {
             if (Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.Spanish_Spain;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.English_UnitedStates;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.English_UnitedStates;
+            m_eCulture = Cultures.English;
         }
 
         CultureHelper.TranslatePage(m_eCulture, this);

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using Jalrevik.UsrInterface;
 using Jalrevik.UsrSettings;
 using Jalrevik.ProfInterface;
-using Jalrevik.Languages;
 
 using JALREVIK.BPMSuite.Utils.Culture;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerProfile;
@@ -33,12 +32,12 @@ public partial class Profiles_Profile_EditProf : ObneDex
         if (Session["Lng"] != null)
         {
             if (Session["Lng"].ToString() == "Spanish")
-                m_eCulture = Cultures.SPANISH;
+                m_eCulture = Cultures.Spanish;
             else
-                m_eCulture = Cultures.INVARIANT;
+                m_eCulture = Cultures.English;
         }
         else
-            m_eCulture = Cultures.INVARIANT;
+            m_eCulture = Cultures.English;
 
         if ((!IsPostBack))
             CultureHelper.TranslatePage(m_eCulture, this);

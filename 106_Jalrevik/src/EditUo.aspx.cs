@@ -46,11 +46,11 @@ public partial class OperationalUnits_OperationalUnit_EditUo : ObneDex
             }
             else
             {
-                m_eCulture = Cultures.Neutral;
+                m_eCulture = Cultures.English;
             }
         }
         else
-            m_eCulture = Cultures.Neutral;
+            m_eCulture = Cultures.English;
         #endregion
 
 

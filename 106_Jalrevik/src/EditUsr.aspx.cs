@@ -23,16 +23,16 @@ public partial class Users_User_EditUsr : Jalrevik.Common.WebControls.ObneDex
         {
             if (this.Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.Spain;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.USA;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.USA;
+            m_eCulture = Cultures.English;
         }
         if (!this.IsPostBack)
         {

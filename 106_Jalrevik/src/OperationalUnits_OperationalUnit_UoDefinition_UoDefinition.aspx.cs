@@ -11,9 +11,9 @@ using Jalrevik.WebSettings;
 using Jalrevik.UoInterface;
 using Jalrevik.UoOrganizations;
 using Jalrevik.ProfInterface;
-using JALREVIK.BPMSuite.Common.Entities.UserManager.Profile;
-using JALREVIK.BPMSuite.Common.Entities.UserManager.OperationalUnit;
-using JALREVIK.BPMSuite.Common.Entities.UserManager.User;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerProfile;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerOperationalUnit;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerUser;
 using Jalrevik.ProfUo;
 using Jalrevik.UoUsers;
 using Jalrevik.Common.WebControls;
@@ -31,16 +31,16 @@ public partial class OperationalUnits_OperationalUnit_UoDefinition_UoDefinition 
         {
             if (Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.es_Mx;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.en_Us;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.en_Us;
+            m_eCulture = Cultures.English;
         }
 
         if (!Page.IsPostBack)

@@ -10,9 +10,9 @@ using System.Web.UI.HtmlControls;
 using Jalrevik.UsrSettings;
 using Jalrevik.OrgInterface;
 
-using JALREVIK.BPMSuite.Common.Entities.UserManager.Profile;
-using JALREVIK.BPMSuite.Common.Entities.UserManager.Vertical ;
-using JALREVIK.BPMSuite.Common.Entities.UserManager.OrganizationOperationalUnit;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerProfile;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerVertical ;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerOrganizationOperationalUnit;
 using Jalrevik.Common.WebControls;
 using JALREVIK.BPMSuite.Utils.Culture;
 using JALREVIK.BPMSuite.Utils.DigitalGate;
@@ -85,16 +85,16 @@ public partial class Organizations : ObneDex
         {
             if (Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.es_Mx;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.en_Us;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.en_Us;
+            m_eCulture = Cultures.English;
         }
 
         CultureHelper.TranslatePage(m_eCulture, this);

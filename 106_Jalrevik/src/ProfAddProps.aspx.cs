@@ -48,12 +48,12 @@ public partial class Profiles_Profile_ProfAddProps_ProfAddProps : ObneDex
         if (Session["Lng"] != null)
         {
             if (Session["Lng"].ToString() == "Spanish")
-                m_eCulture = Cultures.SPANISH;
+                m_eCulture = Cultures.Spanish;
             else
-                m_eCulture = Cultures.INVARIANT;
+                m_eCulture = Cultures.English;
         }
         else
-            m_eCulture = Cultures.INVARIANT;
+            m_eCulture = Cultures.English;
 
         if ((!IsPostBack))
         {

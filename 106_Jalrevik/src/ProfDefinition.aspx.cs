@@ -22,12 +22,12 @@ public partial class Profiles_Profile_ProfDefinition_ProfDefinition : ObneDex
         if (Session["Lng"] != null)
         {
             if (Session["Lng"].ToString() == "Spanish")
-                m_eCulture = Cultures.SPANISH;
+                m_eCulture = Cultures.Spanish;
             else
-                m_eCulture = Cultures.INVARIANT;
+                m_eCulture = Cultures.English;
         }
         else
-            m_eCulture = Cultures.INVARIANT;
+            m_eCulture = Cultures.English;
         
         if ((!IsPostBack))
             CultureHelper.TranslatePage(m_eCulture, this);

@@ -63,16 +63,16 @@ public partial class Profiles_Profile_ProfLanguages_ProfLanguages : ObneDex
         {
             if (Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.Spanish_Spain;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.English_UnitedStates;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.English_UnitedStates;
+            m_eCulture = Cultures.English;
         }
 
         CultureHelper.TranslatePage(m_eCulture, this);

@@ -35,7 +35,7 @@ public partial class ProfRights : ObneDex
     {
         QueryStringHelper classQueryString = new QueryStringHelper(Request.QueryString, Request["GUID"]);
         
-        Engine classRights = new Engine();
+        Jalrevik.ProfRights.Engine classRights = new Jalrevik.ProfRights.Engine();
         if ((classRights.USR_RGT_RgtGetAccessByPrf (classQueryString.GetParam("PId"),
                                                     "USRSEC", 
                                                     "PrfRights") == "0") ||
@@ -67,16 +67,16 @@ public partial class ProfRights : ObneDex
         {
             if (Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.Spanish_Spain;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.English_UnitedStates;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.English_UnitedStates;
+            m_eCulture = Cultures.English;
         }
 
         CultureHelper.TranslatePage(m_eCulture, this);
@@ -104,7 +104,7 @@ public partial class ProfRights : ObneDex
             {
                 // The profile's own rights come from its Id, while the second grid always shows
                 // the "Administrator" rights.
-                ProfileRights m_collectionProfileRightsProf = new Engine().RightsGetAllByPrfId(m_collectionProf[0].ProfId);
+                ProfileRights m_collectionProfileRightsProf = new Jalrevik.ProfRights.Engine().RightsGetAllByPrfId(m_collectionProf[0].ProfId);
                 ProfileRights m_collectionProfileRightsSystemAdmin = new Rights().RightsGetAll("Administrator");
 
 
@@ -133,7 +133,7 @@ public partial class ProfRights : ObneDex
     {
         if (Session["__EntitiesProf"] != null)
         {
-            Engine m_engineProfiles;
+            Jalrevik.ProfRights.Engine m_engineProfiles;
             ProfileRights m_collectionProfileRights;
             Groups m_pGroup;
             Items m_pItem;
@@ -184,7 +184,7 @@ public partial class ProfRights : ObneDex
                 }
             }
 
-            m_engineProfiles = new Engine();
+            m_engineProfiles = new Jalrevik.ProfRights.Engine();
             m_engineProfiles.ProfSetJalrevikRights(m_collectionProf[0].ProfId, m_QueryString.GetParam("UId"), m_collectionProfileRights);
             m_collectionProf[0].ProfDefinition = System.Text.Encoding.Unicode.GetBytes (xmlDoc.OuterXml);
             new Jalrevik.ProfInterface.Engine().UpdateDefinition(m_collectionProf);

@@ -8,13 +8,13 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Transactions;
 
-using Jalrevik.Common.WebControls.ObneDex;
+using Jalrevik.Common.WebControls;
 using Jalrevik.ProfInterface;
 using Jalrevik.UsrSettings;
 
 using JALREVIK.BPMSuite.Utils.Culture;
 using JALREVIK.BPMSuite.Utils.DigitalGate;
-using JALREVIK.BPMSuite.Common.Entities.UserManager.Profile;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerProfile;
 
 public partial class Profiles_Profiles : ObneDex
 {

@@ -22,7 +22,7 @@ public partial class RssAddNew : ObneDex
 	#region Main Event Handlers
 	protected void Page_Init(object sender, EventArgs e)
 	{
-		m_eCulture = Cultures.en_US;
+		m_eCulture = Cultures.English;
 		if (!IsPostBack) JALREVIK.BPMSuite.Utils.Culture.CultureHelper.TranslatePage(m_eCulture, this);
 	}
 

@@ -24,7 +24,7 @@ public partial class RssEdit : ObneDex
 	#region Main Event Handlers
 	protected void Page_Init(object sender, EventArgs e)
 	{
-		m_eCulture = Cultures.en_US;
+		m_eCulture = Cultures.English;
 		if (!IsPostBack) JALREVIK.BPMSuite.Utils.Culture.CultureHelper.TranslatePage(m_eCulture, this);
 	}
 

@@ -1,4 +1,5 @@
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using JALREVIK.BPMSuite.Utils.Culture;
 using JALREVIK.BPMSuite.Utils.DigitalGate;
 using Jalrevik.ProfRights;
@@ -14,7 +15,7 @@ public partial class Start : ObneDex
     #region Miembros privados
 
     private
-      Cultures m_eCulture = Cultures.en_US;
+      Cultures m_eCulture = Cultures.English;
 
 
     #endregion
@@ -37,14 +38,14 @@ public partial class Start : ObneDex
         {
             if (Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.es_ES;
+                m_eCulture = Cultures.Spanish;
                 txt_Desde.Attributes.Remove("title");
                 txt_Desde.Attributes.Add("title", "DD/MM/YYYY");
                 txt_Hasta.Attributes.Add("title", "DD/MM/YYYY");
             }
             else 
             {
-                 m_eCulture = Cultures.en_US;
+                 m_eCulture = Cultures.English;
                 txt_Desde.Attributes.Remove("title");
                 txt_Desde.Attributes.Add("title", "MM/DD/YYYY");
                 txt_Hasta.Attributes.Add("title", "MM/DD/YYYY");
@@ -53,7 +54,7 @@ public partial class Start : ObneDex
 
         }
       else
-          m_eCulture = Cultures.en_US;
+          m_eCulture = Cultures.English;
 
       CultureHelper.TranslatePage(m_eCulture, this);
       gridUsers.Columns[0].HeaderText = CultureHelper.GetCustomString(m_eCulture, "Id", this);

@@ -46,16 +46,16 @@ public partial class Users_User_Delegates_Start : Jalrevik.Common.WebControls.Ob
         {
             if (this.Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.Spain;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.USA;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.USA;
+            m_eCulture = Cultures.English;
         }
 
         CultureHelper.TranslatePage(m_eCulture, this);

@@ -34,12 +34,12 @@ public partial class ToolsLenguages : ObneDex
             if (Session["Lng"] != null)
             {
                 if (Session["Lng"].ToString() == "Spanish")
-                { m_eCulture = Cultures.spa_esp; }
+                { m_eCulture = Cultures.Spanish; }
                 else
-                { m_eCulture = Cultures.eng_us; }
+                { m_eCulture = Cultures.English; }
             }
             else
-            { m_eCulture = Cultures.eng_us; }
+            { m_eCulture = Cultures.English; }
 
             if (!IsPostBack) //Primera Vez
             {

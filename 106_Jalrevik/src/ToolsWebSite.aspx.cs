@@ -36,12 +36,12 @@ public partial class ToolsWebSite : Jalrevik.Common.WebControls.ObneDex
         if (Session["Lng"] != null)
         {
             if (Session["Lng"].ToString() == "Spanish")
-                m_eCulture = Cultures.SPA;
+                m_eCulture = Cultures.Spanish;
             else
-                m_eCulture = Cultures.ENG;
+                m_eCulture = Cultures.English;
         }
         else
-            m_eCulture = Cultures.ENG;
+            m_eCulture = Cultures.English;
 
         if (!IsPostBack)
         {

@@ -7,7 +7,7 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Jalrevik.Common.WebControls.ObneDex;
+using Jalrevik.Common.WebControls;
 using Jalrevik.ProfRights;
 using JALREVIK.BPMSuite.Utils.Culture;
 using JALREVIK.BPMSuite.Utils.DigitalGate;
@@ -70,16 +70,16 @@ public partial class OperationalUnits_OperationalUnit_UoAssignedUsers_UoAssigned
         {
             if (Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.Spanish_SPAIN;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.English_UNITEDSTATES;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.English_UNITEDSTATES;
+            m_eCulture = Cultures.English;
         }
 
         CultureHelper.TranslatePage(m_eCulture, this);
@@ -107,7 +107,7 @@ public partial class OperationalUnits_OperationalUnit_UoAssignedUsers_UoAssigned
     protected void Page_Load(object sender, EventArgs e)
     {
         Jalrevik.UsrSettings.Tools usrSettingsTools;
-        OperationalUnits sessionEntitiesUo;
+        JALREVIK.BPMSuite.Common.Entities.UserManagerOperationalUnit.OperationalUnits sessionEntitiesUo;
 
         QueryStringHelper queryString = new QueryStringHelper(Request.QueryString, Request["GUID"]);
         strUsrIdLogin = queryString.GetParam("UId");
@@ -126,10 +126,10 @@ public partial class OperationalUnits_OperationalUnit_UoAssignedUsers_UoAssigned
 
         #region Datos de la afectada.
 
-        sessionEntitiesUo = new OperationalUnits();
+        sessionEntitiesUo = new JALREVIK.BPMSuite.Common.Entities.UserManagerOperationalUnit.OperationalUnits();
         if (Session["__EntitiesUo"] != null)
         {
-            sessionEntitiesUo = (OperationalUnits)(this.Session["__EntitiesUo"]);
+            sessionEntitiesUo = (JALREVIK.BPMSuite.Common.Entities.UserManagerOperationalUnit.OperationalUnits)(this.Session["__EntitiesUo"]);
         }
 
         strUoId = sessionEntitiesUo[0].UoId;

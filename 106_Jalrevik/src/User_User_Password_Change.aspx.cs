@@ -14,7 +14,7 @@ public partial class Users_User_Password_Change : ObneDex
 
     #region Miembros privados
 
-    private Cultures m_eCulture = Cultures.en_US;
+    private Cultures m_eCulture = Cultures.English;
     string strAlert;
 
     #endregion 
@@ -34,11 +34,11 @@ public partial class Users_User_Password_Change : ObneDex
 
         if (Session["Lng"] != null)
             if (Session["Lng"].ToString() == "Spanish")
-                m_eCulture = Cultures.es_ES;
+                m_eCulture = Cultures.Spanish;
             else
-                m_eCulture = Cultures.en_US;
+                m_eCulture = Cultures.English;
         else
-            m_eCulture = Cultures.en_US;
+            m_eCulture = Cultures.English;
 
 
 

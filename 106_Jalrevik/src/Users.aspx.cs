@@ -126,16 +126,16 @@ public class Users_Users : ObneDex
         {
             if (Session["Lng"].ToString() == "Spanish")
             {
-                m_eCulture = Cultures.spESMX;
+                m_eCulture = Cultures.Spanish;
             }
             else
             {
-                m_eCulture = Cultures.enUSA;
+                m_eCulture = Cultures.English;
             }
         }
         else
         {
-            m_eCulture = Cultures.enUSA;
+            m_eCulture = Cultures.English;
         }
 
         string strControlDataSource;

@@ -1,5 +1,6 @@
 using Jalrevik.UsrInterface;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
+using Exception = System.Exception;
 using JALREVIK.BPMSuite.Common.Entities.UserManagerUser;
 using JALREVIK.BPMSuite.Utils.Culture;
 using JALREVIK.BPMSuite.Utils.DigitalGate;
@@ -14,7 +15,7 @@ public partial class UsrDefinition : ObneDex
     #region Miembros privados
 
     private
-      Cultures m_eCulture = Cultures.en_US;
+      Cultures m_eCulture = Cultures.English;
 
 
     #endregion
@@ -29,11 +30,11 @@ public partial class UsrDefinition : ObneDex
 
       if (Session["Lng"] != null)
         if (Session["Lng"].ToString() == "Spanish")
-          m_eCulture = Cultures.es_ES;
+          m_eCulture = Cultures.Spanish;
         else
-          m_eCulture = Cultures.en_US;
+          m_eCulture = Cultures.English;
       else
-        m_eCulture = Cultures.en_US;
+        m_eCulture = Cultures.English;
 
       if (!IsPostBack)
       {

@@ -13,7 +13,7 @@ public partial class Change : ObneDex
     #region Miembros privados
 
     private
-      Cultures m_eCulture = Cultures.en_US;
+      Cultures m_eCulture = Cultures.English;
 
     #endregion
 
@@ -25,11 +25,11 @@ public partial class Change : ObneDex
 
       if (Session["Lng"] != null)
         if (Session["Lng"].ToString() == "Spanish")
-          m_eCulture = Cultures.es_ES;
+          m_eCulture = Cultures.Spanish;
         else
-          m_eCulture = Cultures.en_US;
+          m_eCulture = Cultures.English;
       else
-        m_eCulture = Cultures.en_US;
+        m_eCulture = Cultures.English;
 
       CultureHelper.TranslatePage(m_eCulture, this);
 

@@ -74,7 +74,7 @@ public partial class Users_User_Languages_Start : ObneDex
             }
         }
 
-        DataSet ds = new Languages().LngGetAllNode();
+        DataSet ds = new Jalrevik.WebSettings.Languages().LngGetAllNode();
         gridIdiomas.DataSource = ds;
         gridIdiomas.DataBind();
     }

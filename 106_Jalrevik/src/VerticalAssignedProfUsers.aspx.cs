@@ -339,7 +339,7 @@ public partial class Profiles_Profile_AssignedProfUsers_VerticalAssignedProfUser
                                         strUoIdUnAssigned = ((Label)oUoChildRow.Cells[0].FindControl("lblUoIdImage")).Text.Trim();
                                         objUser = new User();
                                         objUser.UsrId = strUsrIdUnAssigned;
-                                        Organizations objParent = new Organizations();
+                                        JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.Organizations objParent = new JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.Organizations();
                                         objParent.OrgId = strOrgIdUnAssigned;
                                         OperationalUnits objChild = new OperationalUnits();
                                         objChild.UoId = strUoIdUnAssigned;
@@ -443,7 +443,7 @@ public partial class Profiles_Profile_AssignedProfUsers_VerticalAssignedProfUser
                                         objUser2 = new User();
                                         objUser2.UsrId = strUsrIdAssigned;
 
-                                        Organizations oParent = new Organizations();
+                                        JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.Organizations oParent = new JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.Organizations();
                                         oParent.OrgId = strOrgIdAssigned;
                                         OperationalUnits oChild = new OperationalUnits();
                                         oChild.UoId = strUoIdAssigned;

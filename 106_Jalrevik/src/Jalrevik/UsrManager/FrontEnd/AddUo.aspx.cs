@@ -64,13 +64,13 @@ namespace Jalrevik.UsrManager.FrontEnd
             if (Session["Lng"] != null)
             {
                 if (Session["Lng"].ToString() == "Spanish")
-                    m_eCulture = Cultures.es_AR;
+                    m_eCulture = Cultures.Spanish;
                 else
-                    m_eCulture = Cultures.en_US;
+                    m_eCulture = Cultures.English;
             }
             else
             {
-                m_eCulture = Cultures.en_US;
+                m_eCulture = Cultures.English;
             }
             //Traducción de la página
             CultureHelper.TranslatePage(m_eCulture, this);

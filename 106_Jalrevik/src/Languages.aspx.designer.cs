@@ -1,0 +1,4 @@
+public partial class Languages
+{
+    protected global::System.Web.UI.WebControls.GridView gridLng;
+}

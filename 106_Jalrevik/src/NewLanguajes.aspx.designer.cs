@@ -1,0 +1,5 @@
+public partial class NewLanguajes
+{
+    protected global::System.Web.UI.WebControls.TextBox txtLanguagesDes;
+    protected global::System.Web.UI.WebControls.Button btnCancel;
+}

@@ -1,0 +1,4 @@
+public partial class ToolsLenguages
+{
+    protected global::System.Web.UI.WebControls.GridView grdLanguajes;
+}
