@@ -182,7 +182,8 @@ static class T
                 return new DateTimeOffset(utc + off, off);
             }
             case Char: case VarChar: case BigVarChar: case BigChar: case Text: return Tds.Ansi.GetString(b);
-            case NVarChar: case NChar: case NText: case Xml: return Encoding.Unicode.GetString(b);
+            case NVarChar: case NChar: case NText: return Encoding.Unicode.GetString(b);
+            case Xml: return Encoding.Unicode.GetString(b).TrimStart('\uFEFF');
             default: return b;
         }
     }
