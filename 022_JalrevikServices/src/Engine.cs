@@ -713,12 +713,12 @@ namespace Jalrevik.Services
 			MemoryStream moStream;
 
 			try {
-				var objWizard = new Jalrevik.Common.Entities.KpiWizard.KPIWizardDef();
+				var objWizard = new JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef();
 				var oXML = new System.Xml.Serialization.XmlSerializer(objWizard.GetType());
 				moStream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(m_def_FreeDefinition));
-				Jalrevik.Common.Entities.KpiWizard.State oStateTemp;
+				JALREVIK.BPMSuite.Common.Entities.KpiWizard.State oStateTemp;
 
-				objWizard = (Jalrevik.Common.Entities.KpiWizard.KPIWizardDef) oXML.Deserialize(moStream);
+				objWizard = (JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef) oXML.Deserialize(moStream);
 				moStream.Close();
 				moStream.Dispose();
 
@@ -767,13 +767,13 @@ namespace Jalrevik.Services
 				if (oDoc.DocumentElement.SelectSingleNode("//KPIWizardDef/ActionPlan/Action/Mail") != null) {
 					XmlNode oNode = oDoc.DocumentElement.SelectSingleNode("//KPIWizardDef/ActionPlan/Action/Mail");
 					if ((oNode.Attributes["Selected"].InnerText.Trim().ToUpper() == "TRUE")) {
-						oStateTemp = new Jalrevik.Common.Entities.KpiWizard.State();
+						oStateTemp = new JALREVIK.BPMSuite.Common.Entities.KpiWizard.State();
 						oStateTemp.Id = 1;
 						oStateTemp.Mail.Selected = true;
 						oStateTemp.Mail.Definition = oNode.SelectSingleNode("Definition").InnerXml;
 						objWizard.ActionPlan.Action.Add(oStateTemp);
 
-						oStateTemp = new Jalrevik.Common.Entities.KpiWizard.State();
+						oStateTemp = new JALREVIK.BPMSuite.Common.Entities.KpiWizard.State();
 						oStateTemp.Id = 2;
 						oStateTemp.Mail.Selected = true;
 						oStateTemp.Mail.Definition = oNode.SelectSingleNode("Definition").InnerXml;
@@ -785,7 +785,7 @@ namespace Jalrevik.Services
 				// State ids 0, 1 and 2 match Normal, Alerta and Critico. A later state with the
 				// same id overrides an earlier one, so the advanced mail added above wins over the
 				// plain definitions for ids 1 and 2.
-				foreach (Jalrevik.Common.Entities.KpiWizard.State oState in objWizard.ActionPlan.Action.StateCollection) {
+				foreach (JALREVIK.BPMSuite.Common.Entities.KpiWizard.State oState in objWizard.ActionPlan.Action.StateCollection) {
 					switch (oState.Id) {
 
 						case 0:
