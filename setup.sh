@@ -26,6 +26,9 @@ SELECT 'CREATE ROLE enterprise LOGIN PASSWORD ''enterprise'''
   WHERE NOT EXISTS (SELECT 1 FROM pg_roles WHERE rolname = 'enterprise') \gexec
 SELECT 'CREATE DATABASE enterprise OWNER enterprise'
   WHERE NOT EXISTS (SELECT 1 FROM pg_database WHERE datname = 'enterprise') \gexec
+\c enterprise
+-- T-SQL assigns 0/1 to bit (boolean) columns: the integer -> boolean cast also in assignments
+UPDATE pg_cast SET castcontext = 'a' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
 SQL
 export PGPASSWORD=enterprise PGOPTIONS="-c client_min_messages=warning"
 psql_db() { psql -h 127.0.0.1 -U enterprise -d enterprise -qAt -v ON_ERROR_STOP=1 "$@"; }

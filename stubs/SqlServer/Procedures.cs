@@ -13,6 +13,7 @@ sealed class PgFunction
     public bool RetSet;
     public string[] ArgNames, ArgTypes;
     public char[] Modes;
+    public int Defaults;   // trailing input arguments that have a DEFAULT
 }
 
 sealed partial class Session
@@ -105,6 +106,11 @@ sealed partial class Session
             pgParams.Add(PgParam(p.Value));
             args.Add($"{Quote(f.ArgNames[i])} => ${pgParams.Count}::{f.ArgTypes[i]}");
         }
+        // an input parameter without a default that the client did not send
+        var inputs = Enumerable.Range(0, f.ArgNames.Length).Where(i => f.Modes[i] is 'i' or 'b' or 'v').ToList();
+        foreach (var i in inputs.Take(inputs.Count - f.Defaults))
+            if (!ps.Any(p => !p.Default && string.Equals(p.Key, f.ArgNames[i], StringComparison.OrdinalIgnoreCase)))
+                throw new SqlError(201, $"Procedure or function '{proc}' expects parameter '@{f.ArgNames[i]}', which was not supplied.");
         var res = Atomic(() => RunFunction(f, args, pgParams));
         foreach (var rs in res.Sets)
         {
@@ -148,7 +154,8 @@ sealed partial class Session
     {
         const string sql = @"SELECT n.nspname, p.proname, p.proretset, format_type(p.prorettype, NULL),
   coalesce(p.proargnames, '{}'::text[]), coalesce(p.proargmodes::text[], '{}'::text[]),
-  ARRAY(SELECT format_type(u.t, NULL) FROM unnest(coalesce(p.proallargtypes, p.proargtypes::oid[])) WITH ORDINALITY AS u(t, o) ORDER BY u.o)
+  ARRAY(SELECT format_type(u.t, NULL) FROM unnest(coalesce(p.proallargtypes, p.proargtypes::oid[])) WITH ORDINALITY AS u(t, o) ORDER BY u.o),
+  p.pronargdefaults
 FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace
 WHERE p.proname = $1 AND n.nspname IN ($2, 'public') AND p.prokind = 'f'
 ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
@@ -165,7 +172,7 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
         return new PgFunction
         {
             Schema = rd.GetString(0), Name = rd.GetString(1), RetSet = rd.GetBoolean(2), RetType = rd.GetString(3),
-            ArgNames = names, Modes = modes, ArgTypes = types
+            ArgNames = names, Modes = modes, ArgTypes = types, Defaults = rd.GetInt16(7)
         };
     }
 
