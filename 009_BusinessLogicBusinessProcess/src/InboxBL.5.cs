@@ -45,7 +45,7 @@ namespace BusinessLogic.BusinessProcess
                         // connection and transaction, separate from this one.
                         if (instlogs.Any(si => si.LogId == 0))
                         {
-                            IEnumerable<dynamic> insts = cnn.Query("BPI_EN_InstanceFromBprInstancesGetOneByInsId", new { PngInsId = instlogs.First().PngInsId }, transaction: tran, commandType: CommandType.StoredProcedure);
+                            IEnumerable<dynamic> insts = cnn.Query("BPI_EN_InstanceFromBprInstancesGetOneByInsId", new { InsId = instlogs.First().PngInsId }, transaction: tran, commandType: CommandType.StoredProcedure);
                             if (insts != null)
                             {
                                 inst = insts.FirstOrDefault();

@@ -64,7 +64,7 @@ namespace BusinessLogic.BusinessProcess
             dynamic usr = cnn.Query("USR_DG_GetOneUsr",
                 new
                 {
-                    UsrId = iLog.UsrId
+                    pUsrId = iLog.UsrId
                 },
                 tran,
                 true,

@@ -30,7 +30,7 @@ namespace BusinessLogic.BusinessProcess
         private void GetActivityProperties(IDbConnection cnn, IDbTransaction tran, int piPngId, int piVersionId, int iActId, string pszLanguageId, PropertiesBE poProperties)
         {
             string sActivityname = string.Empty;
-            var result = cnn.Query("BPI_EN_ActivityGetOne", new { PiPngId = piPngId, PiVersionID = piVersionId, IActId = iActId }, tran
+            var result = cnn.Query("BPI_EN_ActivityGetOne", new { PngId = piPngId, VersionId = piVersionId, ActId = iActId }, tran
                     , true, null, CommandType.StoredProcedure);
             var row = result.FirstOrDefault();
             // When the activity is not found or has no definition, the properties object is left
