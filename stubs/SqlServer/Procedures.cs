@@ -332,8 +332,8 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
                     break;
                 case StmtKind.Exec:
                 {
-                    var parts = NameParts(st.Target);
-                    string db = parts.Count >= 3 && parts[^3].Length > 0 ? parts[^3] : database;
+                    var parts = NameParts(st.Target);   // Db.Proc: "dbo." was dropped by the translation
+                    string db = parts.Count >= 2 && parts[^2].Length > 0 ? parts[^2] : database;
                     var f = FindFunction(db, parts[^1]) ?? throw new SqlError(2812, $"Could not find stored procedure '{parts[^1]}'.");
                     var inArgs = Enumerable.Range(0, f.ArgNames.Length).Where(i => f.Modes[i] is 'i' or 'b' or 'v').ToList();
                     var args = new List<string>();
