@@ -1,7 +1,8 @@
 // Stand-in for SQL Server: turns the T-SQL text the suite sends into PostgreSQL statements.
 // Only what the suite's SQL uses: [brackets], Db..Table / Db.dbo.Table names, TOP n, table hints
 // (NOLOCK ...), N'..' strings, ISNULL, COUNT (int), CONVERT(type, x[, style]), CAST types, DATEADD-style date
-// parts, SELECT alias = expr, @name parameters, USE, EXEC, SET options and transaction statements.
+// parts, SELECT alias = expr, @name parameters, INFORMATION_SCHEMA.TABLES/COLUMNS, USE, EXEC, SET options
+// and transaction statements.
 // T-SQL functions with a PostgreSQL twin of the same name (GETDATE, SCOPE_IDENTITY, LEN, NEWID,
 // string +, sysdatabases, ...) are defined in PostgreSQL by stubs/SqlServer/tsql.sql.
 using System.Text;
@@ -154,6 +155,13 @@ static class TSql
                     int n2 = NextSig(ts, n + 1);
                     if (n2 < ts.Count && ts[n2].IsOp(".")) { o.Add(t); i = n2; continue; }
                 }
+            }
+            // INFORMATION_SCHEMA.TABLES / COLUMNS: the current database's, see tsql.sql
+            if (t.Is("INFORMATION_SCHEMA"))
+            {
+                int d = NextSig(ts, i + 1), v = NextSig(ts, d + 1);
+                if (v < ts.Count && ts[d].IsOp(".") && (ts[v].Is("TABLES") || ts[v].Is("COLUMNS")))
+                { o.Add(new(K.Word, "public.tsql_is_" + ts[v].Text.ToLowerInvariant())); i = v; continue; }
             }
             if (t.Is("dbo") && (o.Count == 0 || !LastSig(o).IsOp(".")))
             {

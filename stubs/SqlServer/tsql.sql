@@ -97,3 +97,22 @@ DO $$ BEGIN
     CREATE OPERATOR public.<> (LEFTARG = integer, RIGHTARG = boolean, FUNCTION = public.tsql_intnebool);
   END IF;
 END $$;
+
+-- INFORMATION_SCHEMA.TABLES / COLUMNS as SQL Server shows them: the current database's (schema's)
+-- objects only, with SQL Server type names (the stand-in reads INFORMATION_SCHEMA.X as these views).
+CREATE OR REPLACE VIEW public.tsql_is_tables AS
+  SELECT current_schema()::varchar AS table_catalog, 'dbo'::varchar AS table_schema, table_name::varchar AS table_name,
+         table_type::varchar AS table_type
+  FROM information_schema.tables WHERE table_schema = current_schema();
+CREATE OR REPLACE VIEW public.tsql_is_columns AS
+  SELECT current_schema()::varchar AS table_catalog, 'dbo'::varchar AS table_schema, table_name::varchar AS table_name,
+         column_name::varchar AS column_name, ordinal_position::int AS ordinal_position, column_default::varchar AS column_default,
+         is_nullable::varchar AS is_nullable,
+         (CASE data_type WHEN 'character varying' THEN 'varchar' WHEN 'character' THEN 'char' WHEN 'text' THEN 'nvarchar'
+            WHEN 'integer' THEN 'int' WHEN 'boolean' THEN 'bit' WHEN 'numeric' THEN 'decimal' WHEN 'double precision' THEN 'float'
+            WHEN 'timestamp without time zone' THEN 'datetime' WHEN 'timestamp with time zone' THEN 'datetimeoffset'
+            WHEN 'bytea' THEN 'varbinary' WHEN 'uuid' THEN 'uniqueidentifier' ELSE data_type END)::varchar AS data_type,
+         (CASE WHEN data_type = 'text' OR (data_type = 'character varying' AND character_maximum_length IS NULL) THEN -1
+               ELSE character_maximum_length END)::int AS character_maximum_length,
+         numeric_precision::smallint AS numeric_precision, numeric_scale::int AS numeric_scale
+  FROM information_schema.columns WHERE table_schema = current_schema();
