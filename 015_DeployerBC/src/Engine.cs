@@ -1319,7 +1319,7 @@ namespace Deployer.BC
                 vPl.Add("UsrPwd", pUsrPasswordSyncAdmin);
                 vReq.ParamList = vPl.ToString();
                 // The service returns the new ID as text, and a non-numeric result throws here.
-                vPngId = int.Parse(vProxy.Invoke(vReq).Result);
+                vPngId = int.Parse(((InvokeResponse)vProxy.Invoke(vReq)).Result);
                 #endregion
 
                 #region Process sync info

@@ -191,7 +191,7 @@ namespace PriroTra
 
             try
             {
-                objDataLink =  Activator.CreateInstance(Type.GetTypeFromProgID("DataLinks"));
+                objDataLink =  Microsoft.VisualBasic.Interaction.CreateObject("DataLinks");
                 // Setting hwnd makes the data link dialog a child of this form.
                 objDataLink.GetType().InvokeMember("hwnd", System.Reflection.BindingFlags.SetProperty, null, objDataLink, new object[] {this.Handle.ToInt32()});
 
@@ -199,7 +199,7 @@ namespace PriroTra
                     objConnection = objDataLink.GetType().InvokeMember("PromptNew", System.Reflection.BindingFlags.InvokeMethod, null, objDataLink, null);
                 else
                 {
-                    objConnection = Activator.CreateInstance(Type.GetTypeFromProgID("ADODB.Connection"));
+                    objConnection = Microsoft.VisualBasic.Interaction.CreateObject("ADODB.Connection");
                     objConnection.GetType().InvokeMember("ConnectionString", System.Reflection.BindingFlags.SetProperty, null, objConnection, new object[] {szCnnString});
                     objDataLink.GetType().InvokeMember("PromptEdit", System.Reflection.BindingFlags.InvokeMethod, null, objDataLink, new object[] {objConnection});
                 }

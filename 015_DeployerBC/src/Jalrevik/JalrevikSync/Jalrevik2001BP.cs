@@ -11,14 +11,12 @@ using System.Threading;
 using Deployer.BE;
 using System.Xml.Serialization;
 using System.Xml;
-using Elrevio.LorneZa.Helpers.JalrevikCompression; 
+using Elrevio.LorneZa.Helpers.Compression;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using Deployer.BC.Jalrevik.JalrevikSync;
 using Deployer.BC.Jalrevik;
 using System.ServiceModel;
-using Deployer.BC.Jalrevik.JalrevikSync.JalrevikWSSync;
-using Deployer.BC.Jalrevik.JalrevikSync.JalrevikWSSync.EngineService;
 
 namespace Deployer.BC.Jalrevik.JalrevikSync
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Threading;
 using System.Linq;
-using Jalrevik.Forms.Utils.InstallerHelper.Helpers;
 
 namespace Jalrevik.Forms.Utils.InstallerHelper
 {

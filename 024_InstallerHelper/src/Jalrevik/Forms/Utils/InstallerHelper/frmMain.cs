@@ -9,6 +9,7 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using System.Xml;
+using Deployer.BC.Jalrevik.JalrevikSync;
 
 namespace Jalrevik.Forms.Utils.InstallerHelper
 {
@@ -447,7 +448,7 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
 
                 // Obtain new PngId
                 iPngId = 0;
-                Jalrevik2001BP oBs = new Jalrevik2001BP(Program.m_WebServerName);
+                Jalrevik2001BP oBs = new Jalrevik2001BP("http://" + Program.m_WebServerName.ToLower() + "/pectrasoapport");
                 IAsyncResult oResult = oBs.BeginBusinessProcessGetNewPngId(Program.m_JalrevikUser, Program.m_JalrevikPwd, null, null);
                 // Blocks until the call finishes; the window is not pumped meanwhile.
                 oResult.AsyncWaitHandle.WaitOne();
