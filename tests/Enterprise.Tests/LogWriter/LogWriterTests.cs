@@ -19,7 +19,8 @@ namespace Enterprise.Tests.LogWriter
             string file = "/var/log/jalrevik/JalrevikLog_" + DateTime.Now.ToString("yyyyMMdd") + ".xml";
             string marker = "entry " + Guid.NewGuid();
 
-            var start = new ProcessStartInfo("mono-service", "--no-daemon -l:/tmp/logwriter-test.lock -d:" + bin + " Jalrevik.Services.LogWriter.exe")
+            string lockFile = "/tmp/logwriter-test-" + Guid.NewGuid() + ".lock";
+            var start = new ProcessStartInfo("mono-service", "--no-daemon -l:" + lockFile + " -d:" + bin + " Jalrevik.Services.LogWriter.exe")
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             using (Process service = Process.Start(start))
             {
@@ -38,6 +39,7 @@ namespace Enterprise.Tests.LogWriter
                 finally
                 {
                     service.Kill();
+                    File.Delete(lockFile);
                 }
             }
             string written = File.ReadAllText(file);
