@@ -241,7 +241,8 @@ sealed partial class Session
         var r = new TdsReader(data);
         r.SkipAllHeaders();
         int request = r.UShort();
-        if (Trace) Console.Error.WriteLine($"  transaction request {request}, in transaction: {inTx}");
+        string Name() { int bytes = r.Eof ? 0 : r.Byte(); return r.UcsChars(bytes / 2); }  // length in bytes here
+        if (Trace) Console.Error.WriteLine($"  transaction request {request}, in transaction: {inTx}: {BitConverter.ToString(data, r.Pos)}");
         switch (request)
         {
             case 5: // TM_BEGIN_XACT: isolation level, name
@@ -249,7 +250,7 @@ sealed partial class Session
                 break;
             case 7: case 8: // TM_COMMIT_XACT / TM_ROLLBACK_XACT: name, fBeginXact
             {
-                string name = r.Eof ? "" : r.BVarChar();
+                string name = Name();
                 bool begin = !r.Eof && (r.Byte() & 1) != 0;
                 if (request == 8 && name.Length > 0 && inTx) { Exec($"ROLLBACK TO SAVEPOINT {Quote(name)}"); break; }
                 EndTx(w, request == 7);
@@ -257,7 +258,7 @@ sealed partial class Session
                 break;
             }
             case 9: // TM_SAVE_XACT
-                if (inTx) Exec($"SAVEPOINT {Quote(r.BVarChar())}");
+                if (inTx) Exec($"SAVEPOINT {Quote(Name())}");
                 break;
             default:
                 throw new SqlError(8000, $"Transaction manager request {request} is not supported by the stand-in");
