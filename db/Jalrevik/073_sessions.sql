@@ -48,18 +48,21 @@ END $$;
 
 -- [USR_SSN_ExistCount] @pUsrId, @pGUID, @pRemoteHost: how many sessions of the user from the host
 -- hold the token.
-CREATE OR REPLACE FUNCTION usr_ssn_existcount(pusrid varchar DEFAULT NULL, pguid varchar DEFAULT NULL, premotehost varchar DEFAULT NULL)
-RETURNS TABLE("Count" integer) LANGUAGE plpgsql AS $$
+-- 073 reads the count as ExecuteNonQuery's result: rows_affected.
+DROP FUNCTION IF EXISTS usr_ssn_existcount(varchar, varchar, varchar);
+CREATE OR REPLACE FUNCTION usr_ssn_existcount(pusrid varchar DEFAULT NULL, pguid varchar DEFAULT NULL, premotehost varchar DEFAULT NULL,
+  OUT rows_affected integer) LANGUAGE plpgsql AS $$
 BEGIN
-  RETURN QUERY SELECT count(*)::integer FROM UsrSessions s
+  SELECT count(*)::integer INTO rows_affected FROM UsrSessions s
     WHERE s.UsrId = pusrid AND s.GUID = pguid AND s.RemoteHost IS NOT DISTINCT FROM premotehost;
 END $$;
 
 -- [USR_SSN_MakeAllExpired] @pUsrId: every connected session of the user expires.
-CREATE OR REPLACE FUNCTION usr_ssn_makeallexpired(pusrid varchar DEFAULT NULL)
-RETURNS void LANGUAGE plpgsql AS $$
+DROP FUNCTION IF EXISTS usr_ssn_makeallexpired(varchar);
+CREATE OR REPLACE FUNCTION usr_ssn_makeallexpired(pusrid varchar DEFAULT NULL, OUT rows_affected integer) LANGUAGE plpgsql AS $$
 BEGIN
   UPDATE UsrSessions SET Status = 1 WHERE UsrId = pusrid AND Status = 0;
+  GET DIAGNOSTICS rows_affected = ROW_COUNT;
 END $$;
 
 -- [USR_SSN_AddOne] @pUsrId, @pGUID, @pRemoteHost, @pCreateDate, @pDueDate, @pStatus: the new session's
