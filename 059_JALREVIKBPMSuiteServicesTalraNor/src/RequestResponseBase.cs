@@ -7,6 +7,8 @@ namespace JALREVIK.BPMSuite.Services.TalraNor
 {
     [Serializable]
     [DataContract]
+    // The service contract's known types (IPDGS), also here: Mono's WCF reads them only from the type.
+    [KnownType(typeof(InvokeRequest)), KnownType(typeof(InvokeResponse)), KnownType(typeof(InvokeSimpleRequest)), KnownType(typeof(InvokeSimpleResponse))]
     [XmlRoot(ElementName="RequestResponseBase", Namespace="http://jalrevik.example/svc/RequestResponseBase")]
     public class RequestResponseBase
     {
