@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Xml;
 using Deployer.BE;
+using Jalrevik.Forms.Utils.Encrypter;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using DeployEngine = Deployer.BC.Engine;
@@ -99,6 +100,28 @@ namespace Enterprise.Tests.Deployer
             doc.Load(Path.Combine(folder, "Web.config"));
             XmlNode node = doc.SelectSingleNode("//appSettings/add[@key='" + key + "']");
             return node == null ? null : node.Attributes["value"].Value;
+        }
+
+        [Fact]
+        public void TheApiGetsTheConnectionStringEncryptedItsKeyAndTheSoapPortUrl()
+        {
+            File.WriteAllText(Path.Combine(folder, "Web.config"),
+                "<configuration><connectionStrings><add name=\"ConnectionStringKey\" connectionString=\"\" /></connectionStrings>" +
+                "<appSettings><add key=\"Otro\" value=\"x\" /></appSettings><system.serviceModel><client>" +
+                "<endpoint address=\"[JalrevikSoapPortUrl]/BPService.svc\" /></client></system.serviceModel></configuration>");
+
+            Step("SetWebConfigApi", folder, "Data Source=127.0.0.1;Initial Catalog=Compras;User ID=sa;Password=sa;", "bpm01");
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(folder, "Web.config"));
+            XmlNode cnn = doc.SelectSingleNode("//connectionStrings/add[@name='ConnectionStringKey']");
+            string passPhrase = CnnStringProvider.DecryptString(Setting("CnnKeyEncripted"));
+            Assert.Equal("clave-deploy", passPhrase);
+            Assert.Equal("Data Source=127.0.0.1;Initial Catalog=Compras;User ID=sa;Password=sa;",
+                CnnStringProvider.GetDecryptedCnnString(cnn.Attributes["connectionString"].Value, passPhrase));
+            Assert.Equal("System.Data.SqlClient", cnn.Attributes["providerName"].Value);
+            Assert.Null(Setting("Otro"));
+            Assert.Equal("http://bpm01/pectrasoapport/BPService.svc", doc.SelectSingleNode("//endpoint/@address").Value);
         }
 
         [Theory]

@@ -6,53 +6,75 @@ using Xunit;
 namespace Enterprise.Tests.Forms
 {
     /// <summary>
-    /// 088: a connection string is encrypted with a pass phrase (Rijndael) and the pass phrase with
-    /// the RSA key; both are read back only with the same secrets.
+    /// 088: a connection string is kept encrypted with a pass phrase (Rijndael), and the pass phrase
+    /// with the product's RSA key (appSetting CnnKeyEncripted); the back end reads
+    /// DefaultConnectionString through them (App.config).
     /// </summary>
     public class EncrypterTests
     {
-        private const string Salt = "s@1tValue";
-        private const string Hash = "SHA1";
-        private const string Vector = "@1B2c3D4e5F6g7H8";
         private const string CnnString = "Data Source=127.0.0.1;Initial Catalog=JalrevikForms;User ID=sa;Password=sa;";
 
-        private static Engine NewEngine()
+        [Fact]
+        public void TheConfiguredConnectionStringIsReadDecrypted()
         {
-            using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider(1024))
-                return new Engine(rsa.ToXmlString(true));
+            Assert.Equal(CnnString, CnnStringProvider.GetDecryptedCnnStringByCnnKey("DefaultConnectionString"));
+            Assert.Equal(string.Empty, CnnStringProvider.GetDecryptedCnnStringByCnnKey("OtherConnectionString"));
         }
 
         [Fact]
-        public void ConnectionStringAndItsKeyComeBackAsTheyWere()
+        public void AnEncryptedConnectionStringComesBackWithItsKey()
         {
-            Engine engine = NewEngine();
-
-            string encrypted = engine.EncryptString(CnnString, "clave-1234", Salt, Hash, 2, Vector, 256);
-            string key = engine.EncryptKey("clave-1234");
+            string key;
+            string encrypted = CnnStringProvider.EncryptCnnString(CnnString, "clave-1234", "/tmp/Web.config", out key);
 
             Assert.NotEqual(CnnString, encrypted);
-            Assert.Equal("clave-1234", engine.DecryptKey(key));
-            Assert.Equal(CnnString, engine.DecryptCnnStr(encrypted, engine.DecryptKey(key), Salt, Hash, 2, Vector, 256));
+            Assert.Equal("clave-1234", CnnStringProvider.DecryptString(key));
+            Assert.Equal(CnnString, CnnStringProvider.GetDecryptedCnnString(encrypted, CnnStringProvider.DecryptString(key)));
         }
 
         [Fact]
         public void AnotherPassPhraseDoesNotGiveTheConnectionString()
         {
-            Engine engine = NewEngine();
-            string encrypted = engine.EncryptString(CnnString, "clave-1234", Salt, Hash, 2, Vector, 256);
+            string key;
+            string encrypted = CnnStringProvider.EncryptCnnString(CnnString, "clave-1234", "/tmp/Web.config", out key);
 
             string decrypted = null;
-            Exception ex = Record.Exception(() => decrypted = engine.DecryptCnnStr(encrypted, "otra-clave", Salt, Hash, 2, Vector, 256));
+            Exception ex = Record.Exception(() => decrypted = CnnStringProvider.GetDecryptedCnnString(encrypted, "otra-clave"));
 
             Assert.True(ex != null || decrypted != CnnString);
         }
 
-        [Fact]
-        public void AKeyEncryptedWithAnotherRsaKeyIsRefused()
+        [Theory]
+        [InlineData(" ", "clave-1234", CnnString)]
+        [InlineData("/tmp/Web.config", "", CnnString)]
+        [InlineData("/tmp/Web.config", "clave-1234", "")]
+        public void EncryptingNeedsTheConfigPathThePassPhraseAndTheString(string path, string passPhrase, string cnnString)
         {
-            string key = NewEngine().EncryptKey("clave-1234");
+            string key;
+            Exception ex = Assert.Throws<Exception>(() => CnnStringProvider.EncryptCnnString(cnnString, passPhrase, path, out key));
 
-            Assert.ThrowsAny<CryptographicException>(() => NewEngine().DecryptKey(key));
+            Assert.Equal("El path del archivo de configuración, el Id de Cadena de Conexión y la clave de encriptación, son valores requeridos.", ex.Message);
+        }
+
+        [Fact]
+        public void DecryptingNeedsThePassPhrase()
+        {
+            Exception ex = Assert.Throws<Exception>(() => CnnStringProvider.GetDecryptedCnnString("abc", ""));
+
+            Assert.Equal("La clave de encriptación es un valor requerido.", ex.Message);
+        }
+
+        [Fact]
+        public void AKeyEncryptedWithAnotherRsaKeyDoesNotGiveThePassPhrase()
+        {
+            string key;
+            using (RSACryptoServiceProvider other = new RSACryptoServiceProvider(2048))
+                key = new Engine(other.ToXmlString(true)).EncryptKey("clave-1234");
+
+            string passPhrase = null;
+            Exception ex = Record.Exception(() => passPhrase = CnnStringProvider.DecryptString(key));
+
+            Assert.True(ex is CryptographicException || passPhrase != "clave-1234");
         }
     }
 }
