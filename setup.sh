@@ -62,7 +62,9 @@ fi
 # shielded as the code reads it, written through 114 DorteRen.ShieldData and Mono's registry (files under
 # /etc/mono/registry). Every service points at the SQL Server stand-in; the database is the service's name
 # (registry keys ignore case: Jalrevik = JALREVIK), except SSO_SECURITY, which shares Jalrevik (the
-# sessions 073 writes on DataHelper's default service are the ones 121 checks). "service=Database" lines:
+# sessions 073 writes on DataHelper's default service are the ones 121 checks). Enlist=false: Mono's SqlClient
+# disposes a connection's delegated transaction when the connection closes inside a TransactionScope, so the
+# scope's commit throws (022 BAM); without enlisting, each statement commits on its own. "service=Database" lines:
 cnn_services="Jalrevik=Jalrevik SSO_SECURITY=Jalrevik AnalyzeRepository=AnalyzeRepository Analize=Analize
  BpBam=BpBam BpEngine=BpEngine BpRepository=BpRepository BpService=BpService BusinessProcess=BusinessProcess
  ConectionString=ConectionString DigitalGate=DigitalGate Elrevio=Elrevio Engine=Engine eOperativosJW=eOperativosJW
@@ -74,7 +76,7 @@ dorteren=114_JALREVIKBPMSuiteCommonDorteRen/bin/Debug/net48/JALREVIK.BPMSuite.Co
 {
   for pair in $cnn_services; do
     echo "using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\Jalrevik Technology\\Suite\\DataService\\${pair%%=*}\"))"
-    echo "  k.SetValue(\"CnnString\", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(\"Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=${pair#*=};User ID=sa;Password=sa;\"));"
+    echo "  k.SetValue(\"CnnString\", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(\"Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=${pair#*=};User ID=sa;Password=sa;Enlist=false;\"));"
   done
 } > /tmp/jalrevik-cnnstrings.cs
 csharp -r:"$dorteren" /tmp/jalrevik-cnnstrings.cs
