@@ -13,8 +13,8 @@ namespace Jalrevik.LngInterface
             object oObj, oDoc;
             try
             {
-                oDoc = Activator.CreateInstance(Type.GetTypeFromProgID("ProfLanguages.Engine"));
-                oObj = Activator.CreateInstance(Type.GetTypeFromProgID("MSXML2.DOMDOCUMENT"));
+                oDoc = Microsoft.VisualBasic.Interaction.CreateObject("ProfLanguages.Engine");
+                oObj = Microsoft.VisualBasic.Interaction.CreateObject("MSXML2.DOMDOCUMENT");
                 // The reply replaces the DOM object created just above; only its "xml" string is
                 // read next.
                 oObj = oDoc.GetType().InvokeMember("LngGetAllByProfId", System.Reflection.BindingFlags.InvokeMethod, null, oDoc, new object[] { szPrfId });
