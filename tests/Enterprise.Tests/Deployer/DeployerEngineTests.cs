@@ -3,6 +3,7 @@ using System.IO;
 using System.Reflection;
 using System.Xml;
 using Deployer.BE;
+using Enterprise.Tests.Forms;
 using Jalrevik.Forms.Utils.Encrypter;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -84,7 +85,7 @@ namespace Enterprise.Tests.Deployer
 
         // The settings steps of AutoDeploy, reached directly: the deploy only gets to them once the
         // target database and the Jalrevik servers have answered.
-        private void Step(string name, params object[] args)
+        private static void Step(string name, params object[] args)
         {
             typeof(DeployEngine).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
         }
@@ -110,7 +111,7 @@ namespace Enterprise.Tests.Deployer
                 "<appSettings><add key=\"Otro\" value=\"x\" /></appSettings><system.serviceModel><client>" +
                 "<endpoint address=\"[JalrevikSoapPortUrl]/BPService.svc\" /></client></system.serviceModel></configuration>");
 
-            Step("SetWebConfigApi", folder, "Data Source=127.0.0.1;Initial Catalog=Compras;User ID=sa;Password=sa;", "bpm01");
+            ConfiguredDomain.Call(f => { Step("SetWebConfigApi", f, "Data Source=127.0.0.1;Initial Catalog=Compras;User ID=sa;Password=sa;", "bpm01"); return f; }, folder);
 
             XmlDocument doc = new XmlDocument();
             doc.Load(Path.Combine(folder, "Web.config"));

@@ -16,7 +16,7 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void DataAccessClassOfATableQueriesItByParameters()
         {
-            string code = new TemplateDAC(new DACModel(new Table("Cliente"), "DAC", "BE")).TransformText();
+            string code = ConfiguredDomain.Call(_ => new TemplateDAC(new DACModel(new Table("Cliente"), "DAC", "BE")).TransformText(), 0);
 
             Assert.Contains("using Tests.Generated.BackEnd.BusinessEntities;", code);
             Assert.Contains("namespace Tests.Generated.BackEnd.DataAccessComponents", code);
@@ -30,7 +30,7 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void DataAccessClassOfAViewIsTheSameShape()
         {
-            string code = new TemplateDACVistas(new DACModelView(new RF.View { Name = "VClientes" }, "DAC", "BE")).TransformText();
+            string code = ConfiguredDomain.Call(_ => new TemplateDACVistas(new DACModelView(new RF.View { Name = "VClientes" }, "DAC", "BE")).TransformText(), 0);
 
             Assert.Contains("public partial class VClientesDAC", code);
             Assert.Contains("db.Query<VClientesBE>(\"SELECT * FROM [VClientes]\").ToList()", code);
@@ -41,11 +41,9 @@ namespace Enterprise.Tests.Forms
         [InlineData(false)]
         public void ApiControllerServesATableOrAView(bool table)
         {
-            ModelAPIController model = table
+            string code = ConfiguredDomain.Call(t => new TemplateAPIController(t
                 ? new ModelAPIController(new Table("Cliente"), null)
-                : new ModelAPIController(null, new RF.View { Name = "Cliente" });
-
-            string code = new TemplateAPIController(model).TransformText();
+                : new ModelAPIController(null, new RF.View { Name = "Cliente" })).TransformText(), table);
 
             Assert.Contains("public partial class ClienteController : ApiController", code);
             Assert.Contains("return Ok(ClienteDAC.GetByParam(oDicContions));", code);
@@ -55,7 +53,7 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void EngineAttributesBecomeStringProperties()
         {
-            string code = new TemplateJalrevikAttributesBE(new JalrevikAttributesBEModel(new[] { "NroCliente", "Monto" }, "BE")).TransformText();
+            string code = ConfiguredDomain.Call(_ => new TemplateJalrevikAttributesBE(new JalrevikAttributesBEModel(new[] { "NroCliente", "Monto" }, "BE")).TransformText(), 0);
 
             Assert.Contains("public partial class JalrevikAttributesBE", code);
             Assert.Contains("public string NroCliente { get; set; }", code);

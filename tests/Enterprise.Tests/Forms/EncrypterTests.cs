@@ -17,8 +17,14 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void TheConfiguredConnectionStringIsReadDecrypted()
         {
-            Assert.Equal(CnnString, CnnStringProvider.GetDecryptedCnnStringByCnnKey("DefaultConnectionString"));
-            Assert.Equal(string.Empty, CnnStringProvider.GetDecryptedCnnStringByCnnKey("OtherConnectionString"));
+            string[] read = ConfiguredDomain.Call(_ => new[]
+            {
+                CnnStringProvider.GetDecryptedCnnStringByCnnKey("DefaultConnectionString"),
+                CnnStringProvider.GetDecryptedCnnStringByCnnKey("OtherConnectionString")
+            }, 0);
+
+            Assert.Equal(CnnString, read[0]);
+            Assert.Equal(string.Empty, read[1]);
         }
 
         [Fact]

@@ -52,7 +52,7 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void FormFilesAreWrittenUnderTheFormsFileName()
         {
-            Engine.Generar(Form("Alta/clientes-nuevos", true), Path.Combine(root, "FrontEnd"), Path.Combine(root, "API"), Path.Combine(root, "PWA"));
+            ConfiguredDomain.Call(r => { Engine.Generar(Form("Alta/clientes-nuevos", true), Path.Combine(r, "FrontEnd"), Path.Combine(r, "API"), Path.Combine(r, "PWA")); return r; }, root);
 
             Assert.Contains("public partial class Altaclientesnuevos0ViewModel : _BaseViewModel", Read("FrontEnd", "Models", "Altaclientesnuevos0ViewModel.cs"));
             Assert.Contains("public partial class Altaclientesnuevos0Controller : _BaseController", Read("FrontEnd", "Controllers", "Altaclientesnuevos0Controller.cs"));
@@ -68,7 +68,7 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void LongNamesKeepThirtyCharactersAsTheConnectorsDoAndOnlyMobileFormsGetAPwa()
         {
-            Engine.Generar(Form("Solicitud de reintegro de gastos de viaje", false), Path.Combine(root, "FrontEnd"), Path.Combine(root, "API"), Path.Combine(root, "PWA"));
+            ConfiguredDomain.Call(r => { Engine.Generar(Form("Solicitud de reintegro de gastos de viaje", false), Path.Combine(r, "FrontEnd"), Path.Combine(r, "API"), Path.Combine(r, "PWA")); return r; }, root);
 
             // "Solicitud de reintegro de gast" + id 0, spaces dropped.
             Assert.True(File.Exists(Path.Combine(root, "FrontEnd", "Controllers", "Solicituddereintegrodegast0Controller.cs")));
@@ -78,7 +78,7 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void PreviewIsThePageTextWithTheFormsSections()
         {
-            string page = Engine.GenerarPreview(Form("Alta clientes", false));
+            string page = ConfiguredDomain.Call(_ => Engine.GenerarPreview(Form("Alta clientes", false)), 0);
 
             Assert.Contains("<form id=\"frmAltaclientes0\"", page);
             Assert.Contains("<h3 class=\"panel-title\">Datos</h3>", page);
