@@ -29,7 +29,8 @@ public class _Default : System.Web.UI.Page
     protected DropDownList cbxSearch;
     protected HtmlTableCell tdFilter;
     protected GridView gridInstances;
-    protected HtmlIframe ifInbox;
+    // HtmlGenericControl: Mono 6.8's System.Web has no HtmlIframe; the page uses only its Attributes.
+    protected HtmlGenericControl ifInbox;
 
     private void PopulateCombo()
     {
