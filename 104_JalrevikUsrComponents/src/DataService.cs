@@ -37,8 +37,8 @@ namespace Jalrevik.UsrComponents
             {
                 // The ProgID must be registered on the machine, or creating the instance fails and
                 // is rethrown as a general Exception.
-                Type ot = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-                oJalrevik = Activator.CreateInstance(ot);
+                oJalrevik = Microsoft.VisualBasic.Interaction.CreateObject("JalrevikCnnManager.Engine");
+                Type ot = oJalrevik.GetType();
 
                 string cnn = ot.InvokeMember("GetCnnString",
                                                System.Reflection.BindingFlags.InvokeMethod,

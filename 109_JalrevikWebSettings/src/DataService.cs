@@ -57,8 +57,8 @@ namespace Jalrevik.WebSettings
 			try
 			{
 				Type objCnn;
-				objCnn   = Type.GetTypeFromProgID("JalrevikCnnManager.Engine");
-				oObject = Activator.CreateInstance(objCnn);				
+				oObject = Microsoft.VisualBasic.Interaction.CreateObject("JalrevikCnnManager.Engine");
+				objCnn   = oObject.GetType();				
 				// The connection manager is reached through COM late binding, so a missing
 				// registration only fails here at run time and surfaces as the wrapped exception
 				// below.

@@ -76,8 +76,8 @@ namespace TalnoTec
             {
                 UsrAuditServiceRepository repository = new UsrAuditServiceRepository(GetConnectionString(SERVICE));
                 Dictionary<int, bool> config = new Dictionary<int, bool>();
-                Type type = Type.GetTypeFromProgID("JalrevikServiceConfig.Engine");
-                object instance = Activator.CreateInstance(type);
+                object instance = Microsoft.VisualBasic.Interaction.CreateObject("JalrevikServiceConfig.Engine");
+                Type type = instance.GetType();
                 try
                 {
                     foreach(var service in repository.GetAll())
