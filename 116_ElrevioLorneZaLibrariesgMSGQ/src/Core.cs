@@ -297,9 +297,9 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
             {
                 InitializeQueue(header);
 
-                //Lectura de la cola de mensajes
-                me = m_msq.GetMessageEnumerator2();
-                me.MoveNext();
+                //Lectura de la cola de mensajes: each message is received (and so removed) in turn,
+                //which the enumerator's RemoveCurrent does on Windows but not under Mono's queues;
+                //a short wait, as the RabbitMQ-backed queue hands on the next message after a moment
 
                 for (int i = 0; i < top; i++)
                 {
@@ -307,7 +307,7 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
 
                     try
                     {
-                        message = me.RemoveCurrent();
+                        message = m_msq.Receive(TimeSpan.FromMilliseconds(100));
                     }
                     catch
                     {
