@@ -14,8 +14,6 @@ namespace Enterprise.Tests.DigitalGate
     {
         private static QueryStringHelper Helper(string pszBlock, string pszPlainName = null, string pszPlainValue = null)
         {
-            // The helper's session manager reads the caller's host from the current request.
-            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
             NameValueCollection oQuery = new NameValueCollection();
             if (pszBlock != null)
             {
@@ -25,7 +23,24 @@ namespace Enterprise.Tests.DigitalGate
             {
                 oQuery[pszPlainName] = pszPlainValue;
             }
-            return new QueryStringHelper(oQuery, "guid");
+            return InRequest(() => new QueryStringHelper(oQuery, "guid"));
+        }
+
+        /// <summary>
+        /// Runs inside a page request, as the helper's session manager and URL encoding need; the
+        /// request is gone after, so nothing else on this thread reads settings through it.
+        /// </summary>
+        internal static T InRequest<T>(System.Func<T> pfAction)
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
+            try
+            {
+                return pfAction();
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
         }
 
         [Theory]
@@ -77,11 +92,11 @@ namespace Enterprise.Tests.DigitalGate
             QueryStringHelper oLogin = Helper(null);
             oLogin.AddParam("UId", "jdoe");
             oLogin.AddParam("PId", "ADMIN");
-            NameValueCollection oUrl = HttpUtility.ParseQueryString(oLogin.GetEncryptedQueryString().Substring(1));
+            NameValueCollection oUrl = HttpUtility.ParseQueryString(InRequest(oLogin.GetEncryptedQueryString).Substring(1));
             Assert.StartsWith("#CRY#", oUrl["XMLQueryString"]);
 
             oUrl["GUID"] = "guid";
-            QueryStringHelper oDigitalGate = new QueryStringHelper(oUrl);
+            QueryStringHelper oDigitalGate = InRequest(() => new QueryStringHelper(oUrl));
 
             Assert.Equal("jdoe", oDigitalGate.GetParam("UId"));
             Assert.Equal("ADMIN", oDigitalGate.GetParam("PId"));

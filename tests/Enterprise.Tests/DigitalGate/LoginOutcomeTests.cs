@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Specialized;
+using System.IO;
+using JALREVIK.BPMSuite.Login;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Enterprise.Tests.DigitalGate
+{
+    /// <summary>
+    /// 049: which outcome a login gets from the password check, the account state and the
+    /// user's default profile. The user manager's settings say neither Active Directory nor an
+    /// external login is used; the session token comes from the database (setup.sh); the profile
+    /// used has no right to any tool.
+    /// </summary>
+    public class LoginOutcomeTests : IDisposable
+    {
+        private const string KEY = @"HKEY_LOCAL_MACHINE\SOFTWARE\Jalrevik Technology\Suite\UserManager";
+        private readonly object m_oOldSettingsPath;
+
+        public LoginOutcomeTests()
+        {
+            // Where the login looks: the site root (the base directory, which a site has with a
+            // trailing separator and a test runner may not) followed by App_Data.
+            string szDir = AppDomain.CurrentDomain.BaseDirectory + "App_Data";
+            Directory.CreateDirectory(szDir);
+            File.WriteAllText(Path.Combine(szDir, "JalrevikTools.xml"),
+                "<Tools><Tool><Id>DG</Id><Url>http://127.0.0.1/DigitalGate/</Url></Tool></Tools>");
+            string szSettings = Path.Combine(szDir, "LoginTestUsrSettings.xml");
+            File.WriteAllText(szSettings, "<Tools><PropertyTabs><Tab><Caption>ADSIImpUsers</Caption><ActiveDirectory><Enabled>0</Enabled></ActiveDirectory>" +
+                "<ExternalLogin><Enabled>0</Enabled></ExternalLogin></Tab></PropertyTabs></Tools>");
+            m_oOldSettingsPath = Registry.GetValue(KEY, "UsrSettingsPath", null);
+            Registry.SetValue(KEY, "UsrSettingsPath", szSettings);
+            // Errors go to the log queue, whose provider reads the program's settings once: that is
+            // done here, before the fake request (whose settings Mono cannot read outside a site).
+            new System.Messaging.MessageQueue(@".\private$\JalrevikLogManager").Dispose();
+        }
+
+        public void Dispose()
+        {
+            if (m_oOldSettingsPath != null)
+                Registry.SetValue(KEY, "UsrSettingsPath", m_oOldSettingsPath);
+            else
+                using (RegistryKey oKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Jalrevik Technology\Suite\UserManager", true))
+                    oKey.DeleteValue("UsrSettingsPath", false);
+        }
+
+        [Theory]
+        [InlineData(false, "0", "TESTPRF_NORIGHT", false, 13)]
+        [InlineData(true, "1", "TESTPRF_NORIGHT", true, (int)LoginState.AccountLocked)]
+        [InlineData(true, "0", "", true, (int)LoginState.UnasignedProfile)]
+        [InlineData(true, "0", "TESTPRF_NORIGHT", true, (int)LoginState.AccessDenied)]
+        [InlineData(true, "2", "TESTPRF_NORIGHT", true, (int)LoginState.PasswordExpired)]
+        public void TheLoginOutcomeFollowsPasswordAccountAndProfile(bool pbPasswordAccepted, string pszAccountState, string pszProfId,
+            bool pbExpectedReturn, int piExpectedResult)
+        {
+            UsrInterfaceEngineDouble.Accepts = pbPasswordAccepted;
+            UsrInterfaceAccountDouble.State = pszAccountState;
+            DGInterfaceEngineDouble.ProfId = pszProfId;
+            NameValueCollection oVariables = new NameValueCollection { { "REMOTE_HOST", "127.0.0.1" } };
+
+            Login oLogin = new Login("testlogin049", "pwd", "", oVariables);
+
+            // The login runs inside the login page's request.
+            bool bReturn = QueryStringHelperTests.InRequest(() => oLogin.AuthenticateUser("DG"));
+            Assert.Equal(piExpectedResult, oLogin.ValidateResultEx);
+            Assert.Equal(pbExpectedReturn, bReturn);
+            // Only a valid login or an expired password (which goes on to change it) gets the
+            // tool's address, with the session token.
+            if (piExpectedResult == (int)LoginState.PasswordExpired)
+            {
+                Assert.Equal("http://127.0.0.1/DigitalGate/", oLogin.ToolUrl);
+                Assert.False(string.IsNullOrEmpty(oLogin.UserInfo.Guid));
+                Assert.EndsWith("&GUID=" + oLogin.UserInfo.Guid + "&ToolId=DG", oLogin.QueryString);
+            }
+            else
+            {
+                Assert.Null(oLogin.ToolUrl);
+            }
+        }
+    }
+}
