@@ -1404,54 +1404,5 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		#endregion EntityData class
 	}
 	
-	#region BprLogsActivityEventArgs class
-	/// <summary>
-	/// Provides data for the <c>ColumnChanging</c> and <c>ColumnChanged</c> events.
-	/// </summary>
-	public class BprLogsActivityEventArgs : System.EventArgs
-	{
-		#region Private Fields
-		#pragma warning disable 1591
-				
-		private BprLogsActivityColumn column;
-		private object value;
-		#pragma warning restore 1591
-		#endregion
-
-		#region Constructors
-
-		/// <summary>
-		/// Initializes a new instance of the <see cref="BprLogsActivityEventArgs"/> class.
-		/// </summary>
-		/// <param name="column">One of the <see cref="BprLogsActivityColumn"/> enum values.</param>
-		/// <param name="value">The current value being changed or that has been changed.</param>
-		public BprLogsActivityEventArgs(BprLogsActivityColumn column, object value)
-		{
-			this.column = column;
-			this.value = value;
-		}
-
-		#endregion Constructors
-
-		#region Public Properties
-		/// <summary>
-		/// Gets the column.
-		/// </summary>
-		/// <value>One of the <see cref="BprLogsActivityColumn"/> enum values.</value>
-		public BprLogsActivityColumn Column
-		{
-			get { return this.column; }
-		}
-		
-		/// <summary>
-		/// Gets the value.
-		/// </summary>
-		/// <value>The current value being changed or that has been changed.</value>
-		public object Value
-		{
-			get { return this.value; }
-		}		
-		#endregion Public Properties
-	}
-	#endregion
+	// BprLogsActivityEventArgs is built once, in BprLogsActivityEventArgs.cs (the fuller copy).
 }
