@@ -62,11 +62,12 @@ fi
 # shielded as the code reads it, written through 114 DorteRen.ShieldData and Mono's registry (files under
 # /etc/mono/registry). Every service points at the SQL Server stand-in; the database is the service's name
 # (registry keys ignore case: Jalrevik = JALREVIK), except SSO_SECURITY, which shares Jalrevik (the
-# sessions 073 writes on DataHelper's default service are the ones 121 checks). Enlist=false: Mono's SqlClient
+# sessions 073 writes on DataHelper's default service are the ones 121 checks), and BpService, which shares
+# Jalrevik (060 PESI and the 050 engine work on the same BP engine tables, db/Jalrevik/054_bpservice.sql). Enlist=false: Mono's SqlClient
 # disposes a connection's delegated transaction when the connection closes inside a TransactionScope, so the
 # scope's commit throws (022 BAM); without enlisting, each statement commits on its own. "service=Database" lines:
 cnn_services="Jalrevik=Jalrevik SSO_SECURITY=Jalrevik AnalyzeRepository=AnalyzeRepository Analize=Analize
- BpBam=BpBam BpEngine=BpEngine BpRepository=BpRepository BpService=BpService BusinessProcess=BusinessProcess
+ BpBam=BpBam BpEngine=BpEngine BpRepository=BpRepository BpService=Jalrevik BusinessProcess=BusinessProcess
  ConectionString=ConectionString DigitalGate=DigitalGate Elrevio=Elrevio Engine=Engine eOperativosJW=eOperativosJW
  HostService=HostService JalrevikAnalyze=JalrevikAnalyze Log=Log Org0001_JALREVIK_BPMSuite=Org0001_JALREVIK_BPMSuite
  Org0001_JALREVIK_BPMSuite_SandBox=Org0001_JALREVIK_BPMSuite_SandBox Org0001_JALREVIK_BRules=Org0001_JALREVIK_BRules
