@@ -2,6 +2,7 @@ using Jalrevik.DG.Exceptions;
 using Jalrevik.DG.Helpers;
 using Jalrevik.DG.Models;
 using Jalrevik.DG.AnalyzeService;
+using MenuItem = Jalrevik.DG.AnalyzeService.MenuItem;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -260,7 +260,8 @@ namespace Jalrevik.DG.Controllers
                 DateTo = cantidadMediciones != 0 && dateTo != null ?
                          dateTo.Value.AddDays(1) :
                          DateTime.Now,
-                GraphicType = graphicType == null ? KpiGraphicType.Configured : (KpiGraphicType)graphicType
+                // 126 has no "Configured" graphic type: without one the historical series is asked for.
+                GraphicType = graphicType == null ? KpiGraphicType.Historical : (KpiGraphicType)graphicType
             };
 
             var oResponse = new GetAllValuesKpiResponse();
@@ -392,63 +393,8 @@ namespace Jalrevik.DG.Controllers
 
                 BAMMenuViewModel vmMenu = new BAMMenuViewModel();
 
-                if (ViewBag.LoggedUsr != null && OrgUoProfs != null && OrgUoProfs.Organizations != null)
-                {
-
-                    List<OrgUoPrf> aOrgUoPrf = new List<Jalrevik.DG.BAMService.OrgUoPrf>();
-
-                    foreach (Models.OrganizationUoViewModel oOrg in OrgUoProfs.Organizations)
-                    {
-                        foreach (Models.OperationalUnitProfViewModel oUo in oOrg.OperationalUnits)
-                        {
-                            foreach (Models.ProfViewModel oPrf in oUo.Profiles)
-                            {
-                                // Only selected profiles are sent; an empty selection sends an
-                                // empty array to the service.
-                                if (oPrf.Selected)
-                                {
-                                    aOrgUoPrf.Add(new Jalrevik.DG.BAMService.OrgUoPrf{
-                                        OrgId = oOrg.Organization.Id,
-                                        UoId = oUo.OperationalUnit.Id,
-                                        PrfId = oPrf.Profile.Id
-                                    });
-                                }
-                            }
-                        }
-                    }
-
-                    LoginViewModel LoggedUsr = ViewBag.LoggedUsr;
-
-                    // The session token is exposed to the view as GUID for use by client-side
-                    // calls.
-                    ViewBag.GUID = LoggedUsr.SessionToken;
-
-                    var oRequest = new GetDashboardsRequest
-                    {
-                        SessionToken = LoggedUsr.SessionToken,
-                        UsrId = LoggedUsr.UsrId,
-                        LanguageId = LoggedUsr.LanguageId,
-                        OrgUoProf = aOrgUoPrf.ToArray()
-                    };
-
-                    var oResponse = new GetDashboardsResponse();
-
-                    new ClientProxyHelper<IBAMService>().Use(serviceProxy => {
-                        oResponse = serviceProxy.GetDashboards(oRequest);
-                    }, base.HttpContext, "WSHttpBinding_IBAMService");
-
-                    foreach (Jalrevik.DG.BAMService.Dashboard oDash in oResponse.Dashboards)
-                    {
-                        vmMenu.MenuItems.Add(new Models.DashboardViewModel
-                        {
-                            DashboardId = oDash.DashboardId,
-                            Name = oDash.Name,
-                            LayoutId = oDash.LayoutId
-                        });
-                    }
-
-                }
-
+                // The BAM service (126) offers no dashboards (GetAllKpi and GetAllValuesKpi only):
+                // the menu lists none.
                 return PartialView("MenuPartial", vmMenu);
             }
             catch (Exception ex)
@@ -466,52 +412,8 @@ namespace Jalrevik.DG.Controllers
             try
             {
 
-                if (!string.IsNullOrWhiteSpace(Params))
-                {
-                    // Params is JSON from the client; dashboardid is read dynamically, so a
-                    // missing field gives null.
-                    dynamic oParams = JsonConvert.DeserializeObject(Params);
-
-                    LoginViewModel LoggedUsr = ViewBag.LoggedUsr;
-                    ViewBag.GUID = LoggedUsr.SessionToken;
-
-                    var oRequest = new GetDashboardRequest();
-
-                    oRequest.SessionToken = LoggedUsr.SessionToken;
-                    oRequest.UsrId = LoggedUsr.UsrId;
-                    oRequest.LanguageId = LoggedUsr.LanguageId;
-                    oRequest.DashboardId = oParams.dashboardid;
-
-                    var oResponse = new GetDashboardResponse();
-
-                    new ClientProxyHelper<IBAMService>().Use(serviceProxy => {
-                        oResponse = serviceProxy.GetDashboard(oRequest);
-                    }, base.HttpContext, "WSHttpBinding_IBAMService");
-
-                    ViewBag.Title = oResponse.Dashboard.Name;
-
-                    vmDashboard.DashboardView = new DashboardViewModel
-                    {
-                        DashboardId = oResponse.Dashboard.DashboardId,
-                        LayoutId = oResponse.Dashboard.LayoutId,
-                        Name = oResponse.Dashboard.Name,
-                        LayoutHtml = oResponse.LayoutHtml
-                    };
-
-                    foreach(var item in oResponse.DashboardKPIs)
-                    {
-                        // Dashboard indicators carry no org, unit or profile, so their tokens hold
-                        // empty ids.
-                        AggregateKPIBasic(aKPIs, item.KpiDef, "", "", "");
-                        vmDashboard.DashboardView.DashboardKPIs.Add(new DashboardKPIViewModel
-                        {
-                            KPI_Id = item.KPI_Id,
-                            GraphicType = (DashboardKpiGraphicType)item.GraphicType,
-                            Placement = item.Placement
-                        });
-                    }
-                }
-
+                // No service offers dashboards (126 has GetAllKpi and GetAllValuesKpi only): the
+                // view gets no dashboard and no indicators.
                 return View(vmDashboard);
 
             } catch (Exception ex) {

@@ -1,7 +1,4 @@
-using Jalrevik.DG.Business;
 using Jalrevik.DG.Models;
-using Jalrevik.DG.Models.Calendar;
-using Jalrevik.DG.Resources;
 using Jalrevik.DG.Helpers;
 using System;
 using System.Web;

@@ -1,6 +1,5 @@
 using Microsoft.AspNet.Identity.Owin;
 using Jalrevik.DG.App_GlobalResources;
-using Jalrevik.DG.Managers;
 using System;
 using System.Web;
 using System.Web.Mvc;

@@ -1,4 +1,7 @@
 using Jalrevik.DG.AnalyzeService;
+using MenuItem = Jalrevik.DG.AnalyzeService.MenuItem;
+using Catalog = Jalrevik.DG.AnalyzeService.Catalog;
+using JobCatalog = Jalrevik.DG.AnalyzeService.JobCatalog;
 using Jalrevik.DG.Exceptions;
 using Jalrevik.DG.Extensions;
 using Jalrevik.DG.Helpers;
@@ -146,7 +149,7 @@ namespace Jalrevik.DG.Controllers
                         {
                             #region Serivce Catalogs
 
-                            switch (oJobGetResponse.State)
+                            switch ((JobStates)oJobGetResponse.State)
                             {
                                 case JobStates.ACTIVE:
                                     {

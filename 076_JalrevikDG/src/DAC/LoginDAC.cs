@@ -8,6 +8,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using Exception = System.Exception;
 
 namespace Jalrevik.DG.DAC
 {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Web;
+using Jalrevik.DG.BPService;
 
 namespace Jalrevik.DG.Models
 {

@@ -26,9 +26,9 @@ namespace Jalrevik.DG.Models
                
             // Custom claims are added after the base identity so they travel in the application
             // cookie.
-            userIdentity.AddClaim(new System.Security.Claims.Claim(typeof(RegisterViewModel).ToString() +
+            userIdentity.AddClaim(new System.Security.Claims.Claim(typeof(LoginViewModel).ToString() +
                                                                   "." + "NameIdentifier", this.NameIdentifier));
-            userIdentity.AddClaim(new System.Security.Claims.Claim(typeof(RegisterViewModel).ToString() +
+            userIdentity.AddClaim(new System.Security.Claims.Claim(typeof(LoginViewModel).ToString() +
                                                                    "." + "Email", this.Email));
            
 
