@@ -226,10 +226,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             xmlNode.SelectSingleNode("BPE").AppendChild(xmlDocument.CreateElement("Locations"));
             xmlNode.SelectSingleNode("BPE/Locations").AppendChild(xmlDocument.CreateElement("Type")).InnerText = "OLEDB";
             xmlNode.SelectSingleNode("BPE/Locations").AppendChild(xmlDocument.CreateElement("OLEDB"));
-            // The connection string comes from a COM component resolved by ProgID at run time; if
-            // it is not registered, GetTypeFromProgID returns null and CreateInstance throws.
-            Type typeFromProgID = Type.GetTypeFromProgID("PECTRACNNManager.Engine");
-            object obj = Activator.CreateInstance(typeFromProgID);
+            // The connection string comes from a COM component created by ProgID at run time; if no
+            // class carries that ProgID, CreateObject throws.
+            object obj = Microsoft.VisualBasic.Interaction.CreateObject("PECTRACNNManager.Engine");
             string value = obj.GetType().InvokeMember("GetCnnString", BindingFlags.InvokeMethod, null, obj, new object[]
             {
                 EService.JALREVIK.ToString()

@@ -41,8 +41,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                     string language = stateCondition.EvalCode.Language;
                     stateCondition.EvalCode.Value = BusinessRules.FormatBusinessRulesInCondition(stateCondition.EvalCode.Value);
                     scriptControlClass.Language = language;
-                    Type typeFromProgID = Type.GetTypeFromProgID("JalrevikDataRiverMng.Attribute");
-                    object obj = Activator.CreateInstance(typeFromProgID);
+                    object obj = Microsoft.VisualBasic.Interaction.CreateObject("JalrevikDataRiverMng.Attribute");
                     scriptControlClass.AddObject("oAtr", obj, true);
                     // The PngInsId constant and the helper script are added only for VBScript or
                     // JScript; any other language gets neither, and its code must still define
