@@ -267,7 +267,7 @@ namespace Jalrevik.DG.Controllers
                     tmpItemMenu.MenuType = (CatalogMenuTypes)fromItemMenu.MenuType;
                     tmpItemMenu.OrgId = fromItemMenu.OrgId;
                     tmpItemMenu.PrfId = fromItemMenu.PrfId;
-                    tmpItemMenu.UoId = fromItemMenu.PrfId;
+                    tmpItemMenu.UoId = fromItemMenu.UoId;
                     tmpItemMenu.MenuItems = ItemMenuItemsAdd(fromItemMenu.MenuItems);
                     tmpItemMenu.JobsCatalog = new List<Models.JobCatalog>();
                     if (fromItemMenu.JobsCatalog != null)

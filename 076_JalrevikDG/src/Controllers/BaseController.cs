@@ -28,8 +28,8 @@ namespace Jalrevik.DG.Controllers
             {
                 var routeValues = ((System.Web.Routing.Route)System.Web.Routing.RouteTable.Routes["Default"]).Defaults;
                 if (!filterContext.HttpContext.Request.IsAjaxRequest() && routeValues != null &&
-                    routeValues["controller"] != ViewBag.controllerName &&
-                    routeValues["action"] != ViewBag.actionName &&
+                    (string)routeValues["controller"] != ViewBag.controllerName &&
+                    (string)routeValues["action"] != ViewBag.actionName &&
                     Session.GetItem<OrgUoProfViewModel>() == null)
                 {
                     filterContext.Result = new RedirectToRouteResult(routeValues);

@@ -26,28 +26,10 @@ namespace Enterprise.Tests.DG
     /// </summary>
     public class SignedInUserTests
     {
-        private class Request : HttpRequestBase
-        {
-            private readonly NameValueCollection headers = new NameValueCollection();
-            public Request(bool ajax) { if (ajax) headers["X-Requested-With"] = "XMLHttpRequest"; }
-            public override NameValueCollection Headers => headers;
-            public override string this[string key] => headers[key];
-        }
-
-        private class Context : HttpContextBase
-        {
-            private readonly HttpRequestBase request;
-            public Context(IPrincipal user, bool ajax) { User = user; request = new Request(ajax); }
-            public override IPrincipal User { get; set; }
-            public override HttpRequestBase Request => request;
-        }
-
         private static ActionExecutingContext Executing(IPrincipal user, bool ajax, out HomeController controller)
         {
             controller = new HomeController();
-            var controllerContext = new ControllerContext(new Context(user, ajax), new RouteData(), controller);
-            var action = new ReflectedActionDescriptor(typeof(HomeController).GetMethod("Dashboard"), "Dashboard", new ReflectedControllerDescriptor(typeof(HomeController)));
-            return new ActionExecutingContext(controllerContext, action, new Dictionary<string, object>());
+            return WebDoubles.Executing(controller, "Dashboard", new WebDoubles.Context(user, ajax));
         }
 
         [Fact]
