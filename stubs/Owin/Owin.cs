@@ -1,8 +1,9 @@
 // Stand-in for OWIN/Katana (Owin, Microsoft.Owin, Microsoft.Owin.Security, .Security.Cookies,
 // .Host.SystemWeb), the sign-in service of the DG site (076): the members it calls. There is no OWIN
-// pipeline here: OwinHttpModule runs the site's [OwinStartup] class once, reads the sign-in cookie
-// of each request into HttpContext.User, and the authentication manager writes and removes that
-// cookie (a forms-authentication-encrypted ticket holding the identity's claims).
+// pipeline here: OwinHttpModule (added to the site's modules at application start) runs the site's
+// [OwinStartup] class once and reads the sign-in cookie of each request into HttpContext.User; the
+// authentication manager writes and removes that cookie (a forms-authentication-encrypted ticket
+// holding the identity's claims).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,8 @@ using Microsoft.Owin;
 using Microsoft.Owin.Host.SystemWeb;
 using Microsoft.Owin.Security;
 using Microsoft.Owin.Security.Cookies;
+
+[assembly: PreApplicationStartMethod(typeof(OwinHttpModule), "RegisterModule")]
 
 namespace Owin
 {
@@ -197,6 +200,9 @@ namespace Microsoft.Owin.Host.SystemWeb
         {
             public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
         }
+
+        /// <summary>Adds this module to the site's modules when the application starts (as Katana's host does).</summary>
+        public static void RegisterModule() { HttpApplication.RegisterModule(typeof(OwinHttpModule)); }
 
         /// <summary>Registers a value made once per request context (Identity's CreatePerOwinContext).</summary>
         public static void RegisterPerContext(string key, Func<object> create) { PerContext[key] = create; }
