@@ -32,25 +32,13 @@ namespace Enterprise.Tests.Services
         }
 
         // No component method of that name: the mapped route. It first asks the control panel
-        // whether the Digital Gate Service is on (an error there is its own, not a component's);
-        // when it is on, a method the mapper lacks comes back as the error text in the body.
+        // (database Services, through the SQL Server stand-in) whether the Digital Gate Service is
+        // on; it is, so a method the mapper lacks comes back as the error text in the body.
         [Fact]
         public void Other_names_take_the_mapped_route()
         {
-            RequestResponseBase response = null;
-            Exception error = null;
-            try { response = Invoke("Common|NoSuchMethod"); }
-            catch (Exception ex) { error = ex; }
-
-            if (error != null)
-            {
-                Assert.IsNotType<TargetInvocationException>(error);
-                Assert.Contains("state by one service", error.Message);
-            }
-            else
-            {
-                Assert.Contains("NullReferenceException", ((InvokeResponse)response).Body);
-            }
+            var response = (InvokeResponse)Invoke("Common|NoSuchMethod");
+            Assert.Contains("NullReferenceException", response.Body);
         }
     }
 }
