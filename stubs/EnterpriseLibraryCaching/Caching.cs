@@ -15,36 +15,10 @@ namespace Microsoft.Practices.EnterpriseLibrary.Caching
     /// <summary> Decides when a cached item has expired. </summary>
     public interface ICacheItemExpiration
     {
-        bool HasExpired();
-        void Notify();
-        void Initialize(CacheItem owningCacheItem);
     }
 
     /// <summary> Called when an item leaves the cache. </summary>
     public interface ICacheItemRefreshAction
     {
-        void Refresh(string removedKey, object expiredValue, CacheItemRemovedReason removalReason);
-    }
-
-    /// <summary> Why an item left the cache. </summary>
-    public enum CacheItemRemovedReason
-    {
-        Expired,
-        Removed,
-        Scavenged,
-        Unknown = 9999
-    }
-
-    /// <summary> A key and value held by the cache. </summary>
-    public class CacheItem
-    {
-        public CacheItem(string key, object value)
-        {
-            Key = key;
-            Value = value;
-        }
-
-        public string Key { get; private set; }
-        public object Value { get; private set; }
     }
 }
