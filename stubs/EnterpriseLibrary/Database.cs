@@ -203,11 +203,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             return ExecuteNonQuery(GetStoredProcCommand(storedProcedureName, parameterValues));
         }
 
-        public int ExecuteNonQuery(CommandType commandType, string commandText)
-        {
-            return ExecuteNonQuery(CommandOf(commandType, commandText));
-        }
-
         public virtual object ExecuteScalar(DbCommand command)
         {
             using (DbConnection connection = CreateConnection())
@@ -224,11 +219,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             return command.ExecuteScalar();
         }
 
-        public object ExecuteScalar(string storedProcedureName, params object[] parameterValues)
-        {
-            return ExecuteScalar(GetStoredProcCommand(storedProcedureName, parameterValues));
-        }
-
         public object ExecuteScalar(CommandType commandType, string commandText)
         {
             return ExecuteScalar(CommandOf(commandType, commandText));
@@ -242,12 +232,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                 command.Connection = connection;
                 return Fill(command);
             }
-        }
-
-        public virtual DataSet ExecuteDataSet(DbCommand command, DbTransaction transaction)
-        {
-            Enlist(command, transaction);
-            return Fill(command);
         }
 
         public DataSet ExecuteDataSet(string storedProcedureName, params object[] parameterValues)
