@@ -18,13 +18,6 @@ namespace Jalrevik.DG.Models
         public bool HasPicture { get; set; }
     }
 
-    public class RegisterViewModel
-    {
-        public string Email { get; set; }
-        public string Password { get; set; }
-        public string ConfirmPassword { get; set; }
-    }
-
     public class BAMViewModels
     {
         public List<KPI> KPIList { get; set; }

@@ -16,7 +16,7 @@ namespace Jalrevik.DG.Models
     public class ApplicationUser : CustomIdentityUser
     {
         /// <summary>
-        /// The claim type names are built from the RegisterViewModel type name, so code reading
+        /// The claim type names are built from the LoginViewModel type name, so code reading
         /// these claims must build the same names.
         /// </summary>
         public async Task<ClaimsIdentity> GenerateUserIdentityAsync(UserManager<ApplicationUser> manager)
