@@ -7,8 +7,6 @@ using System.Data.Entity;
 using System.Security.Claims;
 using System.Threading.Tasks;
 using Microsoft.AspNet.Identity;
-using Microsoft.Owin;
-using Microsoft.Owin.Host.SystemWeb;
 
 namespace Microsoft.AspNet.Identity
 {
@@ -85,22 +83,9 @@ namespace Microsoft.AspNet.Identity.EntityFramework
 
 namespace Microsoft.AspNet.Identity.Owin
 {
+    // The namespace the site's files import (ErrorController, ExternalLinkController,
+    // IdentityModels); none of its members is called.
     public static class OwinContextExtensions
     {
-        /// <summary>The request's instance registered with CreatePerOwinContext.</summary>
-        public static T Get<T>(this IOwinContext context) => context.Get<T>(typeof(T).AssemblyQualifiedName);
-    }
-}
-
-namespace Owin
-{
-    public static class AppBuilderExtensions
-    {
-        /// <summary>Makes one T per request, with the given factory, for IOwinContext.Get&lt;T&gt;().</summary>
-        public static IAppBuilder CreatePerOwinContext<T>(this IAppBuilder app, Func<T> createCallback) where T : class, IDisposable
-        {
-            OwinHttpModule.RegisterPerContext(typeof(T).AssemblyQualifiedName, () => createCallback());
-            return app;
-        }
     }
 }

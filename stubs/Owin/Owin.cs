@@ -24,7 +24,6 @@ namespace Owin
 {
     public interface IAppBuilder
     {
-        IDictionary<string, object> Properties { get; }
     }
 
     public static class CookieAuthenticationExtensions
@@ -59,26 +58,12 @@ namespace Microsoft.Owin
     public interface IOwinContext
     {
         IAuthenticationManager Authentication { get; }
-        T Get<T>(string key);
-        IOwinContext Set<T>(string key, T value);
     }
 
     public class OwinContext : IOwinContext
     {
-        private readonly HttpContextBase context;
-        public OwinContext(HttpContextBase context) { this.context = context; Authentication = new AuthenticationManager(context); }
+        public OwinContext(HttpContextBase context) { Authentication = new AuthenticationManager(context); }
         public IAuthenticationManager Authentication { get; }
-
-        /// <summary>A value of this request; values registered per context (CreatePerOwinContext) are made on first use.</summary>
-        public T Get<T>(string key)
-        {
-            object value = context.Items["owin." + key];
-            if (value == null && OwinHttpModule.PerContext.TryGetValue(key, out Func<object> create))
-                context.Items["owin." + key] = value = create();
-            return (T)value;
-        }
-
-        public IOwinContext Set<T>(string key, T value) { context.Items["owin." + key] = value; return this; }
     }
 }
 
@@ -87,7 +72,6 @@ namespace Microsoft.Owin.Security
     public class AuthenticationProperties
     {
         public bool IsPersistent { get; set; }
-        public DateTimeOffset? ExpiresUtc { get; set; }
     }
 
     public class AuthenticationResponseGrant
@@ -98,14 +82,12 @@ namespace Microsoft.Owin.Security
             Properties = properties;
         }
         public ClaimsPrincipal Principal { get; }
-        public ClaimsIdentity Identity => Principal.Identities.FirstOrDefault();
         public AuthenticationProperties Properties { get; }
     }
 
     public class AuthenticationDescription
     {
         public string AuthenticationType { get; set; }
-        public string Caption { get; set; }
     }
 
     public interface IAuthenticationManager
@@ -132,7 +114,7 @@ namespace Microsoft.Owin.Security
 
         public IEnumerable<AuthenticationDescription> GetAuthenticationTypes()
         {
-            return OwinHttpModule.CookieOptions.Select(o => new AuthenticationDescription { AuthenticationType = o.AuthenticationType, Caption = o.AuthenticationType });
+            return OwinHttpModule.CookieOptions.Select(o => new AuthenticationDescription { AuthenticationType = o.AuthenticationType });
         }
 
         public void SignIn(AuthenticationProperties properties, params ClaimsIdentity[] identities)
@@ -142,7 +124,7 @@ namespace Microsoft.Owin.Security
                 CookieAuthenticationOptions options = OwinHttpModule.CookieOptions.FirstOrDefault(o => o.AuthenticationType == identity.AuthenticationType);
                 if (options == null)
                     continue;
-                DateTime expires = (properties?.ExpiresUtc?.UtcDateTime) ?? DateTime.UtcNow.Add(options.ExpireTimeSpan);
+                DateTime expires = DateTime.UtcNow.Add(options.ExpireTimeSpan);
                 string claims = new JavaScriptSerializer().Serialize(identity.Claims.Select(c => new[] { c.Type, c.Value }).ToList());
                 var ticket = new FormsAuthenticationTicket(1, identity.AuthenticationType, DateTime.UtcNow, expires, properties != null && properties.IsPersistent, claims, "/");
                 var cookie = new HttpCookie(options.CookieName, FormsAuthentication.Encrypt(ticket)) { HttpOnly = true };
@@ -192,20 +174,15 @@ namespace Microsoft.Owin.Host.SystemWeb
     public class OwinHttpModule : IHttpModule
     {
         internal static readonly List<CookieAuthenticationOptions> CookieOptions = new List<CookieAuthenticationOptions>();
-        internal static readonly Dictionary<string, Func<object>> PerContext = new Dictionary<string, Func<object>>();
         private static readonly object startLock = new object();
         private static bool started;
 
         private class AppBuilder : global::Owin.IAppBuilder
         {
-            public IDictionary<string, object> Properties { get; } = new Dictionary<string, object>();
         }
 
         /// <summary>Adds this module to the site's modules when the application starts (as Katana's host does).</summary>
         public static void RegisterModule() { HttpApplication.RegisterModule(typeof(OwinHttpModule)); }
-
-        /// <summary>Registers a value made once per request context (Identity's CreatePerOwinContext).</summary>
-        public static void RegisterPerContext(string key, Func<object> create) { PerContext[key] = create; }
 
         public void Init(HttpApplication application)
         {
