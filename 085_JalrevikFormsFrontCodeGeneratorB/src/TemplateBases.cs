@@ -10,7 +10,6 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
     public abstract class FormModelBase : TemplateBase { }
     public abstract class FormViewBase : TemplateBase { }
     public abstract class FormViewControlsBase : TemplateBase { }
-    public abstract class FormViewPartialBase : TemplateBase { }
     public abstract class PWAFormControllerBase : TemplateBase { }
     public abstract class PWAFormViewBase : TemplateBase { }
     public abstract class PWAFormViewControlsBase : TemplateBase { }

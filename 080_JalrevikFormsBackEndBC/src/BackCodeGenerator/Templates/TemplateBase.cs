@@ -22,7 +22,6 @@ namespace Jalrevik.Forms.BackEnd.BC.BackCodeGenerator.Templates
                     this.generationEnvironmentField = new StringBuilder();
                 return this.generationEnvironmentField;
             }
-            set { this.generationEnvironmentField = value; }
         }
 
         public ToStringInstanceHelper ToStringHelper
@@ -45,13 +44,7 @@ namespace Jalrevik.Forms.BackEnd.BC.BackCodeGenerator.Templates
         /// <summary>Writes values with the invariant culture, calling a ToString(IFormatProvider) where one exists.</summary>
         public class ToStringInstanceHelper
         {
-            private IFormatProvider formatProviderField = CultureInfo.InvariantCulture;
-
-            public IFormatProvider FormatProvider
-            {
-                get { return this.formatProviderField; }
-                set { if (value != null) this.formatProviderField = value; }
-            }
+            private readonly IFormatProvider formatProviderField = CultureInfo.InvariantCulture;
 
             public string ToStringWithCulture(object objectToConvert)
             {
