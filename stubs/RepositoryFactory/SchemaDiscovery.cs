@@ -111,7 +111,6 @@ namespace Microsoft.Practices.RepositoryFactory.SchemaDiscovery.ObjectModel.Base
     {
         public DbDataType(string sqlTypeName)
         {
-            SqlTypeName = sqlTypeName;
             DatabaseType type;
             if (sqlTypeName == "numeric")
                 type = DatabaseType.Decimal;
@@ -122,7 +121,6 @@ namespace Microsoft.Practices.RepositoryFactory.SchemaDiscovery.ObjectModel.Base
             ProviderType = type;
         }
 
-        public string SqlTypeName { get; private set; }
         public DatabaseType ProviderType { get; private set; }
     }
 
