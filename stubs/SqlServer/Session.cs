@@ -141,7 +141,6 @@ sealed partial class Session
 
     void Login(byte[] data, TdsWriter w)
     {
-        var r = new TdsReader(data);
         uint clientVersion = BitConverter.ToUInt32(data, 4);
         int packetSize = BitConverter.ToInt32(data, 8);
         string Str(int at)

@@ -12,7 +12,7 @@ static class Tds
 
     public const byte TokColMetadata = 0x81, TokRow = 0xD1, TokDone = 0xFD, TokDoneProc = 0xFE,
         TokDoneInProc = 0xFF, TokReturnStatus = 0x79, TokReturnValue = 0xAC, TokError = 0xAA,
-        TokInfo = 0xAB, TokEnvChange = 0xE3, TokLoginAck = 0xAD;
+        TokEnvChange = 0xE3, TokLoginAck = 0xAD;
 
     public const ushort DoneFinal = 0, DoneMore = 1, DoneError = 2, DoneCount = 0x10, DoneAttn = 0x20;
     public const ushort CmdSelect = 0xC1, CmdInsert = 0xC3, CmdDelete = 0xC4, CmdUpdate = 0xC5, CmdExec = 0xE0;
@@ -102,7 +102,6 @@ sealed class TdsReader
     public ushort UShort() { var v = BitConverter.ToUInt16(Buf, Pos); Pos += 2; return v; }
     public short Short() { var v = BitConverter.ToInt16(Buf, Pos); Pos += 2; return v; }
     public int Int() { var v = BitConverter.ToInt32(Buf, Pos); Pos += 4; return v; }
-    public uint UInt() { var v = BitConverter.ToUInt32(Buf, Pos); Pos += 4; return v; }
     public long Long() { var v = BitConverter.ToInt64(Buf, Pos); Pos += 8; return v; }
     public ulong ULong() { var v = BitConverter.ToUInt64(Buf, Pos); Pos += 8; return v; }
     public byte[] Bytes(int n) { var b = new byte[n]; Buffer.BlockCopy(Buf, Pos, b, 0, n); Pos += n; return b; }

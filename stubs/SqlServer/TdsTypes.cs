@@ -12,7 +12,6 @@ sealed class TypeInfo
     public int MaxLen;
     public byte Precision, Scale;
     public byte[] Collation;
-    public bool IsPlp => MaxLen == 0xFFFF && (Type == T.BigVarChar || Type == T.NVarChar || Type == T.BigVarBinary);
 
     public static TypeInfo Of(byte type, int maxLen = 0, byte prec = 0, byte scale = 0) =>
         new() { Type = type, MaxLen = maxLen, Precision = prec, Scale = scale, Collation = Tds.Collation };
@@ -97,7 +96,7 @@ static class T
             case Char: case VarChar: case Binary: case VarBinary:
             {
                 int len = r.Byte();
-                if (len == 0) return ti.Type is Char or VarChar or Binary or VarBinary ? (object)DBNull.Value : DBNull.Value;
+                if (len == 0) return DBNull.Value;
                 data = r.Bytes(len);
                 break;
             }
@@ -206,8 +205,6 @@ static class T
         Array.Resize(ref b, 12);
         return new decimal(BitConverter.ToInt32(b, 0), BitConverter.ToInt32(b, 4), BitConverter.ToInt32(b, 8), neg, (byte)scale);
     }
-
-    static decimal Pow10(int n) { decimal p = 1; for (int i = 0; i < n; i++) p *= 10; return p; }
 
     // ---------------------------------------------------------------- writing
 
