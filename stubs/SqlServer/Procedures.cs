@@ -111,6 +111,15 @@ sealed partial class Session
         foreach (var i in inputs.Take(inputs.Count - f.Defaults))
             if (!ps.Any(p => !p.Default && string.Equals(p.Key, f.ArgNames[i], StringComparison.OrdinalIgnoreCase)))
                 throw new SqlError(201, $"Procedure or function '{proc}' expects parameter '@{f.ArgNames[i]}', which was not supplied.");
+        var res = Call(f, args, pgParams, w);
+        WriteOutputs(w, ps, res.Outputs);
+        w.Done(Tds.TokDoneProc, final, Tds.CmdExec, 0);
+    }
+
+    /// <summary>Runs the procedure's function atomically and writes its result sets, its row count and
+    /// its return status.</summary>
+    FunctionResult Call(PgFunction f, List<string> args, List<NpgsqlParameter> pgParams, TdsWriter w)
+    {
         var res = Atomic(() => RunFunction(f, args, pgParams));
         foreach (var rs in res.Sets)
         {
@@ -119,8 +128,7 @@ sealed partial class Session
         }
         if (res.RowsAffected >= 0) w.Done(Tds.TokDoneInProc, (ushort)(Tds.DoneMore | Tds.DoneCount), Tds.CmdUpdate, res.RowsAffected);
         w.Byte(Tds.TokReturnStatus); w.Int(res.ReturnValue);
-        WriteOutputs(w, ps, res.Outputs);
-        w.Done(Tds.TokDoneProc, final, Tds.CmdExec, 0);
+        return res;
     }
 
     static void WriteOutputs(TdsWriter w, List<Param> ps, Dictionary<string, object> outs)
@@ -346,15 +354,7 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
                         if (f.Modes[i] is 'o' or 't' || expr.Equals("DEFAULT", StringComparison.OrdinalIgnoreCase)) continue;
                         args.Add($"{Quote(f.ArgNames[i])} => ({expr})::{f.ArgTypes[i]}");
                     }
-                    var values = Values();
-                    var res = Atomic(() => RunFunction(f, args, values));
-                    foreach (var rs in res.Sets)
-                    {
-                        WriteResult(w, rs);
-                        w.Done(Tds.TokDoneInProc, (ushort)(more | Tds.DoneCount), Tds.CmdSelect, rs.Rows.Count);
-                    }
-                    if (res.RowsAffected >= 0) w.Done(Tds.TokDoneInProc, (ushort)(more | Tds.DoneCount), Tds.CmdUpdate, res.RowsAffected);
-                    w.Byte(Tds.TokReturnStatus); w.Int(res.ReturnValue);
+                    Call(f, args, Values(), w);
                     w.Done(Tds.TokDoneProc, more, Tds.CmdExec, 0);
                     break;
                 }
