@@ -1,10 +1,9 @@
 // Stand-in for SQL Server: turns the T-SQL text the suite sends into PostgreSQL statements.
 // Only what the suite's SQL uses: [brackets], Db..Table / Db.dbo.Table names, TOP n, table hints
-// (NOLOCK ...), N'..' strings, ISNULL, COUNT (int), CONVERT(type, x[, style]), CAST types, DATEADD-style date
-// parts, SELECT alias = expr, @name parameters, INFORMATION_SCHEMA.TABLES/COLUMNS, USE, EXEC, SET options
-// and transaction statements.
-// T-SQL functions with a PostgreSQL twin of the same name (GETDATE, SCOPE_IDENTITY, LEN, NEWID,
-// string +, sysdatabases, ...) are defined in PostgreSQL by stubs/SqlServer/tsql.sql.
+// (NOLOCK), N'..' strings, ISNULL, COUNT (int), CONVERT(type, x[, style]), CAST types, SELECT alias = expr,
+// @name parameters, INFORMATION_SCHEMA.TABLES/COLUMNS, USE, EXEC, SET options and transaction statements.
+// T-SQL functions with a PostgreSQL twin of the same name (GETDATE, SCOPE_IDENTITY, string +,
+// sysdatabases, ...) are defined in PostgreSQL by stubs/SqlServer/tsql.sql.
 using System.Text;
 
 namespace SqlServerStandIn;
@@ -104,9 +103,6 @@ static class TSql
         return ts;
     }
 
-    static readonly HashSet<string> Hints = new(StringComparer.OrdinalIgnoreCase)
-    { "NOLOCK", "ROWLOCK", "UPDLOCK", "READPAST", "HOLDLOCK", "READUNCOMMITTED", "READCOMMITTED", "TABLOCK", "TABLOCKX", "PAGLOCK", "XLOCK", "NOWAIT", "SERIALIZABLE", "REPEATABLEREAD" };
-
     static readonly HashSet<string> StmtStarts = new(StringComparer.OrdinalIgnoreCase)
     { "SELECT", "INSERT", "UPDATE", "DELETE", "EXEC", "EXECUTE", "SET", "DECLARE", "USE", "BEGIN", "COMMIT", "ROLLBACK", "SAVE", "IF", "PRINT", "TRUNCATE", "WHILE", "RETURN" };
 
@@ -130,13 +126,13 @@ static class TSql
         for (int i = 0; i < ts.Count; i++)
         {
             var t = ts[i];
-            // WITH (NOLOCK, ...) and bare (NOLOCK)
+            // WITH (NOLOCK) and bare (NOLOCK)
             if (t.IsOp("(") || t.Is("WITH"))
             {
                 int j = i;
                 if (t.Is("WITH")) { j = NextSig(ts, i + 1); if (j >= ts.Count || !ts[j].IsOp("(")) { o.Add(t); continue; } }
                 int k = NextSig(ts, j + 1);
-                bool hint = k < ts.Count && ts[k].Kind == K.Word && Hints.Contains(ts[k].Text);
+                bool hint = k < ts.Count && ts[k].Is("NOLOCK");
                 if (hint)
                 {
                     int e = k;
@@ -484,7 +480,7 @@ static class TSql
                             continue;
                         }
                         break;
-                    case "CAST": case "TRY_CAST":
+                    case "CAST":
                         if (call)
                         {
                             int m = Match(ts, n, end), depth = 0, asAt = -1;
@@ -500,18 +496,6 @@ static class TSql
                                 i = m + 1;
                                 continue;
                             }
-                        }
-                        break;
-                    case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
-                        if (call)
-                        {
-                            int m = Match(ts, n, end);
-                            var a = SplitArgs(ts, n + 1, m);
-                            sb.Append(t.Text.ToLowerInvariant()).Append("('").Append(Emit(ts, a[0].s, a[0].e, prms).Trim().ToLowerInvariant()).Append('\'');
-                            foreach (var (s, e) in a.Skip(1)) sb.Append(", ").Append(Emit(ts, s, e, prms).Trim());
-                            sb.Append(')');
-                            i = m + 1;
-                            continue;
                         }
                         break;
                     case "ORDER":
@@ -550,8 +534,6 @@ static class TSql
                     switch (t.Up)
                     {
                         case "@@IDENTITY": sb.Append("scope_identity()"); break;
-                        case "@@VERSION": sb.Append("version()"); break;
-                        case "@@SPID": sb.Append("pg_backend_pid()"); break;
                         default: throw new SqlError(8000, $"{t.Text} is not supported by the SQL Server stand-in");
                     }
                     break;

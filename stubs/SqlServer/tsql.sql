@@ -12,10 +12,6 @@ DO $$ BEGIN
 END $$;
 
 CREATE OR REPLACE FUNCTION public.getdate() RETURNS timestamp LANGUAGE sql AS 'SELECT localtimestamp::timestamp(3)';
-CREATE OR REPLACE FUNCTION public.getutcdate() RETURNS timestamp LANGUAGE sql AS $$SELECT (now() AT TIME ZONE 'utc')::timestamp(3)$$;
-CREATE OR REPLACE FUNCTION public.newid() RETURNS uuid LANGUAGE sql AS 'SELECT gen_random_uuid()';
-CREATE OR REPLACE FUNCTION public.len(text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT length(rtrim($1))';
-CREATE OR REPLACE FUNCTION public.charindex(text, text) RETURNS integer LANGUAGE sql IMMUTABLE AS 'SELECT strpos($2, $1)';
 
 -- SCOPE_IDENTITY() / @@IDENTITY: the last identity value of this session (numeric, NULL if none)
 CREATE OR REPLACE FUNCTION public.scope_identity() RETURNS numeric LANGUAGE plpgsql AS $$
@@ -25,35 +21,6 @@ EXCEPTION WHEN object_not_in_prerequisite_state THEN
   RETURN NULL;
 END $$;
 
--- DATEADD / DATEDIFF / DATEPART with the date part as text (the stand-in quotes it)
-CREATE OR REPLACE FUNCTION public.dateadd(part text, n double precision, d timestamp) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$
-  SELECT d + n * CASE lower(part)
-    WHEN 'year' THEN interval '1 year' WHEN 'yy' THEN interval '1 year' WHEN 'yyyy' THEN interval '1 year'
-    WHEN 'month' THEN interval '1 month' WHEN 'mm' THEN interval '1 month' WHEN 'm' THEN interval '1 month'
-    WHEN 'week' THEN interval '1 week' WHEN 'wk' THEN interval '1 week'
-    WHEN 'hour' THEN interval '1 hour' WHEN 'hh' THEN interval '1 hour'
-    WHEN 'minute' THEN interval '1 minute' WHEN 'mi' THEN interval '1 minute' WHEN 'n' THEN interval '1 minute'
-    WHEN 'second' THEN interval '1 second' WHEN 'ss' THEN interval '1 second' WHEN 's' THEN interval '1 second'
-    WHEN 'millisecond' THEN interval '1 millisecond' WHEN 'ms' THEN interval '1 millisecond'
-    ELSE interval '1 day' END $$;
-CREATE OR REPLACE FUNCTION public.datediff(part text, a timestamp, b timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $$
-  SELECT CASE lower(part)
-    WHEN 'year' THEN (extract(year FROM b) - extract(year FROM a))::int
-    WHEN 'yy' THEN (extract(year FROM b) - extract(year FROM a))::int
-    WHEN 'month' THEN ((extract(year FROM b) - extract(year FROM a)) * 12 + extract(month FROM b) - extract(month FROM a))::int
-    WHEN 'mm' THEN ((extract(year FROM b) - extract(year FROM a)) * 12 + extract(month FROM b) - extract(month FROM a))::int
-    WHEN 'hour' THEN floor(extract(epoch FROM date_trunc('hour', b) - date_trunc('hour', a)) / 3600)::int
-    WHEN 'hh' THEN floor(extract(epoch FROM date_trunc('hour', b) - date_trunc('hour', a)) / 3600)::int
-    WHEN 'minute' THEN floor(extract(epoch FROM date_trunc('minute', b) - date_trunc('minute', a)) / 60)::int
-    WHEN 'mi' THEN floor(extract(epoch FROM date_trunc('minute', b) - date_trunc('minute', a)) / 60)::int
-    WHEN 'second' THEN floor(extract(epoch FROM date_trunc('second', b) - date_trunc('second', a)))::int
-    WHEN 'ss' THEN floor(extract(epoch FROM date_trunc('second', b) - date_trunc('second', a)))::int
-    ELSE (b::date - a::date) END $$;
-CREATE OR REPLACE FUNCTION public.datepart(part text, d timestamp) RETURNS integer LANGUAGE sql IMMUTABLE AS $$
-  SELECT date_part(CASE lower(part) WHEN 'yy' THEN 'year' WHEN 'yyyy' THEN 'year' WHEN 'mm' THEN 'month' WHEN 'dd' THEN 'day'
-    WHEN 'hh' THEN 'hour' WHEN 'mi' THEN 'minute' WHEN 'ss' THEN 'second' WHEN 'dw' THEN 'dow' WHEN 'weekday' THEN 'dow'
-    ELSE lower(part) END, d)::int $$;
-
 -- sysdatabases: one row per database name, i.e. per schema the stand-in maps a database to
 CREATE OR REPLACE VIEW public.sysdatabases AS
   SELECT n.nspname::varchar AS name, n.oid::int AS dbid
@@ -61,7 +28,6 @@ CREATE OR REPLACE VIEW public.sysdatabases AS
   WHERE n.nspname NOT LIKE 'pg\_%' AND n.nspname NOT IN ('information_schema', 'public');
 CREATE OR REPLACE FUNCTION public.db_name(dbid integer) RETURNS varchar LANGUAGE sql STABLE AS
   'SELECT nspname::varchar FROM pg_namespace WHERE oid = $1::oid';
-CREATE OR REPLACE FUNCTION public.db_name() RETURNS varchar LANGUAGE sql STABLE AS 'SELECT current_schema()::varchar';
 CREATE OR REPLACE FUNCTION public.has_dbaccess(name text) RETURNS integer LANGUAGE sql STABLE AS
   'SELECT CASE WHEN has_schema_privilege($1, ''USAGE'') THEN 1 ELSE 0 END';
 
