@@ -7,7 +7,7 @@ namespace MSXML2
     public interface IXMLDOMNode
     {
         IXMLDOMNode selectSingleNode(string queryString);
-        string text { get; set; }
+        string text { get; }
         string xml { get; }
     }
 
@@ -30,7 +30,6 @@ namespace MSXML2
         public string text
         {
             get { return m_oNode.InnerText; }
-            set { m_oNode.InnerText = value; }
         }
 
         public string xml
