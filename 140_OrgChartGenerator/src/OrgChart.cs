@@ -25,7 +25,6 @@ namespace OrgChartGenerator
 
         public Color BoxFillColor { get; set; } = Color.White;
         public Color FontColor { get; set; } = Color.Black;
-        public Color LineColor { get; set; } = Color.Black;
         public int HorizontalSpace { get; set; } = 20;
         public int LineWidth { get; set; } = 1;
 
@@ -48,7 +47,7 @@ namespace OrgChartGenerator
             MemoryStream oStream = new MemoryStream();
             using (Bitmap oBitmap = new Bitmap(iWidth, iHeight))
             using (Graphics oGraphics = Graphics.FromImage(oBitmap))
-            using (Pen oPen = new Pen(LineColor, LineWidth))
+            using (Pen oPen = new Pen(Color.Black, LineWidth))
             using (Brush oFill = new SolidBrush(BoxFillColor))
             using (Brush oText = new SolidBrush(FontColor))
             using (Font oFont = new Font(FontFamily.GenericSansSerif, 8))
