@@ -34,7 +34,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 		/// <summary>
 		/// Settings: connectionString (or connectionStringName of the program's configuration),
 		/// useStoredProcedure, providerInvariantName, and those of NetTiersProvider
-		/// (enableEntityTracking, entityFactoryType, useEntityFactory, enableMethodAuthorization).
+		/// (enableEntityTracking, entityFactoryType, useEntityFactory).
 		/// </summary>
 		public override void Initialize(string name, NameValueCollection config)
 		{
@@ -57,10 +57,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			_useStoredProcedure = bool.TryParse(config["useStoredProcedure"], out b) && b;
 			_providerInvariantName = string.IsNullOrEmpty(config["providerInvariantName"]) ? "System.Data.SqlClient" : config["providerInvariantName"];
 		}
-
-		public string ConnectionString { get { return _connectionString; } }
-		public bool UseStoredProcedure { get { return _useStoredProcedure; } }
-		public string ProviderInvariantName { get { return _providerInvariantName; } }
 
 		public override TransactionManager CreateTransaction()
 		{

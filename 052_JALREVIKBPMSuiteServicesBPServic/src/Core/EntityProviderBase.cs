@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using JALREVIK.BPMSuite.Services.BPService.Entities;
 
 namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
@@ -18,16 +17,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
         ExcludeChildren
     }
 
-    /// <summary> The entities a deep load or save has visited, so relations are walked once. </summary>
+    /// <summary> The state of one deep load or save, handed down its recursive calls. </summary>
     public class DeepSession
     {
-        private readonly Dictionary<string, object> _visited = new Dictionary<string, object>();
-
-        public bool HasRun(string key) { return _visited.ContainsKey(key); }
-
-        public void Add(string key, object value) { _visited[key] = value; }
-
-        public bool SkipChildren { get; set; }
     }
 
     /// <summary> A child collection property of an entity, named by the entity's child-type enum. </summary>
@@ -74,46 +66,15 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
         internal abstract bool DeepSave(TransactionManager transactionManager, Entity entity, DeepSaveType deepSaveType, Type[] childTypes, DeepSession innerList);
         #endregion
 
-        #region Get / GetAll / GetPaged
-        public Entity Get(EntityKey key) { return Get(null, key, 0, int.MaxValue); }
-        public Entity Get(TransactionManager transactionManager, EntityKey key) { return Get(transactionManager, key, 0, int.MaxValue); }
-
-        public TList<Entity> GetAll() { int count; return GetAll(null, 0, int.MaxValue, out count); }
-        public TList<Entity> GetAll(TransactionManager transactionManager) { int count; return GetAll(transactionManager, 0, int.MaxValue, out count); }
-        public TList<Entity> GetAll(int start, int pageLength, out int count) { return GetAll(null, start, pageLength, out count); }
-
-        public TList<Entity> GetPaged(string whereClause, string orderBy, int start, int pageLength, out int count)
-        {
-            return GetPaged(null, whereClause, orderBy, start, pageLength, out count);
-        }
-        #endregion
-
-        #region Find
-        public TList<Entity> Find(string whereClause) { int count; return Find((TransactionManager)null, whereClause, 0, int.MaxValue, out count); }
-        public TList<Entity> Find(TransactionManager transactionManager, string whereClause) { int count; return Find(transactionManager, whereClause, 0, int.MaxValue, out count); }
-        public TList<Entity> Find(string whereClause, int start, int pageLength, out int count) { return Find((TransactionManager)null, whereClause, start, pageLength, out count); }
-
+        #region Find / Insert / Update / Delete / Save
         public TList<Entity> Find(IFilterParameterCollection parameters) { int count; return Find(null, parameters, null, 0, int.MaxValue, out count); }
-        public TList<Entity> Find(IFilterParameterCollection parameters, string orderBy) { int count; return Find(null, parameters, orderBy, 0, int.MaxValue, out count); }
-        public TList<Entity> Find(TransactionManager transactionManager, IFilterParameterCollection parameters) { int count; return Find(transactionManager, parameters, null, 0, int.MaxValue, out count); }
-        public TList<Entity> Find(IFilterParameterCollection parameters, string orderBy, int start, int pageLength, out int count)
-        {
-            return Find(null, parameters, orderBy, start, pageLength, out count);
-        }
-        #endregion
-
-        #region Insert / Update / Delete / Save
         public bool Insert(Entity entity) { return Insert(null, entity); }
         public bool Update(Entity entity) { return Update(null, entity); }
-        public bool Delete(EntityKey key) { return Delete(null, key); }
-        public bool Delete(Entity entity) { return Delete(null, entity); }
 
         public bool Delete(TransactionManager transactionManager, Entity entity)
         {
             return Delete(transactionManager, entity.EntityId);
         }
-
-        public void BulkInsert(TList<Entity> entities) { BulkInsert(null, entities); }
 
         public Entity Save(Entity entity) { return Save(null, entity); }
 
@@ -135,33 +96,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
                     break;
             }
             return entity;
-        }
-
-        public TList<Entity> Save(TList<Entity> entities) { return Save(null, entities); }
-
-        /// <summary> Deletes the entities removed from the list, then saves the rest. </summary>
-        public virtual TList<Entity> Save(TransactionManager transactionManager, TList<Entity> entities)
-        {
-            foreach (Entity removed in entities.DeletedItems)
-                Delete(transactionManager, removed);
-            entities.DeletedItems.Clear();
-            foreach (Entity entity in entities)
-                Save(transactionManager, entity);
-            return entities;
-        }
-        #endregion
-
-        #region Deep load / save
-        public void DeepLoad(Entity entity) { DeepLoad(null, entity, false, DeepLoadType.ExcludeChildren, Type.EmptyTypes, new DeepSession()); }
-        public void DeepLoad(TransactionManager transactionManager, Entity entity, bool deep, DeepLoadType deepLoadType, params Type[] childTypes)
-        {
-            DeepLoad(transactionManager, entity, deep, deepLoadType, childTypes, new DeepSession());
-        }
-
-        public bool DeepSave(Entity entity) { return DeepSave(null, entity, DeepSaveType.ExcludeChildren, Type.EmptyTypes, new DeepSession()); }
-        public bool DeepSave(TransactionManager transactionManager, Entity entity, DeepSaveType deepSaveType, params Type[] childTypes)
-        {
-            return DeepSave(transactionManager, entity, deepSaveType, childTypes, new DeepSession());
         }
         #endregion
     }

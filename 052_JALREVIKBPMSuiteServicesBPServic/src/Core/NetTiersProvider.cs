@@ -21,7 +21,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
     {
         private bool _enableEntityTracking;
         private bool _useEntityFactory = true;
-        private bool _enableMethodAuthorization;
         private Type _entityCreationalFactoryType;
         private LoadPolicy _currentLoadPolicy = LoadPolicy.DiscardChanges;
 
@@ -37,12 +36,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
         {
             get { return _useEntityFactory; }
             set { _useEntityFactory = value; }
-        }
-
-        public virtual bool EnableMethodAuthorization
-        {
-            get { return _enableMethodAuthorization; }
-            set { _enableMethodAuthorization = value; }
         }
 
         /// <summary> The IEntityFactory type named by the entityFactoryType setting. </summary>
@@ -67,7 +60,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
             bool b;
             if (bool.TryParse(config["enableEntityTracking"], out b)) _enableEntityTracking = b;
             if (bool.TryParse(config["useEntityFactory"], out b)) _useEntityFactory = b;
-            if (bool.TryParse(config["enableMethodAuthorization"], out b)) _enableMethodAuthorization = b;
             string factory = config["entityFactoryType"];
             if (!string.IsNullOrEmpty(factory))
             {

@@ -26,17 +26,10 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data
 
         public Database Database { get { return _database; } }
 
-        public string ConnectionString { get { return _database.ConnectionString; } }
-
         /// <summary> Whether a transaction was begun and not yet committed or rolled back. </summary>
         public bool IsOpen { get { return _transaction != null; } }
 
         public DbTransaction TransactionObject { get { return _transaction; } }
-
-        public void BeginTransaction()
-        {
-            BeginTransaction(IsolationLevel.ReadCommitted);
-        }
 
         public void BeginTransaction(IsolationLevel isolationLevel)
         {

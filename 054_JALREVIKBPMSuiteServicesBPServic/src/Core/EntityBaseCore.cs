@@ -11,39 +11,23 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
     /// </summary>
     public interface IEntity
     {
-        string TableName { get; }
-        string[] TableColumns { get; }
         string EntityTrackingKey { get; set; }
         EntityState EntityState { get; set; }
         object ParentCollection { get; set; }
-        bool IsDeleted { get; }
-        bool IsDirty { get; }
-        bool IsNew { get; }
-        bool IsValid { get; }
         bool IsEntityTracked { get; set; }
-        bool SuppressEntityEvents { get; set; }
-        string Error { get; }
-        BrokenRulesList BrokenRulesList { get; }
-        object Tag { get; set; }
-        void AcceptChanges();
-        void CancelChanges();
-        void MarkToDelete();
-        void Validate();
     }
 
     /// <summary>
     /// State, change tracking and validation shared by the generated entities.
     /// </summary>
     [Serializable]
-    public abstract class EntityBaseCore : IEntity, INotifyPropertyChanged, IDataErrorInfo
+    public abstract class EntityBaseCore : IEntity, INotifyPropertyChanged
     {
         [NonSerialized]
         private ValidationRules _validationRules;
         private bool _isEntityTracked;
         [NonSerialized]
         private bool _suppressEntityEvents;
-        [NonSerialized]
-        private object _tag;
 
         /// <summary> True for an entity created by a binding list's AddNew until its first EndEdit. </summary>
         [NonSerialized]
@@ -59,16 +43,10 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
         [XmlIgnore, Browsable(false)] public abstract object ParentCollection { get; set; }
 
         [XmlIgnore, Browsable(false)]
-        public object Tag { get { return _tag; } set { _tag = value; } }
-
-        [XmlIgnore, Browsable(false)]
         public virtual bool IsDeleted { get { return EntityState == EntityState.Deleted; } }
 
         [XmlIgnore, Browsable(false)]
         public virtual bool IsDirty { get { return EntityState != EntityState.Unchanged; } }
-
-        [XmlIgnore, Browsable(false)]
-        public virtual bool IsNew { get { return EntityState == EntityState.Added; } }
 
         [XmlIgnore, Browsable(false)]
         public bool IsEntityTracked { get { return _isEntityTracked; } set { _isEntityTracked = value; } }
@@ -101,19 +79,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
         [XmlIgnore, Browsable(false)]
         public virtual BrokenRulesList BrokenRulesList { get { return ValidationRules.GetBrokenRules(); } }
 
-        [XmlIgnore, Browsable(false)]
-        public virtual string Error { get { return IsValid ? string.Empty : ValidationRules.GetBrokenRules().ToString(); } }
-
-        string IDataErrorInfo.this[string columnName]
-        {
-            get
-            {
-                if (!ValidationRules.ValidateRules(columnName))
-                    return ValidationRules.GetBrokenRules().GetPropertyErrorDescriptions(columnName);
-                return string.Empty;
-            }
-        }
-
         /// <summary> Marks the entity saved: Unchanged, not deleted. </summary>
         public virtual void AcceptChanges()
         {
@@ -121,13 +86,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
         }
 
         public abstract void CancelChanges();
-
-        /// <summary> Marks the entity to be deleted by the next Save; a new entity is just dropped from its list. </summary>
-        public virtual void MarkToDelete()
-        {
-            if (EntityState != EntityState.Added)
-                EntityState = EntityState.Deleted;
-        }
 
         protected virtual void OnPropertyChanged(string propertyName)
         {

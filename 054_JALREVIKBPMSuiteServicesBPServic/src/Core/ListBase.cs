@@ -1,11 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 
 namespace JALREVIK.BPMSuite.Services.BPService.Entities
 {
     /// <summary>
-    /// A bindable list with property look-ups, searching and copying; base of TList and VList.
+    /// A bindable list with searching and copying; base of TList and VList.
     /// </summary>
     [Serializable]
     public abstract class ListBase<T> : BindingList<T>, ICloneable
@@ -46,42 +45,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
                 action(item);
         }
 
-        public T Find(Predicate<T> match)
-        {
-            foreach (T item in this)
-                if (match(item))
-                    return item;
-            return default(T);
-        }
-
-        public bool Exists(Predicate<T> match)
-        {
-            foreach (T item in this)
-                if (match(item))
-                    return true;
-            return false;
-        }
-
-        public T[] ToArray()
-        {
-            T[] a = new T[Count];
-            CopyTo(a, 0);
-            return a;
-        }
-
-        public void AddRange(IEnumerable<T> items)
-        {
-            foreach (T item in items)
-                Add(item);
-        }
-
-        protected override bool SupportsSearchingCore { get { return true; } }
-
-        protected override int FindCore(PropertyDescriptor prop, object key)
-        {
-            return FindCore(prop, key, 0, false);
-        }
-
         /// <summary> Index of the first item from <paramref name="start"/> whose property equals the key, else -1. </summary>
         protected virtual int FindCore(PropertyDescriptor prop, object key, int start, bool ignoreCase)
         {
@@ -107,49 +70,12 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
     }
 
     /// <summary>
-    /// The list of entities the providers fill and save; keeps the removed entities to be deleted.
+    /// The list of entities the providers fill; tells the list's listeners when one of them changes.
     /// </summary>
     [Serializable]
     public class TList<T> : ListBase<T> where T : IEntity, new()
     {
-        private readonly List<T> _deletedItems = new List<T>();
-
         public TList() : base() { }
-
-        public TList(IList<T> existing) : base()
-        {
-            if (existing != null)
-                foreach (T item in existing)
-                    Add(item);
-        }
-
-        /// <summary> The entities removed from the list that were stored before (deleted by Save). </summary>
-        public List<T> DeletedItems { get { return _deletedItems; } }
-
-        /// <summary> Whether any entity of the list or of the deleted ones has changes to save. </summary>
-        public bool IsDirty
-        {
-            get
-            {
-                if (_deletedItems.Count > 0)
-                    return true;
-                foreach (T item in this)
-                    if (item.IsDirty)
-                        return true;
-                return false;
-            }
-        }
-
-        public bool IsValid
-        {
-            get
-            {
-                foreach (T item in this)
-                    if (!item.IsValid)
-                        return false;
-                return true;
-            }
-        }
 
         protected override void InsertItem(int index, T item)
         {
@@ -158,32 +84,12 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
             base.InsertItem(index, item);
         }
 
-        /// <summary> A stored entity removed from the list is marked to delete and kept in DeletedItems. </summary>
-        protected override void RemoveItem(int index)
-        {
-            T item = this[index];
-            if (item != null && item.EntityState != EntityState.Added)
-            {
-                item.MarkToDelete();
-                _deletedItems.Add(item);
-            }
-            base.RemoveItem(index);
-        }
-
         /// <summary> Called by an entity of the list after one of its columns changed. </summary>
         public void EntityChanged(T entity)
         {
             int i = IndexOf(entity);
             if (i >= 0)
                 OnListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, i));
-        }
-
-        /// <summary> Accepts the changes of every entity and forgets the deleted ones. </summary>
-        public void AcceptChanges()
-        {
-            foreach (T item in this)
-                item.AcceptChanges();
-            _deletedItems.Clear();
         }
 
         public override object Clone()
@@ -197,33 +103,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
             foreach (T x in this)
                 copy.Add((T)MakeCopyOf(x));
             return copy;
-        }
-
-        public virtual TList<T> FindAll(Predicate<T> match)
-        {
-            TList<T> found = new TList<T>();
-            foreach (T item in this)
-                if (match(item))
-                    found.Add(item);
-            return found;
-        }
-
-        public virtual TList<T> FindAll(Enum column, object value)
-        {
-            return FindAll(column.ToString(), value, true);
-        }
-
-        public virtual TList<T> FindAll(string propertyName, object value, bool ignoreCase)
-        {
-            PropertyDescriptor prop = PropertyCollection.Find(propertyName, true);
-            TList<T> found = new TList<T>();
-            int pos = 0;
-            while ((pos = FindCore(prop, value, pos, ignoreCase)) > -1)
-            {
-                found.Add(this[pos]);
-                pos++;
-            }
-            return found;
         }
     }
 }

@@ -63,11 +63,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities.Validation
             _rules.Add(new ValidationRuleInfo(_target, handler, args));
         }
 
-        public void AddRule(ValidationRuleHandler handler, string propertyName)
-        {
-            AddRule(handler, new ValidationRuleArgs(propertyName));
-        }
-
         /// <summary> Runs every rule; true when none is broken. </summary>
         public bool ValidateRules()
         {
@@ -131,8 +126,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities.Validation
         [Serializable]
         public class MaxLengthRuleArgs : ValidationRuleArgs
         {
-            public MaxLengthRuleArgs(string propertyName, int maxLength) : this(propertyName, propertyName, maxLength) { }
-
             public MaxLengthRuleArgs(string propertyName, string friendlyName, int maxLength) : base(propertyName, friendlyName)
             {
                 MaxLength = maxLength;
