@@ -149,6 +149,16 @@ CREATE TABLE IF NOT EXISTS bprtrxidseed (
   PRIMARY KEY (trxid)
 );
 
+-- GetPaged: the query on a table with the caller's T-SQL WHERE and ORDER BY text (public.tsql) and,
+-- when a page size is given, page PageIndex (from 0) of that size.
+CREATE OR REPLACE FUNCTION bp_paged_sql(tbl text, whereclause varchar, orderby varchar, pageindex integer, pagesize integer)
+RETURNS text LANGUAGE sql IMMUTABLE AS $$
+  SELECT 'SELECT * FROM ' || tbl
+    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
+    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
+    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END
+$$;
+
 -- [USP_BPE_InsState_Delete] @BisGuid
 DROP FUNCTION IF EXISTS usp_bpe_insstate_delete;
 CREATE OR REPLACE FUNCTION usp_bpe_insstate_delete(bisguid varchar DEFAULT NULL, OUT rows_affected integer) LANGUAGE plpgsql AS $$
@@ -180,10 +190,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bpe_insstate_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bpe_insstate LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bpe_insstate'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bpe_insstate', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BPE_InsState_Get_List] 
@@ -241,10 +248,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bpractivity_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bpractivity LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bpractivity'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bpractivity', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprActivity_Get_List] 
@@ -309,10 +313,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprbusinessprocess_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprbusinessprocess LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprbusinessprocess'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprbusinessprocess', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprBusinessProcess_Get_List] 
@@ -391,10 +392,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprinstattributes_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprinstattributes LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprinstattributes'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprinstattributes', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprInstAttributes_Get_List] 
@@ -452,10 +450,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprinstsubproactivity_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprinstsubproactivity LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprinstsubproactivity'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprinstsubproactivity', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprInstSubProActivity_Get_List] 
@@ -513,10 +508,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprinstsubprostate_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprinstsubprostate LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprinstsubprostate'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprinstsubprostate', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprInstSubProState_Get_List] 
@@ -572,10 +564,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprinstances_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprinstances LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprinstances'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprinstances', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprInstances_Get_List] 
@@ -641,10 +630,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprlogsactivity_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprlogsactivity LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprlogsactivity'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprlogsactivity', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprLogsActivity_Get_List] 
@@ -703,10 +689,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprpackagerepository_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprpackagerepository LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprpackagerepository'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprpackagerepository', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprPackageRepository_Get_List] 
@@ -764,10 +747,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprstate_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprstate LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprstate'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprstate', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprState_Get_List] 
@@ -825,10 +805,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprsubprocess_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprsubprocess LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprsubprocess'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprsubprocess', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprSubProcess_Get_List] 
@@ -886,10 +863,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_bprtrxidseed_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF bprtrxidseed LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM bprtrxidseed'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('bprtrxidseed', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_BprTrxIdSeed_Get_List] 
@@ -948,10 +922,7 @@ END $$;
 CREATE OR REPLACE FUNCTION usp_jalrevikcqfaileds_getpaged(whereclause varchar DEFAULT NULL, orderby varchar DEFAULT NULL, pageindex integer DEFAULT NULL, pagesize integer DEFAULT NULL) RETURNS SETOF jalrevikcqfaileds LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY EXECUTE 'SELECT * FROM jalrevikcqfaileds'
-    || CASE WHEN COALESCE(whereclause, '') <> '' THEN ' WHERE ' || public.tsql(whereclause) ELSE '' END
-    || CASE WHEN COALESCE(orderby, '') <> '' THEN ' ORDER BY ' || public.tsql(orderby) ELSE '' END
-    || CASE WHEN COALESCE(pagesize, 0) > 0 THEN ' LIMIT ' || pagesize || ' OFFSET ' || (COALESCE(pageindex, 0) * pagesize) ELSE '' END;
+  RETURN QUERY EXECUTE bp_paged_sql('jalrevikcqfaileds', whereclause, orderby, pageindex, pagesize);
 END $$;
 
 -- [USP_JalrevikCQFaileds_Get_List] 
