@@ -132,7 +132,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				// The key object is kept in step with the key column. Reading EntityId creates the
 				// key object on first use.
 				EntityId.InsId = value;
-				// Only NoChanges moves to Changed, so Added and other states are kept. While
+				// Only Unchanged moves to Changed, so Added and other states are kept. While
 				// deserializing, the state is left untouched.
 				if(!this._deserializing && this.EntityState == EntityState.Unchanged)
 				{
