@@ -4,9 +4,6 @@ namespace Jalrevik.DG.AnalyzeService {
 
     [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="AnalyzeService.IAnalyzeService")]
     public interface IAnalyzeService {
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAnalyzeService/JobGet", ReplyAction="http://tempuri.org/IAnalyzeService/JobGetResponse")]
-        JobGetResponse JobGet(JobGetRequest request);
-
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IAnalyzeService/JobGetPath", ReplyAction="http://tempuri.org/IAnalyzeService/JobGetPathResponse")]
         JobGetResponse JobGetPath(JobGetRequest request);
 
@@ -33,17 +30,6 @@ namespace Jalrevik.DG.AnalyzeService {
         public string UoId;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=7)]
         public string ProfId;
-        public JobGetRequest() { }
-        public JobGetRequest(string SessionToken, string UsrId, int JobId, string LanguageId, JobTypes JobType, string OrgId, string UoId, string ProfId) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.JobId = JobId;
-            this.LanguageId = LanguageId;
-            this.JobType = JobType;
-            this.OrgId = OrgId;
-            this.UoId = UoId;
-            this.ProfId = ProfId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="JobGetResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -56,13 +42,6 @@ namespace Jalrevik.DG.AnalyzeService {
         public int State;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=3)]
         public float Value;
-        public JobGetResponse() { }
-        public JobGetResponse(System.DateTime LastUpdated, string Path, int State, float Value) {
-            this.LastUpdated = LastUpdated;
-            this.Path = Path;
-            this.State = State;
-            this.Value = Value;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="CatalogsTreeViewGetRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -81,26 +60,12 @@ namespace Jalrevik.DG.AnalyzeService {
         public string UoId;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=6)]
         public string ProfId;
-        public CatalogsTreeViewGetRequest() { }
-        public CatalogsTreeViewGetRequest(string SessionToken, string UsrId, CatalogTypes CatalogType, string LanguageId, string OrgId, string UoId, string ProfId) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.CatalogType = CatalogType;
-            this.LanguageId = LanguageId;
-            this.OrgId = OrgId;
-            this.UoId = UoId;
-            this.ProfId = ProfId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="CatalogsTreeViewGetResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class CatalogsTreeViewGetResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public Catalog[] Catalogs;
-        public CatalogsTreeViewGetResponse() { }
-        public CatalogsTreeViewGetResponse(Catalog[] Catalogs) {
-            this.Catalogs = Catalogs;
-        }
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="JobTypes", Namespace="http://schemas.datacontract.org/2004/07/ServiceInterface.Analyze.DataContracts")]

@@ -26,25 +26,12 @@ namespace Jalrevik.DG.BAMService {
         public string UoId;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=5)]
         public string ProfId;
-        public GetAllKpiRequest() { }
-        public GetAllKpiRequest(string SessionToken, string UsrId, string LanguageId, string OrgId, string UoId, string ProfId) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.OrgId = OrgId;
-            this.UoId = UoId;
-            this.ProfId = ProfId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetAllKpiResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetAllKpiResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public KpiBasicDef[] KpiList;
-        public GetAllKpiResponse() { }
-        public GetAllKpiResponse(KpiBasicDef[] KpiList) {
-            this.KpiList = KpiList;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetAllValuesKpiRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -71,30 +58,12 @@ namespace Jalrevik.DG.BAMService {
         public System.DateTime DateTo;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=10)]
         public int CantidadMediciones;
-        public GetAllValuesKpiRequest() { }
-        public GetAllValuesKpiRequest(string SessionToken, string UsrId, string LanguageId, string OrgId, string UoId, string ProfId, int KpiId, KpiGraphicType GraphicType, System.DateTime DateFrom, System.DateTime DateTo, int CantidadMediciones) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.OrgId = OrgId;
-            this.UoId = UoId;
-            this.ProfId = ProfId;
-            this.KpiId = KpiId;
-            this.GraphicType = GraphicType;
-            this.DateFrom = DateFrom;
-            this.DateTo = DateTo;
-            this.CantidadMediciones = CantidadMediciones;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetAllValuesKpiResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetAllValuesKpiResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public KpiValues KpiValues;
-        public GetAllValuesKpiResponse() { }
-        public GetAllValuesKpiResponse(KpiValues KpiValues) {
-            this.KpiValues = KpiValues;
-        }
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="KpiBasicDef", Namespace="http://schemas.datacontract.org/2004/07/ServiceInterface.BAM.DataContracts")]

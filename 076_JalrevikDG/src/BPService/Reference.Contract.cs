@@ -80,25 +80,12 @@ namespace Jalrevik.DG.BPService {
         public string UoId;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=5)]
         public string ProfId;
-        public GetTreeViewRequest() { }
-        public GetTreeViewRequest(string SessionToken, string UsrId, string LanguageId, string OrgId, string UoId, string ProfId) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.OrgId = OrgId;
-            this.UoId = UoId;
-            this.ProfId = ProfId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetTreeViewResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetTreeViewResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public TreeView TreeView;
-        public GetTreeViewResponse() { }
-        public GetTreeViewResponse(TreeView TreeView) {
-            this.TreeView = TreeView;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetFunctionRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -124,10 +111,6 @@ namespace Jalrevik.DG.BPService {
     public class GetFunctionResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public Function Function;
-        public GetFunctionResponse() { }
-        public GetFunctionResponse(Function Function) {
-            this.Function = Function;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetActivityInfoRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -144,25 +127,12 @@ namespace Jalrevik.DG.BPService {
         public int VersionId;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=5)]
         public int ActId;
-        public GetActivityInfoRequest() { }
-        public GetActivityInfoRequest(string SessionToken, string UsrId, string LanguageId, int PngId, int VersionId, int ActId) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.PngId = PngId;
-            this.VersionId = VersionId;
-            this.ActId = ActId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetActivityInfoResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetActivityInfoResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public ActivityInfo Activity;
-        public GetActivityInfoResponse() { }
-        public GetActivityInfoResponse(ActivityInfo Activity) {
-            this.Activity = Activity;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInstanceInfoRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -181,26 +151,12 @@ namespace Jalrevik.DG.BPService {
         public bool CheckHistoric;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=6)]
         public string ProfileId;
-        public GetInstanceInfoRequest() { }
-        public GetInstanceInfoRequest(string SessionToken, string UsrId, string LanguageId, int InsId, int ActId, bool CheckHistoric, string ProfileId) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.InsId = InsId;
-            this.ActId = ActId;
-            this.CheckHistoric = CheckHistoric;
-            this.ProfileId = ProfileId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInstanceInfoResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetInstanceInfoResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public InstancesInfo Instances;
-        public GetInstanceInfoResponse() { }
-        public GetInstanceInfoResponse(InstancesInfo Instances) {
-            this.Instances = Instances;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetNewTrxIdRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -233,43 +189,18 @@ namespace Jalrevik.DG.BPService {
         public long VersionId;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=13)]
         public bool Blocked;
-        public GetNewTrxIdRequest() { }
-        public GetNewTrxIdRequest(string SessionToken, string UsrId, string LanguageId, string OrgId, string UoId, string ProfId, long ActId, long InsId, long FunctionId, long PkgId, long PngId, long SubProId, long VersionId, bool Blocked) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.OrgId = OrgId;
-            this.UoId = UoId;
-            this.ProfId = ProfId;
-            this.ActId = ActId;
-            this.InsId = InsId;
-            this.FunctionId = FunctionId;
-            this.PkgId = PkgId;
-            this.PngId = PngId;
-            this.SubProId = SubProId;
-            this.VersionId = VersionId;
-            this.Blocked = Blocked;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetNewTrxIdResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetNewTrxIdResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public long TrxId;
-        public GetNewTrxIdResponse() { }
-        public GetNewTrxIdResponse(long TrxId) {
-            this.TrxId = TrxId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetNewTrxIdSecureResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetNewTrxIdSecureResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public System.Nullable<System.Guid> TrxId;
-        public GetNewTrxIdSecureResponse() { }
-        public GetNewTrxIdSecureResponse(System.Nullable<System.Guid> TrxId) {
-            this.TrxId = TrxId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInboxRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -318,41 +249,12 @@ namespace Jalrevik.DG.BPService {
         public System.Collections.Generic.List<InstanceFilter> AdvancedFilters;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=21)]
         public System.Nullable<System.DateTime> ISPADate;
-        public GetInboxRequest() { }
-        public GetInboxRequest(string SessionToken, string UsrId, string LanguageId, string OrgId, string UoId, string ProfId, int PngId, int VersionId, int SubProId, int ActId, string NodeKey, System.Collections.Generic.List<InstanceFilter> InstanceFilters, bool OverrideExistingFilters, int PaginateRowsByPage, int PaginateCurrentPage, int InsId, string InsWhere, int InsOrder, bool LastPage, int ISPAState, System.Collections.Generic.List<InstanceFilter> AdvancedFilters, System.Nullable<System.DateTime> ISPADate) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.OrgId = OrgId;
-            this.UoId = UoId;
-            this.ProfId = ProfId;
-            this.PngId = PngId;
-            this.VersionId = VersionId;
-            this.SubProId = SubProId;
-            this.ActId = ActId;
-            this.NodeKey = NodeKey;
-            this.InstanceFilters = InstanceFilters;
-            this.OverrideExistingFilters = OverrideExistingFilters;
-            this.PaginateRowsByPage = PaginateRowsByPage;
-            this.PaginateCurrentPage = PaginateCurrentPage;
-            this.InsId = InsId;
-            this.InsWhere = InsWhere;
-            this.InsOrder = InsOrder;
-            this.LastPage = LastPage;
-            this.ISPAState = ISPAState;
-            this.AdvancedFilters = AdvancedFilters;
-            this.ISPADate = ISPADate;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInboxResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetInboxResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public Inbox Inbox;
-        public GetInboxResponse() { }
-        public GetInboxResponse(Inbox Inbox) {
-            this.Inbox = Inbox;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInboxAllRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -391,36 +293,12 @@ namespace Jalrevik.DG.BPService {
         public bool UseHistorical;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=16)]
         public int ISPAState;
-        public GetInboxAllRequest() { }
-        public GetInboxAllRequest(string SessionToken, string UsrId, string LanguageId, string OrgId, string UoId, string ProfId, int PngId, int VersionId, System.Collections.Generic.List<InstanceFilter> InstanceFilters, bool OverrideExistingFilters, int PaginateRowsByPage, string InsWhere, int InsOrder, bool LastPage, BPModeSearch ModeSearch, bool UseHistorical, int ISPAState) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.OrgId = OrgId;
-            this.UoId = UoId;
-            this.ProfId = ProfId;
-            this.PngId = PngId;
-            this.VersionId = VersionId;
-            this.InstanceFilters = InstanceFilters;
-            this.OverrideExistingFilters = OverrideExistingFilters;
-            this.PaginateRowsByPage = PaginateRowsByPage;
-            this.InsWhere = InsWhere;
-            this.InsOrder = InsOrder;
-            this.LastPage = LastPage;
-            this.ModeSearch = ModeSearch;
-            this.UseHistorical = UseHistorical;
-            this.ISPAState = ISPAState;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInboxAllResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetInboxAllResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public InstanceViewer InstanceViewer;
-        public GetInboxAllResponse() { }
-        public GetInboxAllResponse(InstanceViewer InstanceViewer) {
-            this.InstanceViewer = InstanceViewer;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInstanceViewerRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -439,86 +317,48 @@ namespace Jalrevik.DG.BPService {
         public System.Collections.Generic.List<InstanceFilter> AttributesParameters;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=6)]
         public bool CheckHistoric;
-        public GetInstanceViewerRequest() { }
-        public GetInstanceViewerRequest(string SessionToken, string UsrId, string LanguageId, int PngId, int VersionId, System.Collections.Generic.List<InstanceFilter> AttributesParameters, bool CheckHistoric) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.PngId = PngId;
-            this.VersionId = VersionId;
-            this.AttributesParameters = AttributesParameters;
-            this.CheckHistoric = CheckHistoric;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInstanceViewerResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetInstanceViewerResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public InstancesViewer ViewInstances;
-        public GetInstanceViewerResponse() { }
-        public GetInstanceViewerResponse(InstancesViewer ViewInstances) {
-            this.ViewInstances = ViewInstances;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="PackageGetOneResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class PackageGetOneResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public Package Package;
-        public PackageGetOneResponse() { }
-        public PackageGetOneResponse(Package Package) {
-            this.Package = Package;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="InstanceLockUnLockResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class InstanceLockUnLockResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public string dummy;
-        public InstanceLockUnLockResponse() { }
-        public InstanceLockUnLockResponse(string dummy) {
-            this.dummy = dummy;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetProfileDocumentationResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetProfileDocumentationResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public string Description;
-        public GetProfileDocumentationResponse() { }
-        public GetProfileDocumentationResponse(string Description) {
-            this.Description = Description;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetActivityDocumentationResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetActivityDocumentationResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public string Description;
-        public GetActivityDocumentationResponse() { }
-        public GetActivityDocumentationResponse(string Description) {
-            this.Description = Description;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetProcessDocumentationResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetProcessDocumentationResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public string Description;
-        public GetProcessDocumentationResponse() { }
-        public GetProcessDocumentationResponse(string Description) {
-            this.Description = Description;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetInboxCantResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetInboxCantResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public int Cantidad;
-        public GetInboxCantResponse() { }
-        public GetInboxCantResponse(int Cantidad) {
-            this.Cantidad = Cantidad;
-        }
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="TreeView", Namespace="http://schemas.datacontract.org/2004/07/ServiceInterface.BusinessProcess.DataContracts.TreeView")]

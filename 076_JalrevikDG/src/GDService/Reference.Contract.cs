@@ -41,12 +41,6 @@ namespace Jalrevik.DG.GDService {
         public string UsrId;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=2)]
         public string LanguageId;
-        public LoginRequest() { }
-        public LoginRequest(string UsrPwd, string UsrId, string LanguageId) {
-            this.UsrPwd = UsrPwd;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="LoginResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -55,11 +49,6 @@ namespace Jalrevik.DG.GDService {
         public string SessionToken;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=1)]
         public UserInfo User;
-        public LoginResponse() { }
-        public LoginResponse(string SessionToken, UserInfo User) {
-            this.SessionToken = SessionToken;
-            this.User = User;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetOrgUoProfRequest", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
@@ -74,79 +63,46 @@ namespace Jalrevik.DG.GDService {
         public System.Nullable<int> PngId;
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=4)]
         public System.Nullable<int> VersionId;
-        public GetOrgUoProfRequest() { }
-        public GetOrgUoProfRequest(string SessionToken, string UsrId, string LanguageId, System.Nullable<int> PngId, System.Nullable<int> VersionId) {
-            this.SessionToken = SessionToken;
-            this.UsrId = UsrId;
-            this.LanguageId = LanguageId;
-            this.PngId = PngId;
-            this.VersionId = VersionId;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="GetOrgUoProfResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class GetOrgUoProfResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public OrgUoProf OrgUoProf;
-        public GetOrgUoProfResponse() { }
-        public GetOrgUoProfResponse(OrgUoProf OrgUoProf) {
-            this.OrgUoProf = OrgUoProf;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="AddPropPrfGetOneResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class AddPropPrfGetOneResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public string AddPropValue;
-        public AddPropPrfGetOneResponse() { }
-        public AddPropPrfGetOneResponse(string AddPropValue) {
-            this.AddPropValue = AddPropValue;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="AddPropDefGetOneResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class AddPropDefGetOneResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public string DefaultAddPropValue;
-        public AddPropDefGetOneResponse() { }
-        public AddPropDefGetOneResponse(string DefaultAddPropValue) {
-            this.DefaultAddPropValue = DefaultAddPropValue;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="AddPropUsrGetOneResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class AddPropUsrGetOneResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public string AddPropValue;
-        public AddPropUsrGetOneResponse() { }
-        public AddPropUsrGetOneResponse(string AddPropValue) {
-            this.AddPropValue = AddPropValue;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="RightDefGetOneResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class RightDefGetOneResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public string RightDefaultValue;
-        public RightDefGetOneResponse() { }
-        public RightDefGetOneResponse(string RightDefaultValue) {
-            this.RightDefaultValue = RightDefaultValue;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="UsrGetOneUserResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class UsrGetOneUserResponse {
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://tempuri.org/", Order=0)]
         public User User;
-        public UsrGetOneUserResponse() { }
-        public UsrGetOneUserResponse(User User) {
-            this.User = User;
-        }
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="UsrChangePasswordResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
     public class UsrChangePasswordResponse {
-        public UsrChangePasswordResponse() { }
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="UserInfo", Namespace="http://schemas.datacontract.org/2004/07/ServiceInterface.GeneralDomain.DataContracts")]
