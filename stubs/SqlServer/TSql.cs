@@ -243,7 +243,7 @@ static class TSql
 
     static Statement TranslateExec(List<Tok> ts)
     {
-        var st = new Statement { Kind = StmtKind.Exec, CurCmd = Tds.CmdExec };
+        var st = new Statement { Kind = StmtKind.Exec };
         int i = NextSig(ts, 0) + 1;
         i = NextSig(ts, i);
         // optional "@ret ="
