@@ -25,11 +25,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 			return Delete(transactionManager, key.PngId, key.VersionId);
 		}
 
-		public bool Delete(System.Int32 pngId, System.Int32 versionId)
-		{
-			return Delete(null, pngId, versionId);
-		}
-
 		public override BprBusinessProcess Get(TransactionManager transactionManager, BprBusinessProcessKey key, int start, int pageLength)
 		{
 			int count;
@@ -42,22 +37,10 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 			return GetByPngIdVersionId(null, pngId, versionId, 0, int.MaxValue, out count);
 		}
 
-		public BprBusinessProcess GetByPngIdVersionId(TransactionManager transactionManager, System.Int32 pngId, System.Int32 versionId)
-		{
-			int count;
-			return GetByPngIdVersionId(transactionManager, pngId, versionId, 0, int.MaxValue, out count);
-		}
-
 		public TList<BprBusinessProcess> GetByPngIdVersionActive(System.Int32 pngId, System.Int32 versionActive)
 		{
 			int count;
 			return GetByPngIdVersionActive(null, pngId, versionActive, 0, int.MaxValue, out count);
-		}
-
-		public TList<BprBusinessProcess> GetByPngIdVersionActive(TransactionManager transactionManager, System.Int32 pngId, System.Int32 versionActive)
-		{
-			int count;
-			return GetByPngIdVersionActive(transactionManager, pngId, versionActive, 0, int.MaxValue, out count);
 		}
 		#endregion
 

@@ -22,21 +22,10 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 			return Delete(transactionManager, key.PcqTrxId);
 		}
 
-		public bool Delete(System.Decimal pcqTrxId)
-		{
-			return Delete(null, pcqTrxId);
-		}
-
 		public override JalrevikCqFaileds Get(TransactionManager transactionManager, JalrevikCqFailedsKey key, int start, int pageLength)
 		{
 			int count;
 			return GetByPcqTrxId(transactionManager, key.PcqTrxId, start, pageLength, out count);
-		}
-
-		public JalrevikCqFaileds GetByPcqTrxId(System.Decimal pcqTrxId)
-		{
-			int count;
-			return GetByPcqTrxId(null, pcqTrxId, 0, int.MaxValue, out count);
 		}
 
 		/// <summary> Reads rows start .. start+pageLength-1 of the reader into entities. </summary>
