@@ -13,7 +13,7 @@ namespace Microsoft.Web.Administration
 {
     public enum ManagedPipelineMode { Integrated = 0, Classic = 1 }
 
-    public class ServerManager : IDisposable
+    public class ServerManager
     {
         private readonly string path;
         private readonly XDocument doc;
@@ -37,10 +37,6 @@ namespace Microsoft.Web.Administration
         {
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             doc.Save(path);
-        }
-
-        public void Dispose()
-        {
         }
     }
 
@@ -127,7 +123,7 @@ namespace Microsoft.Web.Administration
             get
             {
                 XElement e = application.Elements("virtualDirectory").FirstOrDefault(v => (string)v.Attribute("path") == path);
-                return e == null ? null : new VirtualDirectory(e);
+                return e == null ? null : new VirtualDirectory();
             }
         }
 
@@ -135,18 +131,14 @@ namespace Microsoft.Web.Administration
         {
             XElement e = new XElement("virtualDirectory", new XAttribute("path", path), new XAttribute("physicalPath", physicalPath));
             application.Add(e);
-            return new VirtualDirectory(e);
+            return new VirtualDirectory();
         }
     }
 
+    /// <summary>A virtual directory of an application (the deployer only checks for one and adds it).</summary>
     public class VirtualDirectory
     {
-        private readonly XElement directory;
-
-        internal VirtualDirectory(XElement directory) { this.directory = directory; }
-
-        public string Path { get { return (string)directory.Attribute("path"); } }
-        public string PhysicalPath { get { return (string)directory.Attribute("physicalPath"); } }
+        internal VirtualDirectory() { }
     }
 
     public class ApplicationPoolCollection
