@@ -4,12 +4,11 @@ using System.Web.Routing;
 
 namespace Jalrevik.DG
 {
-    /// <summary>The DG site's application (Global.asax): areas, global filters and routes at start.</summary>
+    /// <summary>The DG site's application (Global.asax): global filters and routes at start.</summary>
     public class MvcApplication : HttpApplication
     {
         protected void Application_Start()
         {
-            AreaRegistration.RegisterAllAreas();
             FilterConfig.RegisterGlobalFilters(GlobalFilters.Filters);
             RouteConfig.RegisterRoutes(RouteTable.Routes);
             // Shown by ThemeHelper.GetProductVersion.
