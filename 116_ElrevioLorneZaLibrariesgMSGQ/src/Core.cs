@@ -290,7 +290,6 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
         {
             EQueue eq;
             Message message;
-            MessageEnumerator me;
             List<EQueue> queueList = new List<EQueue>();
 
             try
@@ -336,7 +335,6 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
             finally
             {
                 queueList = null;
-                me = null;
             }
         }
 
