@@ -37,8 +37,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public string ConnectionString { get { return connectionString; } }
 
-        public DbProviderFactory DbProviderFactory { get { return dbProviderFactory; } }
-
         public virtual DbConnection CreateConnection()
         {
             DbConnection connection = dbProviderFactory.CreateConnection();
@@ -319,13 +317,10 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         {
         }
 
+        /// <summary>The suite gives a GenericDatabase's procedures their parameters by name only.</summary>
         protected override void DeriveParameters(DbCommand discoveryCommand)
         {
-            DbCommandBuilder builder = DbProviderFactory.CreateCommandBuilder();
-            System.Reflection.MethodInfo derive = builder == null ? null : builder.GetType().GetMethod("DeriveParameters",
-                System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static, null, new[] { discoveryCommand.GetType() }, null);
-            if (derive == null) throw new NotSupportedException("The provider cannot discover parameters.");
-            derive.Invoke(null, new object[] { discoveryCommand });
+            throw new NotSupportedException("The provider cannot discover parameters.");
         }
     }
 }
