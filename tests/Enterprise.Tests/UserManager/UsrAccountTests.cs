@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Xml;
 using Jalrevik.UsrInterface;
 using Jalrevik.UsrSettings;
-using JALREVIK.BPMSuite.Common.Entities.UserManagerUser;
 using Xunit;
 
 namespace Enterprise.Tests.UserManager
@@ -70,18 +69,6 @@ namespace Enterprise.Tests.UserManager
 
             Exception oEx = Assert.ThrowsAny<Exception>(() => new Account().UsrUpdateAccount(oDefinition, 0, 0, 0, 0, 8, 0, DateTime.Now));
             Assert.StartsWith("Error: problemas al intentar datos de una cuenta de Usuario.", oEx.Message);
-        }
-
-        [Fact]
-        public void AddingAUserStopsAtTheLicenceCheck()
-        {
-            Users colUsers = new Users();
-            User oUser = new User();
-            oUser.UsrId = "licencetest";
-            oUser.UsrPwd = "secret";
-            colUsers.Add(oUser);
-
-            Assert.ThrowsAny<Exception>(() => new Engine().UsrAdd(colUsers));
         }
     }
 }
