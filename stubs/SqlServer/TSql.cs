@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: turns the T-SQL text the suite sends into PostgreSQL statements.
 // Only what the suite's SQL uses: [brackets], Db..Table / Db.dbo.Table names, TOP n, table hints
-// (NOLOCK), N'..' strings, ISNULL, COUNT (int), CONVERT(type, x[, style]), CAST types, SELECT alias = expr,
+// (NOLOCK), N'..' strings, ISNULL, COUNT (int), CONVERT(type, x[, 126]), CAST types, SELECT alias = expr,
 // @name parameters, INFORMATION_SCHEMA.TABLES/COLUMNS, USE, EXEC, SET options and transaction statements.
 // T-SQL functions with a PostgreSQL twin of the same name (GETDATE, SCOPE_IDENTITY, string +,
 // sysdatabases, ...) are defined in PostgreSQL by stubs/SqlServer/tsql.sql.
@@ -305,15 +305,6 @@ static class TSql
         return parts;
     }
 
-    static readonly Dictionary<string, string> DateStyles = new()
-    {
-        ["1"] = "MM/DD/YY", ["101"] = "MM/DD/YYYY", ["2"] = "YY.MM.DD", ["102"] = "YYYY.MM.DD", ["3"] = "DD/MM/YY", ["103"] = "DD/MM/YYYY",
-        ["4"] = "DD.MM.YY", ["104"] = "DD.MM.YYYY", ["5"] = "DD-MM-YY", ["105"] = "DD-MM-YYYY", ["108"] = "HH24:MI:SS",
-        ["10"] = "MM-DD-YY", ["110"] = "MM-DD-YYYY", ["11"] = "YY/MM/DD", ["111"] = "YYYY/MM/DD", ["12"] = "YYMMDD", ["112"] = "YYYYMMDD",
-        ["20"] = "YYYY-MM-DD HH24:MI:SS", ["120"] = "YYYY-MM-DD HH24:MI:SS", ["21"] = "YYYY-MM-DD HH24:MI:SS.MS", ["121"] = "YYYY-MM-DD HH24:MI:SS.MS",
-        ["126"] = "YYYY-MM-DD\"T\"HH24:MI:SS.MS", ["23"] = "YYYY-MM-DD",
-    };
-
     /// <summary>A T-SQL type name as the PostgreSQL type.</summary>
     static string MapType(List<Tok> ts, int s, int e)
     {
@@ -338,12 +329,6 @@ static class TSql
             case "image": case "varbinary": case "binary": case "timestamp": case "rowversion": return "bytea";
             default: return name + args;
         }
-    }
-
-    static bool IsCharType(List<Tok> ts, int s, int e)
-    {
-        int i = NextSig(ts, s);
-        return i < e && ts[i].Kind == K.Word && ts[i].Up is "VARCHAR" or "NVARCHAR" or "CHAR" or "NCHAR";
     }
 
     static readonly HashSet<string> NotAliases = new(StringComparer.OrdinalIgnoreCase)
@@ -469,12 +454,9 @@ static class TSql
                             string expr = Emit(ts, a[1].s, a[1].e, prms).Trim();
                             string style = a.Count > 2 ? Emit(ts, a[2].s, a[2].e, prms).Trim() : null;
                             string type = MapType(ts, a[0].s, a[0].e);
-                            if (style != null && DateStyles.TryGetValue(style, out var fmt))
-                            {
-                                if (IsCharType(ts, a[0].s, a[0].e)) sb.Append($"CAST(to_char(({expr})::timestamp, '{fmt}') AS {type})");
-                                else if (type.StartsWith("timestamp") || type == "date") sb.Append($"CAST(to_timestamp(({expr})::text, '{fmt}') AS {type})");
-                                else sb.Append($"CAST(({expr}) AS {type})");
-                            }
+                            // style 126: ISO 8601 text (yyyy-mm-ddThh:mi:ss.mmm) read as a date
+                            if (style == "126" && (type.StartsWith("timestamp") || type == "date"))
+                                sb.Append($"CAST(to_timestamp(({expr})::text, 'YYYY-MM-DD\"T\"HH24:MI:SS.MS') AS {type})");
                             else sb.Append($"CAST(({expr}) AS {type})");
                             i = m + 1;
                             continue;
