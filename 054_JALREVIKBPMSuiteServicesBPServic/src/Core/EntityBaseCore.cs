@@ -108,11 +108,5 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
     {
         public abstract void Load(IDictionary values);
         public abstract IDictionary ToDictionary();
-
-        /// <summary> Reads a key value out of a dictionary, null when absent. </summary>
-        protected static object GetValue(IDictionary values, string name)
-        {
-            return values != null && values.Contains(name) ? values[name] : null;
-        }
     }
 }
