@@ -48,10 +48,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public DbCommand GetStoredProcCommand(string storedProcedureName)
         {
-            DbCommand command = dbProviderFactory.CreateCommand();
-            command.CommandType = CommandType.StoredProcedure;
-            command.CommandText = storedProcedureName;
-            return command;
+            return CommandOf(CommandType.StoredProcedure, storedProcedureName);
         }
 
         /// <summary>
@@ -82,10 +79,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public DbCommand GetSqlStringCommand(string query)
         {
-            DbCommand command = dbProviderFactory.CreateCommand();
-            command.CommandType = CommandType.Text;
-            command.CommandText = query;
-            return command;
+            return CommandOf(CommandType.Text, query);
         }
 
         /// <summary>Fills the command's parameters from the stored procedure's definition.</summary>
