@@ -22,20 +22,18 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
         SqlFilterParameterCollection GetParameters();
     }
 
-    /// <summary> One filter value: parameter name, column, database type and value. </summary>
+    /// <summary> One filter value: parameter name, database type and value. </summary>
     [Serializable]
     public class SqlFilterParameter
     {
-        public SqlFilterParameter(Enum column, string name, DbType dbType, Type systemType, object value, bool keepAsText)
+        public SqlFilterParameter(string name, DbType dbType, Type systemType, object value, bool keepAsText)
         {
-            Column = column;
             Name = name;
             DbType = keepAsText ? DbType.String : dbType;
             SystemType = keepAsText ? typeof(string) : systemType;
             Value = value;
         }
 
-        public Enum Column { get; private set; }
         public string Name { get; private set; }
         public DbType DbType { get; private set; }
         public Type SystemType { get; private set; }
@@ -159,7 +157,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
             bool like = IsLike(value);
             string name = "@Param" + _parameters.Count;
             ColumnEnumAttribute attr = EntityHelper.GetAttribute<ColumnEnumAttribute>((Enum)(object)column);
-            _parameters.Add(new SqlFilterParameter((Enum)(object)column, name,
+            _parameters.Add(new SqlFilterParameter(name,
                 attr != null ? attr.DbType : DbType.String, attr != null ? attr.SystemType : typeof(string),
                 like ? ToLike(value) : value, like));
             AppendTerm(IgnoreCase
