@@ -11,8 +11,7 @@ static class Program
     static int Main(string[] args)
     {
         int port = 1433;
-        string pg = Environment.GetEnvironmentVariable("SQLSERVER_STANDIN_PG")
-            ?? "Host=127.0.0.1;Port=5432;Database=enterprise;Username=enterprise;Password=enterprise;Pooling=false";
+        string pg = "Host=127.0.0.1;Port=5432;Database=enterprise;Username=enterprise;Password=enterprise;Pooling=false";
         for (int i = 0; i + 1 < args.Length; i += 2)
         {
             if (args[i] == "--port") port = int.Parse(args[i + 1]);
