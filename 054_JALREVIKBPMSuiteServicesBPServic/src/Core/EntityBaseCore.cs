@@ -92,12 +92,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
             if (!SuppressEntityEvents && PropertyChanged != null)
                 PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
         }
-
-        protected virtual void OnPropertyChanged(PropertyChangedEventArgs e)
-        {
-            if (!SuppressEntityEvents && PropertyChanged != null)
-                PropertyChanged(this, e);
-        }
     }
 
     /// <summary>
