@@ -122,7 +122,7 @@ namespace Enterprise.Tests.Deployer
                 CnnStringProvider.GetDecryptedCnnString(cnn.Attributes["connectionString"].Value, passPhrase));
             Assert.Equal("System.Data.SqlClient", cnn.Attributes["providerName"].Value);
             Assert.Null(Setting("Otro"));
-            Assert.Equal("http://bpm01/pectrasoapport/BPService.svc", doc.SelectSingleNode("//endpoint/@address").Value);
+            Assert.Equal("http://bpm01/JalrevikSoapPort/BPService.svc", doc.SelectSingleNode("//endpoint/@address").Value);
         }
 
         [Theory]
