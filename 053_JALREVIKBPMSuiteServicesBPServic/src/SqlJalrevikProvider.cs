@@ -63,8 +63,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			return new TransactionManager(_connectionString);
 		}
 
-		public override bool IsTransactionSupported { get { return true; } }
-
 		private T Inner<T>(ref T field, Func<T> create) where T : class
 		{
 			if (field == null)

@@ -78,8 +78,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
         /// <summary> A transaction on this provider's database. </summary>
         public abstract TransactionManager CreateTransaction();
 
-        public abstract bool IsTransactionSupported { get; }
-
         public abstract BpeInsStateProviderBase BpeInsStateProvider { get; }
         public abstract BprLogsActivityProviderBase BprLogsActivityProvider { get; }
         public abstract BprPackageRepositoryProviderBase BprPackageRepositoryProvider { get; }
