@@ -107,21 +107,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
     {
     }
 
-    /// <summary> Base of the providers of views (read-only lists). </summary>
+    /// <summary> Base of the providers of views (read-only lists); the project has no view provider. </summary>
     [Serializable]
     public abstract class EntityViewProviderBaseCore<Entity> where Entity : new()
     {
-        public event CommandEventHandler DataRequesting;
-        public event CommandEventHandler DataRequested;
-
-        protected virtual void OnDataRequesting(CommandEventArgs e)
-        {
-            if (DataRequesting != null) DataRequesting(this, e);
-        }
-
-        protected virtual void OnDataRequested(CommandEventArgs e)
-        {
-            if (DataRequested != null) DataRequested(this, e);
-        }
     }
 }
