@@ -80,4 +80,10 @@ dorteren=114_JALREVIKBPMSuiteCommonDorteRen/bin/Debug/net48/JALREVIK.BPMSuite.Co
     echo "  k.SetValue(\"CnnString\", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(\"Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=${pair#*=};User ID=sa;Password=sa;Enlist=false;\"));"
   done
 } > /tmp/jalrevik-cnnstrings.cs
+# --- The suite's service configuration file (137 EngineClass, 029 Configuration, 117): its path in
+# HKLM\Software\Jalrevik Technology\Suite\Services\Configuration\ConfigFile.
+cat >> /tmp/jalrevik-cnnstrings.cs <<CS
+using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Jalrevik Technology\Suite\Services\Configuration"))
+  k.SetValue("ConfigFile", "$(pwd)/137_JalrevikServiceConfig/JalrevikSvcConfig.xml");
+CS
 csharp -r:"$dorteren" /tmp/jalrevik-cnnstrings.cs

@@ -1,0 +1,47 @@
+#!/usr/bin/env bash
+# Serves the suite's web applications (../shared/CONVENTIONS.md, Start): one nginx on 127.0.0.1 and one
+# fastcgi-mono-server4 a site, each at its own path on port 80, or at the root of a port of its own.
+# Usage: bash sites.sh NAME...   starts (or restarts) the named sites; with no name, every site below.
+# Run after `bash setup.sh`. Logs: /tmp/jalrevik-site-NAME.log.
+set -euo pipefail
+cd "$(dirname "$0")"
+root=$(pwd)
+export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
+
+# name | path the code names | site root (markup, Web.config, bin/) | port
+table="
+"
+
+start_site() {
+  local name=$1 vpath=$2 dir=$root/$3 port=$4
+  local sock=/tmp/jalrevik-site-$name.sock conf=/etc/nginx/jalrevik.d/$port
+  mkdir -p "$conf"
+  [ -f "/etc/nginx/sites-enabled/jalrevik-$port" ] ||
+    echo "server { listen 127.0.0.1:$port; client_max_body_size 64m; include $conf/*.conf; }" > "/etc/nginx/sites-enabled/jalrevik-$port"
+  cat > "$conf/$name.conf" <<CONF
+location = ${vpath%/} { return 301 ${vpath}; }
+location $vpath {
+  fastcgi_pass unix:$sock;
+  include /etc/nginx/fastcgi_params;
+  fastcgi_param PATH_INFO "";
+  fastcgi_param SCRIPT_FILENAME $dir\$fastcgi_script_name;
+  fastcgi_read_timeout 300;
+}
+CONF
+  if [ -f "/tmp/jalrevik-site-$name.pid" ]; then kill "$(cat "/tmp/jalrevik-site-$name.pid")" 2>/dev/null || true; sleep 1; fi
+  rm -f "$sock"
+  (cd "$dir" && setsid fastcgi-mono-server4 "/applications=$vpath:$dir/" "/socket=unix:$sock" \
+     > "/tmp/jalrevik-site-$name.log" 2>&1 < /dev/null & echo $! > "/tmp/jalrevik-site-$name.pid")
+  for _ in $(seq 50); do [ -S "$sock" ] && break; sleep 0.2; done
+  chmod 666 "$sock"
+}
+
+rm -f /etc/nginx/sites-enabled/default
+found=""
+while read -r name vpath dir port; do
+  [ -n "$name" ] || continue
+  if [ $# -eq 0 ] || [[ " $* " == *" $name "* ]]; then start_site "$name" "$vpath" "$dir" "$port"; found="$found $name"; fi
+done <<< "$table"
+for want in "$@"; do [[ " $found " == *" $want "* ]] || { echo "sites.sh: no site $want" >&2; exit 2; }; done
+nginx -t -q
+if [ -f /run/nginx.pid ] && kill -0 "$(cat /run/nginx.pid)" 2>/dev/null; then nginx -s reload; else nginx; fi
