@@ -87,4 +87,22 @@ cat >> /tmp/jalrevik-cnnstrings.cs <<CS
 using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Jalrevik Technology\Suite\Services\Configuration"))
   k.SetValue("ConfigFile", "$(pwd)/137_JalrevikServiceConfig/JalrevikSvcConfig.xml");
 CS
+# --- Web sites (sites.sh): Mono reads a site's hostingEnvironment before its own Web.config when the site
+# sits at a sub-path (Login/, DigitalGate60/, ...), so the root web.config says it: bin assemblies run from
+# bin, where CreateObject (072 ComApplication) finds the ProgID classes beside its caller.
+f=/etc/mono/4.5/web.config
+grep -q 'shadowCopyBinAssemblies' "$f" || sed -i '0,/<system.web>/s//&\n\t\t<hostingEnvironment shadowCopyBinAssemblies="false" \/>/' "$f"
+# --- The user manager's settings as the login reads them (049 LoginHelper: Active Directory and the
+# external login are off): the file and its path in HKLM\SOFTWARE\Jalrevik Technology\Suite\UserManager\UsrSettingsPath.
+mkdir -p /etc/jalrevik
+cat > /etc/jalrevik/UsrSettings.xml <<'XML'
+<UsrSettings><Tools><PropertyTabs><Tab><Caption>ADSIImpUsers</Caption>
+  <ActiveDirectory><Enabled>0</Enabled><Domain></Domain><LDAPServer></LDAPServer></ActiveDirectory>
+  <ExternalLogin><Enabled>0</Enabled></ExternalLogin>
+</Tab></PropertyTabs></Tools></UsrSettings>
+XML
+cat >> /tmp/jalrevik-cnnstrings.cs <<CS
+using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Jalrevik Technology\Suite\UserManager"))
+  k.SetValue("UsrSettingsPath", "/etc/jalrevik/UsrSettings.xml");
+CS
 csharp -r:"$dorteren" /tmp/jalrevik-cnnstrings.cs

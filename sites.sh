@@ -10,6 +10,7 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
+Login /Login/ 048_FrontEnd/src 80
 "
 
 start_site() {
@@ -30,8 +31,10 @@ location $vpath {
 CONF
   if [ -f "/tmp/jalrevik-site-$name.pid" ]; then kill "$(cat "/tmp/jalrevik-site-$name.pid")" 2>/dev/null || true; sleep 1; fi
   rm -f "$sock"
-  (cd "$dir" && setsid fastcgi-mono-server4 "/applications=$vpath:$dir/" "/socket=unix:$sock" \
-     > "/tmp/jalrevik-site-$name.log" 2>&1 < /dev/null & echo $! > "/tmp/jalrevik-site-$name.pid")
+  # exec: the pid written is the server's own (a kill of it ends the site), and no pipe of the caller stays open
+  (cd "$dir" && exec setsid fastcgi-mono-server4 "/applications=$vpath:$dir/" "/socket=unix:$sock" \
+     > "/tmp/jalrevik-site-$name.log" 2>&1 < /dev/null) &
+  echo $! > "/tmp/jalrevik-site-$name.pid"
   for _ in $(seq 50); do [ -S "$sock" ] && break; sleep 0.2; done
   chmod 666 "$sock"
 }

@@ -4,10 +4,12 @@ using JALREVIK.BPMSuite.Utils.LogManager;
 using JALREVIK.BPMSuite.Common.Entities.LogEntity;
 using Exception = System.Exception;
 using Jalrevik.ProfInterface;
+using System.Runtime.InteropServices;
 
 namespace Jalrevik.ProfLanguages
 {
 
+    [ProgId("ProfLanguages.Engine")]
     public class Engine
     {
 		#region "Methods"
@@ -69,9 +71,33 @@ namespace Jalrevik.ProfLanguages
 				fXmlDoc = null;
 			}
 		} 
+
+		/// <summary>
+		/// The profile's languages (its definition's ProfDefinition/Languages node).
+		/// </summary>
+		public MSXML2.IXMLDOMNode LngGetAllByProfId(string pProfId)
+		{
+			return new MSXML2.XMLDOMNode(GetDefinition(pProfId).SelectSingleNode("ProfDefinition/Languages"));
+		}
+
+		/// <summary>
+		/// The profile's default language (the Language marked Default), empty when none is.
+		/// </summary>
+		public string LngDefaultGetByProf(string pProfId)
+		{
+			XmlNode fNode = GetDefinition(pProfId).SelectSingleNode("ProfDefinition/Languages/Language[normalize-space(Default)='1']/Description");
+			return fNode == null ? string.Empty : fNode.InnerText.Trim();
+		}
 		#endregion
 
 		#region "Methods -> Private"
+		private XmlDocument GetDefinition(string pProfId)
+		{
+			XmlDocument fXmlDoc = new XmlDocument();
+			fXmlDoc.LoadXml(System.Text.Encoding.Unicode.GetString(new Jalrevik.ProfInterface.Engine().GetOne(pProfId.Trim())[0].ProfDefinition));
+			return fXmlDoc;
+		}
+
 		/// <summary>
 		/// Add a new node Language
 		/// </summary>

@@ -265,6 +265,21 @@ namespace Jalrevik.ProfRights
         }
 
         /// <summary>
+        /// The value of a right on the profile the user logs in with.
+        /// </summary>
+        public IDataReader USR_RGT_RgtGetOneValueByUser(string pUsrId, string pGroupId, string pItemId)
+        {
+            try
+            {
+                return DataHelper.SPExecuteDataReader(StrCnn, "USR_RGT_RgtGetOneValueByUser", pUsrId, pGroupId, pItemId);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception("Error: problems when try to return the right of one user.\n\rDetail: " + ex.ToString());
+            }
+        }
+
+        /// <summary>
         /// Writes back the rows of a DataTable by row state. Only modified rows get mapped
         /// parameters here, so callers are expected to send only updates.
         /// </summary>

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Xml;
 using System.Transactions;
+using System.Runtime.InteropServices;
 
 using JALREVIK.BPMSuite.Common.Entities.UserManagerProfileRights;
 using JALREVIK.BPMSuite.Utils.LogManager;
@@ -15,6 +16,7 @@ namespace Jalrevik.ProfRights
     /// <summary>
     /// Entry point for reading and writing profile rights. Each method creates its own DataService.
     /// </summary>
+    [ProgId("ProfRights.Engine")]
     public class Engine
     {
         /// <summary>
@@ -313,6 +315,19 @@ namespace Jalrevik.ProfRights
                 objDataService = null;
                 objDT = null;
             }
+        }
+
+        /// <summary>
+        /// The value of a right (group, item) on the profile the user logs in with; pDefault when
+        /// the profile does not hold it.
+        /// </summary>
+        public string RightsGetOneValueByUser(string pUsrId, string pGroupId, string pItemId, string pDefault)
+        {
+            DataTable objDT = new DataTable();
+            objDT.Load(new DataService().USR_RGT_RgtGetOneValueByUser(pUsrId, pGroupId, pItemId));
+            if (objDT.Rows.Count > 0 && objDT.Rows[0][0] != DBNull.Value)
+                return objDT.Rows[0][0].ToString();
+            return pDefault;
         }
     }
 }

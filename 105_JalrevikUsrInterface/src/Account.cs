@@ -1,8 +1,13 @@
 using System;
 using System.Xml;
+using System.Text;
+using System.Runtime.InteropServices;
+using EntityUser = JALREVIK.BPMSuite.Common.Entities.UserManagerUser;
+using ShieldDataEngine = JALREVIK.BPMSuite.Common.DorteRen.Engine;
 
 namespace Jalrevik.UsrInterface
 {
+	[ProgId("UsrInterface.Account")]
 	public class Account
 	{
 		/// <summary>
@@ -105,5 +110,92 @@ namespace Jalrevik.UsrInterface
 				throw new Exception("Error: problemas al intentar datos de una cuenta de Usuario.\n\rDetalle: " + ex.ToString());
 			}
 		}
+
+		/// <summary>
+		/// The state of the user's account: 0 valid, 1 locked, 2 the password must be changed
+		/// (ChangeNextLogon, or expired: ExpireDate past with DaysToExpire), 4 wrong password,
+		/// 6 no such user, 7 the definition cannot be read. pbNewPassword: pUsrPwd is the password
+		/// about to be set, so only the user and the lock are checked.
+		/// </summary>
+		public string AccountValidateUser(string pUsrId, string pUsrPwd)
+		{
+			return AccountValidateUser(pUsrId, pUsrPwd, false);
+		}
+
+		public string AccountValidateUser(string pUsrId, string pUsrPwd, bool pbNewPassword)
+		{
+			EntityUser.Users oUsers = new Engine().UsrGetOneUser(pUsrId);
+			if (oUsers == null || oUsers.Count == 0)
+				return "6";
+			XmlDocument xmlUsrDefinition = new XmlDocument();
+			try
+			{
+				xmlUsrDefinition.LoadXml(Encoding.Unicode.GetString(oUsers[0].UsrDefinition));
+			}
+			catch (Exception)
+			{
+				return "7";
+			}
+			if (AccountValue(xmlUsrDefinition, "Locked") == "1")
+				return "1";
+			if (pbNewPassword)
+				return "0";
+			if (oUsers[0].UsrPwd != ShieldDataEngine.ShieldData(pUsrPwd).Trim())
+				return "4";
+			if (AccountValue(xmlUsrDefinition, "ChangeNextLogon") == "1")
+				return "2";
+			int intDays;
+			DateTime dtExpire;
+			if (Int32.TryParse(AccountValue(xmlUsrDefinition, "DaysToExpire"), out intDays) && intDays > 0
+				&& DateTime.TryParse(AccountValue(xmlUsrDefinition, "ExpireDate"), out dtExpire) && dtExpire < DateTime.Now)
+				return "2";
+			return "0";
+		}
+
+		/// <summary>
+		/// A value of the user's account (UsrDefinition/Account/pProperty), else pDefault.
+		/// </summary>
+		public string AccountGetProperty(string pUsrId, string pProperty, string pDefault)
+		{
+			EntityUser.Users oUsers = new Engine().UsrGetOneUser(pUsrId);
+			if (oUsers == null || oUsers.Count == 0 || oUsers[0].UsrDefinition == null)
+				return pDefault;
+			XmlDocument xmlUsrDefinition = new XmlDocument();
+			xmlUsrDefinition.LoadXml(Encoding.Unicode.GetString(oUsers[0].UsrDefinition));
+			return AccountValue(xmlUsrDefinition, pProperty) ?? pDefault;
+		}
+
+		public void AccountLock(string pUsrId)
+		{
+			AccountSetLocked(pUsrId, "1");
+		}
+
+		public void AccountUnLock(string pUsrId)
+		{
+			AccountSetLocked(pUsrId, "0");
+		}
+
+		private void AccountSetLocked(string pUsrId, string pLocked)
+		{
+			EntityUser.Users oUsers = new Engine().UsrGetOneUser(pUsrId);
+			XmlDocument xmlUsrDefinition = new XmlDocument();
+			xmlUsrDefinition.LoadXml(Encoding.Unicode.GetString(oUsers[0].UsrDefinition));
+			Engine.SetAccountValue(xmlUsrDefinition, "Locked", pLocked);
+			new DataService().USR_US_UpdateDefinition(pUsrId, Encoding.Unicode.GetBytes(xmlUsrDefinition.OuterXml));
+		}
+
+		private static string AccountValue(XmlDocument pXmlUsrDefinition, string pName)
+		{
+			XmlNode xmlValue = pXmlUsrDefinition.SelectSingleNode("/UsrDefinition/Account/" + pName);
+			return xmlValue == null ? null : xmlValue.InnerText.Trim();
+		}
+	}
+
+	/// <summary>
+	/// The same component under the ProgID 105 also creates it by.
+	/// </summary>
+	[ProgId("UsrInterfaceCOM.Account")]
+	public class AccountCOM : Account
+	{
 	}
 }

@@ -23,9 +23,11 @@ using JALREVIK.BPMSuite.Common.Entities.LogEntity;
 using Exception = System.Exception;
 using JALREVIK.BPMSuite.Utils.Reflection;
 using Jalrevik.UsrSettings;
+using System.Runtime.InteropServices;
 
 namespace Jalrevik.UsrInterface
 {
+    [ProgId("UsrInterface.Engine")]
     public class Engine
     {
         public Engine()
@@ -3161,10 +3163,148 @@ namespace Jalrevik.UsrInterface
             pXmlNode.AppendChild(xmlCDataAdding);
         }
 
+        #region "Login and password (the user manager's COM component, UsrInterface.Engine)"
+
+        /// <summary>
+        /// True when the user exists and the password is the stored one (shielded as UsrAdd stores
+        /// it); with pbValidateDefaultLogin (the password is checked by Active Directory or the
+        /// external login) when the user exists.
+        /// </summary>
+        public bool LogIn(string pUsrId, string pUsrPwd, object pDomain = null, object pFirstLogin = null,
+            bool pbValidateDefaultLogin = false)
+        {
+            EntityUser.Users oUsers = UsrGetOneUser(pUsrId);
+            if (oUsers == null || oUsers.Count == 0)
+                return false;
+            return pbValidateDefaultLogin || oUsers[0].UsrPwd == ShieldDataEngine.ShieldData(pUsrPwd).Trim();
+        }
+
+        /// <summary>
+        /// Empty when the password is the user's current one, else the error.
+        /// </summary>
+        public string ValidateCurrentPassword(string pUsrId, string pUsrPwd)
+        {
+            return LogIn(pUsrId, pUsrPwd) ? string.Empty : "ErrPwdInvalid";
+        }
+
+        /// <summary>
+        /// The errors of a new password: a node holding ErrPwdEqualCurrent (the current one) or
+        /// ErrPwdAlreadyExists (one of the former ones), empty when it can be set.
+        /// </summary>
+        public MSXML2.IXMLDOMNode UsrValidateEditPwd(string pUsrId, string pNewPwd)
+        {
+            XmlDocument xmlResult = new XmlDocument();
+            xmlResult.LoadXml("<UsrValidateEditPwd/>");
+            string stCheck = UpdatePasswordCheck(pUsrId, pNewPwd, false, null);
+            if (stCheck == "1")
+                xmlResult.DocumentElement.InnerText = "ErrPwdEqualCurrent";
+            else if (stCheck == "2")
+                xmlResult.DocumentElement.InnerText = "ErrPwdAlreadyExists";
+            return new MSXML2.XMLDOMNode(xmlResult.DocumentElement);
+        }
+
+        /// <summary>
+        /// Sets the user's password: "0" done, "1" it is the current one, "2" it was used before,
+        /// "3" no such user. The former password goes to UsrDefinition/UsrPwds; the account no
+        /// longer asks for a change and, with DaysToExpire, expires that many days from now.
+        /// pbIgnoreHistory: former passwords may be used again.
+        /// </summary>
+        public string UpdatePassword(string pUsrId, string pNewPwd, bool pbIgnoreHistory)
+        {
+            XmlDocument xmlUsrDefinition = new XmlDocument();
+            string stResult = UpdatePasswordCheck(pUsrId, pNewPwd, pbIgnoreHistory, xmlUsrDefinition);
+            if (stResult != "0")
+                return stResult;
+
+            DataService daoUsrInterface = new DataService();
+            EntityUser.Users oUsers = UsrGetOneUser(pUsrId);
+            XmlNode xmlPwds = xmlUsrDefinition.SelectSingleNode("/UsrDefinition/UsrPwds");
+            if (xmlPwds == null)
+                xmlPwds = xmlUsrDefinition.DocumentElement.AppendChild(xmlUsrDefinition.CreateElement("UsrPwds"));
+            XmlNode xmlPwd = xmlPwds.AppendChild(xmlUsrDefinition.CreateElement("UsrPwd"));
+            xmlPwd.AppendChild(xmlUsrDefinition.CreateElement("Date")).InnerText = DateTime.Now.ToString();
+            xmlPwd.AppendChild(xmlUsrDefinition.CreateElement("Password")).AppendChild(
+                xmlUsrDefinition.CreateCDataSection(Convert.ToBase64String(Encoding.ASCII.GetBytes(oUsers[0].UsrPwd))));
+
+            SetAccountValue(xmlUsrDefinition, "ChangeNextLogon", "0");
+            SetAccountValue(xmlUsrDefinition, "InvalidsAttempsCount", "0");
+            XmlNode xmlDays = xmlUsrDefinition.SelectSingleNode("/UsrDefinition/Account/DaysToExpire");
+            int intDays;
+            if (xmlDays != null && Int32.TryParse(xmlDays.InnerText, out intDays) && intDays > 0)
+                SetAccountValue(xmlUsrDefinition, "ExpireDate", DateTime.Now.AddDays(intDays).ToString());
+
+            daoUsrInterface.USER_USR_UpdatePassword(pUsrId, ShieldDataEngine.ShieldData(pNewPwd).Trim());
+            daoUsrInterface.USR_US_UpdateDefinition(pUsrId, Encoding.Unicode.GetBytes(xmlUsrDefinition.OuterXml));
+            return "0";
+        }
+
+        /// <summary>
+        /// Whether the new password can be set (UpdatePassword's codes); loads the user's
+        /// definition into pXmlUsrDefinition when given.
+        /// </summary>
+        private string UpdatePasswordCheck(string pUsrId, string pNewPwd, bool pbIgnoreHistory, XmlDocument pXmlUsrDefinition)
+        {
+            EntityUser.Users oUsers = UsrGetOneUser(pUsrId);
+            if (oUsers == null || oUsers.Count == 0)
+                return "3";
+            string stNewPwd = ShieldDataEngine.ShieldData(pNewPwd).Trim();
+            if (oUsers[0].UsrPwd == stNewPwd)
+                return "1";
+            XmlDocument xmlUsrDefinition = pXmlUsrDefinition ?? new XmlDocument();
+            xmlUsrDefinition.LoadXml(Encoding.Unicode.GetString(oUsers[0].UsrDefinition));
+            if (!pbIgnoreHistory)
+            {
+                string stNewPwdBase64 = Convert.ToBase64String(Encoding.ASCII.GetBytes(stNewPwd));
+                foreach (XmlNode xmlOld in xmlUsrDefinition.SelectNodes("/UsrDefinition/UsrPwds/UsrPwd/Password"))
+                {
+                    if (xmlOld.InnerText == stNewPwdBase64)
+                        return "2";
+                }
+            }
+            return "0";
+        }
+
+        internal static void SetAccountValue(XmlDocument pXmlUsrDefinition, string pName, string pValue)
+        {
+            XmlNode xmlAccount = pXmlUsrDefinition.SelectSingleNode("/UsrDefinition/Account");
+            XmlNode xmlValue = xmlAccount.SelectSingleNode(pName) ?? xmlAccount.AppendChild(pXmlUsrDefinition.CreateElement(pName));
+            if (xmlValue.FirstChild != null && xmlValue.FirstChild.NodeType == XmlNodeType.CDATA)
+                xmlValue.FirstChild.InnerText = pValue;
+            else
+                xmlValue.InnerText = pValue;
+        }
+
+        /// <summary>
+        /// The licence's count of users: the suite's licence is not held here, so no user is
+        /// allowed.
+        /// </summary>
+        public bool LicenceValidateAdd()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The licence's count of users of a vertical: not held here, so none is allowed.
+        /// </summary>
+        public bool LicenceValidateAddVertical(string pVerticalId, string pUserType)
+        {
+            return false;
+        }
+
+        #endregion
+
         private enum SetMode
         {
             AddUsr = 0,
             UpdateUsr = 1
         }
+    }
+
+    /// <summary>
+    /// The same component under the ProgID 105 also creates it by.
+    /// </summary>
+    [ProgId("UsrInterfaceCOM.Engine")]
+    public class EngineCOM : Engine
+    {
     }
 }

@@ -1,10 +1,12 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
+using System.Runtime.InteropServices;
 
 namespace JALREVIK.BPMSuite.Common.DorteRen
 {
-    public static class Engine
+    [ProgId("JalrevikShieldData.Engine")]
+    public class Engine
     {
         public static string ShieldData(string pszData)
         {

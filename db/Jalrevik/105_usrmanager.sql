@@ -222,3 +222,21 @@ BEGIN
   RETURN QUERY SELECT v.VerticalId, v.UsrId, v.UsrType, v.Validate FROM VtlVerticalUsers v WHERE v.UsrId = pusrid
     ORDER BY v.VerticalId;
 END $$;
+
+-- [USR_RGT_RgtGetOneValueByUser] @pUsrId, @pGroupId, @pItemId: the value of the right on the profile the
+-- user logs in with (094 RightsGetOneValueByUser).
+CREATE OR REPLACE FUNCTION usr_rgt_rgtgetonevaluebyuser(pusrid varchar DEFAULT NULL, pgroupid varchar DEFAULT NULL,
+  pitemid varchar DEFAULT NULL)
+RETURNS TABLE("ItemDefValue" varchar) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT r.ItemDefValue FROM UsrLoginDefault d
+    JOIN UsrPrfRgtItems r ON r.PrfId = d.ProfId AND r.GrpId = pgroupid AND r.ItemId = pitemid
+    WHERE d.UsrId = pusrid;
+END $$;
+
+-- [USR_US_UpdatePwd] @pUsrId, @pUsrPwd (shielded): 013's password change.
+CREATE OR REPLACE FUNCTION usr_us_updatepwd(pusrid varchar DEFAULT NULL, pusrpwd varchar DEFAULT NULL)
+RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  UPDATE UsrDefinition SET UsrPwd = pusrpwd, UsrLastUpdate = now() WHERE UsrId = pusrid;
+END $$;

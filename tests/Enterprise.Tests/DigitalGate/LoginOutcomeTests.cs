@@ -9,17 +9,24 @@ namespace Enterprise.Tests.DigitalGate
 {
     /// <summary>
     /// 049: which outcome a login gets from the password check, the account state and the
-    /// user's default profile. The user manager's settings say neither Active Directory nor an
-    /// external login is used; the session token comes from the database (setup.sh); the profile
-    /// used has no right to any tool.
+    /// user's default profile, on the user manager's rows (LoginRows). The user manager's settings
+    /// say neither Active Directory nor an external login is used; the session token comes from
+    /// the database (setup.sh).
     /// </summary>
     public class LoginOutcomeTests : IDisposable
     {
         private const string KEY = @"HKEY_LOCAL_MACHINE\SOFTWARE\Jalrevik Technology\Suite\UserManager";
         private readonly object m_oOldSettingsPath;
 
+        private static bool s_bRowsWritten;
+
         public LoginOutcomeTests()
         {
+            if (!s_bRowsWritten)
+            {
+                LoginRows.Write();
+                s_bRowsWritten = true;
+            }
             // Where the login looks: the site root (the base directory, which a site has with a
             // trailing separator and a test runner may not) followed by App_Data.
             string szDir = AppDomain.CurrentDomain.BaseDirectory + "App_Data";
@@ -34,6 +41,9 @@ namespace Enterprise.Tests.DigitalGate
             // Errors go to the log queue, whose provider reads the program's settings once: that is
             // done here, before the fake request (whose settings Mono cannot read outside a site).
             new System.Messaging.MessageQueue(@".\private$\JalrevikLogManager").Dispose();
+            // So does the serializer the user manager reads users with.
+            new System.Xml.Serialization.XmlSerializer(typeof(JALREVIK.BPMSuite.Common.Entities.UserManagerUser.Users))
+                .Deserialize(new StringReader("<Users><User><UsrDate>2000-01-01T00:00:00</UsrDate></User></Users>"));
         }
 
         public void Dispose()
@@ -46,20 +56,17 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         [Theory]
-        [InlineData(false, "0", "TESTPRF_NORIGHT", false, 13)]
-        [InlineData(true, "1", "TESTPRF_NORIGHT", true, (int)LoginState.AccountLocked)]
-        [InlineData(true, "0", "", true, (int)LoginState.UnasignedProfile)]
-        [InlineData(true, "0", "TESTPRF_NORIGHT", true, (int)LoginState.AccessDenied)]
-        [InlineData(true, "2", "TESTPRF_NORIGHT", true, (int)LoginState.PasswordExpired)]
-        public void TheLoginOutcomeFollowsPasswordAccountAndProfile(bool pbPasswordAccepted, string pszAccountState, string pszProfId,
+        [InlineData("tstlogin_ok", "wrong", false, 13)]
+        [InlineData("tstlogin_locked", LoginRows.Password, true, (int)LoginState.AccountLocked)]
+        [InlineData("tstlogin_noprof", LoginRows.Password, true, (int)LoginState.UnasignedProfile)]
+        [InlineData("tstlogin_noright", LoginRows.Password, true, (int)LoginState.AccessDenied)]
+        [InlineData("tstlogin_expired", LoginRows.Password, true, (int)LoginState.PasswordExpired)]
+        public void TheLoginOutcomeFollowsPasswordAccountAndProfile(string pszUser, string pszPassword,
             bool pbExpectedReturn, int piExpectedResult)
         {
-            UsrInterfaceEngineDouble.Accepts = pbPasswordAccepted;
-            UsrInterfaceAccountDouble.State = pszAccountState;
-            DGInterfaceEngineDouble.ProfId = pszProfId;
             NameValueCollection oVariables = new NameValueCollection { { "REMOTE_HOST", "127.0.0.1" } };
 
-            Login oLogin = new Login("testlogin049", "pwd", "", oVariables);
+            Login oLogin = new Login(pszUser, pszPassword, "", oVariables);
 
             // The login runs inside the login page's request.
             bool bReturn = QueryStringHelperTests.InRequest(() => oLogin.AuthenticateUser("DG"));

@@ -1,0 +1,1 @@
+<%@ Application Inherits="JALREVIK.BPMSuite.Login.FrontEnd.Global" Language="C#" %>
