@@ -26,6 +26,7 @@ location $vpath {
   include /etc/nginx/fastcgi_params;
   fastcgi_param PATH_INFO "";
   fastcgi_param SCRIPT_FILENAME $dir\$fastcgi_script_name;
+  fastcgi_index Default.aspx;
   fastcgi_read_timeout 300;
 }
 CONF
