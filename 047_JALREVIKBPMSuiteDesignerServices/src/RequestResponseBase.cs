@@ -6,6 +6,10 @@ namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex
 
     [Serializable]
     [DataContract]
+    [KnownType(typeof(InvokeRequest))]
+    [KnownType(typeof(InvokeResponse))]
+    [XmlInclude(typeof(InvokeRequest))]
+    [XmlInclude(typeof(InvokeResponse))]
     [XmlRoot(ElementName = "RequestResponseBase", Namespace = "http://bpm.example/svc/RequestResponseBase")]
     public class RequestResponseBase
     {
