@@ -23,7 +23,7 @@ namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex.Services
                 oMemoryStream.Close();
                 oMemoryStream = new MemoryStream();
                 oResponse = Invoke(oRequest);
-                xs.Serialize(oMemoryStream, oResponse);
+                xs.Serialize(new StreamWriter(oMemoryStream, new System.Text.UnicodeEncoding(false, false)), oResponse);
                 oResult = System.Text.Encoding.Unicode.GetString(oMemoryStream.ToArray());
                 oMemoryStream.Close();
             }
