@@ -10,6 +10,7 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
+JalrevikSoapPort /pectrasoapport/ 154_JalrevikSoapPort/src 80
 "
 
 start_site() {

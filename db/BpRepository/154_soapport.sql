@@ -44,3 +44,13 @@ BEGIN
   UPDATE BprFunctions f SET FncDefinition = bpd_sz_functionupdatedefinition.fncdefinition
     WHERE f.FncId = bpd_sz_functionupdatedefinition.fncid;
 END $$;
+
+-- [BPD_SZ_OrganizationGetAll]: the active organization / operational unit pairs of the user manager
+-- (database Jalrevik, db/Jalrevik/105_usrmanager.sql), as 024 and the port's OrganizationsGetAll list them.
+CREATE OR REPLACE FUNCTION bpd_sz_organizationgetall()
+RETURNS TABLE("OrgId" varchar, "OrgUoId" varchar, "OrgDescription" varchar) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT o.OrgId, ou.UoId, o.OrgDescription
+    FROM jalrevik.UsrOrgUos ou JOIN jalrevik.UsrOrgDefinition o ON o.OrgId = ou.OrgId
+    WHERE ou.Activo AND o.Activo ORDER BY o.OrgId, ou.UoId;
+END $$;
