@@ -223,7 +223,7 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
                     XmlDocument oFnc = new XmlDocument();
                     // The template is read without a schema, so every column comes back as text
                     // and FncDefinition is still the base64 string written by the export.
-                    oFnc.LoadXml(Encoding.ASCII.GetString(Convert.FromBase64String(dr["FncDefinition"].ToString())));
+                    oFnc.LoadXml(Encoding.Unicode.GetString(Convert.FromBase64String(dr["FncDefinition"].ToString())));
                     // Update FncIds
                     UpdateFncId(dr["FncId"].ToString(), lastIdentity);
                     oFnc.SelectSingleNode(@"//Properties/Id").RemoveAll();
