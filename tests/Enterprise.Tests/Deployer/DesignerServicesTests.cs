@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.ServiceModel;
 using System.Text;
@@ -10,6 +11,7 @@ using System.Xml.Serialization;
 using Deployer.BC.Jalrevik.JalrevikSync;
 using Deployer.BC.Jalrevik2001Cnn;
 using Deployer.BC.JalrevikPBRESI;
+using Deployer.BE;
 using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
 using Xunit;
 using Designer = JALREVIK.BPMSuite.Designer.Services.QuaroRex;
@@ -58,9 +60,9 @@ namespace Enterprise.Tests.Deployer
                 p.WaitForExit(30000);
         }
 
-        public static object Scalar(string sql, int id)
+        public static object Scalar(string sql, object id, string database = "BpRepository")
         {
-            using (SqlConnection cnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=BpRepository;User ID=sa;Password=sa;"))
+            using (SqlConnection cnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=" + database + ";User ID=sa;Password=sa;"))
             using (SqlCommand cmd = new SqlCommand(sql, cnn))
             {
                 cmd.Parameters.AddWithValue("@Id", id);
@@ -164,6 +166,25 @@ namespace Enterprise.Tests.Deployer
         {
             Assert.True(new Engine().Connect("sync", "sync", Port));
             Assert.False(new Engine().Connect("sync", "otra", Port));
+        }
+
+        [Fact]
+        public void OrganizationsAreListedWithTheirOperationalUnits()
+        {
+            string orgId = "PR" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DesignerHosts.Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@Id, 'Ventas'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@Id, 'Norte')", orgId, "Jalrevik");
+            try
+            {
+                OrganizationUoBE organization = new Engine().GetOrganizations("sync", "sync", Port).Single(o => o.OrgId == orgId);
+
+                Assert.Equal("Norte", organization.UoId);
+                Assert.Equal("Ventas", organization.OrgDescription);
+                Assert.Empty(new Engine().GetOrganizations("sync", "otra", Port));
+            }
+            finally
+            {
+                DesignerHosts.Scalar("DELETE FROM UsrOrgUos WHERE OrgId = @Id; DELETE FROM UsrOrgDefinition WHERE OrgId = @Id", orgId, "Jalrevik");
+            }
         }
 
         [Fact]
