@@ -484,6 +484,14 @@ static class TSql
                         inOrderBy = true; break;
                     case "AS":
                     {
+                        // AS 'alias': T-SQL takes a string as a column alias (024 AS 'LastIdentity')
+                        if (top && inSelectList && n < end && ts[n].Kind == K.Str)
+                        {
+                            aliases.Add(ts[n].Text.Trim('\''));
+                            sb.Append("AS ").Append(Session.Quote(ts[n].Text.Trim('\'')));
+                            i = n + 1;
+                            continue;
+                        }
                         // keep the alias's case, as SQL Server returns it
                         if (top && inSelectList && n < end && ts[n].Kind == K.Word && !NotAliases.Contains(ts[n].Text) && ts[n].Text.Any(char.IsUpper)
                             && !(n + 1 < end && ts[NextSig(ts, n + 1) < end ? NextSig(ts, n + 1) : n].IsOp("(")))

@@ -1,0 +1,77 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Xml;
+using Xunit;
+
+namespace Enterprise.Tests.Deployer
+{
+    /// <summary>
+    /// 024's load mode, run as its README line starts it (under a virtual display, its login and
+    /// organization dialogs answered with xdotool as a user would): the functions of
+    /// tplBprFunctions.xml go into BprFunctions (database BpRepository) with the forms server in
+    /// their Url, the process file beside the exe takes their new ids and is stored through the
+    /// SOAP port under a new process id.
+    /// </summary>
+    [Collection("Designer hosts")]
+    public class InstallerHelperTests
+    {
+        private static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
+        private static readonly string Pbp = Path.Combine(Dir, "Desarrollo de aplicaciones para procesos.pbp");
+
+        private const string Answer = @"mono Jalrevik.Forms.Utils.InstallerHelper.exe /JalrevikWebServer:127.0.0.1 /FormsWebServer:Forms01 /JalrevikSqlServer:127.0.0.1 /JalrevikDB:BpRepository /U:sa /P:sa &
+p=$!
+click() { xdotool mousemove --window $1 $2 $3 click 1; sleep 0.5; }
+for i in $(seq 120); do
+  kill -0 $p 2>/dev/null || exit 0
+  for w in $(xdotool search --onlyvisible --name '^JALREVIK Forms$' 2>/dev/null); do
+    if [ -z ""$login"" ] && xdotool getwindowgeometry $w | grep -q 'Geometry: 310x110'; then
+      click $w 150 22; xdotool type sync; click $w 150 52; xdotool type sync; xdotool key Return; login=1
+    fi
+  done
+  for w in $(xdotool search --onlyvisible --name '^Organizaciones$' 2>/dev/null); do click $w 32 68; click $w 434 257; done
+  sleep 0.5
+done
+kill $p
+";
+
+        [Fact]
+        public void TheFunctionsAreLoadedAndTheProcessIsStoredWithTheirIds()
+        {
+            string function = "<Function><Properties><Id><![CDATA[1]]></Id><Description>Alta</Description></Properties>" +
+                "<Definition><Url><![CDATA[http://[FormsWebServerName]/App/web/Alta.aspx]]></Url></Definition></Function>";
+            File.WriteAllText(Path.Combine(Dir, "tplBprFunctions.xml"), "<NewDataSet><Table><FncId>1</FncId><FncConType>Asp</FncConType>" +
+                "<FncCategory>Jalrevik Forms</FncCategory><FncVersion>1</FncVersion><FncDescription>Alta</FncDescription><FncDefinition>" +
+                Convert.ToBase64String(Encoding.Unicode.GetBytes(function)) + "</FncDefinition></Table></NewDataSet>");
+            File.WriteAllText(Pbp, "<JalrevikBPEngine><BusinessProcess><Properties><Description><Languages><Language><Default>1</Default>" +
+                "<Description>Desarrollo de aplicaciones</Description></Language></Languages></Description><Synchronize><Servers /></Synchronize>" +
+                "</Properties><Profiles /><MenuItems><MenuItem><Functions><FunctionItem>" + function + "</FunctionItem></Functions></MenuItem>" +
+                "</MenuItems></BusinessProcess></JalrevikBPEngine>");
+            string script = Path.Combine(Dir, "answer-024.sh");
+            File.WriteAllText(script, Answer);
+
+            string orgId = "PR" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DesignerHosts.Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@Id, 'Ventas'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@Id, 'Norte')", orgId, "Jalrevik");
+            // setsid: the program, its display and the wrapper form one process group, ended together.
+            using (Process process = Process.Start(new ProcessStartInfo("setsid", "xvfb-run -a bash \"" + script + "\"") { UseShellExecute = false, WorkingDirectory = Dir }))
+            {
+                if (!process.WaitForExit(90000))
+                    using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
+                        kill.WaitForExit();
+            }
+            DesignerHosts.Scalar("DELETE FROM UsrOrgUos WHERE OrgId = @Id; DELETE FROM UsrOrgDefinition WHERE OrgId = @Id", orgId, "Jalrevik");
+
+            XmlDocument pbp = new XmlDocument();
+            pbp.Load(Pbp);
+            int fncId = int.Parse(pbp.SelectSingleNode("//FunctionItem/Function/Properties/Id").InnerText);
+            int pngId = int.Parse(pbp.SelectSingleNode("//Synchronize/Servers/Server/PngId").InnerText);
+            Assert.Equal("http://127.0.0.1/pectrasoapport", pbp.SelectSingleNode("//Synchronize/Servers/Server/ServerId").InnerText);
+            XmlDocument stored = new XmlDocument();
+            stored.LoadXml(Encoding.Unicode.GetString((byte[])DesignerHosts.Scalar("SELECT FncDefinition FROM BprFunctions WHERE FncId = @Id", fncId)));
+            Assert.Equal(fncId.ToString(), stored.SelectSingleNode("//Properties/Id").InnerText);
+            Assert.Equal("http://forms01/App/web/Alta.aspx", stored.SelectSingleNode("//Definition/Url").InnerText);
+            Assert.Equal("Desarrollo de aplicaciones", DesignerHosts.Scalar("SELECT PngDescription FROM BPD_BusinessProcess WHERE PngId = @Id", pngId));
+        }
+    }
+}
