@@ -11,6 +11,7 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
 Login /Login/ 048_FrontEnd/src 80
+JalrevikSoapPort /pectrasoapport/ 154_JalrevikSoapPort/src 80
 "
 
 start_site() {
