@@ -93,16 +93,21 @@ CS
 f=/etc/mono/4.5/web.config
 grep -q 'shadowCopyBinAssemblies' "$f" || sed -i '0,/<system.web>/s//&\n\t\t<hostingEnvironment shadowCopyBinAssemblies="false" \/>/' "$f"
 # --- The user manager's settings as the login reads them (049 LoginHelper: Active Directory and the
-# external login are off): the file and its path in HKLM\SOFTWARE\Jalrevik Technology\Suite\UserManager\UsrSettingsPath.
-mkdir -p /etc/jalrevik
-cat > /etc/jalrevik/UsrSettings.xml <<'XML'
+# external login are off): its path in HKLM\SOFTWARE\Jalrevik Technology\Suite\UserManager\UsrSettingsPath,
+# the user manager's own file (107) where the repository holds one, else a file with just the login's tab.
+usr_settings=$(pwd)/107_JalrevikUsrSettings/UsrSettings.xml
+if [ ! -f "$usr_settings" ]; then
+  usr_settings=/etc/jalrevik/UsrSettings.xml
+  mkdir -p /etc/jalrevik
+  cat > "$usr_settings" <<'XML'
 <UsrSettings><Tools><PropertyTabs><Tab><Caption>ADSIImpUsers</Caption>
   <ActiveDirectory><Enabled>0</Enabled><Domain></Domain><LDAPServer></LDAPServer></ActiveDirectory>
   <ExternalLogin><Enabled>0</Enabled></ExternalLogin>
 </Tab></PropertyTabs></Tools></UsrSettings>
 XML
+fi
 cat >> /tmp/jalrevik-cnnstrings.cs <<CS
 using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Jalrevik Technology\Suite\UserManager"))
-  k.SetValue("UsrSettingsPath", "/etc/jalrevik/UsrSettings.xml");
+  k.SetValue("UsrSettingsPath", "$usr_settings");
 CS
 csharp -r:"$dorteren" /tmp/jalrevik-cnnstrings.cs
