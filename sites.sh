@@ -10,6 +10,7 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
+CoreServices /JalrevikCoreServices/ 152_JalrevikCoreServices/src 80
 "
 
 start_site() {
