@@ -38,7 +38,39 @@ namespace JALREVIK.BPMSuite.Utils.Reflection
             // Created by ProgID through the VB runtime (there is no COM registry under Mono: it
             // finds the class whose [ProgId] or full name fits). An unknown ProgID throws before
             // the object exists.
-            m_oCom = Microsoft.VisualBasic.Interaction.CreateObject(pszAppId);
+            try
+            {
+                m_oCom = Microsoft.VisualBasic.Interaction.CreateObject(pszAppId);
+            }
+            catch (Exception)
+            {
+                // A web application's bin assemblies are shadow-copied one to a folder, where the
+                // VB runtime's file search does not see them: a loaded assembly's class takes it.
+                Type oType = LoadedProgIdType(pszAppId);
+                if (oType == null)
+                    throw;
+                m_oCom = Activator.CreateInstance(oType);
+            }
+        }
+
+        private static Type LoadedProgIdType(String pszAppId)
+        {
+            foreach (Assembly oAssembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                if (oAssembly.IsDynamic || oAssembly.GlobalAssemblyCache)
+                    continue;
+                Type[] aTypes;
+                try { aTypes = oAssembly.GetTypes(); }
+                catch (ReflectionTypeLoadException oEx) { aTypes = oEx.Types; }
+                foreach (Type oType in aTypes)
+                {
+                    ProgIdAttribute oProgId = oType == null || !oType.IsClass || oType.IsAbstract ? null
+                        : (ProgIdAttribute)Attribute.GetCustomAttribute(oType, typeof(ProgIdAttribute), false);
+                    if (oProgId != null && string.Equals(oProgId.Value, pszAppId, StringComparison.OrdinalIgnoreCase))
+                        return oType;
+                }
+            }
+            return null;
         }
 
         /// <summary>
