@@ -62,15 +62,16 @@ BEGIN
   UPDATE BAM_KPI_Schedule s SET Active = false WHERE s.KPI_Id = bam_kpi_schedule_desactivar.kpi_id;
 END $$;
 
--- [BAM_KPI_CHART_GetAllValuesByKPI] @KPI_Id, @Type, @DateFrom, @DateTo ('yyyyMMdd hh:mm:ss'): type 1, the
+-- [BAM_KPI_CHART_GetAllValuesByKPI] @KPI_Id, @Type, @DateFrom, @DateTo ('yyyyMMdd HH:mm:ss'): type 1, the
 -- KPI's current value; otherwise its values measured between the two dates.
+DROP FUNCTION IF EXISTS bam_kpi_chart_getallvaluesbykpi(integer, integer, varchar, varchar);
 CREATE OR REPLACE FUNCTION bam_kpi_chart_getallvaluesbykpi(kpi_id integer DEFAULT NULL, type integer DEFAULT NULL, datefrom varchar DEFAULT NULL, dateto varchar DEFAULT NULL)
-RETURNS TABLE("Date" timestamp, "Result" numeric, "State" integer) LANGUAGE plpgsql AS $$
+RETURNS TABLE("ValueDate" timestamp, "Result" numeric, "State" integer) LANGUAGE plpgsql AS $$
 BEGIN
   RETURN QUERY SELECT v.Date, v.Result, v.State FROM BAM_KPI_Values v
     WHERE v.KPI_Id = bam_kpi_chart_getallvaluesbykpi.kpi_id
       AND (CASE WHEN bam_kpi_chart_getallvaluesbykpi.type = 1 THEN v.Active
-           ELSE v.Date BETWEEN to_timestamp(datefrom, 'YYYYMMDD HH12:MI:SS') AND to_timestamp(dateto, 'YYYYMMDD HH12:MI:SS') END)
+           ELSE v.Date BETWEEN to_timestamp(datefrom, 'YYYYMMDD HH24:MI:SS') AND to_timestamp(dateto, 'YYYYMMDD HH24:MI:SS') END)
     ORDER BY v.Date;
 END $$;
 
