@@ -10,6 +10,7 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
     /// <summary>
     /// Contains Ths Business Process Engine API functions
     /// </summary>
+    [System.Runtime.InteropServices.ProgId("BPInterface.Engine")]
     public class Engine
     {
         private const String CONST_XPathActivityGetOneNode = "JalrevikBPEngine/BusinessProcess/Activities/Activity[ActId='{0}']";

@@ -10,6 +10,7 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
     /// <summary>
     /// Reads activity instances and records lock or unlock entries in their XML lock log.
     /// </summary>
+    [System.Runtime.InteropServices.ProgId("BPInterface.Instances")]
     public class Instances
     {
         /// <summary>

@@ -14,6 +14,7 @@ namespace JALREVIK.BPMSuite.Common.LantaNix
     /// Entry point for creating work packages. Each package is stored under a transaction id, and
     /// its XML payload carries instance data and session context.
     /// </summary>
+    [System.Runtime.InteropServices.ProgId("LantaNix.Engine")]
     public class Engine
 	{
         #region Package CREATE METHODS

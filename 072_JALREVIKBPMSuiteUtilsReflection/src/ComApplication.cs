@@ -253,6 +253,10 @@ namespace JALREVIK.BPMSuite.Utils.Reflection
             // When the call fails and rethrowing is off, this is null, and the fill below then
             // yields an empty table.
             object oObject = InvokeObject(pszMethodName, poParams);
+            // A component of the suite answers a DataTable as it is (Mono has no OleDb to read a
+            // recordset).
+            if (oObject is DataTable)
+                return (DataTable)oObject;
             DataTable oDt = new DataTable();
             OleDbDataAdapter oOleDbDataAdapter = new OleDbDataAdapter();
             try

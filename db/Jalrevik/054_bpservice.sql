@@ -44,10 +44,15 @@ CREATE TABLE IF NOT EXISTS bprbusinessprocess (
   PRIMARY KEY (pngid, versionid)
 );
 
+-- guid, usrid: the package's Guid and user as 030 COM_PM_PkgAdd_Complete writes them; token: bound by the
+-- first PackageGetOneWithToken (009 PackageBL).
 CREATE TABLE IF NOT EXISTS bprpackagerepository (
   trxid integer NOT NULL,
   instdefinition bytea,
   trxdate timestamp,
+  guid uuid,
+  usrid varchar(50),
+  token varchar(100),
   PRIMARY KEY (trxid)
 );
 

@@ -1,0 +1,10 @@
+namespace JALREVIK.BPMSuite.Common.BPInterface
+{
+    /// <summary>
+    /// COM component BPInterface.TreeView: the process tree (009 TreeViewBL).
+    /// </summary>
+    [System.Runtime.InteropServices.ProgId("BPInterface.TreeView")]
+    public class TreeView
+    {
+    }
+}
