@@ -19,3 +19,35 @@ BEGIN
     WHERE (trxid IS NOT NULL AND x.trxid = trxid) OR (trxid IS NULL AND x.guid = guid);
   GET DIAGNOSTICS rows_affected = ROW_COUNT;
 END $$;
+
+-- [BPI_EN_InstanceGetOne] @PngId, @VersionId, @SubProId, @ActId, @InsId: the activity instance (its state,
+-- lock and lock log; 009 InstancesBL, 012 Instance).
+CREATE OR REPLACE FUNCTION bpi_en_instancegetone(pngid integer DEFAULT NULL, versionid integer DEFAULT NULL,
+  subproid integer DEFAULT NULL, actid integer DEFAULT NULL, insid integer DEFAULT NULL)
+RETURNS TABLE("InsId" integer, "PngId" integer, "ProId" integer, "ActId" integer, "VersionId" integer, "ISPAState" integer,
+  "UsrId" varchar, "ISPADate" timestamp, "ISPALock" integer, "ISPAUsrIdLock" varchar, "ISPADue" integer, "LockLog" bytea, "DueLog" bytea)
+LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  RETURN QUERY SELECT x.insid, x.pngid, x.proid, x.actid, x.versionid, x.ispastate, x.usrid, x.ispadate, x.ispalock,
+      x.ispausridlock, x.ispadue, x.locklog, x.duelog
+    FROM bprinstsubproactivity x
+    WHERE x.pngid = pngid AND x.versionid = versionid AND x.proid = subproid AND x.actid = actid AND x.insid = insid;
+END $$;
+
+-- [BPI_EN_InstanceLockUnLock] @PngId, @VersionId, @SubProId, @ActId, @InsId, @ISPALock, @LockUsr, @LockLog:
+-- locks (1) or unlocks (0) the activity instance for the user and stores its lock log; Cantidad: the
+-- instances changed (123 reads it).
+CREATE OR REPLACE FUNCTION bpi_en_instancelockunlock(pngid integer DEFAULT NULL, versionid integer DEFAULT NULL,
+  subproid integer DEFAULT NULL, actid integer DEFAULT NULL, insid integer DEFAULT NULL, ispalock integer DEFAULT NULL,
+  lockusr varchar DEFAULT NULL, locklog bytea DEFAULT NULL)
+RETURNS TABLE("Cantidad" integer) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+DECLARE n integer;
+BEGIN
+  UPDATE bprinstsubproactivity x SET ispalock = ispalock, ispausridlock = CASE WHEN ispalock = 1 THEN lockusr END,
+      locklog = locklog
+    WHERE x.pngid = pngid AND x.versionid = versionid AND x.proid = subproid AND x.actid = actid AND x.insid = insid;
+  GET DIAGNOSTICS n = ROW_COUNT;
+  RETURN QUERY SELECT n;
+END $$;

@@ -39,5 +39,27 @@ namespace Enterprise.Tests.CoreServices
             Assert.ThrowsAny<FaultException>(() => oClient.PackageGetOneWithToken(new PackageGetOneTokenRequest { TrxId = iTrxId, Token = "tk-2", LanguageId = "English" }));
             Assert.Equal(7, oClient.PackageGetOneWithToken(new PackageGetOneTokenRequest { TrxId = iTrxId, Token = "tk-1", LanguageId = "English" }).Package.Id);
         }
+
+        [Fact]
+        public void An_instance_is_locked_for_the_user_with_its_lock_log_and_a_second_lock_is_refused()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, 31, 1, 4, 2, 1, 'starter', @p1, 0)",
+                iInsId, DateTime.Now);
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+            Func<bool, InstanceLockUnLockRequest> fnRequest = bLock => new InstanceLockUnLockRequest { UsrId = "lockusr", SessionToken = CoreServicesSite.Token("lockusr"),
+                LanguageId = "English", OrgId = "ORG", UoId = "UO", ProfId = "PRF", Lock = bLock, UsrLock = "lockusr", PngId = 31, VersionId = 2, SubProId = 1, ActId = 4, InsId = iInsId, LockAdditionalData = "by test" };
+
+            oClient.InstanceLockUnLock(fnRequest(true));
+            Assert.Equal("1|lockusr", CoreServicesSite.Scalar(EService.Jalrevik, "SELECT CAST(ISPALock AS varchar(5)) + '|' + ISPAUsrIdLock FROM BprInstSubProActivity WHERE InsId = @p0", iInsId));
+            string szLog = Encoding.Unicode.GetString((byte[])CoreServicesSite.Scalar(EService.Jalrevik, "SELECT LockLog FROM BprInstSubProActivity WHERE InsId = @p0", iInsId));
+            Assert.Contains("<Lock><OrgId><![CDATA[ORG]]></OrgId>", szLog);
+            Assert.Contains("<ISPALock><![CDATA[1]]></ISPALock><FreeDef><![CDATA[by test]]></FreeDef>", szLog);
+
+            Assert.ThrowsAny<FaultException>(() => oClient.InstanceLockUnLock(fnRequest(true)));
+
+            oClient.InstanceLockUnLock(fnRequest(false));
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPALock FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
+        }
     }
 }

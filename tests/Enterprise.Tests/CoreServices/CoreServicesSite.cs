@@ -46,13 +46,19 @@ namespace Enterprise.Tests.CoreServices
         /// <summary>Rows made for a test: SQL with its values as parameters, on a service's database.</summary>
         public static void Exec(EService pService, string pszSql, params object[] poValues)
         {
+            Scalar(pService, pszSql, poValues);
+        }
+
+        /// <summary>The first value a query gives, its values as parameters.</summary>
+        public static object Scalar(EService pService, string pszSql, params object[] poValues)
+        {
             using (var oCnn = new SqlConnection(DataHelper.GetConnectionString(pService)))
             using (var oCmd = new SqlCommand(pszSql, oCnn))
             {
                 for (int i = 0; i < poValues.Length; i++)
                     oCmd.Parameters.AddWithValue("@p" + i, poValues[i] ?? DBNull.Value);
                 oCnn.Open();
-                oCmd.ExecuteNonQuery();
+                return oCmd.ExecuteScalar();
             }
         }
 
