@@ -51,3 +51,15 @@ BEGIN
   GET DIAGNOSTICS n = ROW_COUNT;
   RETURN QUERY SELECT n;
 END $$;
+
+-- [BPI_EN_BusinessProcessGetOne] @PngId, @VersionId: the process version with its definition (009 InboxBL:
+-- the process, activity and profile documentation).
+CREATE OR REPLACE FUNCTION bpi_en_businessprocessgetone(pngid integer DEFAULT NULL, versionid integer DEFAULT NULL)
+RETURNS TABLE("PngId" integer, "VersionId" integer, "PngDescription" varchar, "PngDefinition" bytea, "PngAttributes" bytea,
+  "PngExtendedDescription" bytea, "VersionActive" integer, "PngDate" timestamp) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  RETURN QUERY SELECT x.pngid, x.versionid, x.pngdescription, x.pngdefinition, x.pngattributes, x.pngextendeddescription,
+      x.versionactive, x.pngdate
+    FROM bprbusinessprocess x WHERE x.pngid = pngid AND x.versionid = versionid;
+END $$;

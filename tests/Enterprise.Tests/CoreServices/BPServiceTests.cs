@@ -61,5 +61,22 @@ namespace Enterprise.Tests.CoreServices
             oClient.InstanceLockUnLock(fnRequest(false));
             Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPALock FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
         }
+
+        [Fact]
+        public void The_process_and_profile_documentation_come_from_the_stored_definition_in_the_asked_language()
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            Func<string, string> fnLanguages = t => "<Documentation><Languages><Language><LanguageId>Spanish</LanguageId><Description>" + t + " es</Description></Language>"
+                + "<Language><LanguageId>English</LanguageId><Description>" + t + " en</Description></Language></Languages></Documentation>";
+            string szDefinition = "<JalrevikBP><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>PRF</PrfId>" + fnLanguages("Profile") + "</Profile></Profiles></BusinessProcess></JalrevikBPEngine>"
+                + "<JalrevikBPGraph><Nets><Net>" + fnLanguages("Process") + "</Net></Nets></JalrevikBPGraph></JalrevikBP>";
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, VersionActive) VALUES (@p0, 1, 'Compras', @p1, 1)",
+                iPngId, Encoding.Unicode.GetBytes(szDefinition));
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+            string szToken = CoreServicesSite.Token("docusr");
+
+            Assert.Equal("Process en", oClient.GetProcessDocumentation(new GetProcessDocumentationRequest { UsrId = "docusr", SessionToken = szToken, LanguageId = "English", PngId = iPngId, VersionId = 1 }).Description);
+            Assert.Equal("Profile es", oClient.GetProfileDocumentation(new GetProfileDocumentationRequest { UsrId = "docusr", SessionToken = szToken, LanguageId = "Spanish", PngId = iPngId, VersionId = 1, pPrfId = "PRF" }).Description);
+        }
     }
 }
