@@ -1,5 +1,22 @@
 -- The business-process procedures the core services call on this database (120 PackageDAC through
--- HostService, 009 InstancesBL/InboxBL through SSO_SECURITY), over the BP engine's tables of 054.
+-- HostService, 009 InstancesBL/InboxBL through SSO_SECURITY), over the BP engine's tables of 054, and the
+-- functions and packages the portal runs (FncDefinition: its <Package>; PkgDefinition:
+-- Properties/GetExtendedValues; both Unicode (UTF-16) XML bytes), which 030 reads too (db/BusinessProcess).
+CREATE TABLE IF NOT EXISTS BprFunctions (
+  FncId          integer      PRIMARY KEY,
+  FncConType     varchar(50),
+  FncCategory    varchar(50),
+  FncVersion     varchar(50),
+  FncDescription varchar(250) NOT NULL DEFAULT '',
+  FncDefinition  bytea
+);
+CREATE TABLE IF NOT EXISTS BprPackages (
+  PkgId          integer      PRIMARY KEY,
+  PkgType        varchar(50),
+  PkgDescription varchar(250) NOT NULL DEFAULT '',
+  PkgDefinition  bytea,
+  PkgDate        timestamp    NOT NULL DEFAULT now()
+);
 
 -- [USP_BprPackageRepository_GetByGuid] @Guid: the package created under the Guid (PackageGetOneSecure).
 CREATE OR REPLACE FUNCTION usp_bprpackagerepository_getbyguid(guid uuid DEFAULT NULL) RETURNS SETOF bprpackagerepository LANGUAGE plpgsql AS $$

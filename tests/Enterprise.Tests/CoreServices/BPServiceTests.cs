@@ -78,5 +78,34 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("Process en", oClient.GetProcessDocumentation(new GetProcessDocumentationRequest { UsrId = "docusr", SessionToken = szToken, LanguageId = "English", PngId = iPngId, VersionId = 1 }).Description);
             Assert.Equal("Profile es", oClient.GetProfileDocumentation(new GetProfileDocumentationRequest { UsrId = "docusr", SessionToken = szToken, LanguageId = "Spanish", PngId = iPngId, VersionId = 1, pPrfId = "PRF" }).Description);
         }
+
+        [Fact]
+        public void A_new_TrxId_stores_the_package_of_the_function_with_the_process_data_river()
+        {
+            int iId = new Random().Next(100000000, 900000000);
+            string szPrf = "pkg" + iId, szUsr = "pkgusr" + iId;
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('ORG', 'UO', @p0, @p1, 1, 1)", szPrf, szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'BPW', 'EjecFnc', '1')", szPrf);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) VALUES (@p0, 'Alta', @p1)",
+                iId, Encoding.Unicode.GetBytes("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Alta de compra', @p1)",
+                iId, Encoding.Unicode.GetBytes("<Function><Package>" + iId + "</Package></Function>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
+                iId, Encoding.Unicode.GetBytes("<JalrevikBP />"),
+                Encoding.Unicode.GetBytes("<Attributes><Attribute><AtrId>Amount</AtrId><AtrInitialValue>10</AtrInitialValue></Attribute></Attributes>"),
+                Encoding.Unicode.GetBytes("<Description><Languages><Language><LanguageId>English</LanguageId><Description>Purchases</Description></Language></Languages></Description>"));
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            long lTrxId = oClient.GetNewTrxId(new GetNewTrxIdRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                OrgId = "ORG", UoId = "UO", ProfId = szPrf, PngId = iId, VersionId = 1, FunctionId = iId, PkgId = iId }).TrxId;
+            Assert.True(lTrxId > 0);
+
+            var oPackage = oClient.PackageGetOne(new PackageGetOneRequest { TrxId = lTrxId, LanguageId = "English" }).Package;
+            Assert.Equal(iId, oPackage.Id);
+            Assert.Equal(szPrf, oPackage.PrfId);
+            Assert.Equal(lTrxId, oPackage.TrxId);
+            Assert.Equal("10", Assert.Single(oPackage.DataRiverAttributes).Value);
+            Assert.Equal(szUsr, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT UsrId FROM BprPackageRepository WHERE TrxId = @p0", lTrxId));
+        }
     }
 }
