@@ -80,3 +80,19 @@ BEGIN
       x.versionactive, x.pngdate
     FROM bprbusinessprocess x WHERE x.pngid = pngid AND x.versionid = versionid;
 END $$;
+
+-- [BPI_EN_ActivityInboxGetCountByActivity] @PiPngId, @PiVersionId, @PiSubProId, @PiActId, @PsrInstanceFilters,
+-- @PiISPADue, @PdtISPADate: how many live instances wait in the activity (of any subprocess when none is
+-- given), of the due state and due by the date when given, and of the process instances the filter query
+-- (009's T-SQL text, giving pnginsid) selects when given.
+CREATE OR REPLACE FUNCTION bpi_en_activityinboxgetcountbyactivity(pipngid integer DEFAULT NULL, piversionid integer DEFAULT NULL,
+  pisubproid integer DEFAULT NULL, piactid integer DEFAULT NULL, psrinstancefilters text DEFAULT NULL,
+  piispadue integer DEFAULT NULL, pdtispadate timestamp DEFAULT NULL)
+RETURNS TABLE("Cantidad" integer) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY EXECUTE 'SELECT count(*)::integer FROM bprinstsubproactivity x JOIN bprinstances i ON i.insid = x.insid
+      WHERE x.pngid = $1 AND x.versionid = $2 AND ($3 IS NULL OR x.proid = $3) AND x.actid = $4 AND x.ispastate = 1
+        AND ($5 IS NULL OR x.ispadue = $5) AND ($6 IS NULL OR x.ispadate <= $6)'
+      || CASE WHEN psrinstancefilters IS NULL THEN '' ELSE ' AND i.pnginsid IN (SELECT f.pnginsid FROM (' || public.tsql(psrinstancefilters) || ') f)' END
+    USING pipngid, piversionid, pisubproid, piactid, piispadue, pdtispadate;
+END $$;

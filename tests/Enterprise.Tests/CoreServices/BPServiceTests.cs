@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using ServiceInterface.BusinessProcess.DataContracts.Inbox;
 using System.ServiceModel;
 using System.Text;
 using Elrevio.LorneZa.Helpers.Data;
@@ -106,6 +108,28 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(lTrxId, oPackage.TrxId);
             Assert.Equal("10", Assert.Single(oPackage.DataRiverAttributes).Value);
             Assert.Equal(szUsr, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT UsrId FROM BprPackageRepository WHERE TrxId = @p0", lTrxId));
+        }
+
+        [Fact]
+        public void The_inbox_count_takes_the_live_instances_of_the_activity_and_those_the_filter_selects()
+        {
+            int iPngId = new Random().Next(100000000, 800000000);
+            string[] aRegions = { "North", "North", "South", "North" };
+            for (int k = 1; k <= 4; k++)
+            {
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + k, iPngId, DateTime.Now);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, @p2, 'starter', @p3, 0)",
+                    iPngId + k, iPngId, k == 4 ? 0 : 1, DateTime.Now);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
+            }
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+            string szToken = CoreServicesSite.Token("cntusr");
+            Func<List<InstanceFilter>, GetInboxCantRequest> fnRequest = lFilters => new GetInboxCantRequest { UsrId = "cntusr", SessionToken = szToken, LanguageId = "English",
+                OrgId = "ORG", UoId = "UO", ProfId = "PRF", PngId = iPngId, VersionId = 1, ActId = 4, InstanceFilters = lFilters };
+
+            Assert.Equal(3, oClient.GetInboxCant(fnRequest(new List<InstanceFilter>())).Cantidad);
+            Assert.Equal(2, oClient.GetInboxCant(fnRequest(new List<InstanceFilter> { new InstanceFilter { AttributeId = "Region", AttributeValue = "North",
+                EvalType = InstanceEvalOperatorType.Equal, ConvertType = InstanceConvertType.String } })).Cantidad);
         }
     }
 }
