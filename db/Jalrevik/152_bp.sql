@@ -10,6 +10,16 @@ CREATE TABLE IF NOT EXISTS BprFunctions (
   FncDescription varchar(250) NOT NULL DEFAULT '',
   FncDefinition  bytea
 );
+-- a profile's menu of a process version (Profile/MenuItems: the inbox nodes with their filters)
+CREATE TABLE IF NOT EXISTS BprProfiles (
+  OrgId         varchar(50) NOT NULL,
+  UoId          varchar(50) NOT NULL,
+  PngId         integer     NOT NULL,
+  PrfId         varchar(50) NOT NULL,
+  VersionId     integer     NOT NULL,
+  PrfDefinition bytea,
+  PRIMARY KEY (OrgId, UoId, PngId, PrfId, VersionId)
+);
 CREATE TABLE IF NOT EXISTS BprPackages (
   PkgId          integer      PRIMARY KEY,
   PkgType        varchar(50),
@@ -95,4 +105,15 @@ BEGIN
         AND ($5 IS NULL OR x.ispadue = $5) AND ($6 IS NULL OR x.ispadate <= $6)'
       || CASE WHEN psrinstancefilters IS NULL THEN '' ELSE ' AND i.pnginsid IN (SELECT f.pnginsid FROM (' || public.tsql(psrinstancefilters) || ') f)' END
     USING pipngid, piversionid, pisubproid, piactid, piispadue, pdtispadate;
+END $$;
+
+-- [BPI_EN_ProfileGetOneBP] @OrgId, @UoId, @PngId, @PrfId, @VersionId: the profile's menu of the process version
+-- (120 BusinessProcessProfileDAC, positional).
+CREATE OR REPLACE FUNCTION bpi_en_profilegetonebp(orgid varchar DEFAULT NULL, uoid varchar DEFAULT NULL, pngid integer DEFAULT NULL,
+  prfid varchar DEFAULT NULL, versionid integer DEFAULT NULL)
+RETURNS TABLE("PngId" integer, "VersionId" integer, "PrfId" varchar, "PrfDefinition" bytea) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  RETURN QUERY SELECT x.pngid, x.versionid, x.prfid, x.prfdefinition FROM bprprofiles x
+    WHERE x.orgid = orgid AND x.uoid = uoid AND x.pngid = pngid AND x.prfid = prfid AND x.versionid = versionid;
 END $$;

@@ -130,6 +130,18 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(3, oClient.GetInboxCant(fnRequest(new List<InstanceFilter>())).Cantidad);
             Assert.Equal(2, oClient.GetInboxCant(fnRequest(new List<InstanceFilter> { new InstanceFilter { AttributeId = "Region", AttributeValue = "North",
                 EvalType = InstanceEvalOperatorType.Equal, ConvertType = InstanceConvertType.String } })).Cantidad);
+
+            // The profile's inbox node of the activity filters North: the instance count and its pages.
+            string szPrf = "cnt" + iPngId;
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('ORG', 'UO', @p0, 'cntusr', 0, 1)", szPrf);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('ORG', 'UO', @p0, @p1, 1, @p2)", iPngId, szPrf,
+                Encoding.Unicode.GetBytes("<Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters><Functions /></BusinessProcessProperties>"
+                + "<MenuItems /></MenuItem></MenuItems></Profile>"));
+            var oCount = oClient.GetInstanceCount(new GetInstanceCountRequest { UsrId = "cntusr", SessionToken = szToken, LanguageId = "English", OrgId = "ORG", UoId = "UO", ProfId = szPrf,
+                PngId = iPngId, VersionId = 1, SubProId = 1, ActId = 4, NodeKey = "N1", InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 1 });
+            Assert.Equal(2, oCount.InstancesCount);
+            Assert.Equal(2, oCount.PagesCount);
         }
     }
 }
