@@ -111,7 +111,7 @@ namespace Enterprise.Tests.CoreServices
         }
 
         [Fact]
-        public void The_inbox_count_takes_the_live_instances_of_the_activity_and_those_the_filter_selects()
+        public void The_inbox_counts_take_the_live_instances_of_the_activity_that_the_given_or_the_node_filters_select()
         {
             int iPngId = new Random().Next(100000000, 800000000);
             string[] aRegions = { "North", "North", "South", "North" };
@@ -142,6 +142,10 @@ namespace Enterprise.Tests.CoreServices
                 PngId = iPngId, VersionId = 1, SubProId = 1, ActId = 4, NodeKey = "N1", InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 1 });
             Assert.Equal(2, oCount.InstancesCount);
             Assert.Equal(2, oCount.PagesCount);
+
+            InstanceFilter oNodeFilter = Assert.Single(oClient.GetInboxInstanceFilters(new GetInboxFiltersRequest { UsrId = "cntusr", SessionToken = szToken, LanguageId = "English",
+                OrgId = "ORG", UoId = "UO", ProfId = szPrf, InboxUsrId = "cntusr", PngId = iPngId, VersionId = 1, SubProId = 1, ActId = 4, NodeKey = "N1" }).InstanceFilters);
+            Assert.Equal("Region=North", oNodeFilter.AttributeId + "=" + oNodeFilter.AttributeValue);
         }
     }
 }
