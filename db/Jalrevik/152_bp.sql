@@ -117,3 +117,19 @@ BEGIN
   RETURN QUERY SELECT x.pngid, x.versionid, x.prfid, x.prfdefinition FROM bprprofiles x
     WHERE x.orgid = orgid AND x.uoid = uoid AND x.pngid = pngid AND x.prfid = prfid AND x.versionid = versionid;
 END $$;
+
+-- [BPI_EN_BusinessProcessAttributesGet] @PngId, @VersionId: the process's data-river attributes (009 InboxBL).
+CREATE OR REPLACE FUNCTION bpi_en_businessprocessattributesget(pngid integer DEFAULT NULL, versionid integer DEFAULT NULL)
+RETURNS TABLE("PngId" integer, "VersionId" integer, "PngAttributes" bytea) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  RETURN QUERY SELECT x.pngid, x.versionid, x.pngattributes FROM bprbusinessprocess x WHERE x.pngid = pngid AND x.versionid = versionid;
+END $$;
+
+-- [BPI_EN_ActivityGetOne] @PngId, @VersionId, @ActId: the activity with its definition (009 InboxBL).
+CREATE OR REPLACE FUNCTION bpi_en_activitygetone(pngid integer DEFAULT NULL, versionid integer DEFAULT NULL, actid integer DEFAULT NULL)
+RETURNS SETOF bpractivity LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  RETURN QUERY SELECT * FROM bpractivity x WHERE x.pngid = pngid AND x.versionid = versionid AND x.actid = actid;
+END $$;

@@ -147,5 +147,27 @@ namespace Enterprise.Tests.CoreServices
                 OrgId = "ORG", UoId = "UO", ProfId = szPrf, InboxUsrId = "cntusr", PngId = iPngId, VersionId = 1, SubProId = 1, ActId = 4, NodeKey = "N1" }).InstanceFilters);
             Assert.Equal("Region=North", oNodeFilter.AttributeId + "=" + oNodeFilter.AttributeValue);
         }
+
+        [Fact]
+        public void The_activity_filters_are_the_inbox_attributes_with_their_select_values_and_the_activity_s_own()
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            string szAttributes = "<Attributes>"
+                + "<Attribute><AtrId>Region</AtrId><AtrDataType>1</AtrDataType><VisibleFilterInbox>1</VisibleFilterInbox><Description><Languages><Language><LanguageId>English</LanguageId><Description>Region</Description></Language></Languages></Description>"
+                + "<AtrInitialValue>&lt;select&gt;SELECT 'N' AS v, 'North' AS t, NULL AS s UNION ALL SELECT 'S', 'South', NULL ORDER BY 1&lt;/select&gt;</AtrInitialValue></Attribute>"
+                + "<Attribute><AtrId>Amount</AtrId><AtrDataType>2</AtrDataType><VisibleFilterInbox>0</VisibleFilterInbox><Description><Languages><Language><LanguageId>English</LanguageId><Description>Amount</Description></Language></Languages></Description>"
+                + "<AtrInitialValue>0</AtrInitialValue></Attribute></Attributes>";
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
+                iPngId, Encoding.Unicode.GetBytes("<JalrevikBP />"), Encoding.Unicode.GetBytes(szAttributes));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
+                iPngId, Encoding.Unicode.GetBytes("<Activity><Attributes><Attribute><AtrId>Amount</AtrId></Attribute></Attributes></Activity>"));
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            var lAttributes = oClient.GetActivityFilters(new GetActivityFiltersRequest { UsrId = "fltusr", SessionToken = CoreServicesSite.Token("fltusr"), LanguageId = "English",
+                PngId = iPngId, VersionId = 1, ActId = 4 }).Attributes;
+            Assert.Equal(new[] { "Region", "Amount" }, lAttributes.Select(a => a.AtrId).ToArray());
+            Assert.Equal("N=North|S=South", string.Join("|", lAttributes[0].AtrSelectValues.Select(v => v.Value + "=" + v.Text)));
+            Assert.False(lAttributes[1].VisibleFilterInbox);
+        }
     }
 }
