@@ -127,9 +127,56 @@ BEGIN
 END $$;
 
 -- [BPI_EN_ActivityGetOne] @PngId, @VersionId, @ActId: the activity with its definition (009 InboxBL).
+DROP FUNCTION IF EXISTS bpi_en_activitygetone(integer, integer, integer);
 CREATE OR REPLACE FUNCTION bpi_en_activitygetone(pngid integer DEFAULT NULL, versionid integer DEFAULT NULL, actid integer DEFAULT NULL)
-RETURNS SETOF bpractivity LANGUAGE plpgsql AS $$
+RETURNS TABLE("PngId" integer, "ProId" integer, "ActId" integer, "VersionId" integer, "ActDescription" varchar, "ActDefinition" bytea)
+LANGUAGE plpgsql AS $$
 #variable_conflict use_variable
 BEGIN
-  RETURN QUERY SELECT * FROM bpractivity x WHERE x.pngid = pngid AND x.versionid = versionid AND x.actid = actid;
+  RETURN QUERY SELECT x.pngid, x.proid, x.actid, x.versionid, x.actdescription, x.actdefinition FROM bpractivity x
+    WHERE x.pngid = pngid AND x.versionid = versionid AND x.actid = actid;
+END $$;
+
+-- [BPI_EN_InstanceFromBprInstancesGetOneByInsId] @InsId: the instance's process instance and parent (009 trace).
+CREATE OR REPLACE FUNCTION bpi_en_instancefrombprinstancesgetonebyinsid(insid integer DEFAULT NULL)
+RETURNS TABLE("InsId" integer, "PngInsId" integer, "PngId" integer, "ProId" integer, "VersionId" integer, "InsIdParent" integer)
+LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  RETURN QUERY SELECT x.insid, x.pnginsid, x.pngid, x.proid, x.versionid, x.insidparent FROM bprinstances x WHERE x.insid = insid;
+END $$;
+
+-- [BPI_EN_InstanceLogActivityGetByPngInsId] @OriginSubprocessInsId (process instances, comma-separated),
+-- @PsubprocessInsId, @iActivityId (0: any), @PiInstanceId: the activity log of the process instances in time
+-- order; the Ex variant groups it by subprocess and activity.
+CREATE OR REPLACE FUNCTION bpi_en_instancelogactivity_trace(originsubprocessinsid varchar, psubprocessinsid integer,
+  iactivityid integer, pbyactivity boolean)
+RETURNS TABLE("LogId" integer, "UsrId" varchar, "PngId" integer, "ProId" integer, "ActId" integer, "SttId" integer, "VersionId" integer,
+  "InsId" integer, "PngInsId" integer, "LogAction" integer, "LogDate" timestamp, "AtrLogs" bytea, "InsIdParent" integer)
+LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT l.logid, l.usrid, l.pngid, l.proid, l.actid, l.sttid, l.versionid, l.insid, l.pnginsid, l.logaction, l.logdate,
+      l.atrlogs, l.insidparent
+    FROM bprlogsactivity l
+    WHERE l.pnginsid = ANY (string_to_array(nullif(originsubprocessinsid, ''), ',')::integer[])
+      AND (coalesce(psubprocessinsid, 0) = 0 OR l.proid = psubprocessinsid) AND (coalesce(iactivityid, 0) = 0 OR l.actid = iactivityid)
+    ORDER BY CASE WHEN pbyactivity THEN l.proid END, CASE WHEN pbyactivity THEN l.actid END, l.logdate, l.logid;
+END $$;
+CREATE OR REPLACE FUNCTION bpi_en_instancelogactivitygetbypnginsid(originsubprocessinsid varchar DEFAULT NULL, psubprocessinsid integer DEFAULT NULL,
+  iactivityid integer DEFAULT NULL, piinstanceid integer DEFAULT NULL)
+RETURNS TABLE("LogId" integer, "UsrId" varchar, "PngId" integer, "ProId" integer, "ActId" integer, "SttId" integer, "VersionId" integer,
+  "InsId" integer, "PngInsId" integer, "LogAction" integer, "LogDate" timestamp, "AtrLogs" bytea, "InsIdParent" integer)
+LANGUAGE sql AS $$ SELECT * FROM bpi_en_instancelogactivity_trace(originsubprocessinsid, psubprocessinsid, iactivityid, false) $$;
+CREATE OR REPLACE FUNCTION bpi_en_instancelogactivitygetbypnginsidex(originsubprocessinsid varchar DEFAULT NULL, psubprocessinsid integer DEFAULT NULL,
+  iactivityid integer DEFAULT NULL, piinstanceid integer DEFAULT NULL)
+RETURNS TABLE("LogId" integer, "UsrId" varchar, "PngId" integer, "ProId" integer, "ActId" integer, "SttId" integer, "VersionId" integer,
+  "InsId" integer, "PngInsId" integer, "LogAction" integer, "LogDate" timestamp, "AtrLogs" bytea, "InsIdParent" integer)
+LANGUAGE sql AS $$ SELECT * FROM bpi_en_instancelogactivity_trace(originsubprocessinsid, psubprocessinsid, iactivityid, true) $$;
+
+-- [BPI_EN_InstanceDueGet] @InsId: the due state and due log of the instance's activities.
+CREATE OR REPLACE FUNCTION bpi_en_instancedueget(insid integer DEFAULT NULL)
+RETURNS TABLE("InsId" integer, "ActId" integer, "ISPADue" integer, "DueLog" bytea) LANGUAGE plpgsql AS $$
+#variable_conflict use_variable
+BEGIN
+  RETURN QUERY SELECT x.insid, x.actid, x.ispadue, x.duelog FROM bprinstsubproactivity x WHERE x.insid = insid;
 END $$;

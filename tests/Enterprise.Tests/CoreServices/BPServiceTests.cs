@@ -169,5 +169,34 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("N=North|S=South", string.Join("|", lAttributes[0].AtrSelectValues.Select(v => v.Value + "=" + v.Text)));
             Assert.False(lAttributes[1].VisibleFilterInbox);
         }
+
+        [Fact]
+        public void The_trace_lists_the_logged_activities_of_the_instance_with_their_users_and_logged_attributes()
+        {
+            int iId = new Random().Next(100000000, 900000000);
+            string szUsr = "trc" + iId;
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrDefinition (UsrId, UsrFirstName, UsrLastName) VALUES (@p0, 'Ana', 'Rey')", szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p0, 1, 1, @p1)", iId, DateTime.Now);
+            string[] aActs = { "Register", "Approve" };
+            for (int iAct = 1; iAct <= 2; iAct++)
+            {
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, @p1, 1, 'x', @p2)", iId, iAct,
+                    Encoding.Unicode.GetBytes("<Activity><Type>N</Type><ExecutionType>M</ExecutionType><Description><Languages><Language><LanguageId>English</LanguageId><Description>"
+                        + aActs[iAct - 1] + "</Description></Language></Languages></Description></Activity>"));
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock, ISPADue) VALUES (@p0, @p0, 1, @p1, 1, 1, @p2, @p3, 0, 2)",
+                    iId, iAct, szUsr, DateTime.Now);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 1, @p2, 1, @p1, @p1, 1, @p3, @p4)",
+                    szUsr, iId, iAct, DateTime.Now.AddMinutes(iAct - 10), Encoding.Unicode.GetBytes("<Attributes><Attribute><AtrId>Amount</AtrId><AtrValue>" + (iAct * 10) + "</AtrValue></Attribute></Attributes>"));
+            }
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            var lActivities = oClient.GetTraceText(new GetTraceTextRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                PngId = iId, VersionId = 1, InsId = iId, ShowAll = true }).Activities;
+            Assert.Equal(aActs, lActivities.Select(a => a.Properties.ActDescription).ToArray());
+            var oDone = Assert.Single(lActivities[1].Instances);
+            Assert.Equal("Ana Rey", oDone.UsrProperties.FirstName + " " + oDone.UsrProperties.LastName);
+            Assert.Equal("20", Assert.Single(oDone.AtrLogs).AtrValue);
+            Assert.Equal("2", lActivities[1].Properties.Due);
+        }
     }
 }
