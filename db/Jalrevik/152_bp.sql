@@ -180,3 +180,18 @@ RETURNS TABLE("InsId" integer, "ActId" integer, "ISPADue" integer, "DueLog" byte
 BEGIN
   RETURN QUERY SELECT x.insid, x.actid, x.ispadue, x.duelog FROM bprinstsubproactivity x WHERE x.insid = insid;
 END $$;
+
+-- dbo.fnConvertDecimal(@Value), dbo.fnConvertDatetime(@Value, 'ES'|'EN'): an attribute's text value as a
+-- number or a date (ISO, else day/month/year for ES and month/day/year for EN), NULL where it is none;
+-- 009's inbox filter queries compare them.
+CREATE OR REPLACE FUNCTION fnconvertdecimal(pvalue text) RETURNS numeric LANGUAGE plpgsql IMMUTABLE AS $$
+BEGIN
+  RETURN CAST(replace(trim(pvalue), ',', '.') AS numeric);
+EXCEPTION WHEN others THEN RETURN NULL;
+END $$;
+CREATE OR REPLACE FUNCTION fnconvertdatetime(pvalue text, planguage text) RETURNS timestamp LANGUAGE plpgsql IMMUTABLE AS $$
+BEGIN
+  IF trim(pvalue) ~ '^\d{4}-\d{2}-\d{2}' THEN RETURN CAST(trim(pvalue) AS timestamp); END IF;
+  RETURN to_timestamp(trim(pvalue), CASE WHEN upper(planguage) = 'ES' THEN 'DD/MM/YYYY HH24:MI:SS' ELSE 'MM/DD/YYYY HH24:MI:SS' END)::timestamp;
+EXCEPTION WHEN others THEN RETURN NULL;
+END $$;

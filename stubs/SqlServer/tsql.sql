@@ -33,7 +33,7 @@ CREATE OR REPLACE FUNCTION public.has_dbaccess(name text) RETURNS integer LANGUA
 
 -- tsql(text): T-SQL fragments that procedures receive as text and run with EXECUTE (WHERE clauses
 -- built in C#, filters kept in process definitions) as PostgreSQL: [names], Db..T / dbo. names,
--- table hints, N'..' strings, ISNULL.
+-- table hints, N'..' strings, ISNULL, CONVERT of a literal to DECIMAL(p,s) or to DATETIME (style 126).
 CREATE OR REPLACE FUNCTION public.tsql(sql text) RETURNS text LANGUAGE plpgsql IMMUTABLE AS $$
 DECLARE r text := sql;
 BEGIN
@@ -46,6 +46,8 @@ BEGIN
   r := regexp_replace(r, '(^|[^A-Za-z0-9_.])dbo\.', '\1', 'gi');
   r := regexp_replace(r, '(^|[^A-Za-z0-9_''])N''', '\1''', 'g');
   r := regexp_replace(r, '\mISNULL\s*\(', 'COALESCE(', 'gi');
+  r := regexp_replace(r, '\mCONVERT\s*\(\s*DECIMAL\s*\(\s*(\d+)\s*,\s*(\d+)\s*\)\s*,\s*(''[^'']*'')\s*\)', 'CAST(\3 AS numeric(\1,\2))', 'gi');
+  r := regexp_replace(r, '\mCONVERT\s*\(\s*DATETIME\s*,\s*(''[^'']*'')\s*,\s*126\s*\)', 'CAST(\1 AS timestamp)', 'gi');
   RETURN r;
 END $$;
 

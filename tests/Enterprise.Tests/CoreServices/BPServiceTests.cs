@@ -121,6 +121,7 @@ namespace Enterprise.Tests.CoreServices
                 CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, @p2, 'starter', @p3, 0)",
                     iPngId + k, iPngId, k == 4 ? 0 : 1, DateTime.Now);
                 CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Amount', @p1, @p2)", iPngId + k, (k * 10).ToString(), iPngId);
             }
             var oClient = m_oSite.Client<IBPService>("BPService.svc");
             string szToken = CoreServicesSite.Token("cntusr");
@@ -130,6 +131,8 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(3, oClient.GetInboxCant(fnRequest(new List<InstanceFilter>())).Cantidad);
             Assert.Equal(2, oClient.GetInboxCant(fnRequest(new List<InstanceFilter> { new InstanceFilter { AttributeId = "Region", AttributeValue = "North",
                 EvalType = InstanceEvalOperatorType.Equal, ConvertType = InstanceConvertType.String } })).Cantidad);
+            Assert.Equal(2, oClient.GetInboxCant(fnRequest(new List<InstanceFilter> { new InstanceFilter { AttributeId = "Amount", AttributeValue = "15",
+                EvalType = InstanceEvalOperatorType.Major, ConvertType = InstanceConvertType.Decimal } })).Cantidad);
 
             // The profile's inbox node of the activity filters North: the instance count and its pages.
             string szPrf = "cnt" + iPngId;
