@@ -1,12 +1,13 @@
 -- The procedures 030 (JALREVIK.BPMSuite.Common.DAC) calls on database BusinessProcess, with its "p"-named
--- parameters, while 046 LantaNix creates a package (GetNewTrxId): over the BP engine's, function and
--- package tables of database Jalrevik (db/Jalrevik/054_bpservice.sql, 152_bp.sql), where the core services
--- read the package back (HostService).
+-- parameters, while 046 LantaNix creates a package (GetNewTrxId): over the BP engine's and package tables
+-- of database Jalrevik (db/Jalrevik/054_bpservice.sql, 152_bp.sql), where the core services read the
+-- package back (HostService), and the functions the SOAP port keeps (db/BpRepository/154_soapport.sql;
+-- FncDefinition: Unicode (UTF-16) XML naming the function's <Package>).
 
 -- [CNM_EN_FncGetOne] @pFncId: the function.
-CREATE OR REPLACE FUNCTION cnm_en_fncgetone(pfncid integer DEFAULT NULL) RETURNS SETOF jalrevik.bprfunctions LANGUAGE plpgsql AS $$
+CREATE OR REPLACE FUNCTION cnm_en_fncgetone(pfncid integer DEFAULT NULL) RETURNS SETOF bprepository.bprfunctions LANGUAGE plpgsql AS $$
 BEGIN
-  RETURN QUERY SELECT * FROM jalrevik.bprfunctions x WHERE x.fncid = pfncid;
+  RETURN QUERY SELECT * FROM bprepository.bprfunctions x WHERE x.fncid = pfncid;
 END $$;
 
 -- [CNN_PK_PackageGetOne] @pPkgId: the package definition.

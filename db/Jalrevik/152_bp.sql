@@ -1,15 +1,7 @@
 -- The business-process procedures the core services call on this database (120 PackageDAC through
 -- HostService, 009 InstancesBL/InboxBL through SSO_SECURITY), over the BP engine's tables of 054, and the
--- functions and packages the portal runs (FncDefinition: its <Package>; PkgDefinition:
--- Properties/GetExtendedValues; both Unicode (UTF-16) XML bytes), which 030 reads too (db/BusinessProcess).
-CREATE TABLE IF NOT EXISTS BprFunctions (
-  FncId          integer      PRIMARY KEY,
-  FncConType     varchar(50),
-  FncCategory    varchar(50),
-  FncVersion     varchar(50),
-  FncDescription varchar(250) NOT NULL DEFAULT '',
-  FncDefinition  bytea
-);
+-- packages the portal's functions create (PkgDefinition: Properties/GetExtendedValues, Unicode (UTF-16)
+-- XML bytes), which 030 reads too (db/BusinessProcess).
 -- a profile's menu of a process version (Profile/MenuItems: the inbox nodes with their filters)
 CREATE TABLE IF NOT EXISTS BprProfiles (
   OrgId         varchar(50) NOT NULL,
