@@ -5,6 +5,7 @@
 -- FncDefinition: Unicode (UTF-16) XML naming the function's <Package>).
 
 -- [CNM_EN_FncGetOne] @pFncId: the function.
+DROP FUNCTION IF EXISTS cnm_en_fncgetone(integer);
 CREATE OR REPLACE FUNCTION cnm_en_fncgetone(pfncid integer DEFAULT NULL) RETURNS SETOF bprepository.bprfunctions LANGUAGE plpgsql AS $$
 BEGIN
   RETURN QUERY SELECT * FROM bprepository.bprfunctions x WHERE x.fncid = pfncid;
