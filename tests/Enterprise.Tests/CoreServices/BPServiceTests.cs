@@ -108,6 +108,12 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(lTrxId, oPackage.TrxId);
             Assert.Equal("10", Assert.Single(oPackage.DataRiverAttributes).Value);
             Assert.Equal(szUsr, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT UsrId FROM BprPackageRepository WHERE TrxId = @p0", lTrxId));
+
+            Guid? oGuid = oClient.GetNewTrxIdSecure(new GetNewTrxIdRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                OrgId = "ORG", UoId = "UO", ProfId = szPrf, PngId = iId, VersionId = 1, FunctionId = iId, PkgId = iId }).TrxId;
+            var oSecure = oClient.PackageGetOneSecure(new PackageGetOneSecureRequest { TrxId = oGuid.Value, LanguageId = "English" }).Package;
+            Assert.True(oSecure.TrxId > lTrxId);
+            Assert.Equal(iId, oSecure.Id);
         }
 
         [Fact]
