@@ -2,6 +2,7 @@ using JALREVIK.BPMSuite.Common.Common;
 using JALREVIK.BPMSuite.Common.Common.Entities;
 using JALREVIK.BPMSuite.Common.DAC;
 using System;
+using System.Data;
 using System.Xml;
 using System.Runtime.Caching;
 
@@ -155,6 +156,44 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
             }
 			
             return oNode;
+        }
+
+        /// <summary>
+        /// COM member (009 ActivityInfoBL, InstanceInfoBL): the activity's row (PngId, ProId, ActId,
+        /// VersionId, ActDescription, ActDefinition); no row when the activity does not exist.
+        /// </summary>
+        public DataTable ActivityGetOne(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId)
+        {
+            DataTable dtActivity = new DataTable("Activity");
+            dtActivity.Columns.Add("PngId", typeof(int));
+            dtActivity.Columns.Add("ProId", typeof(int));
+            dtActivity.Columns.Add("ActId", typeof(int));
+            dtActivity.Columns.Add("VersionId", typeof(int));
+            dtActivity.Columns.Add("ActDescription", typeof(string));
+            dtActivity.Columns.Add("ActDefinition", typeof(byte[]));
+            BprActivityBE activity = ActivityGetOneFromCache(plngPngId, plngVersionId, plngActId);
+            if (activity != null)
+                dtActivity.Rows.Add(activity.PngId, activity.ProId, activity.ActId, activity.VersionId, activity.ActDescription, activity.ActDefinition);
+            return dtActivity;
+        }
+
+        /// <summary>
+        /// COM member (009 ActivityInfoBL): the activity's documentation (Documentation/Languages of its
+        /// definition) in the language.
+        /// </summary>
+        public String ActivityDocumentationGetRtf(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId, String pstrLanguageId, Object pNodeBPDef = null)
+        {
+            XmlNode oNodeAct = ActivityGetOneNode(plngPngId, plngVersionId, plngActId, pNodeBPDef as XmlElement);
+            XmlNode oLanguages = oNodeAct == null ? null : oNodeAct.SelectSingleNode("Documentation/Languages");
+            return oLanguages == null ? String.Empty : XMLFunctions.xmlLanguageGetOneDesc(oLanguages.OuterXml, pstrLanguageId);
+        }
+
+        /// <summary>
+        /// COM member (009 ActivityInfoBL, InstanceInfoBL, which pass no description node).
+        /// </summary>
+        public String BusinessProcessGetDescription(Int64 plngPngId, Int64 plngVersionId, String pstrLanguageId, Object pNodeBPDesc = null)
+        {
+            return BusinessProcessGetDescription(plngPngId, plngVersionId, pstrLanguageId, pNodeBPDesc as XmlElement);
         }
 
         private static readonly System.Object _sync = new System.Object();

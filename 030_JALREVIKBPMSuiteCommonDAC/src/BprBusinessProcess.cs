@@ -53,6 +53,20 @@ namespace JALREVIK.BPMSuite.Common.DAC
         }
 
         /// <summary>
+        /// Obtiene la definición de un BusinessProcess (027 Trace: los perfiles de una actividad)
+        /// </summary>
+        public static string BPI_EN_BusinessProcessGetOne(long pPngId, long pVersionId)
+        {
+            byte[] definitionBytes;
+            using (var sqlConn = new SqlConnection(SQLConnectionHelper.connectionString))
+            {
+                sqlConn.Open();
+                definitionBytes = sqlConn.ExecuteScalar<byte[]>("BPI_EN_BusinessProcessGetOne", new { pPngId = pPngId, pVersionId = pVersionId }, commandType: CommandType.StoredProcedure);
+            }
+            return definitionBytes == null ? string.Empty : Encoding.Unicode.GetString(definitionBytes);
+        }
+
+        /// <summary>
         /// Obtiene a la Descripción de un BusinessProcess
         /// </summary>
         /// <param name="pPngId">Id de Business</param>

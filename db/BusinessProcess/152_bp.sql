@@ -53,3 +53,11 @@ CREATE OR REPLACE FUNCTION com_pm_pkgadd_complete(ptrxid integer DEFAULT NULL, p
 BEGIN
   INSERT INTO jalrevik.bprpackagerepository (trxid, instdefinition, trxdate, guid, usrid) VALUES (ptrxid, pinstdefinition, now(), pguid, pusrid);
 END $$;
+
+-- [BPI_EN_BusinessProcessGetOne] @pPngId, @pVersionId: the process version's definition (027 Trace).
+CREATE OR REPLACE FUNCTION bpi_en_businessprocessgetone(ppngid integer DEFAULT NULL, pversionid integer DEFAULT NULL)
+RETURNS TABLE("PngDefinition" bytea, "PngDescription" varchar) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT x.pngdefinition, x.pngdescription FROM jalrevik.bprbusinessprocess x
+    WHERE x.pngid = ppngid AND x.versionid = pversionid;
+END $$;

@@ -207,5 +207,30 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("20", Assert.Single(oDone.AtrLogs).AtrValue);
             Assert.Equal("2", lActivities[1].Properties.Due);
         }
+
+        [Fact]
+        public void The_activity_info_gives_its_description_documentation_process_and_the_profiles_whose_menu_holds_it()
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            string szPrf = "act" + iPngId;
+            Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, 'Buyers')", szPrf);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
+                iPngId, Encoding.Unicode.GetBytes("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
+                    + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId></BusinessProcessProperties></MenuItem></MenuItems></Profile>"
+                    + "<Profile><PrfId>OTHER</PrfId><MenuItems /></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"),
+                Encoding.Unicode.GetBytes("<Description>" + fnLanguages("Purchases") + "</Description>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
+                iPngId, Encoding.Unicode.GetBytes("<Activity><Description>" + fnLanguages("Approve") + "</Description><Documentation>" + fnLanguages("Check the amount") + "</Documentation></Activity>"));
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            var oActivity = oClient.GetActivityInfo(new GetActivityInfoRequest { UsrId = "actusr", SessionToken = CoreServicesSite.Token("actusr"), LanguageId = "English",
+                PngId = iPngId, VersionId = 1, ActId = 4 }).Activity;
+            Assert.Equal("Approve", oActivity.Description);
+            Assert.Equal("Purchases", oActivity.BpProperties.BpName);
+            Assert.Equal("Check the amount", oActivity.Documentation.Documentation);
+            var oProfile = Assert.Single(oActivity.Profiles);
+            Assert.Equal(szPrf + "|Buyers", oProfile.PrfNameId + "|" + oProfile.PrfDescription);
+        }
     }
 }
