@@ -178,6 +178,19 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
         }
 
         /// <summary>
+        /// COM member (009 PackageBL): the profiles assigned to the activity (column PrfId), those whose
+        /// menu of the process version holds it.
+        /// </summary>
+        public DataTable ActivityAssignedProfilesGetRs(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId)
+        {
+            DataTable dtProfiles = new DataTable("Profiles");
+            dtProfiles.Columns.Add("PrfId", typeof(string));
+            foreach (String strPrfId in Trace.ActivityAssignedProfiles(plngPngId, plngVersionId, plngActId))
+                dtProfiles.Rows.Add(strPrfId);
+            return dtProfiles;
+        }
+
+        /// <summary>
         /// COM member (009 ActivityInfoBL): the activity's documentation (Documentation/Languages of its
         /// definition) in the language.
         /// </summary>

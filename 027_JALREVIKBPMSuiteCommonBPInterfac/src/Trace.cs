@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Xml;
 using JALREVIK.BPMSuite.Common.DAC;
 
@@ -21,22 +22,32 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
             XmlDocument oResult = new XmlDocument();
             XmlElement oProfiles = oResult.CreateElement("Profiles");
             oResult.AppendChild(oProfiles);
+            foreach (String strPrfId in ActivityAssignedProfiles(plngPngId, plngVersionId, plngActId))
+            {
+                var oUsrProfiles = new Jalrevik.ProfInterface.Engine().GetOne(strPrfId);
+                XmlElement oProperties = oResult.CreateElement("Properties");
+                oProperties.AppendChild(oResult.CreateElement("ProfId")).InnerText = strPrfId;
+                oProperties.AppendChild(oResult.CreateElement("ProfDescription")).InnerText = oUsrProfiles.Count > 0 ? oUsrProfiles[0].ProfDescription : String.Empty;
+                oProfiles.AppendChild(oResult.CreateElement("Profile")).AppendChild(oProperties);
+            }
+            return oResult.OuterXml;
+        }
+
+        /// <summary>
+        /// The ids of the profiles whose menu of the process version holds the activity.
+        /// </summary>
+        internal static List<String> ActivityAssignedProfiles(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId)
+        {
+            List<String> lstPrfIds = new List<String>();
             String strDefinition = BprBusinessProcess.BPI_EN_BusinessProcessGetOne(plngPngId, plngVersionId);
             if (!String.IsNullOrEmpty(strDefinition))
             {
                 XmlDocument oDefinition = new XmlDocument();
                 oDefinition.LoadXml(strDefinition);
                 foreach (XmlNode oProfile in oDefinition.DocumentElement.SelectNodes(String.Format(CONST_XPathActivityProfiles, plngActId)))
-                {
-                    String strPrfId = oProfile.SelectSingleNode("PrfId").InnerText.Trim();
-                    var oUsrProfiles = new Jalrevik.ProfInterface.Engine().GetOne(strPrfId);
-                    XmlElement oProperties = oResult.CreateElement("Properties");
-                    oProperties.AppendChild(oResult.CreateElement("ProfId")).InnerText = strPrfId;
-                    oProperties.AppendChild(oResult.CreateElement("ProfDescription")).InnerText = oUsrProfiles.Count > 0 ? oUsrProfiles[0].ProfDescription : String.Empty;
-                    oProfiles.AppendChild(oResult.CreateElement("Profile")).AppendChild(oProperties);
-                }
+                    lstPrfIds.Add(oProfile.SelectSingleNode("PrfId").InnerText.Trim());
             }
-            return oResult.OuterXml;
+            return lstPrfIds;
         }
     }
 }

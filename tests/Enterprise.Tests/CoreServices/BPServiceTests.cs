@@ -93,7 +93,8 @@ namespace Enterprise.Tests.CoreServices
             CoreServicesSite.Exec(EService.BpRepository, "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Alta de compra', @p1)",
                 iId, Encoding.Unicode.GetBytes("<Function><Package>" + iId + "</Package></Function>"));
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
-                iId, Encoding.Unicode.GetBytes("<JalrevikBP />"),
+                iId, Encoding.Unicode.GetBytes("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
+                    + "<BusinessProcessProperties><ActId>4</ActId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"),
                 Encoding.Unicode.GetBytes("<Attributes><Attribute><AtrId>Amount</AtrId><AtrInitialValue>10</AtrInitialValue></Attribute></Attributes>"),
                 Encoding.Unicode.GetBytes("<Description><Languages><Language><LanguageId>English</LanguageId><Description>Purchases</Description></Language></Languages></Description>"));
             var oClient = m_oSite.Client<IBPService>("BPService.svc");
@@ -109,8 +110,11 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("10", Assert.Single(oPackage.DataRiverAttributes).Value);
             Assert.Equal(szUsr, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT UsrId FROM BprPackageRepository WHERE TrxId = @p0", lTrxId));
 
-            Guid? oGuid = oClient.GetNewTrxIdSecure(new GetNewTrxIdRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
-                OrgId = "ORG", UoId = "UO", ProfId = szPrf, PngId = iId, VersionId = 1, FunctionId = iId, PkgId = iId }).TrxId;
+            // From an activity: only a profile whose menu holds it gets a package.
+            Func<long, GetNewTrxIdRequest> fnFromActivity = lActId => new GetNewTrxIdRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                OrgId = "ORG", UoId = "UO", ProfId = szPrf, PngId = iId, VersionId = 1, ActId = lActId, FunctionId = iId, PkgId = iId };
+            Assert.ThrowsAny<FaultException>(() => oClient.GetNewTrxIdSecure(fnFromActivity(5)));
+            Guid? oGuid = oClient.GetNewTrxIdSecure(fnFromActivity(4)).TrxId;
             var oSecure = oClient.PackageGetOneSecure(new PackageGetOneSecureRequest { TrxId = oGuid.Value, LanguageId = "English" }).Package;
             Assert.True(oSecure.TrxId > lTrxId);
             Assert.Equal(iId, oSecure.Id);
