@@ -61,3 +61,59 @@ BEGIN
   RETURN QUERY SELECT x.pngdefinition, x.pngdescription FROM jalrevik.bprbusinessprocess x
     WHERE x.pngid = ppngid AND x.versionid = pversionid;
 END $$;
+
+-- The inbox page (009 InboxBL.GetInbox through 120, positional, on the connection string of service
+-- BusinessProcess).
+
+-- [BPI_EN_BusinessProcessAttributesGet] @PngId, @VersionId: the process's data-river attributes.
+CREATE OR REPLACE FUNCTION bpi_en_businessprocessattributesget(ppngid integer DEFAULT NULL, pversionid integer DEFAULT NULL)
+RETURNS TABLE("PngAttributes" bytea) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT x.pngattributes FROM jalrevik.bprbusinessprocess x WHERE x.pngid = ppngid AND x.versionid = pversionid;
+END $$;
+
+-- [BPE_AT_DataRiverGetAllByInsId] @pInsId: the data river (attributes) of the instance's process instance.
+CREATE OR REPLACE FUNCTION bpe_at_datarivergetallbyinsid(pinsid integer DEFAULT NULL)
+RETURNS TABLE("PngInsId" integer, "AtrId" varchar, "AtrValue" varchar, "AtrExtendedValue" bytea, "UsrId" varchar, "PngId" integer)
+LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT a.pnginsid, a.atrid, a.atrvalue, a.atrextendedvalue, a.usrid, a.pngid
+    FROM jalrevik.bprinstattributes a JOIN jalrevik.bprinstances i ON i.pnginsid = a.pnginsid
+    WHERE i.insid = pinsid ORDER BY a.atrid;
+END $$;
+
+-- [USR_DG_GetOneUsr] @pUsrId: the user (the user manager's, db/Jalrevik/105).
+CREATE OR REPLACE FUNCTION usr_dg_getoneusr(pusrid varchar DEFAULT NULL)
+RETURNS TABLE("UsrId" varchar, "UsrFirstName" varchar, "UsrLastName" varchar, "UsrGender" varchar, "UsrEMail" varchar)
+LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT u.usrid, u.usrfirstname, u.usrlastname, u.usrgender, u.usremail FROM jalrevik.usrdefinition u WHERE u.usrid = pusrid;
+END $$;
+
+-- [BPI_EN_InboxGet] @OrgId, @UoId, @PrfId, @UsrId, @PngId, @VersionId, @SubProId, @ActId, @SqlFilter, @ISPAState,
+-- @InsId, @InsTop, @InsWhere, @InsOrder, @InsDirection, @StartRowIndex, @UseHistorical, @LastPage, @ISPADate: a page
+-- (InsTop rows from StartRowIndex) of the activity's instances in the state (live when 0), of the
+-- subprocess when given, the one instance when InsId is given, of the process instances the filter query
+-- (009's T-SQL text over BprInstAttributes, run on Jalrevik's tables) selects, due by the date when given; by
+-- instance id, descending when InsDirection is 0.
+CREATE OR REPLACE FUNCTION bpi_en_inboxget(porgid varchar DEFAULT NULL, puoid varchar DEFAULT NULL, pprfid varchar DEFAULT NULL,
+  pusrid varchar DEFAULT NULL, ppngid integer DEFAULT NULL, pversionid integer DEFAULT NULL, psubproid integer DEFAULT NULL,
+  pactid integer DEFAULT NULL, psqlfilter text DEFAULT NULL, pispastate integer DEFAULT NULL, pinsid integer DEFAULT NULL,
+  pinstop integer DEFAULT NULL, pinswhere integer DEFAULT NULL, pinsorder integer DEFAULT NULL, pinsdirection integer DEFAULT NULL,
+  pstartrowindex integer DEFAULT NULL, pusehistorical boolean DEFAULT NULL, plastpage boolean DEFAULT NULL, pispadate timestamp DEFAULT NULL)
+RETURNS TABLE("OrgId" varchar, "UoId" varchar, "PrfId" varchar, "PngId" integer, "VersionId" integer, "InsId" integer, "ProId" integer,
+  "ActId" integer, "ISPADue" integer, "ISPADate" timestamp, "ISPAState" integer, "ISPALock" integer, "ISPAUsrIdLock" varchar,
+  "PngInsIdMonoInst" integer, "UsrId" varchar, "DueLog" bytea, "LockLog" bytea)
+LANGUAGE plpgsql SET search_path = jalrevik, public AS $$
+BEGIN
+  RETURN QUERY EXECUTE 'SELECT $1::varchar, $2::varchar, $3::varchar, x.pngid, x.versionid, x.insid, x.proid, x.actid, x.ispadue, x.ispadate,
+        x.ispastate, x.ispalock, x.ispausridlock, i.pnginsidmonoinst, x.usrid, x.duelog, x.locklog
+      FROM jalrevik.bprinstsubproactivity x JOIN jalrevik.bprinstances i ON i.insid = x.insid
+      WHERE x.pngid = $4 AND x.versionid = $5 AND (coalesce($6, 0) = 0 OR x.proid = $6) AND (coalesce($7, 0) = 0 OR x.actid = $7)
+        AND x.ispastate = CASE WHEN coalesce($8, 0) = 0 THEN 1 ELSE $8 END AND (coalesce($9, 0) = 0 OR x.insid = $9)
+        AND ($10 IS NULL OR x.ispadate <= $10)'
+      || CASE WHEN psqlfilter IS NULL OR psqlfilter = '' THEN '' ELSE ' AND i.pnginsid IN (SELECT f.pnginsid FROM (' || public.tsql(psqlfilter) || ') f)' END
+      || CASE WHEN coalesce(pinsdirection, 1) = 0 THEN ' ORDER BY x.insid DESC' ELSE ' ORDER BY x.insid' END
+      || ' OFFSET coalesce($11, 0) LIMIT CASE WHEN coalesce($12, 0) > 0 THEN $12 END'
+    USING porgid, puoid, pprfid, ppngid, pversionid, psubproid, pactid, pispastate, pinsid, pispadate, pstartrowindex, pinstop;
+END $$;

@@ -236,5 +236,43 @@ namespace Enterprise.Tests.CoreServices
             var oProfile = Assert.Single(oActivity.Profiles);
             Assert.Equal(szPrf + "|Buyers", oProfile.PrfNameId + "|" + oProfile.PrfDescription);
         }
+
+        [Fact]
+        public void The_inbox_page_lists_the_activity_s_live_instances_the_node_filter_selects_with_description_and_sender()
+        {
+            int iPngId = new Random().Next(100000000, 800000000);
+            string szPrf = "inb" + iPngId, szUsr = "inbusr" + iPngId;
+            Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrDefinition (UsrId, UsrFirstName, UsrLastName) VALUES (@p0, 'Ana', 'Rey')", szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('ORG', 'UO', @p0, @p1, 0, 1)", szPrf, szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
+                iPngId, Encoding.Unicode.GetBytes("<BPDefinition />"),
+                Encoding.Unicode.GetBytes("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
+                Encoding.Unicode.GetBytes("<Description>" + fnLanguages("Purchases") + "</Description>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
+                iPngId, Encoding.Unicode.GetBytes("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + fnLanguages("Approve")
+                    + "</Description><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /></Activity>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('ORG', 'UO', @p0, @p1, 1, @p2)", iPngId, szPrf,
+                Encoding.Unicode.GetBytes("<Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters><Functions /></BusinessProcessProperties>"
+                + "<MenuItems /></MenuItem></MenuItems></Profile>"));
+            string[] aRegions = { "North", "South", "North" };
+            for (int k = 1; k <= 3; k++)
+            {
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + k, iPngId, DateTime.Now);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, @p2, @p3, 0)",
+                    iPngId + k, iPngId, szUsr, DateTime.Now);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
+            }
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            var oInbox = oClient.GetInbox(new GetInboxRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English", OrgId = "ORG", UoId = "UO", ProfId = szPrf,
+                PngId = iPngId, VersionId = 1, SubProId = 1, ActId = 4, NodeKey = "N1", InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 1 }).Inbox;
+            Assert.Equal("Purchases|Approve|2", oInbox.Properties.PngDescription + "|" + oInbox.Properties.ActDescription + "|" + oInbox.Properties.Pages.PagesCount);
+            var oInstance = Assert.Single(oInbox.Instances);
+            Assert.Equal(iPngId + 1, oInstance.InsId);
+            Assert.Equal("Order from North", oInstance.Description);
+            Assert.Equal("Ana", oInstance.From.FirstName);
+        }
     }
 }
