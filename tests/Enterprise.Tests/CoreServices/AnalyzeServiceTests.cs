@@ -44,6 +44,13 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(MenuTypes.MenuJob, oMenu.MenuType);
             Assert.Equal("Sales by month", Assert.Single(oMenu.JobsCatalog).Description);
 
+            // Without an organization, unit and profile: the catalogs of the profiles the user holds.
+            string szUsr = "anlusr" + iCat;
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('ORG', 'UO', @p0, @p1, 0, 1)", szPrf, szUsr);
+            var oByUser = oClient.CatalogsTreeViewGet(new CatalogsTreeViewGetRequest
+                { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English", CatalogType = CatalogTypes.Analyze });
+            Assert.Equal(iCat, Assert.Single(oByUser.Catalogs).CatId);
+
             var oCube = oClient.JobGetPath(new JobGetRequest
                 { UsrId = "anlusr", SessionToken = szToken, LanguageId = "English", OrgId = "ORG", UoId = "UO", ProfId = szPrf, JobId = iJob, JobType = JobTypes.Analyze });
             Assert.Equal("/var/lib/jalrevik/AnalyzeCubes/" + iJob + "/JalrevikExcelCube.xlsx", oCube.Path);
