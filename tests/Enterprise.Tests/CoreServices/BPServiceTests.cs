@@ -273,6 +273,11 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(iPngId + 1, oInstance.InsId);
             Assert.Equal("Order from North", oInstance.Description);
             Assert.Equal("Ana", oInstance.From.FirstName);
+
+            // All the inboxes of the process in a full search: every live instance, whatever the node.
+            var oAll = oClient.GetInboxAll(new GetInboxAllRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                PngId = iPngId, VersionId = 1, InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 10, ModeSearch = BPModeSearch.FullSearch }).InstanceViewer;
+            Assert.Equal(new[] { iPngId + 1, iPngId + 2, iPngId + 3 }, Assert.Single(oAll.Inboxes).Instances.Select(i => i.InsId).ToArray());
         }
     }
 }
