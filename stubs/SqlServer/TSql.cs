@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: turns the T-SQL text the suite sends into PostgreSQL statements.
 // Only what the suite's SQL uses: [brackets], Db..Table / Db.dbo.Table names, TOP n, table hints
 // (NOLOCK), N'..' strings, ISNULL, COUNT (int), CONVERT(type, x[, 126]), CAST types, SELECT alias = expr,
-// @name parameters, INFORMATION_SCHEMA.TABLES/COLUMNS, USE, EXEC, SET options and transaction statements.
+// @name parameters, INFORMATION_SCHEMA.TABLES/COLUMNS/TABLE_CONSTRAINTS/KEY_COLUMN_USAGE, USE, EXEC, SET options and transaction statements.
 // T-SQL functions with a PostgreSQL twin of the same name (GETDATE, SCOPE_IDENTITY, string +,
 // sysdatabases, ...) are defined in PostgreSQL by stubs/SqlServer/tsql.sql.
 using System.Text;
@@ -152,11 +152,11 @@ static class TSql
                     if (n2 < ts.Count && ts[n2].IsOp(".")) { o.Add(t); i = n2; continue; }
                 }
             }
-            // INFORMATION_SCHEMA.TABLES / COLUMNS: the current database's, see tsql.sql
+            // INFORMATION_SCHEMA.TABLES / COLUMNS / TABLE_CONSTRAINTS / KEY_COLUMN_USAGE: the current database's, see tsql.sql
             if (t.Is("INFORMATION_SCHEMA"))
             {
                 int d = NextSig(ts, i + 1), v = NextSig(ts, d + 1);
-                if (v < ts.Count && ts[d].IsOp(".") && (ts[v].Is("TABLES") || ts[v].Is("COLUMNS")))
+                if (v < ts.Count && ts[d].IsOp(".") && (ts[v].Is("TABLES") || ts[v].Is("COLUMNS") || ts[v].Is("TABLE_CONSTRAINTS") || ts[v].Is("KEY_COLUMN_USAGE")))
                 { o.Add(new(K.Word, "public.tsql_is_" + ts[v].Text.ToLowerInvariant())); i = v; continue; }
             }
             if (t.Is("dbo") && (o.Count == 0 || !LastSig(o).IsOp(".")))

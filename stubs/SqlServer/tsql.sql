@@ -82,3 +82,24 @@ CREATE OR REPLACE VIEW public.tsql_is_columns AS
                ELSE character_maximum_length END)::int AS character_maximum_length,
          numeric_precision::smallint AS numeric_precision, numeric_scale::int AS numeric_scale
   FROM information_schema.columns WHERE table_schema = current_schema();
+
+-- INFORMATION_SCHEMA.TABLE_CONSTRAINTS / KEY_COLUMN_USAGE, OBJECT_ID and COLUMNPROPERTY(.., 'IsIdentity'):
+-- the keys and identity columns of the current database's tables (stubs/RepositoryFactory's schema discovery).
+CREATE OR REPLACE VIEW public.tsql_is_table_constraints AS
+  SELECT current_schema()::varchar AS constraint_catalog, 'dbo'::varchar AS constraint_schema, constraint_name::varchar AS constraint_name,
+         'dbo'::varchar AS table_schema, table_name::varchar AS table_name, constraint_type::varchar AS constraint_type
+  FROM information_schema.table_constraints WHERE table_schema = current_schema();
+CREATE OR REPLACE VIEW public.tsql_is_key_column_usage AS
+  SELECT current_schema()::varchar AS constraint_catalog, 'dbo'::varchar AS constraint_schema, constraint_name::varchar AS constraint_name,
+         'dbo'::varchar AS table_schema, table_name::varchar AS table_name, column_name::varchar AS column_name,
+         ordinal_position::int AS ordinal_position
+  FROM information_schema.key_column_usage WHERE table_schema = current_schema();
+CREATE OR REPLACE FUNCTION public.object_id(name text) RETURNS integer LANGUAGE sql STABLE AS $$
+  SELECT c.oid::int FROM pg_class c
+  WHERE c.relnamespace = current_schema()::regnamespace AND c.relname = regexp_replace($1, '^(\[?dbo\]?\.)', '', 'i');
+$$;
+CREATE OR REPLACE FUNCTION public.columnproperty(id integer, col text, property text) RETURNS integer LANGUAGE sql STABLE AS $$
+  SELECT CASE WHEN lower($3) = 'isidentity' THEN (a.attidentity <> '' OR coalesce(pg_get_expr(d.adbin, d.adrelid), '') LIKE 'nextval(%')::int END
+  FROM pg_attribute a LEFT JOIN pg_attrdef d ON d.adrelid = a.attrelid AND d.adnum = a.attnum
+  WHERE a.attrelid = $1::oid AND a.attname = $2 AND NOT a.attisdropped;
+$$;
