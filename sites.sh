@@ -10,6 +10,8 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
+FormsSVC /JalrevikFormsSVC/ 083_JalrevikFormsBackEndSVC/src 80
+FormsV2 /v2/ 086_JalrevikFormsFrontEndHostWebv2/src 80
 "
 
 start_site() {
