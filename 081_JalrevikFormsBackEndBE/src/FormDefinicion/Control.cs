@@ -19,6 +19,15 @@ namespace Jalrevik.Forms.BackEnd.BE.FormDefinicion
     [XmlInclude(typeof(ComboMultiSelect))]
     [XmlInclude(typeof(CheckBox))]
 
+    [System.Runtime.Serialization.KnownType(typeof(Busqueda))]
+    [System.Runtime.Serialization.KnownType(typeof(Combo))]
+    [System.Runtime.Serialization.KnownType(typeof(ArchivoAdjunto))]
+    [System.Runtime.Serialization.KnownType(typeof(Grilla))]
+    [System.Runtime.Serialization.KnownType(typeof(Label))]
+    [System.Runtime.Serialization.KnownType(typeof(SelectorFecha))]
+    [System.Runtime.Serialization.KnownType(typeof(TextBox))]
+    [System.Runtime.Serialization.KnownType(typeof(ComboMultiSelect))]
+    [System.Runtime.Serialization.KnownType(typeof(CheckBox))]
     public abstract class Control
     {
         /// <summary>

@@ -9,6 +9,8 @@ namespace Jalrevik.Forms.BackEnd.BE.FormDefinicion
     [Serializable()]
     [XmlInclude(typeof(Formulas.FormulaControles))]
     [XmlInclude(typeof(Formulas.FormulaValorFijo))]
+    [System.Runtime.Serialization.KnownType(typeof(Formulas.FormulaControles))]
+    [System.Runtime.Serialization.KnownType(typeof(Formulas.FormulaValorFijo))]
     public abstract class Formula
     {
         /// <summary>

@@ -9,6 +9,9 @@ namespace Jalrevik.Forms.BackEnd.BE.FormDefinicion
     [XmlInclude(typeof(Validaciones.ValidacionComparacion))]
     [XmlInclude(typeof(Validaciones.ValidacionExpresionRegular))]
     [XmlInclude(typeof(Validaciones.ValidacionRango))]
+    [System.Runtime.Serialization.KnownType(typeof(Validaciones.ValidacionComparacion))]
+    [System.Runtime.Serialization.KnownType(typeof(Validaciones.ValidacionExpresionRegular))]
+    [System.Runtime.Serialization.KnownType(typeof(Validaciones.ValidacionRango))]
     public abstract class Validacion
     {
         /// <summary>

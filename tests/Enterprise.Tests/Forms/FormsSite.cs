@@ -16,6 +16,33 @@ namespace Enterprise.Tests.Forms
         public const string V2Url = "http://127.0.0.1/v2/";
         private static bool started;
 
+        // A process with an initial activity and a manual one on a profile's menu, and a user attribute.
+        public const string Pbp =
+            "<BPDefinition><JalrevikBPEngine><BusinessProcess><Activities>" +
+            "<Activity><ActId>1</ActId><SubProId>0</SubProId><Type>I</Type><ExecutionType>A</ExecutionType><Description><Languages><Language><LanguageId>Spanish</LanguageId><Description>Solicitud</Description><Default>1</Default></Language></Languages></Description><Events /></Activity>" +
+            "<Activity><ActId>2</ActId><SubProId>0</SubProId><Type>A</Type><ExecutionType>M</ExecutionType><Description><Languages><Language><LanguageId>Spanish</LanguageId><Description>Aprobacion</Description><Default>1</Default></Language></Languages></Description><Events /></Activity>" +
+            "</Activities><Attributes><Attribute><AtrId>NroCliente</AtrId><AtrInitialValue /><Description><Languages /></Description><Documentation><Languages /></Documentation></Attribute></Attributes>" +
+            "<Profiles><Profile><MenuItems><MenuItem><Type>Activity</Type><BusinessProcessProperties><ActId>1</ActId></BusinessProcessProperties></MenuItem>" +
+            "<MenuItem><Type>Activity</Type><BusinessProcessProperties><ActId>2</ActId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles>" +
+            "</BusinessProcess></JalrevikBPEngine></BPDefinition>";
+
+        /// <summary>
+        /// A user's database on the SQL Server stand-in for the data-source jobs: FormsDestino with a
+        /// keyed identity table and a view (made in its PostgreSQL schema).
+        /// </summary>
+        public static void TargetDatabase()
+        {
+            ProcessStartInfo psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -U enterprise -d enterprise -qAt -v ON_ERROR_STOP=1 -c \"" +
+                "CREATE SCHEMA IF NOT EXISTS formsdestino; SET search_path TO formsdestino; " +
+                "CREATE TABLE IF NOT EXISTS Cliente (IdCliente serial PRIMARY KEY, Nombre varchar(100) NOT NULL, Alta timestamp NULL); " +
+                "CREATE OR REPLACE VIEW VClientes AS SELECT IdCliente, Nombre FROM Cliente;\"") { UseShellExecute = false };
+            psi.EnvironmentVariables["PGPASSWORD"] = "enterprise";
+            psi.EnvironmentVariables["PGOPTIONS"] = "-c client_min_messages=warning";
+            using (Process p = Process.Start(psi))
+                p.WaitForExit();
+        }
+
+
         public static string RepoRoot()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;

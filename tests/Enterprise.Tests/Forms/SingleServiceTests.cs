@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
+using Jalrevik.Forms.BackEnd.BE.FormDefinicion;
 using Jalrevik.Forms.BackEnd.BE;
 using Jalrevik.Forms.BackEnd.SVC.MessageContracts;
 using Jalrevik.Forms.BackEnd.SVC.ServiceContracts;
@@ -72,6 +76,102 @@ namespace Enterprise.Tests.Forms
             var list = FormsSite.Client().GetRegularsExpressionsByParam(new GetRegularsExpressionsByParamRequest()).ListaExpresionesRegulares;
 
             Assert.Contains(list, e => e.Nombre == "Correo electrónico" && e.Expresion.StartsWith("^"));
+        }
+    
+        private static ProcesoBE NewProceso(ISingleService svc, ProyectoBE proyecto)
+        {
+            return svc.AddNewProceso(new AddNewProcesoRequest
+            {
+                Proceso = new ProcesoBE { IdProyecto = proyecto.IdProyecto, Nombre = "Compras", Descripcion = "Compras", NombreArchivo = "Compras.pbp", Definicion = Encoding.UTF8.GetBytes(FormsSite.Pbp) }
+            }).Proceso;
+        }
+
+        [Fact]
+        public void AProcessGivesItsFrontActivitiesAndUserAttributesWhoseTypesCanBeChanged()
+        {
+            ISingleService svc = FormsSite.Client();
+            ProcesoBE proceso = NewProceso(svc, NewProyecto(svc, "Procesos"));
+
+            ProcesoBE read = svc.GetProcesoByParam(new GetProcesoByParamRequest { Proceso = new ProcesoBE { IdProceso = proceso.IdProceso } }).Procesos.Single();
+            Assert.Equal(FormsSite.Pbp, Encoding.UTF8.GetString(read.Definicion));
+            var actividades = svc.GetActividadByParam(new GetActividadByParamRequest { Actividad = new ActividadBE { IdProceso = proceso.IdProceso } }).Actividades;
+            Assert.Equal(new[] { "Solicitud", "Aprobacion" }, actividades.Select(a => a.DescripcionActividadJalrevik).ToArray());
+
+            AtributoBE atributo = svc.GetAtributoByParam(new GetAtributoByParamRequest { Atributo = new AtributoBE { IdProceso = proceso.IdProceso, TipoAtributo = "Jalrevik" } }).Atributos.Single();
+            Assert.Equal("NroCliente", atributo.Nombre);
+            atributo.TipoDeDato = "int";
+            var lista = new AtributoList();
+            lista.Add(atributo);
+            svc.UpdateBatchAtributo(new UpdateBatchAtributoRequest { Atributos = lista });
+            Assert.Equal("int", svc.GetAtributoByParam(new GetAtributoByParamRequest { Atributo = new AtributoBE { IdAtributo = atributo.IdAtributo } }).Atributos.Single().TipoDeDato);
+        }
+
+        [Fact]
+        public void ADataSourceKeepsTheTargetTablesViewsAndColumnsAndWritesTheBackEndAndProcessFiles()
+        {
+            FormsSite.TargetDatabase();
+            ISingleService svc = FormsSite.Client();
+            ProyectoBE proyecto = NewProyecto(svc, "Origen");
+            ProcesoBE proceso = NewProceso(svc, proyecto);
+            var origen = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa" };
+
+            Assert.Contains("formsdestino", svc.GetBasesDeDatos(new GetBasesDeDatosRequest { OrigenDeDatos = origen }).BasesDeDatos);
+
+            origen.NombreBaseDeDatos = "FormsDestino";
+            svc.AddNewOrigenDeDatos(new AddNewOrigenDeDatosRequest { OrigenDeDatos = origen, IdProceso = proceso.IdProceso.Value, NombreProyecto = "Origen" });
+
+            OrigenDeDatosBE read = svc.GetOrigenDeDatosByParam(new GetOrigenDeDatosByParamRequest { OrigenDeDatos = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto } }).OrigenesDeDatos.Single();
+            Assert.Equal("FormsDestino", read.NombreBaseDeDatos);
+            var tablasVistas = svc.GetOrigenDeDatosTablaVistaByParam(new GetOrigenDeDatosTablaVistaByParamRequest { OrigenDeDatosTablaVista = new OrigenDeDatosTablaVistaBE { IdOrigenDeDatos = read.IdOrigenDeDatos } }).OrigenDeDatosTablasVistas;
+            Assert.Equal(new[] { "cliente", "vclientes" }, tablasVistas.Select(t => t.Nombre).OrderBy(n => n).ToArray());
+            var columnas = svc.GetAtributoByParam(new GetAtributoByParamRequest { Atributo = new AtributoBE { IdProceso = proceso.IdProceso, TipoAtributo = "Database" } }).Atributos;
+            Assert.Contains(columnas, c => c.Nombre == "idcliente" && c.EsClavePrimaria == true && c.Identidad == true);
+
+            string folder = Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - Origen");
+            try
+            {
+                Assert.Contains("public int idcliente { get; set; }", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "clienteBE.cs")));
+                Assert.True(File.Exists(Path.Combine(folder, "BackEnd", "DAC", "vclientesDAC.cs")));
+                Assert.Equal(FormsSite.Pbp, File.ReadAllText(Path.Combine(folder, "Process", "Compras.pbp")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void ASavedFormIsReadBackByProcessAndDefinitionAndPreviewed()
+        {
+            ISingleService svc = FormsSite.Client();
+            ProyectoBE proyecto = NewProyecto(svc, "Formularios");
+            ProcesoBE proceso = NewProceso(svc, proyecto);
+            var formulario = new FormularioDef
+            {
+                Nombre = "Alta de cliente",
+                Adjunto = "False",
+                Secciones = new List<Seccion> { new Seccion { Nombre = "Datos", Key = Guid.NewGuid(), Columnas = new List<Columna> { new Columna { Nombre = "Fila", Controles = new List<Control> { new TextBox { Nombre = "txtNombre", Descripcion = "Nombre" } } } } } }
+            };
+
+            FormularioBE saved = svc.SaveFormulario(new SaveFormularioRequest { Formulario = formulario, IdProyecto = proyecto.IdProyecto, IdFormulario = 0, EsNuevoFormulario = true, EsReutilizarFormulario = false, Finalizado = true }).Formulario;
+
+            Assert.Equal("Alta de cliente", svc.GetFormularioByIdProceso(new GetFormularioByIdProcesoRequest { IdProceso = proceso.IdProceso.Value, EsEstadoFinalizado = true }).Formularios.Single().Nombre);
+            FormularioDef def = svc.GetFormularioDefinitionByIdFormulario(new GetFormularioDefinitionByIdFormularioRequest { IdFormulario = saved.IdFormulario.Value }).DefinicionFormulario;
+            Assert.Equal("txtNombre", def.Secciones.Single().Columnas.Single().Controles.Single().Nombre);
+
+            string preview = svc.GetUrlPreviewForm(new GetUrlPreviewFormRequest { Formulario = def, Proyecto = proyecto }).urlPreview;
+            Assert.Contains("Alta de cliente", preview);
+            Assert.Contains("txtNombre", preview);
+        }
+
+        [Fact]
+        public void AReportedExceptionIsWrittenToTheLogFile()
+        {
+            FormsSite.Client().ReportException(new ReportExceptionRequest { Message = "Fallo del disenador", StackTrace = "en Pantalla.Cargar", Source = "087" });
+
+            string log = File.ReadAllText("/var/log/jalrevik/JalrevikForms.log");
+            Assert.Contains("Reported Exception: \r\nFallo del disenador", log);
+            Assert.Contains("en Pantalla.Cargar", log);
         }
     }
 }
