@@ -32,7 +32,7 @@ location $vpath {
 CONF
   if [ -f "/tmp/jalrevik-site-$name.pid" ]; then kill "$(cat "/tmp/jalrevik-site-$name.pid")" 2>/dev/null || true; sleep 1; fi
   rm -f "$sock"
-  (cd "$dir" && setsid fastcgi-mono-server4 "/applications=$vpath:$dir/" "/socket=unix:$sock" \
+  (cd "$dir" && exec setsid fastcgi-mono-server4 "/applications=$vpath:$dir/" "/socket=unix:$sock" \
      > "/tmp/jalrevik-site-$name.log" 2>&1 < /dev/null & echo $! > "/tmp/jalrevik-site-$name.pid")
   for _ in $(seq 50); do [ -S "$sock" ] && break; sleep 0.2; done
   chmod 666 "$sock"

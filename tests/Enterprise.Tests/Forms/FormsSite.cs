@@ -56,9 +56,27 @@ namespace Enterprise.Tests.Forms
             lock (typeof(FormsSite))
             {
                 if (started) return;
-                using (Process p = Process.Start(new ProcessStartInfo("bash", "sites.sh FormsSVC FormsV2") { WorkingDirectory = RepoRoot(), UseShellExecute = false }))
-                    p.WaitForExit();
+                Restart("FormsSVC FormsV2");
                 started = true;
+                // The sites' servers end with the test run.
+                AppDomain.CurrentDomain.DomainUnload += (sender, e) => Stop();
+                AppDomain.CurrentDomain.ProcessExit += (sender, e) => Stop();
+            }
+        }
+
+        /// <summary>Starts (or restarts) the named sites.</summary>
+        public static void Restart(string names)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("bash", "sites.sh " + names) { WorkingDirectory = RepoRoot(), UseShellExecute = false }))
+                p.WaitForExit();
+        }
+
+        private static void Stop()
+        {
+            foreach (string name in new[] { "FormsSVC", "FormsV2" })
+            {
+                try { Process.GetProcessById(int.Parse(File.ReadAllText("/tmp/jalrevik-site-" + name + ".pid").Trim())).Kill(); }
+                catch (Exception) { }
             }
         }
 

@@ -49,6 +49,10 @@ namespace Enterprise.Tests.Forms
             ProyectoBE added = NewProyecto(svc, "Repetido");
 
             Exception ex = Record.Exception(() => svc.AddNewProyecto(new AddNewProyectoRequest { Proyecto = new ProyectoBE { Nombre = added.Nombre, Estado = "iniciado", EsApp = true } }));
+            // Under Mono 6.8 the WCF host keeps the transaction that SqlClient's error aborted inside
+            // AddNewProyecto's TransactionScope as that thread's ambient one for its next request:
+            // the service is restarted for the other tests.
+            FormsSite.Restart("FormsSVC");
 
             // The designer (087) shows the fault's Code: the procedure's message.
             var fault = Assert.IsType<System.ServiceModel.FaultException<Jalrevik.Forms.BackEnd.SVC.Faults.ServiceException>>(ex);
