@@ -12,6 +12,7 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 table="
 FormsSVC /JalrevikFormsSVC/ 083_JalrevikFormsBackEndSVC/src 80
 FormsV2 /v2/ 086_JalrevikFormsFrontEndHostWebv2/src 80
+JalrevikSoapPort /pectrasoapport/ 154_JalrevikSoapPort/src 80
 "
 
 start_site() {
