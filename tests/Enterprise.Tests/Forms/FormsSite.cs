@@ -30,12 +30,12 @@ namespace Enterprise.Tests.Forms
         /// A user's database on the SQL Server stand-in for the data-source jobs: FormsDestino with a
         /// keyed identity table and a view (made in its PostgreSQL schema).
         /// </summary>
-        public static void TargetDatabase()
+        public static void TargetDatabase(string more = "")
         {
             ProcessStartInfo psi = new ProcessStartInfo("psql", "-h 127.0.0.1 -U enterprise -d enterprise -qAt -v ON_ERROR_STOP=1 -c \"" +
                 "CREATE SCHEMA IF NOT EXISTS formsdestino; SET search_path TO formsdestino; " +
                 "CREATE TABLE IF NOT EXISTS Cliente (IdCliente serial PRIMARY KEY, Nombre varchar(100) NOT NULL, Alta timestamp NULL); " +
-                "CREATE OR REPLACE VIEW VClientes AS SELECT IdCliente, Nombre FROM Cliente;\"") { UseShellExecute = false };
+                "CREATE OR REPLACE VIEW VClientes AS SELECT IdCliente, Nombre FROM Cliente; " + more + "\"") { UseShellExecute = false };
             psi.EnvironmentVariables["PGPASSWORD"] = "enterprise";
             psi.EnvironmentVariables["PGOPTIONS"] = "-c client_min_messages=warning";
             using (Process p = Process.Start(psi))
