@@ -117,6 +117,10 @@ namespace Enterprise.Tests.Forms
             ISingleService svc = FormsSite.Client();
             ProyectoBE proyecto = NewProyecto(svc, "Origen");
             ProcesoBE proceso = NewProceso(svc, proyecto);
+            // A fresh service: under Mono 6.8 a request after earlier TransactionScope requests may find
+            // an ambient transaction left on its thread, into which the target database's connections
+            // (no Enlist=false) would enlist and ask the stand-in for a distributed transaction.
+            FormsSite.Restart("FormsSVC");
             var origen = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa" };
 
             Assert.Contains("formsdestino", svc.GetBasesDeDatos(new GetBasesDeDatosRequest { OrigenDeDatos = origen }).BasesDeDatos);
