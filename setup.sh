@@ -88,3 +88,26 @@ using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Jal
   k.SetValue("ConfigFile", "$(pwd)/137_JalrevikServiceConfig/JalrevikSvcConfig.xml");
 CS
 csharp -r:"$dorteren" /tmp/jalrevik-cnnstrings.cs
+
+# --- IIS (stubs/WebAdministration): the web site the deployer (025) lists and deploys under, seeded in the
+# stand-in's applicationHost.config when it holds none.
+apphost=${APPHOST_CONFIG:-/etc/jalrevik/applicationHost.config}
+if ! grep -q '<site ' "$apphost" 2>/dev/null; then
+  mkdir -p "$(dirname "$apphost")" /var/www/html
+  cat > "$apphost" <<'XML'
+<configuration>
+  <system.applicationHost>
+    <applicationPools>
+      <add name="DefaultAppPool" managedRuntimeVersion="v4.0" managedPipelineMode="Integrated" />
+    </applicationPools>
+    <sites>
+      <site name="Default Web Site" id="1">
+        <application path="/" applicationPool="DefaultAppPool">
+          <virtualDirectory path="/" physicalPath="/var/www/html" />
+        </application>
+      </site>
+    </sites>
+  </system.applicationHost>
+</configuration>
+XML
+fi

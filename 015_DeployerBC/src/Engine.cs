@@ -32,6 +32,9 @@ namespace Deployer.BC
         private const string FOLDERPWA = "pwa";
         private const string FOLDERAPI = "api";
         #endregion
+        // Under Mono, once System.Web.Services has made a SOAP call, ConfigurationManager reads
+        // ASP.NET's configuration in place of the program's: the program's settings are taken first.
+        private static readonly System.Collections.Specialized.NameValueCollection AppSettings = ConfigurationManager.AppSettings;
 
         #region Public methods
 
@@ -534,7 +537,7 @@ namespace Deployer.BC
             // The connection string is encrypted with the deploy tool's own "EncriptionKey"
             // setting. The key returned in vKey is what the API must read back, so it goes into
             // the CnnKeyEncripted app setting below.
-            vConnectionStringEncrypted = CnnStringProvider.EncryptCnnString(pConnectionStringDecrypted, ConfigurationManager.AppSettings["EncriptionKey"], pPublishFolderPath, out vKey);
+            vConnectionStringEncrypted = CnnStringProvider.EncryptCnnString(pConnectionStringDecrypted, AppSettings["EncriptionKey"], pPublishFolderPath, out vKey);
 
             vWebConfigXml = new XmlDocument();
             // A null resolver keeps external DTDs and entities in the config from being fetched
@@ -1469,11 +1472,11 @@ namespace Deployer.BC
         /// </summary>
         private static string GetJalrevikSoapPortUrl(string pJalrevikServerName)
         {
-            return ConfigurationManager.AppSettings["JalrevikSoapPortUrl"].Replace("[JalrevikServerName]", pJalrevikServerName);
+            return AppSettings["JalrevikSoapPortUrl"].Replace("[JalrevikServerName]", pJalrevikServerName);
         }
         private static string GetBPMNServiceUrl(string pJalrevikServerName)
         {
-            return ConfigurationManager.AppSettings["BPMNServiceUrl"].Replace("[JalrevikServerName]", pJalrevikServerName);
+            return AppSettings["BPMNServiceUrl"].Replace("[JalrevikServerName]", pJalrevikServerName);
         }
         /// <summary>
         /// Verifica si es posible realizar conexión con el servicio de BPMN optenido a través del servidor Jalrevik
@@ -1513,7 +1516,13 @@ namespace Deployer.BC
         private static void SetFolderPermission(string pTargetFolderPath)
         {
             DirectoryInfo vDInfo = new DirectoryInfo(pTargetFolderPath);
-            if (vDInfo.Exists)
+            // Mono has no Windows ACLs (GetAccessControl throws PlatformNotSupportedException):
+            // there the folder's group, the web server's, gets the write right instead.
+            if (vDInfo.Exists && Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                new Mono.Unix.UnixDirectoryInfo(vDInfo.FullName).FileAccessPermissions |= Mono.Unix.FileAccessPermissions.GroupWrite;
+            }
+            else if (vDInfo.Exists)
             {
                 DirectorySecurity vDirectorySecurity = vDInfo.GetAccessControl();
                 // The local IIS_IUSRS group gets write rights on this folder only. No inheritance

@@ -7,7 +7,7 @@ namespace Enterprise.Tests.Forms
     /// Runs a test body in an application domain of its own that reads the test assembly's
     /// configuration (App.config): code that reads its settings through ConfigurationManager sees
     /// them even after other tests of the run have put ASP.NET's configuration in place of the
-    /// program's. The body must capture nothing; its argument and result cross by value.
+    /// program's (or another program's configuration file, given). The body must capture nothing; its argument and result cross by value.
     /// </summary>
     public class ConfiguredDomain : MarshalByRefObject
     {
@@ -16,13 +16,13 @@ namespace Enterprise.Tests.Forms
             return body(arg);
         }
 
-        public static TResult Call<TArg, TResult>(Func<TArg, TResult> body, TArg arg)
+        public static TResult Call<TArg, TResult>(Func<TArg, TResult> body, TArg arg, string configurationFile = null)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             AppDomain domain = AppDomain.CreateDomain("configured", null, new AppDomainSetup
             {
                 ApplicationBase = dir,
-                ConfigurationFile = Path.Combine(dir, "Enterprise.Tests.dll.config")
+                ConfigurationFile = configurationFile ?? Path.Combine(dir, "Enterprise.Tests.dll.config")
             });
             try
             {
