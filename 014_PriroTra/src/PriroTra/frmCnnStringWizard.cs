@@ -5,7 +5,7 @@ using System.Xml;
 using System.IO;
 using Jalrevik.Forms.Utils.Encrypter;
 using System.Data.Common;
-using System.Data.OleDb;
+using System.Data.SqlClient;
 
 namespace PriroTra
 {
@@ -178,7 +178,7 @@ namespace PriroTra
                 try
                 {
                     szCnnString = AddProviderCnnString(txtConnectionString.Text);
-                    OleDbConnection ocTemp = new OleDbConnection(szCnnString);
+                    DbConnectionStringBuilder ocTemp = new DbConnectionStringBuilder { ConnectionString = szCnnString };
                 }
                 catch (Exception exc)
                 {
@@ -212,9 +212,9 @@ namespace PriroTra
                 //Remover el provider de la cadena de conexión -- cuando corresponda
                 try
                 {
-                    OleDbConnectionStringBuilder oleDbCnnStrBuilder = new OleDbConnectionStringBuilder(szCnnString);
-                    oleDbCnnStrBuilder.Provider = string.Empty;
-                    szCnnString = oleDbCnnStrBuilder.ConnectionString.Replace("Provider=;", string.Empty);
+                    DbConnectionStringBuilder oleDbCnnStrBuilder = new DbConnectionStringBuilder { ConnectionString = szCnnString };
+                    oleDbCnnStrBuilder.Remove("Provider");
+                    szCnnString = oleDbCnnStrBuilder.ConnectionString;
                 }
                 catch (Exception)
                 {
@@ -243,7 +243,7 @@ namespace PriroTra
         }
 
         /// <summary>
-        /// OleDbConnection needs a Provider, and strings saved by this wizard have none. Any string
+        /// The Data Link dialog needs a Provider, and strings saved by this wizard have none. Any string
         /// without a Provider gets SQLOLEDB.1. For example, "Data Source=srv" gains
         /// "Provider=SQLOLEDB.1". A malformed string throws from the builder, and every caller
         /// catches that.
@@ -251,11 +251,12 @@ namespace PriroTra
         private string AddProviderCnnString(string pzCnnString)
         {
             string szCnnString = pzCnnString;
-            OleDbConnectionStringBuilder oleDbCnnStrBuilder = new OleDbConnectionStringBuilder(szCnnString);
+            // Mono has no System.Data.OleDb (NotImplementedException): the plain builder, as 015 uses.
+            DbConnectionStringBuilder oleDbCnnStrBuilder = new DbConnectionStringBuilder { ConnectionString = szCnnString };
 
-            if (string.IsNullOrEmpty(oleDbCnnStrBuilder.Provider))
+            if (!oleDbCnnStrBuilder.ContainsKey("Provider") || string.IsNullOrEmpty(oleDbCnnStrBuilder["Provider"].ToString()))
             {
-                oleDbCnnStrBuilder.Provider = "SQLOLEDB.1";
+                oleDbCnnStrBuilder["Provider"] = "SQLOLEDB.1";
                 szCnnString = oleDbCnnStrBuilder.ConnectionString;
             }
 
@@ -264,7 +265,7 @@ namespace PriroTra
 
         private void btnCheckConnection_Click(object sender, EventArgs e)
         {
-            OleDbConnection oCnn=null; 
+            SqlConnection oCnn=null; 
 
             epWizard.Clear();
 
@@ -278,9 +279,11 @@ namespace PriroTra
 
             try
             {
-                string szCnnString = AddProviderCnnString(txtConnectionString.Text.Trim());
+                // SqlClient (Mono has no OleDb) takes no OLE DB Provider keyword: it is dropped, as 015 does.
+                DbConnectionStringBuilder oCnnStrBuilder = new DbConnectionStringBuilder { ConnectionString = txtConnectionString.Text.Trim() };
+                oCnnStrBuilder.Remove("Provider");
 
-                oCnn = new OleDbConnection(szCnnString);
+                oCnn = new SqlConnection(oCnnStrBuilder.ConnectionString);
                 // Opening and closing the connection is the test. Any failure is shown with its
                 // message.
                 oCnn.Open();
