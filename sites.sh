@@ -10,6 +10,7 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
+UserManager / 106_Jalrevik/src 8106
 "
 
 start_site() {

@@ -12,7 +12,7 @@ public partial class Profiles_Profile_AddProf
 	protected global::System.Web.UI.HtmlControls.HtmlGenericControl spanReportTo;
 	protected global::System.Web.UI.WebControls.DropDownList ddlReportTo;
 	protected global::System.Web.UI.WebControls.Button btnChart;
-	protected global::System.Web.UI.HtmlControls.HtmlIframe iFrameOrgChart;
+	protected global::System.Web.UI.HtmlControls.HtmlGenericControl iFrameOrgChart;
 	protected global::System.Web.UI.WebControls.Button btnOk1;
 	protected global::System.Web.UI.WebControls.Button btnCancel1;
 	protected global::System.Web.UI.WebControls.Image img5;

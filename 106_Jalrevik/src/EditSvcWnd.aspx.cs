@@ -18,7 +18,7 @@ public class EditSvcWnd : ObneDex
     protected HtmlGenericControl spanaction;
     protected Menu mnuSvcWnd;
     protected Panel pnlEdit;
-    protected HtmlIframe ContentArea;
+    protected HtmlGenericControl ContentArea;
     private Cultures m_eCulture;
     protected void Page_Init(object sender, EventArgs e)
     {

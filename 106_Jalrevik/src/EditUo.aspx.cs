@@ -27,7 +27,7 @@ public partial class OperationalUnits_OperationalUnit_EditUo : ObneDex
     protected System.Web.UI.HtmlControls.HtmlGenericControl spanActions;
     protected System.Web.UI.WebControls.Menu mnuUo;
     protected System.Web.UI.WebControls.Panel pnlEdit;
-    protected System.Web.UI.HtmlControls.HtmlIframe ContentArea;
+    protected System.Web.UI.HtmlControls.HtmlGenericControl ContentArea;
 
     #endregion
 

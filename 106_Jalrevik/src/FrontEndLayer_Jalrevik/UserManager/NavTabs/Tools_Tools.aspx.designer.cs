@@ -7,6 +7,6 @@ namespace FrontEndLayer_Jalrevik.UserManager.NavTabs
 		protected global::System.Web.UI.HtmlControls.HtmlGenericControl spanTools;
 		protected global::System.Web.UI.WebControls.Menu mnuSvcWnd;
 		protected global::System.Web.UI.WebControls.Panel pnlEdit;
-		protected global::System.Web.UI.HtmlControls.HtmlIframe ContentArea;
+		protected global::System.Web.UI.HtmlControls.HtmlGenericControl ContentArea;
 	}
 }

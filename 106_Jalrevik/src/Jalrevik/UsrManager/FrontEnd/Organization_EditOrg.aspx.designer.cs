@@ -8,6 +8,6 @@ namespace Jalrevik.UsrManager.FrontEnd
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl spanActions;
         protected global::System.Web.UI.WebControls.Menu mnuOrg;
         protected global::System.Web.UI.WebControls.Panel pnlEdit;
-        protected global::System.Web.UI.HtmlControls.HtmlIframe ContentArea;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl ContentArea;
     }
 }

@@ -1,0 +1,12 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="OperationalUnits_OperationalUnit_UoDefinition_UoDefinition, Jalrevik.UsrManager.FrontEnd" %>
+<html>
+<head id="Head1" runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<asp:Button ID="btnOk" runat="server" OnClick="btnOk_Click" />
+<asp:TextBox ID="txtUoId" runat="server" />
+<asp:TextBox ID="txtUoDescription" runat="server" />
+<asp:Button ID="btnCancel" runat="server" OnClick="btnCancel_Click" />
+</form>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="OperationalUnits_ValidateIsAssigned, Jalrevik.UsrManager.FrontEnd" %>

@@ -1,0 +1,19 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="Profiles_Profile_ProfLanguages_ProfLanguages, Jalrevik.UsrManager.FrontEnd" %>
+<html>
+<head id="Head1" runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<asp:Panel ID="pnlFilter" runat="server" />
+<asp:Image ID="imgTitle" runat="server" />
+<span id="spanPageTitle" runat="server"></span>
+<span id="spanLanguages" runat="server"></span>
+<asp:Button ID="btnUnCheckAllLanguages" runat="server" />
+<asp:Button ID="btnCheckAllLanguages" runat="server" />
+<asp:Button ID="btnReverseLanguages" runat="server" />
+<asp:GridView ID="gridLanguages" runat="server" AutoGenerateColumns="false" OnDataBound="gridLanguages_DataBound" DataSourceID="objDataSourceLanguages"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkAssign" runat="server" /><asp:RadioButton ID="rdoDefault" runat="server" GroupName="rdoDefault" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:ObjectDataSource ID="objDataSourceLanguages" runat="server" />
+<asp:Button ID="btnOk" runat="server" OnClick="btnOk_Click" />
+<asp:Button ID="btnCancel" runat="server" />
+</form>
+</body>
+</html>

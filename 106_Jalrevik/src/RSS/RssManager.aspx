@@ -1,0 +1,31 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="RssManager, Jalrevik.UsrManager.FrontEnd" %>
+<html>
+<head id="Head1" runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<asp:ScriptManager ID="oScrMan" runat="server" />
+<asp:UpdateProgress ID="updateProgress" runat="server" />
+<asp:Menu ID="mnuMain" runat="server" OnMenuItemClick="mnuMain_MenuItemClick" />
+<div id="divLoggedUser" runat="server"></div>
+<asp:Label ID="lblLoggedUser" runat="server" />
+<asp:UpdatePanel ID="updContent" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+<asp:Label ID="lblType" runat="server" />
+<asp:Image ID="ImgRss" runat="server" />
+<span id="spanRssmanager" runat="server"></span>
+<asp:Panel ID="HeaderRssLocal" runat="server" />
+<span id="spanRssTitle" runat="server"></span>
+<asp:TextBox ID="txtRssTitulo" runat="server" />
+<span id="spanRssLink" runat="server"></span>
+<asp:TextBox ID="txtRssEnlace" runat="server" />
+<span id="spanRssDescription" runat="server"></span>
+<asp:TextBox ID="txtRssDescripcion" runat="server" />
+<span id="spanRssDate" runat="server"></span>
+<asp:TextBox ID="txtRssPublicacion" runat="server" />
+<span id="spanRssCategory" runat="server"></span>
+<asp:TextBox ID="txtRssCategoria" runat="server" />
+<asp:GridView ID="grdRssLocal" runat="server" AutoGenerateColumns="false" OnRowDataBound="grdRssLocal_RowDataBound"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><asp:Button ID="btnDeleteOrg" runat="server" OnClick="btnDeleteOrg_Click" /><asp:Button ID="btnDeleteRssLocal" runat="server" OnClick="btnDeleteRssLocal_Click" /><asp:Button ID="btnEditOrg" runat="server" OnClick="btnEditOrg_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="grdRss" runat="server" AutoGenerateColumns="false" OnDataBound="grdRss_DataBound" OnRowCreated="grdRss_RowCreated" OnRowDataBound="grdRss_RowDataBound"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><asp:Button ID="btnDeleteOrg" runat="server" OnClick="btnDeleteOrg_Click" /><asp:Button ID="btnDeleteRssLocal" runat="server" OnClick="btnDeleteRssLocal_Click" /><asp:Button ID="btnEditOrg" runat="server" OnClick="btnEditOrg_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:Button ID="btnAddRss" runat="server" OnClick="btnAddRss_Click" />
+</form>
+</body>
+</html>
