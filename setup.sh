@@ -82,9 +82,12 @@ dorteren=114_JALREVIKBPMSuiteCommonDorteRen/bin/Debug/net48/JALREVIK.BPMSuite.Co
   done
 } > /tmp/jalrevik-cnnstrings.cs
 # --- The suite's service configuration file (137 EngineClass, 029 Configuration, 117): its path in
-# HKLM\Software\Jalrevik Technology\Suite\Services\Configuration\ConfigFile.
+# HKLM\Software\Jalrevik Technology\Suite\Services\Configuration\ConfigFile: a copy of the file with
+# @REPO@ (the paths of other files) filled in.
+mkdir -p 137_JalrevikServiceConfig/bin
+sed "s#@REPO@#$(pwd)#g" 137_JalrevikServiceConfig/JalrevikSvcConfig.xml > 137_JalrevikServiceConfig/bin/JalrevikSvcConfig.xml
 cat >> /tmp/jalrevik-cnnstrings.cs <<CS
 using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Jalrevik Technology\Suite\Services\Configuration"))
-  k.SetValue("ConfigFile", "$(pwd)/137_JalrevikServiceConfig/JalrevikSvcConfig.xml");
+  k.SetValue("ConfigFile", "$(pwd)/137_JalrevikServiceConfig/bin/JalrevikSvcConfig.xml");
 CS
 csharp -r:"$dorteren" /tmp/jalrevik-cnnstrings.cs
