@@ -1,0 +1,46 @@
+-- The user manager site (106): the profile SUPERADMIN, which its pages treat as seeing every organization,
+-- holds every right of the product's catalogue (UsrSettings.xml Profiles/Rights: groups USR and USRSEC)
+-- that the pages check through 094 (USR_PF_GetRightAccessByProf). Tables in 105_usrmanager.sql.
+INSERT INTO UsrPrfRgtGroups (PrfId, GrpId, GrpDescription) VALUES
+  ('SUPERADMIN', 'USR', 'User manager tools'),
+  ('SUPERADMIN', 'USRSEC', 'User manager security')
+ON CONFLICT DO NOTHING;
+INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDescription, ItemDefValue, ItemType) VALUES
+  ('SUPERADMIN', 'USR', 'ADSI', 'Active Directory import', '1', '0'),
+  ('SUPERADMIN', 'USR', 'AddProps', 'Extended properties', '1', '0'),
+  ('SUPERADMIN', 'USR', 'FirstLoguin', 'First login', '1', '0'),
+  ('SUPERADMIN', 'USR', 'Languages', 'Languages', '1', '0'),
+  ('SUPERADMIN', 'USR', 'RightsMng', 'Rights', '1', '0'),
+  ('SUPERADMIN', 'USR', 'UsrMassiveCreation', 'Massive user creation', '1', '0'),
+  ('SUPERADMIN', 'USR', 'WebSite', 'Web site settings', '1', '0'),
+  ('SUPERADMIN', 'USR', 'Tools', 'Tools', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrAdd', 'Add users', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrEdit', 'Edit users', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrDelete', 'Delete users', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrAccount', 'User account', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrPwd', 'User password', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrImg', 'User image', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrLng', 'User languages', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrDefaultPrf', 'User default login', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrDelegates', 'User delegates', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrExtProp', 'User extended properties', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UsrLogs', 'User logs', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfAdd', 'Add profiles', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfEdit', 'Edit profiles', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfDelete', 'Delete profiles', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfOrgs', 'Profile organizations and units', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfUsers', 'Profile users', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfRights', 'Profile rights', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfLngs', 'Profile languages', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfSvcWnds', 'Profile service windows', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'PrfExtProp', 'Profile extended properties', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'OrgAdd', 'Add organizations', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'OrgEdit', 'Edit organizations', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'OrgDelete', 'Delete organizations', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UoAdd', 'Add operational units', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UoEdit', 'Edit operational units', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UoDelete', 'Delete operational units', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UoOrgs', 'Operational unit organizations', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'UoUser', 'Operational unit users', '1', '0'),
+  ('SUPERADMIN', 'USRSEC', 'SvcWndEdit', 'Edit service windows', '1', '0')
+ON CONFLICT DO NOTHING;
