@@ -153,10 +153,10 @@ namespace Enterprise.Tests.UserManager
         }
 
         [Theory]
-        [InlineData("Users/User/EditUsr.aspx", "Definition/UsrDefinition.aspx", "Logs/StartUsrLogs.aspx")]
-        [InlineData("Organizations/Organization/EditOrg.aspx", "OrgDefinition/OrgDefinition.aspx", "OrgDefinition/OrgDefinition.aspx")]
-        [InlineData("Tools/Tools.aspx", "ADSIImpUsers/ToolsImpAD.aspx", "../RSS/RssManager.aspx")]
-        public void A_tab_host_lists_the_tabs_of_the_settings_and_opens_the_first(string pszHost, string pszFirst, string pszLast)
+        [InlineData("Users/User/EditUsr.aspx", "Definition/UsrDefinition.aspx", "Logs/StartUsrLogs.aspx", "Delegates")]
+        [InlineData("Organizations/Organization/EditOrg.aspx", "OrgDefinition/OrgDefinition.aspx", "OrgDefinition/OrgDefinition.aspx", "Definition")]
+        [InlineData("Tools/Tools.aspx", "ADSIImpUsers/ToolsImpAD.aspx", "../RSS/RssManager.aspx", "Massive user creation")]
+        public void A_tab_host_lists_the_tabs_of_the_settings_and_opens_the_first(string pszHost, string pszFirst, string pszLast, string pszCaption)
         {
             string szQuery = "?GUID=" + NewToken() + "&PId=" + NewProfileWithRight("USR", "Tools", "1");
 
@@ -165,6 +165,7 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal(200, oAnswer.Item1);
             Assert.Contains("<iframe id=\"ContentArea\" src=\"" + pszFirst + szQuery.Replace("&", "&amp;") + "\"", oAnswer.Item3);
             Assert.Contains("href=\"" + pszLast + szQuery.Replace("&", "&amp;") + "\"", oAnswer.Item3);
+            Assert.Contains(">" + pszCaption + "</div>", oAnswer.Item3);
         }
     }
 }
