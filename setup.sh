@@ -90,4 +90,17 @@ cat >> /tmp/jalrevik-cnnstrings.cs <<CS
 using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"Software\Jalrevik Technology\Suite\Services\Configuration"))
   k.SetValue("ConfigFile", "$(pwd)/137_JalrevikServiceConfig/bin/JalrevikSvcConfig.xml");
 CS
+# --- Web sites (sites.sh): Mono reads a site's hostingEnvironment before its own Web.config when the site
+# sits at a sub-path (Login/, DigitalGate60/, ...), so the root web.config says it: bin assemblies run from
+# bin, where CreateObject (072 ComApplication) finds the ProgID classes beside its caller.
+f=/etc/mono/4.5/web.config
+grep -q 'shadowCopyBinAssemblies' "$f" || sed -i '0,/<system.web>/s//&\n\t\t<hostingEnvironment shadowCopyBinAssemblies="false" \/>/' "$f"
+# --- The user manager's settings (107's UsrSettings.xml, which service USM names too) as the login reads them
+# (049 LoginHelper: Active Directory and the external login are off): its path in
+# HKLM\SOFTWARE\Jalrevik Technology\Suite\UserManager\UsrSettingsPath.
+usr_settings=$(pwd)/107_JalrevikUsrSettings/UsrSettings.xml
+cat >> /tmp/jalrevik-cnnstrings.cs <<CS
+using (var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Jalrevik Technology\Suite\UserManager"))
+  k.SetValue("UsrSettingsPath", "$usr_settings");
+CS
 csharp -r:"$dorteren" /tmp/jalrevik-cnnstrings.cs
