@@ -1,0 +1,126 @@
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.Text;
+using System.Threading;
+using JALREVIK.BPMSuite.DigitalGate.SiteHelper;
+using ParamList = JALREVIK.BPMSuite.DigitalGate.SiteHelper.ParamList;
+using JALREVIK.BPMSuite.Services.TalraNor;
+using JALREVIK.BPMSuite.Services.TalraNor.Interfaces;
+using Xunit;
+
+namespace Enterprise.Tests.Services
+{
+    /// <summary>
+    /// 059 PDGS started as its README line does (mono-service, basicHttpBinding on 127.0.0.1:8059), called
+    /// through its IPDGS contract with the ParamList (141) the portal's (078) parts send.
+    /// </summary>
+    public sealed class PdgsService : IDisposable
+    {
+        private static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+        private const string Lock = "/tmp/jalrevik-pdgs-tests.lock";
+
+        public PdgsService()
+        {
+            Run("mono-service -l:" + Lock + " -d:059_JALREVIKBPMSuiteServicesTalraNor/bin/Debug/net48 JALREVIK.BPMSuite.Services.TalraNor.exe");
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new TcpClient("127.0.0.1", 8059)) return; }
+                catch (SocketException) { Thread.Sleep(200); }
+            }
+        }
+
+        public void Dispose()
+        {
+            if (File.Exists(Lock))
+            {
+                Run("kill -9 " + File.ReadAllText(Lock).Trim());
+                File.Delete(Lock);
+            }
+        }
+
+        private static void Run(string command)
+        {
+            using (Process p = Process.Start(new ProcessStartInfo("bash", "-c \"" + command + " > /dev/null 2>&1 < /dev/null\"") { UseShellExecute = false, WorkingDirectory = Root }))
+                p.WaitForExit(30000);
+        }
+
+        public string Invoke(string pszMethod, ParamList poParams)
+        {
+            var oFactory = new ChannelFactory<IPDGS>(new BasicHttpBinding(), "http://127.0.0.1:8059/PDGS");
+            try
+            {
+                return ((InvokeResponse)oFactory.CreateChannel().Invoke(new InvokeSimpleRequest { MethodName = pszMethod, ParamList = poParams.ToString() })).Body;
+            }
+            finally
+            {
+                oFactory.Close();
+            }
+        }
+
+        public static void Exec(string pszDatabase, string pszSql, params object[] poValues)
+        {
+            using (var oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=" + pszDatabase + ";User ID=sa;Password=sa;"))
+            using (var oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < poValues.Length; i++)
+                    oCmd.Parameters.AddWithValue("@p" + i, poValues[i]);
+                oCnn.Open();
+                oCmd.ExecuteNonQuery();
+            }
+        }
+    }
+
+    [CollectionDefinition("PDGS service")]
+    public class PdgsServiceCollection : ICollectionFixture<PdgsService> { }
+
+    [Collection("PDGS service")]
+    public class PdgsPortalTests
+    {
+        private readonly PdgsService m_oPdgs;
+        public PdgsPortalTests(PdgsService poPdgs) { m_oPdgs = poPdgs; }
+
+        private static byte[] Utf16(string pszText) { return Encoding.Unicode.GetBytes(pszText); }
+
+        // Group 1, the master page: the process tree of the profile (141 Helper.FillBPTree reads it) and the
+        // instance count of an inbox node (its filters select the instances).
+        [Fact]
+        public void The_master_page_gets_the_profile_s_process_tree_and_the_node_s_instance_count()
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            string szPrf = "tv" + iPngId;
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
+                iPngId, Utf16("<BPDefinition />"), Utf16("<Description><Languages><Language><LanguageId>English</LanguageId><Description>Purchases</Description></Language></Languages></Description>"));
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('ORG', 'UO', @p0, @p1, 1, @p2)", iPngId, szPrf,
+                Utf16("<Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters><Functions /></BusinessProcessProperties>"
+                + "<MenuItems /></MenuItem></MenuItems></Profile>"));
+            string[] aRegions = { "North", "South", "North" };
+            for (int k = 1; k <= 3; k++)
+            {
+                PdgsService.Exec("Jalrevik", "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + k, iPngId, DateTime.Now);
+                PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, 'u', @p2, 0)", iPngId + k, iPngId, DateTime.Now);
+                PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
+            }
+
+            var oTree = new ParamList();
+            oTree.Add("OrgID", "ORG"); oTree.Add("UoID", "UO"); oTree.Add("ProfID", szPrf); oTree.Add("UserID", "u"); oTree.Add("LanguageID", "English"); oTree.Add("TVMode", 1);
+            var oView = new System.Web.UI.WebControls.TreeView();
+            Helper.FillBPTree(oView, m_oPdgs.Invoke("BusinessProcessGetTreeView", oTree), "ORG", "UO", szPrf);
+            Assert.Equal(1, oView.Nodes.Count);
+            var oBP = oView.Nodes[0];
+            Assert.Equal("Purchases", oBP.Text);
+            Assert.Equal(1, oBP.ChildNodes.Count);
+            Assert.Equal("Pending", oBP.ChildNodes[0].Text);
+            Assert.Equal("4", Helper.GetParam("ActId", oBP.ChildNodes[0].Value));
+
+            var oCount = new ParamList();
+            oCount.Add("OrgID", "ORG"); oCount.Add("UoID", "UO"); oCount.Add("ProfID", szPrf); oCount.Add("UserID", "u"); oCount.Add("PngID", (long)iPngId);
+            oCount.Add("VersionID", 1L); oCount.Add("SubProID", 1L); oCount.Add("ActivityID", 4L); oCount.Add("LanguageID", "English"); oCount.Add("Description", "Pending"); oCount.Add("Key", "N1");
+            Assert.Equal("2", m_oPdgs.Invoke("BusinessProcessInboxGetInstancesCount", oCount));
+        }
+    }
+}
