@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Caching;
+using System.Xml;
 
 using JALREVIK.BPMSuite.Common.DAC;
 using JALREVIK.BPMSuite.Common.Common;
@@ -7,8 +8,28 @@ using JALREVIK.BPMSuite.Common.Common.Entities;
 
 namespace JALREVIK.BPMSuite.Common.CnnFncInterface
 {
+    [System.Runtime.InteropServices.ProgId("CnnFncInterface.Engine")]
     public class Engine
     {
+        /// <summary>
+        /// COM: the function's definition (Function/...) as an MSXML document (077 reads its xml).
+        /// </summary>
+        public object GetOneNode(Int32 pFncId)
+        {
+            MSXML2.DOMDocument oDom = new MSXML2.DOMDocument();
+            oDom.loadXML(GetOneXml(pFncId).OuterXml);
+            return oDom;
+        }
+
+        /// <summary>
+        /// The function's definition (Function/...), null for no function (the portal's launch through PDGS).
+        /// </summary>
+        public XmlDocument GetOneXml(Int64 plFncId)
+        {
+            BprFunction oFunction = GetOneFromCache((Int32)plFncId, String.Empty);
+            return oFunction == null ? null : oFunction.FncDefinitionAsXML;
+        }
+
         private static readonly object _sync = new object();
 
         public static BprFunction GetOneFromCache (Int32 pFncId, String pCnnString)

@@ -122,5 +122,41 @@ namespace Enterprise.Tests.Services
             oCount.Add("VersionID", 1L); oCount.Add("SubProID", 1L); oCount.Add("ActivityID", 4L); oCount.Add("LanguageID", "English"); oCount.Add("Description", "Pending"); oCount.Add("Key", "N1");
             Assert.Equal("2", m_oPdgs.Invoke("BusinessProcessInboxGetInstancesCount", oCount));
         }
+
+        // Group 3, the launch part: the function's definition (its launch page) and the package it creates, whose
+        // transaction id the part reads back.
+        [Fact]
+        public void The_launch_part_gets_the_function_s_definition_and_the_new_package_s_TrxId()
+        {
+            int iId = new Random().Next(100000000, 900000000);
+            string szPrf = "pdl" + iId, szUsr = "pdlusr" + iId;
+            PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('ORG', 'UO', @p0, @p1, 1, 1)", szPrf, szUsr);
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) VALUES (@p0, 'Alta', @p1)",
+                iId, Utf16("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
+            PdgsService.Exec("BpRepository", "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Alta de compra', @p1)",
+                iId, Utf16("<Function><Package>" + iId + "</Package><WebSite><LaunchPage>Alta.aspx</LaunchPage></WebSite></Function>"));
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
+                iId, Utf16("<BPDefinition />"), Utf16("<Attributes><Attribute><AtrId>Amount</AtrId><AtrInitialValue>10</AtrInitialValue></Attribute></Attributes>"));
+
+            var oFunction = new ParamList();
+            oFunction.Add("FncId", (long)iId);
+            var oDom = new System.Xml.XmlDocument();
+            oDom.LoadXml(m_oPdgs.Invoke("Common|GetOneNode", oFunction));
+            Assert.Equal("Alta.aspx", oDom.SelectSingleNode("Function/WebSite/LaunchPage").InnerText);
+
+            var oPackage = new ParamList();
+            oPackage.Add("OrgId", "ORG"); oPackage.Add("UoId", "UO"); oPackage.Add("PrfId", szPrf); oPackage.Add("UsrId", szUsr);
+            oPackage.Add("PngId", (long)iId); oPackage.Add("VersionId", 1L); oPackage.Add("SubProId", 0L); oPackage.Add("ActId", 0L); oPackage.Add("InsId", 0L);
+            oPackage.Add("FncId", (long)iId); oPackage.Add("PkgId", 0L); oPackage.Add("LanguageId", "English"); oPackage.Add("QueryString", "");
+            long lTrxId = long.Parse(m_oPdgs.Invoke("Common|PkgCreateOne", oPackage));
+            Assert.True(lTrxId > 0);
+            using (var oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;"))
+            using (var oCmd = new SqlCommand("SELECT UsrId FROM BprPackageRepository WHERE TrxId = @p0", oCnn))
+            {
+                oCmd.Parameters.AddWithValue("@p0", lTrxId);
+                oCnn.Open();
+                Assert.Equal(szUsr, oCmd.ExecuteScalar());
+            }
+        }
     }
 }
