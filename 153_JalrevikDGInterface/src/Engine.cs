@@ -1,6 +1,8 @@
 using System.Data;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Xml;
+using JALREVIK.BPMSuite.Common.Entities.UserManagerUser;
 
 namespace Jalrevik.DGInterface
 {
@@ -33,6 +35,32 @@ namespace Jalrevik.DGInterface
                     xmlValue.InnerText = dtDefault.Rows[0][stColumn].ToString().Trim();
             }
             return xmlDoc.OuterXml;
+        }
+
+        /// <summary>
+        /// The user's languages (UsrDefinition/Languages: Language with Description and Default), an
+        /// empty Languages node when the user has none.
+        /// </summary>
+        public string LngGetAllByUsrId(string pUsrId)
+        {
+            Users oUsers = new Jalrevik.UsrInterface.Engine().UsrGetOneUser(pUsrId);
+            if (oUsers.Count > 0 && oUsers[0].UsrDefinition != null)
+            {
+                XmlDocument xmlDoc = new XmlDocument();
+                xmlDoc.LoadXml(Encoding.Unicode.GetString(oUsers[0].UsrDefinition));
+                XmlNode xmlLanguages = xmlDoc.SelectSingleNode("UsrDefinition/Languages");
+                if (xmlLanguages != null)
+                    return xmlLanguages.OuterXml;
+            }
+            return "<Languages />";
+        }
+
+        /// <summary>
+        /// The profile's languages (093 ProfLanguages: ProfDefinition/Languages).
+        /// </summary>
+        public string LngGetAllByProfId(string pPrfId)
+        {
+            return new Jalrevik.ProfLanguages.Engine().LngGetAllByProfId(pPrfId).xml;
         }
     }
 }

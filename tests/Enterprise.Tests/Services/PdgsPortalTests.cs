@@ -158,5 +158,39 @@ namespace Enterprise.Tests.Services
                 Assert.Equal(szUsr, oCmd.ExecuteScalar());
             }
         }
+
+        // Group 6, the user context: the user's languages (none of their own: the profile's, as the language part
+        // asks next) and the current password the password part checks (empty answer: valid).
+        [Fact]
+        public void The_user_context_gives_the_user_s_or_the_profile_s_languages_and_checks_the_current_password()
+        {
+            string szUsr = "pdgsusr" + new Random().Next(100000000, 900000000), szPrf = szUsr.ToUpper();
+            PdgsService.Exec("Jalrevik", "INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p0, @p1)", szPrf,
+                Utf16("<ProfDefinition><Properties><ProfId>" + szPrf + "</ProfId></Properties><Languages><Language><Description>Spanish</Description><Default>1</Default></Language></Languages></ProfDefinition>"));
+            PdgsService.Exec("Jalrevik", "INSERT INTO UsrDefinition (UsrId, UsrPwd, UsrFirstName, UsrLastName, UsrDefinition) VALUES (@p0, @p1, @p0, @p0, @p2)",
+                szUsr, JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData("pwd1"), Utf16("<UsrDefinition><Account><ChangeNextLogon>0</ChangeNextLogon><DaysToExpire>0</DaysToExpire>"
+                + "<InvalidsAttemps>0</InvalidsAttemps><InvalidsAttempsCount>0</InvalidsAttempsCount><PwdLength>12</PwdLength><PwdLengthMin>4</PwdLengthMin><Locked>0</Locked><ExpireDate></ExpireDate></Account>"
+                + "<Languages /><UsrPwds /></UsrDefinition>"));
+
+            var oUser = new ParamList();
+            oUser.Add("UsrId", szUsr);
+            var oDom = new System.Xml.XmlDocument();
+            oDom.LoadXml(m_oPdgs.Invoke("DigitalGate|LngGetAllByUsrId", oUser));
+            Assert.False(oDom.FirstChild.HasChildNodes);
+            var oProfile = new ParamList();
+            oProfile.Add("PrfId", szPrf);
+            oDom.LoadXml(m_oPdgs.Invoke("DigitalGate|LngGetAllByProfId", oProfile));
+            Assert.Equal("Spanish|1", oDom.SelectSingleNode("//Language/Description").InnerText + "|" + oDom.SelectSingleNode("//Language/Default").InnerText);
+
+            Func<string, string> fnValidate = pszPassword =>
+            {
+                var oPassword = new ParamList();
+                oPassword.Add("UserID", szUsr);
+                oPassword.Add("CurrentPassword", pszPassword);
+                return m_oPdgs.Invoke("Common|ValidateCurrentPassword", oPassword);
+            };
+            Assert.Equal(string.Empty, fnValidate("pwd1"));
+            Assert.NotEqual(string.Empty, fnValidate("wrong"));
+        }
     }
 }
