@@ -168,5 +168,21 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
             // by the extended one rather than a single entry being inserted.
             BprInstSubProActivity.BPI_EN_InstanceLockUnLock(plngPngId, plngVersionId, plngSubProId, plngActId, plngInsId, iLock, pUsrLock, odomLockLog);
         }
+
+        /// <summary>
+        /// The instance's data-river values as Attributes/Attribute (Id, Value), the preview's reading.
+        /// </summary>
+        public XmlDocument InstanceGetAttributesDomNode(object pvInsId)
+        {
+            XmlDocument oDom = new XmlDocument();
+            XmlNode oAttributes = oDom.AppendChild(oDom.CreateElement("Attributes"));
+            foreach (BprInstAttributesBE oAttribute in BprInstAttributes.BPE_AT_DataRiverGetAllByInsId(Convert.ToInt64(pvInsId)))
+            {
+                XmlNode oNode = oAttributes.AppendChild(oDom.CreateElement("Attribute"));
+                oNode.AppendChild(oDom.CreateElement("Id")).InnerText = oAttribute.AtrId;
+                oNode.AppendChild(oDom.CreateElement("Value")).InnerText = oAttribute.AtrValue;
+            }
+            return oDom;
+        }
     }
 }

@@ -32,3 +32,30 @@ BEGIN
         WHERE NOT EXISTS (SELECT 1 FROM jalrevik.bprinstattributes a WHERE a.pnginsid = i.pnginsid
           AND a.atrid = (xpath('/Filter/AtrId/text()', f))[1]::text AND a.atrvalue = coalesce((xpath('/Filter/AtrValue/text()', f))[1]::text, '')));
 END $$;
+
+-- [BPI_EN_InstanceGetOne] @pPngId, @pVersionId, @pSubProId, @pActId, @pInsId: the activity instance (030, 027
+-- Instances), as on Jalrevik.
+CREATE OR REPLACE FUNCTION bpi_en_instancegetone(ppngid integer DEFAULT NULL, pversionid integer DEFAULT NULL,
+  psubproid integer DEFAULT NULL, pactid integer DEFAULT NULL, pinsid integer DEFAULT NULL)
+RETURNS TABLE("InsId" integer, "PngId" integer, "ProId" integer, "ActId" integer, "VersionId" integer, "ISPAState" integer,
+  "UsrId" varchar, "ISPADate" timestamp, "ISPALock" integer, "ISPAUsrIdLock" varchar, "ISPADue" integer, "LockLog" bytea, "DueLog" bytea)
+LANGUAGE sql AS $$
+  SELECT x.insid, x.pngid, x.proid, x.actid, x.versionid, x.ispastate, x.usrid, x.ispadate, x.ispalock, x.ispausridlock, x.ispadue,
+      x.locklog, x.duelog
+    FROM jalrevik.bprinstsubproactivity x
+    WHERE x.pngid = ppngid AND x.versionid = pversionid AND x.proid = psubproid AND x.actid = pactid AND x.insid = pinsid $$;
+
+-- [BPI_EN_InstanceLockUnLock] @pPngId, @pVersionId, @pSubProId, @pActId, @pInsId, @pISPALock, @pISPAUsrIdLock, @pLockLog:
+-- locks (1) or unlocks (0) the activity instance for the user with its lock log (030, 027 Instances), as on Jalrevik.
+CREATE OR REPLACE FUNCTION bpi_en_instancelockunlock(ppngid integer DEFAULT NULL, pversionid integer DEFAULT NULL,
+  psubproid integer DEFAULT NULL, pactid integer DEFAULT NULL, pinsid integer DEFAULT NULL, pispalock integer DEFAULT NULL,
+  pispausridlock varchar DEFAULT NULL, plocklog bytea DEFAULT NULL)
+RETURNS TABLE("Cantidad" integer) LANGUAGE plpgsql AS $$
+DECLARE n integer;
+BEGIN
+  UPDATE jalrevik.bprinstsubproactivity x SET ispalock = pispalock, ispausridlock = CASE WHEN pispalock = 1 THEN pispausridlock END,
+      locklog = plocklog
+    WHERE x.pngid = ppngid AND x.versionid = pversionid AND x.proid = psubproid AND x.actid = pactid AND x.insid = pinsid;
+  GET DIAGNOSTICS n = ROW_COUNT;
+  RETURN QUERY SELECT n;
+END $$;

@@ -192,5 +192,43 @@ namespace Enterprise.Tests.Services
             Assert.Equal(string.Empty, fnValidate("pwd1"));
             Assert.NotEqual(string.Empty, fnValidate("wrong"));
         }
+
+        // Group 2, the preview and launch parts: the process's attribute definitions with the instance's values,
+        // the activity instance as DataSet XML (ISPALock) before and after the preview locks it.
+        [Fact]
+        public void The_preview_gets_the_attributes_and_values_and_locks_the_instance_the_launch_reads_back()
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
+                iPngId, Utf16("<BPDefinition />"), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /></Attribute></Attributes>"));
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + 1, iPngId, DateTime.Now);
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, 'u', @p2, 0)", iPngId + 1, iPngId, DateTime.Now);
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', 'North', @p1)", iPngId + 1, iPngId);
+
+            var oProcess = new ParamList();
+            oProcess.Add("PngId", (long)iPngId); oProcess.Add("VersionId", 1L);
+            var oDom = new System.Xml.XmlDocument();
+            oDom.LoadXml(m_oPdgs.Invoke("BusinessProcess|BusinessProcessAttributesNodeGet", oProcess));
+            Assert.Equal("Region", oDom.SelectSingleNode("Attributes/Attribute/AtrId").InnerText);
+            var oInstance = new ParamList();
+            oInstance.Add("InsId", (double)(iPngId + 1));
+            oDom.LoadXml(m_oPdgs.Invoke("BusinessProcess|InstanceGetAttributesDomNode", oInstance));
+            Assert.Equal("North", oDom.SelectSingleNode("Attributes/Attribute[Id='Region']/Value").InnerText);
+
+            Func<string> fnLock = () =>
+            {
+                var oGet = new ParamList();
+                oGet.Add("PngId", (long)iPngId); oGet.Add("VersionId", 1L); oGet.Add("SubProId", 1L); oGet.Add("ActId", 4L); oGet.Add("InsId", (long)(iPngId + 1));
+                var oDataSet = new System.Data.DataSet();
+                oDataSet.ReadXml(new StringReader(m_oPdgs.Invoke("BusinessProcess|InstanceGetOne", oGet)));
+                return oDataSet.Tables[0].Rows[0]["ISPALock"].ToString();
+            };
+            Assert.Equal("0", fnLock());
+            var oLock = new ParamList();
+            oLock.Add("Lock", true); oLock.Add("UsrLock", "u"); oLock.Add("OrgId", "ORG"); oLock.Add("UoId", "UO"); oLock.Add("PrfId", "PRF"); oLock.Add("UsrId", "u");
+            oLock.Add("PngId", (long)iPngId); oLock.Add("VersionId", 1L); oLock.Add("SubProId", 1L); oLock.Add("ActId", 4L); oLock.Add("InsId", (long)(iPngId + 1));
+            m_oPdgs.Invoke("BusinessProcess|InstanceLockUnLock", oLock);
+            Assert.Equal("1", fnLock());
+        }
     }
 }
