@@ -96,7 +96,8 @@ namespace Enterprise.Tests.Services
                 iPngId, Utf16("<BPDefinition />"), Utf16("<Description><Languages><Language><LanguageId>English</LanguageId><Description>Purchases</Description></Language></Languages></Description>"));
             PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('ORG', 'UO', @p0, @p1, 1, @p2)", iPngId, szPrf,
                 Utf16("<Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
-                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters><Functions /></BusinessProcessProperties>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters>"
+                + "<Functions><Function><Properties><Id>77</Id><Description>Aprobar</Description><TypeId>Asp</TypeId><Version>1</Version><Category>C</Category><Default>1</Default></Properties></Function></Functions></BusinessProcessProperties>"
                 + "<MenuItems /></MenuItem></MenuItems></Profile>"));
             string[] aRegions = { "North", "South", "North" };
             for (int k = 1; k <= 3; k++)
@@ -121,6 +122,20 @@ namespace Enterprise.Tests.Services
             oCount.Add("OrgID", "ORG"); oCount.Add("UoID", "UO"); oCount.Add("ProfID", szPrf); oCount.Add("UserID", "u"); oCount.Add("PngID", (long)iPngId);
             oCount.Add("VersionID", 1L); oCount.Add("SubProID", 1L); oCount.Add("ActivityID", 4L); oCount.Add("LanguageID", "English"); oCount.Add("Description", "Pending"); oCount.Add("Key", "N1");
             Assert.Equal("2", m_oPdgs.Invoke("BusinessProcessInboxGetInstancesCount", oCount));
+
+            // Group 2, the node's connectors (functionShowPart, inboxPart): by its key, and by its activity.
+            var oByKey = new ParamList();
+            oByKey.Add("OrgId", "ORG"); oByKey.Add("UoId", "UO"); oByKey.Add("PrfId", szPrf); oByKey.Add("UsrId", "u"); oByKey.Add("PngId", (long)iPngId); oByKey.Add("VersionId", 1L);
+            oByKey.Add("NodeKey", "N1"); oByKey.Add("LanguageId", "English");
+            var oByAct = new ParamList();
+            oByAct.Add("OrgId", "ORG"); oByAct.Add("UoId", "UO"); oByAct.Add("PrfId", szPrf); oByAct.Add("UsrId", "u"); oByAct.Add("PngId", (long)iPngId); oByAct.Add("VersionId", 1L);
+            oByAct.Add("SubProId", 1L); oByAct.Add("ActId", 4L); oByAct.Add("LanguageId", "English");
+            foreach (string szFunctions in new[] { m_oPdgs.Invoke("BusinessProcess|GetAllByKey", oByKey), m_oPdgs.Invoke("BusinessProcess|GetAllByAct", oByAct) })
+            {
+                var oFunctions = new System.Xml.XmlDocument();
+                oFunctions.LoadXml(szFunctions);
+                Assert.Equal("77|Aprobar", oFunctions.SelectSingleNode("Functions/Function/Properties/Id").InnerText + "|" + oFunctions.SelectSingleNode("Functions/Function/Properties/Description").InnerText);
+            }
         }
 
         // Group 3, the launch part: the function's definition (its launch page) and the package it creates, whose
