@@ -225,6 +225,10 @@ namespace Enterprise.Tests.Services
             var oDom = new System.Xml.XmlDocument();
             oDom.LoadXml(m_oPdgs.Invoke("BusinessProcess|BusinessProcessAttributesNodeGet", oProcess));
             Assert.Equal("Region", oDom.SelectSingleNode("Attributes/Attribute/AtrId").InnerText);
+            var oFilter = new ParamList();
+            oFilter.Add("OrgId", "ORG"); oFilter.Add("UoId", "UO"); oFilter.Add("PrfId", "PRF"); oFilter.Add("UsrId", "u"); oFilter.Add("PngId", iPngId); oFilter.Add("VersionId", 1);
+            oDom.LoadXml(m_oPdgs.Invoke("BusinessProcessBusinessProcessFilterAttributesGet", oFilter));
+            Assert.Equal("Region", oDom.SelectSingleNode("Attributes/Attribute/AtrId").InnerText);
             var oInstance = new ParamList();
             oInstance.Add("InsId", (double)(iPngId + 1));
             oDom.LoadXml(m_oPdgs.Invoke("BusinessProcess|InstanceGetAttributesDomNode", oInstance));
