@@ -159,6 +159,15 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
         }
 
         /// <summary>
+        /// The activity's due node (Due: DueTime, ...), as the trace part reads it; null when it has none.
+        /// </summary>
+        public XmlNode ActivityDueGetOneNode(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId, Object pNodeBPDef = null)
+        {
+            XmlNode oNodeAct = ActivityGetOneNode(plngPngId, plngVersionId, plngActId, pNodeBPDef as XmlElement);
+            return oNodeAct == null ? null : oNodeAct.SelectSingleNode("Due");
+        }
+
+        /// <summary>
         /// COM member (009 ActivityInfoBL, InstanceInfoBL): the activity's row (PngId, ProId, ActId,
         /// VersionId, ActDescription, ActDefinition); no row when the activity does not exist.
         /// </summary>

@@ -249,5 +249,31 @@ namespace Enterprise.Tests.Services
             m_oPdgs.Invoke("BusinessProcess|InstanceLockUnLock", oLock);
             Assert.Equal("1", fnLock());
         }
+
+        // Group 4, the trace parts: the activity's due node and the profiles whose menu holds the activity.
+        [Fact]
+        public void The_trace_parts_get_the_activity_s_due_time_and_its_profiles()
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            string szPrf = "TRC" + iPngId;
+            PdgsService.Exec("Jalrevik", "INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, 'Approvers', @p1)", szPrf,
+                Utf16("<ProfDefinition><Properties><ProfId>" + szPrf + "</ProfId></Properties><Languages /></ProfDefinition>"));
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, VersionActive) VALUES (@p0, 1, 'Compras', @p1, 1)", iPngId,
+                Utf16("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
+                    + "<BusinessProcessProperties><ActId>4</ActId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"));
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)", iPngId,
+                Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Due><DueTime>48</DueTime></Due></Activity>"));
+
+            var oDue = new ParamList();
+            oDue.Add("PngId", (long)iPngId); oDue.Add("VersionId", 1L); oDue.Add("ActId", 4L); oDue.Add("NodeBPDef", "null");
+            var oDom = new System.Xml.XmlDocument();
+            oDom.LoadXml(m_oPdgs.Invoke("BusinessProcess|ActivityDueGetOneNode", oDue));
+            Assert.Equal("48", oDom.SelectSingleNode("Due/DueTime").InnerText);
+
+            var oProfiles = new ParamList();
+            oProfiles.Add("PngId", iPngId); oProfiles.Add("VersionId", 1); oProfiles.Add("ActId", 4);
+            oDom.LoadXml(m_oPdgs.Invoke("BusinessProcessActivityAssignedProfilesUsersGet", oProfiles));
+            Assert.Equal(szPrf + "|Approvers", oDom.SelectSingleNode("Profiles/Profile/Properties/ProfId").InnerText + "|" + oDom.SelectSingleNode("Profiles/Profile/Properties/ProfDescription").InnerText);
+        }
     }
 }
