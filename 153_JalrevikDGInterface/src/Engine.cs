@@ -56,6 +56,26 @@ namespace Jalrevik.DGInterface
         }
 
         /// <summary>
+        /// The service windows the profile has active in the organization and unit (011 ServiceBL), as
+        /// SvcWnds/SvcWnd/Properties (SvcWndId, SvcWndType, SvcWndDescription) in their order.
+        /// </summary>
+        public string UsrGetSvcWndsNode(string pOrgId, string pUoId, string pProfId, string pUsrId)
+        {
+            XmlDocument xmlDoc = new XmlDocument();
+            XmlNode xmlSvcWnds = xmlDoc.AppendChild(xmlDoc.CreateElement("SvcWnds"));
+            foreach (BusinessEntities.GeneralDomain.ServiceBE oService in new BusinessLogic.GeneralDomain.ServiceBL().GetServicesByPrfId(pProfId, pUoId, pOrgId))
+            {
+                if (oService.Activo == false)
+                    continue;
+                XmlNode xmlProperties = xmlSvcWnds.AppendChild(xmlDoc.CreateElement("SvcWnd")).AppendChild(xmlDoc.CreateElement("Properties"));
+                xmlProperties.AppendChild(xmlDoc.CreateElement("SvcWndId")).InnerText = oService.Id.ToString();
+                xmlProperties.AppendChild(xmlDoc.CreateElement("SvcWndType")).InnerText = oService.Type;
+                xmlProperties.AppendChild(xmlDoc.CreateElement("SvcWndDescription")).InnerText = oService.Description;
+            }
+            return xmlDoc.OuterXml;
+        }
+
+        /// <summary>
         /// The profile's languages (093 ProfLanguages: ProfDefinition/Languages).
         /// </summary>
         public string LngGetAllByProfId(string pPrfId)
