@@ -19,6 +19,43 @@ namespace BusinessLogic.Analyze
     {
 
         /// <summary>
+        ///     The catalog tree as the portal reads it (141 Helper.FillSSRTree): Catalogs/Catalog (CatId,
+        ///     Description, MenuItems/MenuItem with Key, Description and nested MenuItems).
+        /// </summary>
+        public XmlDocument CatalogsTreeViewGetDomNode(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, string pstrCatType, string pstrLanguageId)
+        {
+            XmlDocument oDom = new XmlDocument();
+            XmlNode oCatalogs = oDom.AppendChild(oDom.CreateElement("Catalogs"));
+            foreach (BusinessEntities.Analyze.TreeView.Catalog objCatalog in CatalogsTreeViewGet(pstrOrgId, pstrUoId, pstrPrfId, pstrUsrId, pstrCatType, pstrLanguageId).Catalogs)
+            {
+                XmlNode oCatalog = oCatalogs.AppendChild(oDom.CreateElement("Catalog"));
+                oCatalog.AppendChild(oDom.CreateElement("CatId")).InnerText = objCatalog.CatId.ToString();
+                oCatalog.AppendChild(oDom.CreateElement("Description")).InnerText = objCatalog.Description;
+                MenuItemsAddNode(oCatalog.AppendChild(oDom.CreateElement("MenuItems")), objCatalog.MenuItems);
+            }
+            return oDom;
+        }
+
+        private static void MenuItemsAddNode(XmlNode poMenuItems, List<BusinessEntities.Analyze.TreeView.MenuItem> plstMenuItems)
+        {
+            foreach (BusinessEntities.Analyze.TreeView.MenuItem objMenuItem in plstMenuItems ?? new List<BusinessEntities.Analyze.TreeView.MenuItem>())
+            {
+                XmlNode oMenuItem = poMenuItems.AppendChild(poMenuItems.OwnerDocument.CreateElement("MenuItem"));
+                oMenuItem.AppendChild(poMenuItems.OwnerDocument.CreateElement("Key")).InnerText = objMenuItem.Key;
+                oMenuItem.AppendChild(poMenuItems.OwnerDocument.CreateElement("Description")).InnerText = objMenuItem.Description;
+                MenuItemsAddNode(oMenuItem.AppendChild(poMenuItems.OwnerDocument.CreateElement("MenuItems")), objMenuItem.MenuItems);
+            }
+        }
+
+        /// <summary>
+        ///     The catalog's description in the language (the cube, sensor and job inbox parts).
+        /// </summary>
+        public string CatalogDescriptionGet(long plngCatId, string pstrLanguageId)
+        {
+            return new ResourceAccess.Analyze.CatalogoDAC().CatalogDescriptionNodeGet((int)plngCatId, pstrLanguageId);
+        }
+
+        /// <summary>
 
         ///     This function recover all catalogs associated to an user in order to create Treeview control
 

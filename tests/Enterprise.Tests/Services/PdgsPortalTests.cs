@@ -275,5 +275,31 @@ namespace Enterprise.Tests.Services
             oDom.LoadXml(m_oPdgs.Invoke("BusinessProcessActivityAssignedProfilesUsersGet", oProfiles));
             Assert.Equal(szPrf + "|Approvers", oDom.SelectSingleNode("Profiles/Profile/Properties/ProfId").InnerText + "|" + oDom.SelectSingleNode("Profiles/Profile/Properties/ProfDescription").InnerText);
         }
+
+        // Group 5, the master page's catalog tree (141 Helper.FillSSRTree reads it) and the inbox parts' catalog description.
+        [Fact]
+        public void The_master_page_gets_the_profile_s_catalog_tree_and_the_parts_its_description()
+        {
+            int iCat = new Random().Next(100000, 900000);
+            string szPrf = "pdc" + iCat;
+            PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, 'ANALYZE', @p1)",
+                iCat, Utf16("<Languages><Language><LanguageId>English</LanguageId><Description>Sales cubes</Description></Language></Languages>"));
+            PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, 'ORG', 'UO', @p1, @p2)", iCat, szPrf,
+                Utf16("<Profile><MenuItems><MenuItem><Type>MenuJob</Type><Key>K1</Key><Description><Languages><Language><LanguageId>English</LanguageId><Description>Monthly</Description></Language></Languages></Description>"
+                    + "<JobsCatalog /></MenuItem></MenuItems></Profile>"));
+
+            var oTree = new ParamList();
+            oTree.Add("OrgId", "ORG"); oTree.Add("UoId", "UO"); oTree.Add("PrfId", szPrf); oTree.Add("UsrId", "u"); oTree.Add("CatType", "ANALYZE"); oTree.Add("LanguageId", "English");
+            var oView = new System.Web.UI.WebControls.TreeView();
+            Helper.FillSSRTree(oView, m_oPdgs.Invoke("CatalogsTreeViewGetDomNode", oTree));
+            Assert.Equal(1, oView.Nodes.Count);
+            Assert.Equal("Sales cubes", oView.Nodes[0].Text);
+            Assert.Equal("Monthly", oView.Nodes[0].ChildNodes[0].Text);
+            Assert.Equal("K1", Helper.GetParam("NodeKey", oView.Nodes[0].ChildNodes[0].Value));
+
+            var oDescription = new ParamList();
+            oDescription.Add("CatId", (long)iCat); oDescription.Add("LanguageId", "English"); oDescription.Add("NodeCatDef", "null");
+            Assert.Equal("Sales cubes", m_oPdgs.Invoke("CatalogsCatalogDescriptionGet", oDescription));
+        }
     }
 }
