@@ -48,6 +48,23 @@ namespace BusinessLogic.Analyze
         }
 
         /// <summary>
+        ///     The jobs (JobsCatalog/Job: JobId, Description/Languages) of the menu node NodeKey of the catalog the
+        ///     profile holds (the cube, sensor and job inbox parts); the catalog of any type.
+        /// </summary>
+        public XmlDocument CatalogsJobsGetAllByKey(string pstrOrgId, string pstrUoId, string pstrPrfId, object pvCatId, string pstrNodeKey)
+        {
+            XmlDocument oDom = new XmlDocument();
+            XmlNode oJobs = oDom.AppendChild(oDom.CreateElement("JobsCatalog"));
+            ResourceAccess.Analyze.CatalogoDAC objDAC = new ResourceAccess.Analyze.CatalogoDAC();
+            foreach (string strCatType in new[] { "ANALYZE", "SENSOR", "GENERICJOB" })
+                foreach (ResourceAccess.Analyze.CatalogoDAC.Catalogos objCatalog in objDAC.CatalogGetAllByOrgProfile(pstrOrgId, pstrUoId, pstrPrfId, strCatType) ?? new List<ResourceAccess.Analyze.CatalogoDAC.Catalogos>())
+                    if (objCatalog.CatId == Convert.ToInt32(pvCatId))
+                        foreach (XmlNode nodeJob in objCatalog.oDomPrfDefinition.SelectNodes(string.Format("//MenuItem[Key='{0}']/JobsCatalog/Job", pstrNodeKey)))
+                            oJobs.AppendChild(oDom.ImportNode(nodeJob, true));
+            return oDom;
+        }
+
+        /// <summary>
         ///     The catalog's description in the language (the cube, sensor and job inbox parts).
         /// </summary>
         public string CatalogDescriptionGet(long plngCatId, string pstrLanguageId)

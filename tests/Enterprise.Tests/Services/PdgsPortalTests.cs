@@ -286,7 +286,8 @@ namespace Enterprise.Tests.Services
                 iCat, Utf16("<Languages><Language><LanguageId>English</LanguageId><Description>Sales cubes</Description></Language></Languages>"));
             PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, 'ORG', 'UO', @p1, @p2)", iCat, szPrf,
                 Utf16("<Profile><MenuItems><MenuItem><Type>MenuJob</Type><Key>K1</Key><Description><Languages><Language><LanguageId>English</LanguageId><Description>Monthly</Description></Language></Languages></Description>"
-                    + "<JobsCatalog /></MenuItem></MenuItems></Profile>"));
+                    + "<JobsCatalog><Job><JobId>" + (iCat + 1) + "</JobId><JobCatalogId>" + iCat + "</JobCatalogId><Description><Languages><Language><LanguageId>English</LanguageId><Description>Sales by month</Description></Language></Languages></Description></Job></JobsCatalog>"
+                    + "</MenuItem></MenuItems></Profile>"));
 
             var oTree = new ParamList();
             oTree.Add("OrgId", "ORG"); oTree.Add("UoId", "UO"); oTree.Add("PrfId", szPrf); oTree.Add("UsrId", "u"); oTree.Add("CatType", "ANALYZE"); oTree.Add("LanguageId", "English");
@@ -300,6 +301,14 @@ namespace Enterprise.Tests.Services
             var oDescription = new ParamList();
             oDescription.Add("CatId", (long)iCat); oDescription.Add("LanguageId", "English"); oDescription.Add("NodeCatDef", "null");
             Assert.Equal("Sales cubes", m_oPdgs.Invoke("CatalogsCatalogDescriptionGet", oDescription));
+
+            // The jobs of the chosen node (the job inbox part reads each JobId and its description).
+            var oJobs = new ParamList();
+            oJobs.Add("OrgId", "ORG"); oJobs.Add("UoId", "UO"); oJobs.Add("PrfId", szPrf); oJobs.Add("UserId", "u"); oJobs.Add("CatId", iCat); oJobs.Add("NodeKey", "K1"); oJobs.Add("LanguageId", "English");
+            var oDom = new System.Xml.XmlDocument();
+            oDom.LoadXml(m_oPdgs.Invoke("CatalogsJobsGetAllByKey", oJobs));
+            Assert.Equal((iCat + 1).ToString(), oDom.FirstChild.FirstChild.SelectSingleNode("JobId").InnerText);
+            Assert.Equal("Sales by month", oDom.FirstChild.FirstChild.SelectSingleNode("Description/Languages/Language[LanguageId='English']/Description").InnerText);
         }
     }
 }
