@@ -94,6 +94,25 @@ namespace BusinessLogic.Analyze
 
         /// </returns>
 
+        /// <summary>
+        /// The sensor's last value as the sensor and job inbox parts read it: Sensor/Properties (SsrId, SsrDescription,
+        /// SsrState, SsrValue, SsrValueExt for the organization, unit and profile, SsrValueDate).
+        /// </summary>
+        public XmlDocument SensorValueGetOneNode(string pstrOrgId, string pstrUoId, string pstrPrfId, object pvSsrId, string pstrLanguageId)
+        {
+            int iSsrId = Convert.ToInt32(pvSsrId);
+            ResourceAccess.Analyze.JobDAC.SsrValues objSsrValues = GetPathSensor(pstrOrgId, pstrUoId, pstrPrfId, string.Empty, iSsrId, pstrLanguageId);
+            XmlDocument oDom = new XmlDocument();
+            XmlNode oProperties = oDom.AppendChild(oDom.CreateElement("Sensor")).AppendChild(oDom.CreateElement("Properties"));
+            oProperties.AppendChild(oDom.CreateElement("SsrId")).InnerText = iSsrId.ToString();
+            oProperties.AppendChild(oDom.CreateElement("SsrDescription")).InnerText = new ResourceAccess.Analyze.JobDAC().JobGetDescription(iSsrId);
+            oProperties.AppendChild(oDom.CreateElement("SsrState")).InnerText = objSsrValues.SsrState.ToString();
+            oProperties.AppendChild(oDom.CreateElement("SsrValue")).InnerText = objSsrValues.SsrValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            oProperties.AppendChild(oDom.CreateElement("SsrValueExt")).InnerText = objSsrValues.SsrValueExt;
+            oProperties.AppendChild(oDom.CreateElement("SsrValueDate")).InnerText = objSsrValues.SsrDate.ToString("s");
+            return oDom;
+        }
+
         public ResourceAccess.Analyze.JobDAC.SsrValues GetPathSensor(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, int pJobId, string pstrLanguageId)
 
         {

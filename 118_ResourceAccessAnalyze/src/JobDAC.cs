@@ -39,6 +39,14 @@ namespace ResourceAccess.Analyze
             }
             return bResult;
         }
+        public string JobGetDescription(int pJobId)
+        {
+            using (IDbConnection oConn = BaseDAC.GetConnection())
+            {
+                return oConn.Query("CAT_EN_JobGetOne", new { JobId = pJobId }, commandType: CommandType.StoredProcedure)
+                    .Select(p => (string)p.JobDescription).FirstOrDefault() ?? string.Empty;
+            }
+        }
         public SsrValues SensorGetLastValue(int pSsrId)
         {
             SsrValues oSSRVAL;

@@ -309,6 +309,15 @@ namespace Enterprise.Tests.Services
             oDom.LoadXml(m_oPdgs.Invoke("CatalogsJobsGetAllByKey", oJobs));
             Assert.Equal((iCat + 1).ToString(), oDom.FirstChild.FirstChild.SelectSingleNode("JobId").InnerText);
             Assert.Equal("Sales by month", oDom.FirstChild.FirstChild.SelectSingleNode("Description/Languages/Language[LanguageId='English']/Description").InnerText);
+
+            // A sensor job's last value, its link for the profile (the sensor inbox part).
+            PdgsService.Exec("Jalrevik", "INSERT INTO CatJobs (JobId, CatId, JobDescription) VALUES (@p0, @p1, 'Stock level')", iCat + 2, iCat);
+            PdgsService.Exec("Jalrevik", "INSERT INTO SsrValues (SsrId, SsrDate, SsrValue, SsrValueExt, SsrState) VALUES (@p0, @p1, 42.5, 'sensor/[ORGID]/[PRFID]', 2)", iCat + 2, DateTime.Now);
+            var oSensor = new ParamList();
+            oSensor.Add("OrgId", "ORG"); oSensor.Add("UoId", "UO"); oSensor.Add("PrfId", szPrf); oSensor.Add("SsrId", (long)(iCat + 2)); oSensor.Add("ValuesAdd", false); oSensor.Add("LngId", "English");
+            oDom.LoadXml(m_oPdgs.Invoke("SensorsSensorValueGetOneNode", oSensor));
+            Assert.Equal("Stock level|2|sensor/ORG/" + szPrf, oDom.SelectSingleNode("/Sensor/Properties/SsrDescription").InnerText + "|"
+                + oDom.SelectSingleNode("/Sensor/Properties/SsrState").InnerText + "|" + oDom.SelectSingleNode("/Sensor/Properties/SsrValueExt").InnerText);
         }
     }
 }
