@@ -288,11 +288,8 @@ namespace Deployer.BC.Jalrevik.JalrevikSync
                 // placeholder stays unchanged.
                 sProcDesc = sProcDesc.Replace("@Org-Id", strOrgId + "-" + strOrgDescription);
 
-                // The filter value is a quoted string, so it is always true and each line takes
-                // the first Language/Description under the first Languages node; both lines
-                // therefore write the same node.
-                poDom.SelectSingleNode("//JalrevikBPEngine/BusinessProcess/Properties/Description/Languages['LanguageId/Spanish']/Language/Description").InnerText = sProcDesc;
-                poDom.SelectSingleNode("//JalrevikBPEngine/BusinessProcess/Properties/Description/Languages['LanguageId/English']/Language/Description").InnerText = sProcDesc;
+                poDom.SelectSingleNode("//JalrevikBPEngine/BusinessProcess/Properties/Description/Languages/Language[LanguageId='Spanish']/Description").InnerText = sProcDesc;
+                poDom.SelectSingleNode("//JalrevikBPEngine/BusinessProcess/Properties/Description/Languages/Language[LanguageId='English']/Description").InnerText = sProcDesc;
             }
             catch
             {
