@@ -367,10 +367,7 @@ namespace Jalrevik.Services
 						for (int i = 1; i <= limit; i++) {
 							arrParams[i-1] = Convert.ToString(((Params)m_free_SP_Params[i]).Value);
 						}
-						// GetUpperBound is Count - 1, so a KPI with exactly one parameter (upper
-						// bound 0) takes the branch that passes no parameters at all; only two or
-						// more parameters reach the overload with arrParams.
-						if (arrParams.GetUpperBound(0) > 0) {
+						if (arrParams.GetUpperBound(0) >= 0) {
 							odr = Elrevio.LorneZa.Helpers.Data.DataHelper.SPExecuteDataReader(Elrevio.LorneZa.Helpers.Data.EService.Services, m_free_SP_Name, arrParams);					
 							// Every row overwrites the result, so only the first column of the
 							// last row is kept; with no rows the result stays at its previous
@@ -391,7 +388,7 @@ namespace Jalrevik.Services
 						for (int i = 1; i <= limit1; i++) {
 							arrParams[i-1] = Convert.ToString(((Params)m_free_SP_Params[i]).Value);
 						}
-						if (arrParams.GetUpperBound(0) > 0) {
+						if (arrParams.GetUpperBound(0) >= 0) {
 							odr = Elrevio.LorneZa.Helpers.Data.DataHelper.SPExecuteDataReader(m_free_SP_CnnString, m_free_SP_Name, arrParams);						
 							while (odr.Read()) {
 								m_val_Result = Convert.ToInt64(odr[0]);

@@ -1,0 +1,81 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Xunit;
+
+namespace Enterprise.Tests.Services
+{
+    /// <summary>
+    /// 022 BAM scheduler, started as the README starts it: a due KPI whose stored procedure
+    /// (database Services) takes one parameter is measured and its value stored.
+    /// </summary>
+    public class BamSchedulerTests
+    {
+        private const int KpiId = 32001;
+
+        private static string Psql(string sql)
+        {
+            var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U enterprise -d enterprise -qAt -v ON_ERROR_STOP=1")
+            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+            start.EnvironmentVariables["PGPASSWORD"] = "enterprise";
+            using (Process psql = Process.Start(start))
+            {
+                psql.StandardInput.Write("SET search_path TO services;\n" + sql);
+                psql.StandardInput.Close();
+                string output = psql.StandardOutput.ReadToEnd();
+                psql.WaitForExit();
+                Assert.Equal(0, psql.ExitCode);
+                return output.Trim();
+            }
+        }
+
+        private static void CleanUp()
+        {
+            Psql("DELETE FROM bam_kpi_values WHERE kpi_id = " + KpiId + "; DELETE FROM bam_kpi_schedulererrors WHERE kpi_id = " + KpiId +
+                 "; DELETE FROM bam_kpi_schedule WHERE kpi_id = " + KpiId + "; DELETE FROM bam_kpi_definition WHERE kpi_id = " + KpiId +
+                 "; DROP FUNCTION IF EXISTS kpi_ventasporregion(integer);");
+        }
+
+        [Fact]
+        public void AKpiWhoseProcedureTakesOneParameterIsMeasured()
+        {
+            string definition = "<KPIWizardDef><KPI_Id>" + KpiId + "</KPI_Id><KPI_Name>Ventas por region</KPI_Name><KPI_Type>0</KPI_Type>"
+                + "<ActionPlan><Values><Value><Min>-1</Min><Max>-1</Max><Type>0</Type></Value></Values></ActionPlan><SP_Name>KPI_VentasPorRegion</SP_Name>"
+                + "<SP_Params><Param><Name>@Region</Name><Type>int</Type><MixedValue>7</MixedValue></Param></SP_Params></KPIWizardDef>";
+            CleanUp();
+            // The KPI's own procedure, as its author would have written it on the Services database.
+            Psql("CREATE FUNCTION kpi_ventasporregion(region integer) RETURNS TABLE(\"Total\" bigint) LANGUAGE sql AS $$ SELECT region * 6::bigint $$;\n"
+                + "INSERT INTO bam_kpi_definition (kpi_id, kpiname, interval_type, interval_value, freedefinition) VALUES (" + KpiId + ", 'Ventas por region', 0, 5, '" + definition + "');\n"
+                + "INSERT INTO bam_kpi_schedule (kpi_id, due) VALUES (" + KpiId + ", localtimestamp - interval '1 minute');");
+
+            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                "../../../../../022_JalrevikServices/bin/Debug/net48/Jalrevik.Services.exe"));
+            var start = new ProcessStartInfo("setsid", "xvfb-run -a mono " + exe) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["MONO_MESSAGING_PROVIDER"] = "rabbitmq";
+            string result = "", errors = "";
+            using (Process scheduler = Process.Start(start))
+            {
+                try
+                {
+                    DateTime until = DateTime.Now.AddSeconds(40);
+                    while (DateTime.Now < until && result == "" && errors == "")
+                    {
+                        Thread.Sleep(500);
+                        result = Psql("SELECT result::bigint FROM bam_kpi_values WHERE kpi_id = " + KpiId + " AND active;");
+                        errors = Psql("SELECT errors FROM bam_kpi_schedulererrors WHERE kpi_id = " + KpiId + ";");
+                    }
+                }
+                finally
+                {
+                    // setsid made the scheduler the leader of its own process group: xvfb-run, Xvfb and mono end together.
+                    Process.Start("kill", "-TERM -- -" + scheduler.Id).WaitForExit();
+                    CleanUp();
+                }
+            }
+            Assert.Equal("", errors);
+            Assert.Equal("42", result);
+        }
+    }
+}
