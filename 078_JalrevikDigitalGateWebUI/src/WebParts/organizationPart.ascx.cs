@@ -448,6 +448,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 			{
 				foreach (Organizations oOrganizations in oOrgUoPerf.OrganizationsCollection)
 				{
+                    pShowTreeView = false;
                     // Filters
                     if ((pFilter.Organization == String.Empty) || (oOrganizations.OrgId.ToUpper().Contains(pFilter.Organization.ToUpper())))
                     {
@@ -523,9 +524,6 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
                         }
 
-                        // pShowTreeView is never reset per organization, so once any profile has
-                        // matched, every later organization is added even when none of its own
-                        // profiles pass the filter.
                         if (pShowTreeView)
                         {
                             tvwOrgUoProfiles.Nodes.Add(treeNodeOrganization);

@@ -16,18 +16,7 @@ namespace Enterprise.Tests.Services
 
         private static string Psql(string sql)
         {
-            var start = new ProcessStartInfo("psql", "-h 127.0.0.1 -U enterprise -d enterprise -qAt -v ON_ERROR_STOP=1")
-            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
-            start.EnvironmentVariables["PGPASSWORD"] = "enterprise";
-            using (Process psql = Process.Start(start))
-            {
-                psql.StandardInput.Write("SET search_path TO services;\n" + sql);
-                psql.StandardInput.Close();
-                string output = psql.StandardOutput.ReadToEnd();
-                psql.WaitForExit();
-                Assert.Equal(0, psql.ExitCode);
-                return output.Trim();
-            }
+            return Postgres.Run("services", sql);
         }
 
         private static void CleanUp()
