@@ -10,6 +10,8 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
+Login /Login/ 048_FrontEnd/src 80
+CoreServices /JalrevikCoreServices/ 152_JalrevikCoreServices/src 80
 JalrevikSoapPort /pectrasoapport/ 154_JalrevikSoapPort/src 80
 "
 
@@ -26,13 +28,16 @@ location $vpath {
   include /etc/nginx/fastcgi_params;
   fastcgi_param PATH_INFO "";
   fastcgi_param SCRIPT_FILENAME $dir\$fastcgi_script_name;
+  fastcgi_index Default.aspx;
   fastcgi_read_timeout 300;
 }
 CONF
   if [ -f "/tmp/jalrevik-site-$name.pid" ]; then kill "$(cat "/tmp/jalrevik-site-$name.pid")" 2>/dev/null || true; sleep 1; fi
   rm -f "$sock"
-  (cd "$dir" && setsid fastcgi-mono-server4 "/applications=$vpath:$dir/" "/socket=unix:$sock" \
-     > "/tmp/jalrevik-site-$name.log" 2>&1 < /dev/null & echo $! > "/tmp/jalrevik-site-$name.pid")
+  # exec: the pid written is the server's own (a kill of it ends the site), and no pipe of the caller stays open
+  (cd "$dir" && exec setsid fastcgi-mono-server4 "/applications=$vpath:$dir/" "/socket=unix:$sock" \
+     > "/tmp/jalrevik-site-$name.log" 2>&1 < /dev/null) &
+  echo $! > "/tmp/jalrevik-site-$name.pid"
   for _ in $(seq 50); do [ -S "$sock" ] && break; sleep 0.2; done
   chmod 666 "$sock"
 }
