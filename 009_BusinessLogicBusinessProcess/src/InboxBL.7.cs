@@ -44,15 +44,13 @@ namespace BusinessLogic.BusinessProcess
                 xmlActDefinition.LoadXml(Encoding.Unicode.GetString((byte[])row.ActDefinition));
                 if (!string.IsNullOrEmpty(pszLanguageId))
                 {
-                    // Each Languages node is checked only through its first Language child, and
-                    // the first match with a Description wins.
-                    foreach (XmlNode xnLanguages in xmlActDefinition.SelectNodes("/Activity/Description/Languages"))
+                    foreach (XmlNode xnLanguages in xmlActDefinition.SelectNodes("/Activity/Description/Languages/Language"))
                     {
-                        XmlNode xnLanguageId = xnLanguages.SelectSingleNode("Language/LanguageId");
+                        XmlNode xnLanguageId = xnLanguages.SelectSingleNode("LanguageId");
                         if (xnLanguageId != null &&
                             xnLanguageId.InnerText == pszLanguageId)
                         {
-                            XmlNode xnDescription = xnLanguages.SelectSingleNode("Language/Description");
+                            XmlNode xnDescription = xnLanguages.SelectSingleNode("Description");
                             if (xnDescription != null)
                             {
                                 sActivityname = xnDescription.InnerText;
@@ -65,13 +63,13 @@ namespace BusinessLogic.BusinessProcess
                 // asked language has no description; if neither matches, the name stays empty.
                 if (string.IsNullOrEmpty(sActivityname))
                 {
-                    foreach (XmlNode xnLanguages in xmlActDefinition.SelectNodes("/Activity/Description/Languages"))
+                    foreach (XmlNode xnLanguages in xmlActDefinition.SelectNodes("/Activity/Description/Languages/Language"))
                     {
-                        XmlNode xnDefault = xnLanguages.SelectSingleNode("Language/Default");
+                        XmlNode xnDefault = xnLanguages.SelectSingleNode("Default");
                         if (xnDefault != null &&
                             xnDefault.InnerText == "1")
                         {
-                            XmlNode xnDescription = xnLanguages.SelectSingleNode("Language/Description");
+                            XmlNode xnDescription = xnLanguages.SelectSingleNode("Description");
                             if (xnDescription != null)
                             {
                                 sActivityname = xnDescription.InnerText;
