@@ -191,7 +191,7 @@ namespace Enterprise.Tests.Deployer
         public void AProcessFileIsStoredUnderANewIdWithItsServerEntry()
         {
             string file = Path.GetTempFileName();
-            File.WriteAllText(file, "<JalrevikBPEngine><BusinessProcess><Properties><Description><Languages><Language><Default>1</Default>" +
+            File.WriteAllText(file, "<JalrevikBPEngine><BusinessProcess><Properties><Description><Languages><Language><LanguageId>Spanish</LanguageId><Default>1</Default>" +
                 "<Description>Alta @Org-Id</Description></Language></Languages></Description><Synchronize /></Properties><Profiles /></BusinessProcess></JalrevikBPEngine>");
             try
             {
