@@ -55,5 +55,34 @@ namespace Enterprise.Tests.CoreServices
             Assert.ThrowsAny<FaultException>(() => oClient.GetServices(new GetServicesRequest { UsrId = szUsr, SessionToken = oLogin.SessionToken,
                 LanguageId = "English", OrgId = "O" + szUsr, UoId = "U" + szUsr, ProfId = "P" + szUsr }));
         }
+        [Fact]
+        public void The_lookups_give_the_stored_services_language_user_profiles_properties_and_right_default()
+        {
+            string szUsr = NewUser(), szPrf = "P" + szUsr;
+            int iSvc = new Random().Next(100000000, 900000000);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrSvcWndDefinition (SvcWndId, SvcWndDescription, SvcWndType) VALUES (@p0, 'Inbox', 'BPW')", iSvc);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrSvcWnds (OrgId, UoId, ProfId, SvcWndId, SvcWndOrder) VALUES (@p0, @p1, @p2, @p3, 2)", "O" + szUsr, "U" + szUsr, szPrf, iSvc);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO ExtGroups (GrpId) VALUES (@p0)", szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO ExtItems (GrpId, ItemId, ItemDefault) VALUES (@p0, 'Color', 'blue')", szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO PrfAddProps (ProfId, GrpId, ItemId, ItemValue) VALUES (@p0, @p1, 'Color', 'red')", szPrf, szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrAddProps (UsrId, GrpId, ItemId, ItemValue) VALUES (@p0, @p0, 'Color', 'green')", szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDefValue) VALUES (@p0, 'Export', '1')", szUsr);
+            var oClient = m_oSite.Client<IGDService>("GDService.svc");
+            string szToken = Login(oClient, szUsr).SessionToken;
+
+            var oService = Assert.Single(oClient.GetServices(new GetServicesRequest { UsrId = szUsr, SessionToken = szToken, LanguageId = "English",
+                OrgId = "O" + szUsr, UoId = "U" + szUsr, ProfId = szPrf }).Servicios);
+            Assert.Equal(iSvc, oService.Id);
+            Assert.Equal("Inbox", oService.Description);
+            Assert.Equal("Spanish", oClient.GetDefaultLanguage(new GetDefaultLanguageRequest { UsrId = szUsr, SessionToken = szToken }).Language.LanguageId);
+            Assert.Equal("Ana", oClient.UsrGetOneUser(new UsrGetOneUserRequest { UsrId = szUsr, SessionToken = szToken, LanguageId = "English" }).User.UsrFirstName);
+            var oOrg = Assert.Single(oClient.GetOrgUoProf(new GetOrgUoProfRequest { UsrId = szUsr, SessionToken = szToken, LanguageId = "English" }).OrgUoProf.Organizations);
+            Assert.Equal("O" + szUsr, oOrg.Organization.Id);
+            Assert.Equal(szPrf, Assert.Single(Assert.Single(oOrg.OperationalUnits).Profiles).Profile.Id);
+            Assert.Equal("red", oClient.AddPropPrfGetOne(new AddPropPrfGetOneRequest { UsrId = szUsr, SessionToken = szToken, PrfId = szPrf, GrpId = szUsr, ItemId = "Color" }).AddPropValue);
+            Assert.Equal("blue", oClient.AddPropDefGetOne(new AddPropDefGetOneRequest { UsrId = szUsr, SessionToken = szToken, GroupId = szUsr, ItemId = "Color" }).DefaultAddPropValue);
+            Assert.Equal("green", oClient.AddPropUsrGetOne(new AddPropUsrGetOneRequest { UsrId = szUsr, SessionToken = szToken, GroupId = szUsr, ItemId = "Color" }).AddPropValue);
+            Assert.Equal("1", oClient.RightDefGetOne(new RightDefGetOneRequest { UsrId = szUsr, SessionToken = szToken, GroupId = szUsr, ItemId = "Export" }).RightDefaultValue);
+        }
     }
 }
