@@ -84,5 +84,26 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("green", oClient.AddPropUsrGetOne(new AddPropUsrGetOneRequest { UsrId = szUsr, SessionToken = szToken, GroupId = szUsr, ItemId = "Color" }).AddPropValue);
             Assert.Equal("1", oClient.RightDefGetOne(new RightDefGetOneRequest { UsrId = szUsr, SessionToken = szToken, GroupId = szUsr, ItemId = "Export" }).RightDefaultValue);
         }
+        [Fact]
+        public void A_changed_password_is_stored_shielded_with_the_old_one_in_the_definition_and_two_log_rows()
+        {
+            string szUsr = NewUser();
+            var oClient = m_oSite.Client<IGDService>("GDService.svc");
+            string szToken = Login(oClient, szUsr).SessionToken;
+            Func<string, string, UsrChangePasswordRequest> fnRequest = (c, n) => new UsrChangePasswordRequest { UsrId = szUsr, SessionToken = szToken,
+                LanguageId = "English", CurrentPassword = c, NewPassword = n };
+
+            Assert.ThrowsAny<FaultException>(() => oClient.UsrChangePassword(fnRequest("bad", "pwd22")));
+            Assert.ThrowsAny<FaultException>(() => oClient.UsrChangePassword(fnRequest("pwd1", "p2")));
+            oClient.UsrChangePassword(fnRequest("pwd1", "pwd22"));
+
+            Assert.Equal("pwd22", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData((string)CoreServicesSite.Scalar(EService.Jalrevik,
+                "SELECT UsrPwd FROM UsrDefinition WHERE UsrId = @p0", szUsr)));
+            string szDefinition = Encoding.Unicode.GetString((byte[])CoreServicesSite.Scalar(EService.Jalrevik, "SELECT UsrDefinition FROM UsrDefinition WHERE UsrId = @p0", szUsr));
+            Assert.Contains("<UsrPwds><UsrPwd><Date>", szDefinition);
+            Assert.Equal("Password Change|UnLock Account", CoreServicesSite.Scalar(EService.Jalrevik,
+                "SELECT string_agg(LogEvent, '|' ORDER BY UsrLogId) FROM UsrLogs WHERE UsrId = @p0", szUsr));
+            Assert.False(string.IsNullOrEmpty(oClient.Login(new LoginRequest { UsrId = szUsr, UsrPwd = "pwd22", LanguageId = "English" }).SessionToken));
+        }
     }
 }
