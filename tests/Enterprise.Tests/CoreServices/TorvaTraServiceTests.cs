@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Messaging;
+using System.ServiceModel;
+using System.Text;
+using Elrevio.LorneZa.Helpers.Data;
+using ServiceInterface.GeneralDomain.MessageContracts;
+using ServiceInterface.GeneralDomain.ServiceContracts;
+using ServiceInterface.TorvaTra.MessageContracts;
+using ServiceInterface.TorvaTra.ServiceContracts;
+using Xunit;
+
+namespace Enterprise.Tests.CoreServices
+{
+    /// <summary>130 TorvaTraService on the served site (ITorvaTraService), for a user with a GD Login, on a package (BprPackageRepository) and instance rows of the BP engine (db/Jalrevik/054) made
+    /// for each test.</summary>
+    [Collection("CoreServicesSite")]
+    public class TorvaTraServiceTests
+    {
+        private readonly CoreServicesSite m_oSite;
+        public TorvaTraServiceTests(CoreServicesSite poSite) { m_oSite = poSite; }
+
+        /// <summary>A package of instance piInsId (process 31, version 2, subprocess 1, activity 4) of the
+        /// new user's org/unit/profile; gives its TrxId and the user's Login token.</summary>
+        private int Package(int piInsId, out string pszUsr, out string pszToken)
+        {
+            pszUsr = GDServiceTests.NewUser();
+            int iTrxId = new Random().Next(100000000, 900000000);
+            string szDefinition = "<Attributes><JalrevikAttributes>"
+                + "<Attribute><AtrId>PngId</AtrId><AtrValue>31</AtrValue></Attribute><Attribute><AtrId>VersionId</AtrId><AtrValue>2</AtrValue></Attribute>"
+                + "<Attribute><AtrId>SubProId</AtrId><AtrValue>1</AtrValue></Attribute><Attribute><AtrId>ActId</AtrId><AtrValue>4</AtrValue></Attribute>"
+                + "<Attribute><AtrId>InsId</AtrId><AtrValue>" + piInsId + "</AtrValue></Attribute><Attribute><AtrId>PngInsId</AtrId><AtrValue>" + piInsId + "</AtrValue></Attribute>"
+                + "<Attribute><AtrId>UsrId</AtrId><AtrValue>" + pszUsr + "</AtrValue></Attribute><Attribute><AtrId>OrgId</AtrId><AtrValue>O" + pszUsr + "</AtrValue></Attribute>"
+                + "<Attribute><AtrId>UoId</AtrId><AtrValue>U" + pszUsr + "</AtrValue></Attribute><Attribute><AtrId>PrfId</AtrId><AtrValue>P" + pszUsr + "</AtrValue></Attribute>"
+                + "<Attribute><AtrId>TrxId</AtrId><AtrValue>" + iTrxId + "</AtrValue></Attribute></JalrevikAttributes>"
+                + "<DataRiverAttributes><Attribute><AtrId>Amount</AtrId><AtrValue>125.50</AtrValue></Attribute></DataRiverAttributes></Attributes>";
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprPackageRepository (TrxId, InstDefinition, TrxDate) VALUES (@p0, @p1, @p2)",
+                iTrxId, Encoding.Unicode.GetBytes(szDefinition), DateTime.Now);
+            pszToken = m_oSite.Client<IGDService>("GDService.svc").Login(new LoginRequest { UsrId = pszUsr, UsrPwd = "pwd1", LanguageId = "English" }).SessionToken;
+            return iTrxId;
+        }
+
+        private ITorvaTraService Client()
+        {
+            return m_oSite.Client<ITorvaTraService>("TorvaTraService.svc");
+        }
+
+        [Fact]
+        public void Activity_end_writes_the_pending_state_row_and_queues_the_message_for_the_BP_engine()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken;
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+
+            string szGuid = Client().ActivityEnd(new ActivityEndRequest { TrxID = iTrxId, UserId = szUsr, MessagePriority = MessagePriority.Normal,
+                Attributes = new List<ServiceInterface.TorvaTra.DataContracts.Attribute> { new ServiceInterface.TorvaTra.DataContracts.Attribute("Amount", "130") } }).GUID;
+
+            Assert.Equal(false, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT bis_state FROM BPE_InsState WHERE bis_guid = @p0", szGuid));
+            using (var oQueue = new MessageQueue(@".\private$\JalrevikBPService"))
+            {
+                oQueue.Formatter = new XmlMessageFormatter(new[] { typeof(Elrevio.LorneZa.Libraries.gMSGQ.EGenericBody) });
+                string szBlob = null;
+                // the queue's messages in turn until this one (the engine, when it runs, reads them the same way)
+                for (int i = 0; i < 200 && szBlob == null; i++)
+                {
+                    var oBody = (Elrevio.LorneZa.Libraries.gMSGQ.EGenericBody)oQueue.Receive(TimeSpan.FromSeconds(5)).Body;
+                    string szData = Encoding.UTF8.GetString(Convert.FromBase64String(oBody.Data.ToString()));
+                    if (szData.Contains(szGuid))
+                        szBlob = szData;
+                }
+                Assert.NotNull(szBlob);
+                Assert.Contains("ACE", szBlob);
+            }
+        }
+    }
+}
