@@ -73,5 +73,67 @@ namespace Enterprise.Tests.CoreServices
                 Assert.Contains("ACE", szBlob);
             }
         }
+        /// <summary>Instance piInsId of process 31 version 2 (state 0) with its activity 4 of subprocess 1 (state 1, lock as given).</summary>
+        private static void Instance(int piInsId, int piLock, string pszLockUsr)
+        {
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate, InsState) VALUES (@p0, @p0, 31, 1, 2, @p1, 0)", piInsId, DateTime.Now);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock, ISPAUsrIdLock) VALUES (@p0, 31, 1, 4, 2, 1, 'starter', @p1, @p2, @p3)",
+                piInsId, DateTime.Now, piLock, pszLockUsr);
+        }
+
+        [Fact]
+        public void Activity_cancel_unlocks_the_instance_and_deletes_the_package()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken;
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+            Instance(iInsId, 1, szUsr);
+
+            Assert.True(Client().ActivityCancel(new ActivityCancelRequest { TrxID = iTrxId }).Result);
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPALock FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprPackageRepository WHERE TrxId = @p0", iTrxId)));
+        }
+
+        [Fact]
+        public void Instance_del_one_deletes_the_instance_and_its_activities()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken;
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+            Instance(iInsId, 0, null);
+
+            Assert.True(Client().InstanceDelOne(new InstanceDelOneRequest { TrxID = iTrxId, InsId = iInsId }).Result);
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstances WHERE InsId = @p0", iInsId)));
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
+        }
+
+        [Fact]
+        public void Instance_lock_locks_the_activity_for_the_user_with_the_package_org_in_its_log()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken;
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+            Instance(iInsId, 0, null);
+
+            Assert.Equal(1, Client().InstanceLockUnLock(new InstanceLockUnLockRequest { TrxID = iTrxId, Lock = true, UsrLock = szUsr, PngId = 31, VersionId = 2, SubProId = 1, ActId = 4, InsId = iInsId }).Result);
+            Assert.Equal("1|" + szUsr, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT CAST(ISPALock AS varchar(5)) + '|' + ISPAUsrIdLock FROM BprInstSubProActivity WHERE InsId = @p0", iInsId));
+            Assert.Contains("<OrgId><![CDATA[O" + szUsr + "]]></OrgId>", Encoding.Unicode.GetString((byte[])CoreServicesSite.Scalar(EService.Jalrevik,
+                "SELECT LockLog FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
+        }
+
+        [Fact]
+        public void Instance_state_change_to_cancelled_stores_the_state_with_its_log_and_idles_the_activities()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken;
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+            Instance(iInsId, 0, null);
+
+            Client().InstanceStateChangeOne(new InstanceStateChangeOneRequest { TrxID = iTrxId, InsId = iInsId, State = 2, OrgId = "ORG", UoId = "UO", PrfId = "PRF", UsrId = szUsr });
+            Assert.Equal(2, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT InsState FROM BprInstances WHERE InsId = @p0", iInsId)));
+            string szLog = Encoding.Unicode.GetString((byte[])CoreServicesSite.Scalar(EService.Jalrevik, "SELECT InsStateLog FROM BprInstances WHERE InsId = @p0", iInsId));
+            Assert.Contains("<PreviousState>0</PreviousState><NewState>2</NewState>", szLog);
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPAState FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
+        }
     }
 }
