@@ -135,5 +135,23 @@ namespace Enterprise.Tests.CoreServices
             Assert.Contains("<PreviousState>0</PreviousState><NewState>2</NewState>", szLog);
             Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPAState FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
         }
+        [Fact]
+        public void Attribute_get_value_reads_the_packages_attribute()
+        {
+            string szUsr, szToken;
+            int iTrxId = Package(new Random().Next(100000000, 900000000), out szUsr, out szToken);
+
+            Assert.Equal("125.50", Client().AttributeGetValue(new AttributeGetValueRequest { TrxID = iTrxId, AtrId = "Amount" }).AttributeValue);
+        }
+
+        [Fact]
+        public void Validate_session_holds_the_login_token_for_its_user_only()
+        {
+            string szUsr, szToken;
+            Package(new Random().Next(100000000, 900000000), out szUsr, out szToken);
+
+            Assert.True(Client().ValidateSession(new ValidateSessionRequest { UsrId = szUsr, GUID = szToken }).Result);
+            Assert.False(Client().ValidateSession(new ValidateSessionRequest { UsrId = "other" + szUsr, GUID = szToken }).Result);
+        }
     }
 }
