@@ -153,5 +153,14 @@ namespace Enterprise.Tests.CoreServices
             Assert.True(Client().ValidateSession(new ValidateSessionRequest { UsrId = szUsr, GUID = szToken }).Result);
             Assert.False(Client().ValidateSession(new ValidateSessionRequest { UsrId = "other" + szUsr, GUID = szToken }).Result);
         }
+
+        /// <summary>The service's code is ServiceManagerNotConfigured; Mono's dispatcher sends every plain
+        /// FaultException as InternalServiceFault (its reason only with exception details on), so a fault
+        /// is what the client sees.</summary>
+        [Fact]
+        public void The_document_jobs_end_in_a_fault_as_138_reads_no_password_back()
+        {
+            Assert.ThrowsAny<FaultException>(() => Client().GetSites());
+        }
     }
 }
