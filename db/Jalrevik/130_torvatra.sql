@@ -51,3 +51,25 @@ RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
   UPDATE bprinstances x SET insstate = pinsstate, insstatelog = pinsstatelog WHERE x.insid = pinsid;
 END $$;
+
+-- The documents of an instance as the document service stores them (123 DocumentDAC)
+CREATE TABLE IF NOT EXISTS BprInstDocuments (
+  DocumentGuid varchar(100) PRIMARY KEY,
+  TrxId        integer,
+  PngInsId     integer,
+  DocumentUrl  varchar(1000)
+);
+
+-- [PCS_GD_BprInstDocumentsAdd] @pTrxId, @pPngInsId, @pDocumentGuid, @pDocumentUrl
+CREATE OR REPLACE FUNCTION pcs_gd_bprinstdocumentsadd(ptrxid integer DEFAULT NULL, ppnginsid integer DEFAULT NULL,
+  pdocumentguid varchar DEFAULT NULL, pdocumenturl varchar DEFAULT NULL) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  INSERT INTO BprInstDocuments (DocumentGuid, TrxId, PngInsId, DocumentUrl) VALUES (pdocumentguid, ptrxid, ppnginsid, pdocumenturl)
+    ON CONFLICT (DocumentGuid) DO UPDATE SET TrxId = EXCLUDED.TrxId, PngInsId = EXCLUDED.PngInsId, DocumentUrl = EXCLUDED.DocumentUrl;
+END $$;
+
+-- [PCS_GD_BprInstDocumentsDel] @pDocumentGuid
+CREATE OR REPLACE FUNCTION pcs_gd_bprinstdocumentsdel(pdocumentguid varchar DEFAULT NULL) RETURNS void LANGUAGE plpgsql AS $$
+BEGIN
+  DELETE FROM BprInstDocuments x WHERE x.DocumentGuid = pdocumentguid;
+END $$;

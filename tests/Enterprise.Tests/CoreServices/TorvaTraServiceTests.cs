@@ -162,5 +162,21 @@ namespace Enterprise.Tests.CoreServices
         {
             Assert.ThrowsAny<FaultException>(() => Client().GetSites());
         }
+        /// <summary>Mono's SqlClient does not enlist (Enlist=false), so the TransactionScope keeps the two
+        /// registry writes made before the document service's settings fail.</summary>
+        [Fact]
+        public void Delete_document_checks_the_right_and_the_registry_before_the_fault()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken, szDoc = Guid.NewGuid().ToString();
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'GDOC', 'Delete', '1')", "P" + szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstDocuments (DocumentGuid, TrxId, PngInsId, DocumentUrl) VALUES (@p0, @p1, @p2, 'http://127.0.0.1/JalrevikDocuments/a.pdf')", szDoc, iTrxId, iInsId);
+            CoreServicesSite.Exec(EService.Analize, "INSERT INTO GdDocuments (PngId, VersionId, PngInsId, DocumentGuid, DocumentUrl, DocumentName, Action) VALUES (31, 2, @p0, @p1, 'http://127.0.0.1/JalrevikDocuments/a.pdf', 'a.pdf', 'Upload')", iInsId, szDoc);
+
+            Assert.ThrowsAny<FaultException>(() => Client().DeleteDocument(new DeleteDocumentRequest { TrxID = iTrxId, Guid = szDoc }));
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstDocuments WHERE DocumentGuid = @p0", szDoc)));
+            Assert.Equal(szUsr, CoreServicesSite.Scalar(EService.Analize, "SELECT UsrId FROM GdDocuments WHERE DocumentGuid = @p0 AND Action = 'Delete'", szDoc));
+        }
     }
 }
