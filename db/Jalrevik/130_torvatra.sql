@@ -73,3 +73,14 @@ CREATE OR REPLACE FUNCTION pcs_gd_bprinstdocumentsdel(pdocumentguid varchar DEFA
 BEGIN
   DELETE FROM BprInstDocuments x WHERE x.DocumentGuid = pdocumentguid;
 END $$;
+
+-- [BPC_PO_InstanceSeriesGetByPngInsIdByVersionId] @pSQLFrom, @pPngId, @pVersionId: the instances of the
+-- process version whose attributes the SQL text (012: rows of BprInstAttributes) selects; all without it.
+CREATE OR REPLACE FUNCTION bpc_po_instanceseriesgetbypnginsidbyversionid(psqlfrom text DEFAULT NULL,
+  ppngid integer DEFAULT NULL, pversionid integer DEFAULT NULL)
+RETURNS TABLE("InsId" integer, "PngInsId" integer) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY EXECUTE 'SELECT i.insid, i.pnginsid FROM bprinstances i WHERE i.pngid = $1 AND i.versionid = $2'
+    || CASE WHEN COALESCE(psqlfrom, '') = '' THEN '' ELSE ' AND i.pnginsid IN (SELECT f.pnginsid FROM ('
+       || public.tsql(psqlfrom) || ') f)' END || ' ORDER BY i.insid' USING ppngid, pversionid;
+END $$;

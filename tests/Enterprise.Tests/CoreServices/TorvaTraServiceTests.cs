@@ -178,5 +178,20 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstDocuments WHERE DocumentGuid = @p0", szDoc)));
             Assert.Equal(szUsr, CoreServicesSite.Scalar(EService.Analize, "SELECT UsrId FROM GdDocuments WHERE DocumentGuid = @p0 AND Action = 'Delete'", szDoc));
         }
+        [Fact]
+        public void Instance_series_gives_the_instances_whose_attributes_meet_every_filter()
+        {
+            int iPngId = new Random().Next(100000000, 900000000), iInsId = iPngId;
+            foreach (var oIns in new[] { new { Id = iInsId, Region = "North", Amount = "5" }, new { Id = iInsId + 1, Region = "North", Amount = "1" }, new { Id = iInsId + 2, Region = "South", Amount = "9" } })
+            {
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate, InsState) VALUES (@p0, @p0, @p1, 1, 2, @p2, 0)", oIns.Id, iPngId, DateTime.Now);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2), (@p0, 'Amount', @p3, @p2)", oIns.Id, oIns.Region, iPngId, oIns.Amount);
+            }
+
+            Assert.Equal(iInsId + ";", Client().InstanceSeriesGetDelimiter(new InstanceSeriesGetDelimiterRequest { PngId = iPngId, VersionId = 2, Delimiter = ";",
+                FilterAttributes = new List<ServiceInterface.TorvaTra.DataContracts.InstanceFilter> {
+                    new ServiceInterface.TorvaTra.DataContracts.InstanceFilter("Region", "North", "=", null),
+                    new ServiceInterface.TorvaTra.DataContracts.InstanceFilter("Amount", "3", ">", null) } }).Result);
+        }
     }
 }
