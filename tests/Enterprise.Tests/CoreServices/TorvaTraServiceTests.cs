@@ -170,9 +170,13 @@ namespace Enterprise.Tests.CoreServices
             int iInsId = new Random().Next(100000000, 900000000);
             string szUsr, szToken, szDoc = Guid.NewGuid().ToString();
             int iTrxId = Package(iInsId, out szUsr, out szToken);
-            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'GDOC', 'Delete', '1')", "P" + szUsr);
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstDocuments (DocumentGuid, TrxId, PngInsId, DocumentUrl) VALUES (@p0, @p1, @p2, 'http://127.0.0.1/JalrevikDocuments/a.pdf')", szDoc, iTrxId, iInsId);
             CoreServicesSite.Exec(EService.Analize, "INSERT INTO GdDocuments (PngId, VersionId, PngInsId, DocumentGuid, DocumentUrl, DocumentName, Action) VALUES (31, 2, @p0, @p1, 'http://127.0.0.1/JalrevikDocuments/a.pdf', 'a.pdf', 'Upload')", iInsId, szDoc);
+
+            // without the profile's GDOC/Delete right the registry stays as it is
+            Assert.ThrowsAny<FaultException>(() => Client().DeleteDocument(new DeleteDocumentRequest { TrxID = iTrxId, Guid = szDoc }));
+            Assert.Equal(1, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstDocuments WHERE DocumentGuid = @p0", szDoc)));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'GDOC', 'Delete', '1')", "P" + szUsr);
 
             Assert.ThrowsAny<FaultException>(() => Client().DeleteDocument(new DeleteDocumentRequest { TrxID = iTrxId, Guid = szDoc }));
             Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstDocuments WHERE DocumentGuid = @p0", szDoc)));
