@@ -50,6 +50,8 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("U" + szUsr, oLogin.User.DefaultOperationalUnit.Id);
             Assert.Equal("O" + szUsr, oLogin.User.DefaultOrganization.Id);
             Assert.ThrowsAny<FaultException>(() => oClient.Login(new LoginRequest { UsrId = szUsr, UsrPwd = "bad", LanguageId = "English" }));
+            // basicHttpBinding brings no Windows identity: the integrated login finds no user
+            Assert.ThrowsAny<FaultException>(() => oClient.LoginWindowsSecurityWithLanguage(new LoginRequest { LanguageId = "English" }));
 
             oClient.Logout(new LogoutRequest { UsrId = szUsr, SessionToken = oLogin.SessionToken, LanguageId = "English" });
             Assert.ThrowsAny<FaultException>(() => oClient.GetServices(new GetServicesRequest { UsrId = szUsr, SessionToken = oLogin.SessionToken,
