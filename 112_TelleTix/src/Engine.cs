@@ -189,8 +189,11 @@ namespace TelleTix
         /// transaction on the connection given.</summary>
         private XmlNode PackageAttribute(long plTrxId, string pszAtrId, string pszNodePkg, string pszCnnString)
         {
+            string szPackage = string.IsNullOrWhiteSpace(pszNodePkg) ? PackageGetOne(plTrxId, pszCnnString) : pszNodePkg;
+            if (szPackage.Length == 0)
+                return null;
             XmlDocument oDoc = new XmlDocument();
-            oDoc.LoadXml(string.IsNullOrWhiteSpace(pszNodePkg) ? PackageGetOne(plTrxId, pszCnnString) : pszNodePkg);
+            oDoc.LoadXml(szPackage);
             foreach (XmlNode nAttribute in oDoc.SelectNodes("//Attribute"))
                 if (nAttribute.SelectSingleNode("AtrId")?.InnerText == pszAtrId)
                     return nAttribute;
