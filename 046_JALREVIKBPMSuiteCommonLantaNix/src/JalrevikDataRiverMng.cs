@@ -14,6 +14,25 @@ namespace JALREVIK.BPMSuite.Common.LantaNix
 	/// </summary>
 	public class JalrevikDataRiverMng
 	{
+        /// <summary>
+        /// The Data River as scripts create it by its ProgID (051 state conditions, 057 dispatcher
+        /// conditions): one attribute value of a process instance.
+        /// </summary>
+        [System.Runtime.InteropServices.ComVisible(true)]
+        [System.Runtime.InteropServices.ProgId("JalrevikDataRiverMng.Attribute")]
+        public class Attribute
+        {
+            public string GetValue(object pPngInsId, object pAtrId)
+            {
+                foreach (BprInstAttributesBE insAtrEntity in BprInstAttributes.BPE_AT_DataRiverGetAll(Convert.ToInt64(pPngInsId)))
+                {
+                    if (insAtrEntity.AtrId == Convert.ToString(pAtrId))
+                        return insAtrEntity.AtrValue;
+                }
+                return string.Empty;
+            }
+        }
+
 
         /// <summary>
         /// Gets all attributes for an instance

@@ -228,7 +228,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             xmlNode.SelectSingleNode("BPE/Locations").AppendChild(xmlDocument.CreateElement("OLEDB"));
             // The connection string comes from a COM component created by ProgID at run time; if no
             // class carries that ProgID, CreateObject throws.
-            object obj = Microsoft.VisualBasic.Interaction.CreateObject("PECTRACNNManager.Engine");
+            object obj = Microsoft.VisualBasic.Interaction.CreateObject("JalrevikCnnManager.Engine");
             string value = obj.GetType().InvokeMember("GetCnnString", BindingFlags.InvokeMethod, null, obj, new object[]
             {
                 EService.JALREVIK.ToString()

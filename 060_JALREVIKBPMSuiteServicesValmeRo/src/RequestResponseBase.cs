@@ -5,6 +5,8 @@ namespace JALREVIK.BPMSuite.Services.ValmeRo
     [System.Xml.Serialization.XmlRoot(ElementName = "RequestResponseBase", Namespace = "http://bpm.example/svc/RequestResponseBase")]
     [Serializable]
     [System.Runtime.Serialization.DataContract]
+    // The service contract's known types (IPESI), also here: Mono's WCF reads them only from the type.
+    [System.Runtime.Serialization.KnownType(typeof(InvokeRequest)), System.Runtime.Serialization.KnownType(typeof(InvokeResponse)), System.Runtime.Serialization.KnownType(typeof(InvokeSimpleRequest)), System.Runtime.Serialization.KnownType(typeof(InvokeSimpleResponse))]
     public class RequestResponseBase
     {
         private Services.PESI.InvokeMethodName m_eMethodName = 0;
