@@ -168,7 +168,9 @@ FROM pg_proc p JOIN pg_namespace n ON n.oid = p.pronamespace
 WHERE p.proname = $1 AND n.nspname IN ($2, 'public') AND p.prokind = 'f'
 ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
         using var cmd = new NpgsqlCommand(sql, pg);
-        cmd.Parameters.Add(new NpgsqlParameter { Value = proc.ToLowerInvariant() });
+        // PostgreSQL keeps the first 63 bytes of a longer name (NAMEDATALEN), as it made the function
+        var name = proc.ToLowerInvariant();
+        cmd.Parameters.Add(new NpgsqlParameter { Value = name.Length > 63 ? name[..63] : name });
         cmd.Parameters.Add(new NpgsqlParameter { Value = db.ToLowerInvariant() });
         using var rd = cmd.ExecuteReader();
         if (!rd.Read()) return null;
