@@ -176,6 +176,8 @@ namespace Enterprise.Tests.BPEngine
         {
             BpeInsState state = m_oFx.ActivityEnd(new JalrevikCQ { TrxId = m_oFx.Package(BPServiceFixture.PngId, 0, 1, "0") });
             Assert.NotNull(state);
+            // The state row is done as the instance is made; its first activity's BAM row comes last.
+            Assert.NotNull(BPServiceFixture.Until(() => BPServiceFixture.Scalar(EService.BpBam, "SELECT mtrEstado FROM Proceso2601 WHERE PngInsId = " + state.BisInsId + " AND ActId = 1")));
             return state.BisInsId.Value;
         }
 
