@@ -193,6 +193,45 @@ namespace Enterprise.Tests.BPEngine
             Assert.Equal(1, Convert.ToInt32(BPServiceFixture.Scalar(EService.BpBam, "SELECT mtrEstado FROM Proceso2601 WHERE PngInsId = " + insId + " AND ActId = 1")));
         }
 
+        /// <summary> Ends activity 1 of the instance with the Data River value Monto. </summary>
+        private void EndFirstActivity(int insId, string monto)
+        {
+            JalrevikCQ body = new JalrevikCQ { TrxId = m_oFx.Package(BPServiceFixture.PngId, insId, 1, monto) };
+            body.PcqDefinition.Attributes.Add(new JalrevikCQ.Definition.Attribute { AtrId = "Monto", AtrValue = monto });
+            Assert.NotNull(m_oFx.ActivityEnd(body));
+        }
+
+        [Fact(Skip = "conditions need the script engine of stubs/MSScriptControl (issue 25)")]
+        public void Ending_an_activity_moves_the_token_whose_condition_holds_and_starts_the_next()
+        {
+            int insId = StartInstance();
+            EndFirstActivity(insId, "15");
+
+            Assert.Equal(0, DataRepository.BprInstSubProActivityProvider.GetByInsIdPngIdProIdActIdVersionId(insId, BPServiceFixture.PngId, 1, 1, 1).IspaState);
+            Assert.Equal(1, DataRepository.BprInstSubProActivityProvider.GetByInsIdPngIdProIdActIdVersionId(insId, BPServiceFixture.PngId, 1, 2, 1).IspaState);
+            // The token set on state 2 by its condition, then taken by activity 2 as it started.
+            Assert.Equal(0, DataRepository.BprInstSubProStateProvider.GetByInsIdPngIdProIdSttIdSttConditionVersionId(insId, BPServiceFixture.PngId, 1, 2, 1, 1).SttToken);
+            Assert.Equal(1, Convert.ToInt32(BPServiceFixture.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprLogsActivity WHERE InsId = " + insId + " AND SttId = 2 AND LogAction = 1")));
+            Assert.Equal("15", DataRepository.BprInstAttributesProvider.GetByPngInsId(insId)[0].AtrValue);
+            Assert.Equal("2 1 15", BPServiceFixture.Scalar(EService.BpBam, "SELECT CONCAT(ActId, ' ', mtrEstado, ' ', att_Monto) FROM Proceso2601 WHERE UniqueId = (SELECT MAX(UniqueId) FROM Proceso2601 WHERE PngInsId = " + insId + ")"));
+        }
+
+        [Fact(Skip = "conditions need the script engine of stubs/MSScriptControl (issue 25)")]
+        public void An_end_dispatcher_queues_its_command()
+        {
+            int insId = StartInstance();
+            EndFirstActivity(insId, "5");
+
+            // 057 wrote the notification command (NTF_CG_AddCommand) with the instance as its source.
+            bool found = false;
+            using (IDataReader reader = DataHelper.QRYExecuteDataReader(DataHelper.GetConnectionStringNet("BusinessProcess"), "SELECT CmdDefinition FROM NTF_Commands ORDER BY CmdId DESC"))
+                for (int i = 0; i < 20 && !found && reader.Read(); i++)
+                    found = Encoding.Unicode.GetString((byte[])reader[0]).Contains("<PngInsId>" + insId + "</PngInsId>");
+            Assert.True(found);
+            // Monto 5: the condition on state 2 does not hold, activity 2 does not start.
+            Assert.Equal(0, DataRepository.BprInstSubProActivityProvider.GetByInsIdPngIdProIdActIdVersionId(insId, BPServiceFixture.PngId, 1, 2, 1).IspaState);
+        }
+
         [Fact]
         public void A_command_for_an_unknown_process_is_kept_as_failed()
         {
