@@ -12,6 +12,7 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 table="
 Login /Login/ 048_FrontEnd/src 80
 CoreServices /JalrevikCoreServices/ 152_JalrevikCoreServices/src 80
+DG /DG/ 076_JalrevikDG/src 80
 FormsSVC /JalrevikFormsSVC/ 083_JalrevikFormsBackEndSVC/src 80
 FormsV2 /v2/ 086_JalrevikFormsFrontEndHostWebv2/src 80
 JalrevikSoapPort /pectrasoapport/ 154_JalrevikSoapPort/src 80

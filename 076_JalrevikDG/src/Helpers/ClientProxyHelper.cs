@@ -40,6 +40,17 @@ namespace Jalrevik.DG.Helpers
 
 
         /// <summary>
+        /// Aborts the channel. Mono's channel aborts its factory's inner channel factory with it, so
+        /// the pooled factory is dropped and the next call builds a new one.
+        /// </summary>
+        private void Abort(string WCFEndPoint)
+        {
+            proxy.Abort();
+            ChannelFactory<T> aborted;
+            channelPool.TryRemove(WCFEndPoint, out aborted);
+        }
+
+        /// <summary>
         /// Opens a channel, runs the code block and closes the channel; failures abort the channel
         /// and are rethrown.
         /// </summary>
@@ -65,7 +76,7 @@ namespace Jalrevik.DG.Helpers
             {
                 if (proxy != null)
                 {
-                    proxy.Abort();
+                    Abort(WCFEndPoint);
                 }
 
                 // An expired or invalid session on the suite ends the local login too, so the user
@@ -103,7 +114,7 @@ namespace Jalrevik.DG.Helpers
             {
                 if (proxy != null)
                 {
-                    proxy.Abort();
+                    Abort(WCFEndPoint);
                 }
 
                 // Logged before replacing it with a generic message, since the new exception does
@@ -117,7 +128,7 @@ namespace Jalrevik.DG.Helpers
             {
                 if (proxy != null)
                 {
-                    proxy.Abort();
+                    Abort(WCFEndPoint);
 
                 }
 
@@ -130,7 +141,7 @@ namespace Jalrevik.DG.Helpers
             {
                 if (proxy != null)
                 {
-                    proxy.Abort();
+                    Abort(WCFEndPoint);
 
                 }
 

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Jalrevik.DG.MvcApplication" Language="C#" %>
