@@ -37,5 +37,18 @@ namespace Enterprise.Tests.DG
                 Assert.EndsWith("/DG/Account/Login", oRes.Headers["Location"]);
             Assert.Empty(oBrowser.Cookies.GetCookies(new Uri(DGSite.Url)).Cast<Cookie>().Where(c => c.Name == ".AspNet.ApplicationCookie" && c.Value != ""));
         }
+    
+        [Fact]
+        public void Dashboard_shows_the_users_organization_unit_and_profile()
+        {
+            string szUsr = GDServiceTests.NewUser();
+            var oBrowser = new DGSite.Browser();
+            oBrowser.SignIn(szUsr, "pwd1");
+
+            string szPage = oBrowser.Text("Home/Dashboard");
+            Assert.Contains("Ana", szPage);
+            Assert.Contains("<option value=\"0,0,0\">Org / Unit / Prof</option>", szPage);
+            Assert.Contains("\"Id\":\"P" + szUsr + "\"", szPage);
+        }
     }
 }
