@@ -50,5 +50,46 @@ namespace Enterprise.Tests.DG
             Assert.Contains("<option value=\"0,0,0\">Org / Unit / Prof</option>", szPage);
             Assert.Contains("\"Id\":\"P" + szUsr + "\"", szPage);
         }
+    
+        /// <summary>The user's organizations, units and profiles as the pages post them (OrgUoProfs), its one profile chosen.</summary>
+        private static string OrgUoProfs(string pszUsr)
+        {
+            return "{\"Organizations\":[{\"Organization\":{\"Id\":\"O" + pszUsr + "\",\"Description\":\"Org\"},\"OperationalUnits\":[{\"OperationalUnit\":{\"Id\":\"U"
+                + pszUsr + "\",\"Description\":\"Unit\"},\"Profiles\":[{\"Profile\":{\"Id\":\"P" + pszUsr + "\",\"Description\":\"Prof\"},\"Default\":true,\"Selected\":true}]}]}]}";
+        }
+
+        private static byte[] Utf16(string pszXml) { return System.Text.Encoding.Unicode.GetBytes(pszXml); }
+
+        [Fact]
+        public void Analyze_inbox_lists_the_profiles_catalog_and_gives_the_jobs_placed_cube()
+        {
+            string szUsr = GDServiceTests.NewUser();
+            int iCat = new Random().Next(100000, 900000), iJob = iCat + 1;
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, 'ANALYZE', @p1)",
+                iCat, Utf16("<Languages><Language><LanguageId>Spanish</LanguageId><Description>Cubos de ventas</Description></Language></Languages>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                iCat, "O" + szUsr, "U" + szUsr, "P" + szUsr, Utf16("<Profile><MenuItems><MenuItem><Type>MenuJob</Type><Key>K1</Key><Description><Languages><Language><LanguageId>Spanish</LanguageId><Description>Mensual</Description></Language></Languages></Description>"
+                    + "<JobsCatalog><Job><JobId>" + iJob + "</JobId><JobCatalogId>" + iCat + "</JobCatalogId><Description><Languages><Language><LanguageId>Spanish</LanguageId><Description>Ventas por mes</Description></Language></Languages></Description></Job></JobsCatalog></MenuItem></MenuItems></Profile>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO CatJobs (JobId, CatId) VALUES (@p0, @p1)", iJob, iCat);
+            var oBrowser = new DGSite.Browser();
+            oBrowser.SignIn(szUsr, "pwd1");
+
+            string szPage = oBrowser.Text("Analyze/Inbox", new Dictionary<string, string> { ["OrgUoProfs"] = OrgUoProfs(szUsr) });
+            Assert.Contains("Cubos de ventas [P" + szUsr + "]", szPage);
+            var oLink = System.Text.RegularExpressions.Regex.Match(szPage, "data-job=\"(\\d+)\" data-params=\"([^\"]+)\">Ventas por mes<");
+            Assert.Equal(iJob.ToString(), oLink.Groups[1].Value);
+            var oCube = new Dictionary<string, string> { ["pId"] = oLink.Groups[1].Value, ["pParams"] = System.Net.WebUtility.HtmlDecode(oLink.Groups[2].Value) };
+            Assert.Contains("\"Exists\":0", oBrowser.Text("Analyze/CubeShowExists", oCube, true));
+
+            string szFile = "/var/lib/jalrevik/AnalyzeCubes/" + iJob + "/JalrevikExcelCube.xlsx";
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(szFile));
+            System.IO.File.WriteAllText(szFile, "cube " + iJob);
+            try
+            {
+                Assert.Contains("\"Exists\":1", oBrowser.Text("Analyze/CubeShowExists", oCube, true));
+                Assert.Equal("cube " + iJob, oBrowser.Text("Analyze/CubeShow?pId=" + iJob + "&pParams=" + Uri.EscapeDataString(oCube["pParams"])));
+            }
+            finally { System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(szFile), true); }
+        }
     }
 }
