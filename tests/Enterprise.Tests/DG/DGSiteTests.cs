@@ -91,5 +91,32 @@ namespace Enterprise.Tests.DG
             }
             finally { System.IO.Directory.Delete(System.IO.Path.GetDirectoryName(szFile), true); }
         }
+    
+        [Fact]
+        public void BAM_inbox_lists_the_profiles_kpi_and_GetKPIInfo_gives_its_stored_values()
+        {
+            string szUsr = GDServiceTests.NewUser();
+            int iKpi = new Random().Next(100000, 900000);
+            CoreServicesSite.Exec(EService.Services, "INSERT INTO BAM_KPI_Definition (KPI_Id, KPIName, FreeDefinition) VALUES (@p0, 'Ventas', @p1)", iKpi,
+                "<?xml version=\"1.0\" encoding=\"utf-8\"?><KPIWizardDef><KPI_Id>" + iKpi + "</KPI_Id><KPI_Name>Ventas</KPI_Name><KPI_Type>0</KPI_Type>"
+                + "<Schedule><Active>true</Active><Interval_Type>Hour</Interval_Type><Interval_Value>1</Interval_Value></Schedule>"
+                + "<SelectedGraphics><Realtime><Id>UC_GAUGE</Id><Name>Gauge</Name></Realtime><Historical><Id>UC_CHART_LINE</Id><Name>Line</Name></Historical></SelectedGraphics>"
+                + "<ActionPlan><Values><Value><Min>0</Min><Max>50</Max><Type>2</Type></Value></Values></ActionPlan></KPIWizardDef>");
+            CoreServicesSite.Exec(EService.Services, "INSERT INTO BAM_KPI_OrgUoPrf (KPI_Id, OrgId, UoId, PrfId) VALUES (@p0, @p1, @p2, @p3)", iKpi, "O" + szUsr, "U" + szUsr, "P" + szUsr);
+            foreach (int iHour in new[] { 3, 14, 15 })
+                CoreServicesSite.Exec(EService.Services, "INSERT INTO BAM_KPI_Values (KPI_Id, Date, Result, State, Active) VALUES (@p0, @p1, @p2, 0, 0)",
+                    iKpi, new DateTime(2020, 5, 10, iHour, 0, 0), iHour * 10);
+            var oBrowser = new DGSite.Browser();
+            oBrowser.SignIn(szUsr, "pwd1");
+
+            string szPage = oBrowser.Text("BAM/Inbox", new Dictionary<string, string> { ["OrgUoProfs"] = OrgUoProfs(szUsr) }, true);
+            var oKpi = System.Text.RegularExpressions.Regex.Match(szPage, "data-kpi=\"(\\d+)\" data-params=\"([^\"]+)\">Ventas<");
+            Assert.Equal(iKpi.ToString(), oKpi.Groups[1].Value);
+
+            string szInfo = oBrowser.Text("BAM/GetKPIInfo", new Dictionary<string, string> { ["pKey"] = oKpi.Groups[1].Value,
+                ["pParam"] = System.Net.WebUtility.HtmlDecode(oKpi.Groups[2].Value), ["pCurrentValue"] = "1", ["pdtD"] = "2020-05-10 13:00", ["pdtH"] = "2020-05-10 17:00", ["pCant"] = "" }, true);
+            Assert.Contains("\"HistoricalValuesArray\":\"140,150\",\"HistoricalLabelArray\":\"10/05 14:00,10/05 15:00\"", szInfo);
+            Assert.Contains("\"ValueRangeAsString\":\"2:0:50\"", szInfo);
+        }
     }
 }
