@@ -118,5 +118,26 @@ namespace Enterprise.Tests.DG
             Assert.Contains("\"HistoricalValuesArray\":\"140,150\",\"HistoricalLabelArray\":\"10/05 14:00,10/05 15:00\"", szInfo);
             Assert.Contains("\"ValueRangeAsString\":\"2:0:50\"", szInfo);
         }
+    
+        [Fact]
+        public void Documentation_gives_the_activitys_and_the_process_and_profiles_rtf_as_html()
+        {
+            string szUsr = GDServiceTests.NewUser();
+            int iPngId = new Random().Next(100000000, 900000000);
+            Func<string, string> fnLanguages = t => "<Documentation><Languages><Language><LanguageId>Spanish</LanguageId><Description>" + System.Security.SecurityElement.Escape(t)
+                + "</Description></Language></Languages></Documentation>";
+            string szDefinition = "<JalrevikBP><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>P" + szUsr + "</PrfId>" + fnLanguages("{\\rtf1 Perfil \\i comprador\\i0}") + "</Profile></Profiles></BusinessProcess></JalrevikBPEngine>"
+                + "<JalrevikBPGraph><Nets><Net>" + fnLanguages("{\\rtf1 Proceso de compras}") + "<Entities><Entity><ActId>4</ActId>" + fnLanguages("{\\rtf1 Revisar el \\b monto\\b0\\par Firmar}") + "</Entity></Entities></Net></Nets></JalrevikBPGraph></JalrevikBP>";
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, VersionActive) VALUES (@p0, 1, 'Compras', @p1, 1)",
+                iPngId, System.Text.Encoding.Unicode.GetBytes(szDefinition));
+            var oBrowser = new DGSite.Browser();
+            oBrowser.SignIn(szUsr, "pwd1");
+
+            string szActivity = oBrowser.Text("Documentation/GetActivityDocumentation?pngId=" + iPngId + "&versionId=1&actId=4", null, true);
+            Assert.Contains("Revisar el <b>monto</b>", System.Text.RegularExpressions.Regex.Unescape(szActivity));
+            Assert.Contains("Firmar", szActivity);
+            string szProcess = System.Text.RegularExpressions.Regex.Unescape(oBrowser.Text("Documentation/GetProcessProfileDocumentation?pngId=" + iPngId + "&versionId=1&prfid=P" + szUsr, null, true));
+            Assert.Matches("Proceso de compras.*<HR></HR>.*Perfil <i>comprador</i>", szProcess);
+        }
     }
 }
