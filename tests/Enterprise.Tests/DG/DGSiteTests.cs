@@ -139,5 +139,31 @@ namespace Enterprise.Tests.DG
             string szProcess = System.Text.RegularExpressions.Regex.Unescape(oBrowser.Text("Documentation/GetProcessProfileDocumentation?pngId=" + iPngId + "&versionId=1&prfid=P" + szUsr, null, true));
             Assert.Matches("Proceso de compras.*<HR></HR>.*Perfil <i>comprador</i>", szProcess);
         }
+    
+        [Fact]
+        public void External_menu_links_the_profiles_sensor_whose_page_shows_its_last_value()
+        {
+            string szUsr = GDServiceTests.NewUser();
+            int iCat = new Random().Next(100000, 900000), iSensor = iCat + 2;
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, 'SENSOR', @p1)",
+                iCat, Utf16("<Languages><Language><LanguageId>Spanish</LanguageId><Description>Sensores</Description></Language></Languages>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                iCat, "O" + szUsr, "U" + szUsr, "P" + szUsr, Utf16("<Profile><MenuItems><MenuItem><Type>MenuJob</Type><Key>K1</Key><Description><Languages><Language><LanguageId>Spanish</LanguageId><Description>Planta</Description></Language></Languages></Description>"
+                    + "<JobsCatalog><Job><JobId>" + iSensor + "</JobId><JobCatalogId>" + iCat + "</JobCatalogId><Description><Languages><Language><LanguageId>Spanish</LanguageId><Description>Temperatura</Description></Language></Languages></Description></Job></JobsCatalog></MenuItem></MenuItems></Profile>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO SsrValues (SsrId, SsrDate, SsrValue, SsrValueExt, SsrState) VALUES (@p0, @p1, 20, '20 C', 0)", iSensor, DateTime.Now.AddHours(-1));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO SsrValues (SsrId, SsrDate, SsrValue, SsrValueExt, SsrState) VALUES (@p0, @p1, 21, '21 C', 1)", iSensor, DateTime.Now);
+            var oBrowser = new DGSite.Browser();
+            oBrowser.SignIn(szUsr, "pwd1");
+            oBrowser.Text("Home/Dashboard");
+
+            string szMenu = oBrowser.Text("External/GetMenu", new Dictionary<string, string> { ["pOrgId"] = "O" + szUsr, ["pUoId"] = "U" + szUsr, ["pProfId"] = "P" + szUsr }, true);
+            var oLink = System.Text.RegularExpressions.Regex.Match(szMenu, "\\{\"Id\":" + iSensor + ",\"Description\":\"Temperatura\",\"URLParam\":\"([^\"]+)\"\\}");
+            Assert.True(oLink.Success, szMenu);
+
+            string szPage = oBrowser.Text("External/Inbox?Params=" + Uri.EscapeDataString(oLink.Groups[1].Value));
+            Assert.Contains("<h2 data-job=\"" + iSensor + "\">Temperatura</h2>", szPage);
+            Assert.Contains("<span id=\"value\">21 C</span>", szPage);
+            Assert.Contains("<div id=\"chart\" style=\"\">", szPage);
+        }
     }
 }
