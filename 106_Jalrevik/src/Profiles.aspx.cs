@@ -284,7 +284,7 @@ public partial class Profiles_Profiles : ObneDex
 
                 table.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-                foreach (Control c in e.Row.Cells[0].Controls)
+                foreach (Control c in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
                 {
                     table.Rows[0].Cells[1].Controls.Add(c);
                 }

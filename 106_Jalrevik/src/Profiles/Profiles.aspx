@@ -13,7 +13,7 @@
 <asp:TextBox ID="txtProfId" runat="server" />
 <span id="spanDescription" runat="server"></span>
 <asp:TextBox ID="txtProfDescription" runat="server" />
-<asp:GridView ID="gridProf" runat="server" AutoGenerateColumns="false" OnDataBound="gridProf_DataBound" OnRowCreated="gridProf_RowCreated"><Columns><asp:BoundField DataField="ProfId" /><asp:BoundField DataField="ProfDescription" /><asp:TemplateField><ItemTemplate><asp:Button ID="btnDeleteProf" runat="server" OnClick="btnDeleteProf_Click" /><asp:Button ID="btnEditProf" runat="server" OnClick="btnEditProf_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridProf" runat="server" DataSourceID="objDataSource" AllowPaging="true" AutoGenerateColumns="false" OnDataBound="gridProf_DataBound" OnRowCreated="gridProf_RowCreated"><Columns><asp:BoundField DataField="ProfId" /><asp:BoundField DataField="ProfDescription" /><asp:TemplateField><ItemTemplate><asp:Button ID="btnDeleteProf" runat="server" OnClick="btnDeleteProf_Click" /><asp:Button ID="btnEditProf" runat="server" OnClick="btnEditProf_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <div id="divPaging" runat="server"></div>
 <span id="spanInformation" runat="server"></span>
 <span id="spanPageOnetoOne" runat="server"></span>

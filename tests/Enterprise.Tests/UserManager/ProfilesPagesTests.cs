@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using JALREVIK.BPMSuite.Utils.Sessions;
+using Xunit;
+
+namespace Enterprise.Tests.UserManager
+{
+    /// <summary>The profile pages of the user manager site (106 -> 092/094/102) over HTTP.</summary>
+    [Collection("UserManagerSite")]
+    public class ProfilesPagesTests
+    {
+        private const string Cnn = "Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;Enlist=false";
+
+        private static string Send(string pszPath, string pszForm)
+        {
+            HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + pszPath);
+            oRequest.AllowAutoRedirect = false;
+            oRequest.Timeout = 120000;
+            if (pszForm != null)
+            {
+                byte[] aBody = Encoding.UTF8.GetBytes(pszForm);
+                oRequest.Method = "POST";
+                oRequest.ContentType = "application/x-www-form-urlencoded";
+                using (Stream oStream = oRequest.GetRequestStream()) oStream.Write(aBody, 0, aBody.Length);
+            }
+            HttpWebResponse oResponse;
+            try { oResponse = (HttpWebResponse)oRequest.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { oResponse = (HttpWebResponse)e.Response; }
+            using (oResponse)
+            using (StreamReader oReader = new StreamReader(oResponse.GetResponseStream()))
+            {
+                string szBody = oReader.ReadToEnd();
+                Assert.True((int)oResponse.StatusCode == 200, pszPath + ": " + (int)oResponse.StatusCode + " " + szBody);
+                return szBody;
+            }
+        }
+
+        /// <summary>The page's hidden fields (view state) with the values given, as a form post.</summary>
+        private static string Form(string pszPage, params string[] aValues)
+        {
+            List<string> lstFields = new List<string>();
+            foreach (Match oMatch in Regex.Matches(pszPage, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                lstFields.Add(oMatch.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(oMatch.Groups[2].Value)));
+            for (int i = 0; i < aValues.Length; i += 2)
+                lstFields.Add(Uri.EscapeDataString(aValues[i]) + "=" + Uri.EscapeDataString(aValues[i + 1]));
+            return string.Join("&", lstFields);
+        }
+
+        private static string NewToken()
+        {
+            SessionManager oSession = new SessionManager(Socket.OSSupportsIPv6 ? IPAddress.IPv6Loopback.ToString() : IPAddress.Loopback.ToString());
+            Assert.True(oSession.CreateNewToken("usm" + Guid.NewGuid().ToString("N").Substring(0, 10)), oSession.LastError);
+            return oSession.Token;
+        }
+
+        private static void Execute(string pszSql, params object[] aValues)
+        {
+            using (SqlConnection oCnn = new SqlConnection(Cnn))
+            using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < aValues.Length; i++) oCmd.Parameters.AddWithValue("@p" + i, aValues[i]);
+                oCnn.Open();
+                oCmd.ExecuteNonQuery();
+            }
+        }
+
+        private static object Scalar(string pszSql, params object[] aValues)
+        {
+            using (SqlConnection oCnn = new SqlConnection(Cnn))
+            using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < aValues.Length; i++) oCmd.Parameters.AddWithValue("@p" + i, aValues[i]);
+                oCnn.Open();
+                return oCmd.ExecuteScalar();
+            }
+        }
+
+        [Fact]
+        public void Profiles_are_listed_filtered_and_deleted()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfA = "PFA" + szTag, szProfB = "PFB" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, @p1)", szProfA, "Alpha " + szTag);
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, @p1)", szProfB, "Beta " + szTag);
+            string szPath = "Profiles/Profiles.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+
+            // SUPERADMIN lists the active profiles (GetAllRes); the grid pages, so filter by the test's tag.
+            string szPage = Send(szPath, null);
+            Assert.Contains("gridProf", szPage);
+
+            szPage = Send(szPath, Form(szPage, "txtProfId", szTag, "txtProfDescription", "", "btnAplicarFiltro", "x"));
+            Assert.Contains(szProfA, szPage);
+            Assert.Contains("Beta " + szTag, szPage);
+
+            szPage = Send(szPath, Form(szPage, "txtProfId", "", "txtProfDescription", "Beta " + szTag, "btnAplicarFiltro", "x"));
+            Assert.Contains(szProfB, szPage);
+            Assert.DoesNotContain(szProfA, szPage);
+
+            // Delete on the filtered grid's only row deactivates the profile.
+            Match oButton = Regex.Match(szPage, "name=\"(gridProf\\$[^\"]*btnDeleteProf)\"");
+            Assert.True(oButton.Success, szPage);
+            Send(szPath, Form(szPage, "txtProfId", "", "txtProfDescription", "Beta " + szTag, oButton.Groups[1].Value, "x"));
+            Assert.Equal(false, Scalar("SELECT Activo FROM UsrProfDefinition WHERE ProfId = @p0", szProfB));
+            Assert.Equal(true, Scalar("SELECT Activo FROM UsrProfDefinition WHERE ProfId = @p0", szProfA));
+        }
+    }
+}
