@@ -17,10 +17,11 @@ namespace Enterprise.Tests.UserManager
     {
         private const string Cnn = "Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;Enlist=false";
 
-        private static string Send(string pszPath, string pszForm)
+        private static string Send(string pszPath, string pszForm, CookieContainer oCookies = null, int iStatus = 200)
         {
             HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + pszPath);
             oRequest.AllowAutoRedirect = false;
+            oRequest.CookieContainer = oCookies;
             oRequest.Timeout = 120000;
             if (pszForm != null)
             {
@@ -36,7 +37,7 @@ namespace Enterprise.Tests.UserManager
             using (StreamReader oReader = new StreamReader(oResponse.GetResponseStream()))
             {
                 string szBody = oReader.ReadToEnd();
-                Assert.True((int)oResponse.StatusCode == 200, pszPath + ": " + (int)oResponse.StatusCode + " " + szBody);
+                Assert.True((int)oResponse.StatusCode == iStatus, pszPath + ": " + (int)oResponse.StatusCode + " " + szBody);
                 return szBody;
             }
         }
@@ -108,6 +109,29 @@ namespace Enterprise.Tests.UserManager
             Send(szPath, Form(szPage, "txtProfId", "", "txtProfDescription", "Beta " + szTag, oButton.Groups[1].Value, "x"));
             Assert.Equal(false, Scalar("SELECT Activo FROM UsrProfDefinition WHERE ProfId = @p0", szProfB));
             Assert.Equal(true, Scalar("SELECT Activo FROM UsrProfDefinition WHERE ProfId = @p0", szProfA));
+        }
+    
+        [Fact]
+        public void The_definition_tab_updates_the_profile_EditProf_put_in_the_session()
+        {
+            string szProfId = "PFD" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Before",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId><ProfDescription>Before</ProfDescription></Properties><Languages /></ProfDefinition>"));
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+            CookieContainer oCookies = new CookieContainer();
+
+            // EditProf puts the profile in the session, then stops at the licence file (SRV4500.bin).
+            Assert.Contains("SRV4500", Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500));
+
+            string szPath = "Profiles/Profile/ProfDefinition/ProfDefinition.aspx" + szQuery;
+            string szPage = Send(szPath, null, oCookies);
+            Assert.Contains("value=\"" + szProfId + "\"", szPage);
+            Send(szPath, Form(szPage, "txtProfDescription", "After", "btnOk", "x"), oCookies);
+
+            Assert.Equal("After", Scalar("SELECT ProfDescription FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
+            string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT ProfDefinition FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
+            Assert.Contains("<ProfDescription>After</ProfDescription>", szDefinition);
+            Assert.Contains("<Languages />", szDefinition);
         }
     }
 }
