@@ -436,7 +436,7 @@ public partial class Profiles_Profile_AddProf : ObneDex
 
 			gridTable.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-			foreach (Control oCtrl in e.Row.Cells[0].Controls)
+			foreach (Control oCtrl in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
 			{
 				gridTable.Rows[0].Cells[1].Controls.Add(oCtrl);
 			}

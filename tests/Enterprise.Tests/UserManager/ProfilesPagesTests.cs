@@ -133,5 +133,30 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains("<ProfDescription>After</ProfDescription>", szDefinition);
             Assert.Contains("<Languages />", szDefinition);
         }
+    
+        [Fact]
+        public void AddProf_stores_the_profile_with_its_definition_and_its_checked_org_uo_pair()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szOrg = "ORG" + szTag, szUo = "UO" + szTag, szProfId = "PFN" + szTag;
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrg, "Org " + szTag);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUo, "Unit " + szTag);
+            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1)", szOrg, szUo);
+            string szPath = "Profiles/Profile/AddProf.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+
+            string szPage = Send(szPath, null);
+            szPage = Send(szPath, Form(szPage, "txtOrgId", szOrg, "txtOrgDescription", "", "btnAplicarFiltro", "x"));
+            Assert.Contains("Unit " + szTag, szPage);
+            Match oCheck = Regex.Match(szPage, "name=\"([^\"]*chkUo)\"");
+            Assert.True(oCheck.Success, szPage);
+
+            Send(szPath, Form(szPage, "txtOrgId", szOrg, "txtOrgDescription", "", "txtProfId", szProfId, "txtProfDescription", "New " + szTag,
+                oCheck.Groups[1].Value, "on", "btnOk1", "x"), null, 302);
+
+            Assert.Equal("New " + szTag, Scalar("SELECT ProfDescription FROM UsrProfDefinition WHERE ProfId = @p0 AND Activo", szProfId));
+            Assert.Equal(szUo, Scalar("SELECT UoId FROM UsrOrgUoProf WHERE ProfId = @p0 AND OrgId = @p1 AND Activo", szProfId, szOrg));
+            string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT ProfDefinition FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
+            Assert.Contains(szProfId, szDefinition);
+        }
     }
 }
