@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -157,6 +158,27 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal(szUo, Scalar("SELECT UoId FROM UsrOrgUoProf WHERE ProfId = @p0 AND OrgId = @p1 AND Activo", szProfId, szOrg));
             string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT ProfDefinition FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
             Assert.Contains(szProfId, szDefinition);
+        }
+    
+        [Fact]
+        public void GroupRgt_adds_a_rights_group_to_the_catalogue_and_edits_its_description()
+        {
+            string szGroup = "G" + new string(Guid.NewGuid().ToString("N").Substring(0, 10).Select(c => (char)('A' + c % 26)).ToArray());
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UsrId=usmadmin";
+
+            string szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupnew";
+            string szPage = Send(szPath, null);
+            Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Group " + szGroup, "btnOk", "x"), null, 302);
+            Assert.Equal("Group " + szGroup, Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+
+            // The same id again is refused ("bad": the page alerts and keeps the row).
+            Assert.Contains("alert(", Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Other", "btnOk", "x")));
+
+            szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupedit&GroupId=" + szGroup + "&GroupDescription=x";
+            szPage = Send(szPath, null);
+            Send(szPath, Form(szPage, "txtGroupDes", "Edited", "btnOk", "x"), null, 302);
+            Assert.Equal("Edited", Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+            Assert.Equal("usmadmin", Scalar("SELECT GrpUsrId FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
         }
     }
 }
