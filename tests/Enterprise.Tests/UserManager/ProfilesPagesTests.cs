@@ -180,5 +180,26 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal("Edited", Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
             Assert.Equal("usmadmin", Scalar("SELECT GrpUsrId FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
         }
+    
+        [Fact]
+        public void ExportRgt_downloads_the_catalogue_with_the_groups_and_items_stored()
+        {
+            string szGroup = "X" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper();
+            Execute("INSERT INTO UsrRgtGroups (GrpId, GrpDescription, GrpUsrId) VALUES (@p0, @p1, @p2)", szGroup, "Exported group", "usmadmin");
+            Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDescription, ItemDefValue, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                szGroup, "ItemOne", "Exported item", "7", "1", "usmadmin");
+            string szPath = "Tools/RightsMng/Export/ExportRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+
+            string szXml = Send(szPath, Form(Send(szPath, null), "txtNombre", "rights", "btnOk", "x"));
+
+            System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+            oDoc.LoadXml(szXml.Substring(szXml.IndexOf("<GroupsRgt", StringComparison.Ordinal)));
+            System.Xml.XmlNode oGroup = oDoc.SelectSingleNode("/GroupsRgt/Group[Id='" + szGroup + "']");
+            Assert.NotNull(oGroup);
+            Assert.Equal("Exported group", oGroup.SelectSingleNode("Description").InnerText);
+            Assert.Equal("usmadmin", oGroup.SelectSingleNode("User").InnerText);
+            System.Xml.XmlNode oItem = oGroup.SelectSingleNode("Items/Item");
+            Assert.Equal("ItemOne|Exported item|7|1|usmadmin", string.Join("|", new[] { "Id", "Description", "Value", "Type", "User" }.Select(n => oItem.SelectSingleNode(n).InnerText)));
+        }
     }
 }
