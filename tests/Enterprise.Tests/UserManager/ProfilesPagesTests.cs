@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using JALREVIK.BPMSuite.Utils.Sessions;
+using Xunit;
+
+namespace Enterprise.Tests.UserManager
+{
+    /// <summary>The profile pages of the user manager site (106 -> 092/094/102) over HTTP.</summary>
+    [Collection("UserManagerSite")]
+    public class ProfilesPagesTests
+    {
+        private const string Cnn = "Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;Enlist=false";
+
+        private static string Send(string pszPath, string pszForm, CookieContainer oCookies = null, int iStatus = 200)
+        {
+            HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + pszPath);
+            oRequest.AllowAutoRedirect = false;
+            oRequest.CookieContainer = oCookies;
+            oRequest.Timeout = 120000;
+            if (pszForm != null)
+            {
+                byte[] aBody = Encoding.UTF8.GetBytes(pszForm);
+                oRequest.Method = "POST";
+                oRequest.ContentType = "application/x-www-form-urlencoded";
+                using (Stream oStream = oRequest.GetRequestStream()) oStream.Write(aBody, 0, aBody.Length);
+            }
+            HttpWebResponse oResponse;
+            try { oResponse = (HttpWebResponse)oRequest.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { oResponse = (HttpWebResponse)e.Response; }
+            using (oResponse)
+            using (StreamReader oReader = new StreamReader(oResponse.GetResponseStream()))
+            {
+                string szBody = oReader.ReadToEnd();
+                Assert.True((int)oResponse.StatusCode == iStatus, pszPath + ": " + (int)oResponse.StatusCode + " " + szBody);
+                return szBody;
+            }
+        }
+
+        /// <summary>The page's hidden fields (view state) with the values given, as a form post.</summary>
+        private static string Form(string pszPage, params string[] aValues)
+        {
+            List<string> lstFields = new List<string>();
+            foreach (Match oMatch in Regex.Matches(pszPage, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                lstFields.Add(oMatch.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(oMatch.Groups[2].Value)));
+            for (int i = 0; i < aValues.Length; i += 2)
+                lstFields.Add(Uri.EscapeDataString(aValues[i]) + "=" + Uri.EscapeDataString(aValues[i + 1]));
+            return string.Join("&", lstFields);
+        }
+
+        private static string NewToken()
+        {
+            SessionManager oSession = new SessionManager(Socket.OSSupportsIPv6 ? IPAddress.IPv6Loopback.ToString() : IPAddress.Loopback.ToString());
+            Assert.True(oSession.CreateNewToken("usm" + Guid.NewGuid().ToString("N").Substring(0, 10)), oSession.LastError);
+            return oSession.Token;
+        }
+
+        private static void Execute(string pszSql, params object[] aValues)
+        {
+            using (SqlConnection oCnn = new SqlConnection(Cnn))
+            using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < aValues.Length; i++) oCmd.Parameters.AddWithValue("@p" + i, aValues[i]);
+                oCnn.Open();
+                oCmd.ExecuteNonQuery();
+            }
+        }
+
+        private static object Scalar(string pszSql, params object[] aValues)
+        {
+            using (SqlConnection oCnn = new SqlConnection(Cnn))
+            using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < aValues.Length; i++) oCmd.Parameters.AddWithValue("@p" + i, aValues[i]);
+                oCnn.Open();
+                return oCmd.ExecuteScalar();
+            }
+        }
+
+        [Fact]
+        public void Profiles_are_listed_filtered_and_deleted()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfA = "PFA" + szTag, szProfB = "PFB" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, @p1)", szProfA, "Alpha " + szTag);
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, @p1)", szProfB, "Beta " + szTag);
+            string szPath = "Profiles/Profiles.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+
+            // SUPERADMIN lists the active profiles (GetAllRes); the grid pages, so filter by the test's tag.
+            string szPage = Send(szPath, null);
+            Assert.Contains("gridProf", szPage);
+
+            szPage = Send(szPath, Form(szPage, "txtProfId", szTag, "txtProfDescription", "", "btnAplicarFiltro", "x"));
+            Assert.Contains(szProfA, szPage);
+            Assert.Contains("Beta " + szTag, szPage);
+
+            szPage = Send(szPath, Form(szPage, "txtProfId", "", "txtProfDescription", "Beta " + szTag, "btnAplicarFiltro", "x"));
+            Assert.Contains(szProfB, szPage);
+            Assert.DoesNotContain(szProfA, szPage);
+
+            // Delete on the filtered grid's only row deactivates the profile.
+            Match oButton = Regex.Match(szPage, "name=\"(gridProf\\$[^\"]*btnDeleteProf)\"");
+            Assert.True(oButton.Success, szPage);
+            Send(szPath, Form(szPage, "txtProfId", "", "txtProfDescription", "Beta " + szTag, oButton.Groups[1].Value, "x"));
+            Assert.Equal(false, Scalar("SELECT Activo FROM UsrProfDefinition WHERE ProfId = @p0", szProfB));
+            Assert.Equal(true, Scalar("SELECT Activo FROM UsrProfDefinition WHERE ProfId = @p0", szProfA));
+        }
+    
+        [Fact]
+        public void The_definition_tab_updates_the_profile_EditProf_put_in_the_session()
+        {
+            string szProfId = "PFD" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Before",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId><ProfDescription>Before</ProfDescription></Properties><Languages /></ProfDefinition>"));
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+            CookieContainer oCookies = new CookieContainer();
+
+            // EditProf puts the profile in the session, then stops at the licence file (SRV4500.bin).
+            Assert.Contains("SRV4500", Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500));
+
+            string szPath = "Profiles/Profile/ProfDefinition/ProfDefinition.aspx" + szQuery;
+            string szPage = Send(szPath, null, oCookies);
+            Assert.Contains("value=\"" + szProfId + "\"", szPage);
+            Send(szPath, Form(szPage, "txtProfDescription", "After", "btnOk", "x"), oCookies);
+
+            Assert.Equal("After", Scalar("SELECT ProfDescription FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
+            string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT ProfDefinition FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
+            Assert.Contains("<ProfDescription>After</ProfDescription>", szDefinition);
+            Assert.Contains("<Languages />", szDefinition);
+        }
+    
+        [Fact]
+        public void AddProf_stores_the_profile_with_its_definition_and_its_checked_org_uo_pair()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szOrg = "ORG" + szTag, szUo = "UO" + szTag, szProfId = "PFN" + szTag;
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrg, "Org " + szTag);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUo, "Unit " + szTag);
+            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1)", szOrg, szUo);
+            string szPath = "Profiles/Profile/AddProf.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+
+            string szPage = Send(szPath, null);
+            szPage = Send(szPath, Form(szPage, "txtOrgId", szOrg, "txtOrgDescription", "", "btnAplicarFiltro", "x"));
+            Assert.Contains("Unit " + szTag, szPage);
+            Match oCheck = Regex.Match(szPage, "name=\"([^\"]*chkUo)\"");
+            Assert.True(oCheck.Success, szPage);
+
+            Send(szPath, Form(szPage, "txtOrgId", szOrg, "txtOrgDescription", "", "txtProfId", szProfId, "txtProfDescription", "New " + szTag,
+                oCheck.Groups[1].Value, "on", "btnOk1", "x"), null, 302);
+
+            Assert.Equal("New " + szTag, Scalar("SELECT ProfDescription FROM UsrProfDefinition WHERE ProfId = @p0 AND Activo", szProfId));
+            Assert.Equal(szUo, Scalar("SELECT UoId FROM UsrOrgUoProf WHERE ProfId = @p0 AND OrgId = @p1 AND Activo", szProfId, szOrg));
+            string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT ProfDefinition FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
+            Assert.Contains(szProfId, szDefinition);
+        }
+    
+        [Fact]
+        public void GroupRgt_adds_a_rights_group_to_the_catalogue_and_edits_its_description()
+        {
+            string szGroup = "G" + new string(Guid.NewGuid().ToString("N").Substring(0, 10).Select(c => (char)('A' + c % 26)).ToArray());
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UsrId=usmadmin";
+
+            string szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupnew";
+            string szPage = Send(szPath, null);
+            Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Group " + szGroup, "btnOk", "x"), null, 302);
+            Assert.Equal("Group " + szGroup, Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+
+            // The same id again is refused ("bad": the page alerts and keeps the row).
+            Assert.Contains("alert(", Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Other", "btnOk", "x")));
+
+            szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupedit&GroupId=" + szGroup + "&GroupDescription=x";
+            szPage = Send(szPath, null);
+            Send(szPath, Form(szPage, "txtGroupDes", "Edited", "btnOk", "x"), null, 302);
+            Assert.Equal("Edited", Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+            Assert.Equal("usmadmin", Scalar("SELECT GrpUsrId FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+        }
+    
+        [Fact]
+        public void ExportRgt_downloads_the_catalogue_with_the_groups_and_items_stored()
+        {
+            string szGroup = "X" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper();
+            Execute("INSERT INTO UsrRgtGroups (GrpId, GrpDescription, GrpUsrId) VALUES (@p0, @p1, @p2)", szGroup, "Exported group", "usmadmin");
+            Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDescription, ItemDefValue, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                szGroup, "ItemOne", "Exported item", "7", "1", "usmadmin");
+            string szPath = "Tools/RightsMng/Export/ExportRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+
+            string szXml = Send(szPath, Form(Send(szPath, null), "txtNombre", "rights", "btnOk", "x"));
+
+            System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+            oDoc.LoadXml(szXml.Substring(szXml.IndexOf("<GroupsRgt", StringComparison.Ordinal)));
+            System.Xml.XmlNode oGroup = oDoc.SelectSingleNode("/GroupsRgt/Group[Id='" + szGroup + "']");
+            Assert.NotNull(oGroup);
+            Assert.Equal("Exported group", oGroup.SelectSingleNode("Description").InnerText);
+            Assert.Equal("usmadmin", oGroup.SelectSingleNode("User").InnerText);
+            System.Xml.XmlNode oItem = oGroup.SelectSingleNode("Items/Item");
+            Assert.Equal("ItemOne|Exported item|7|1|usmadmin", string.Join("|", new[] { "Id", "Description", "Value", "Type", "User" }.Select(n => oItem.SelectSingleNode(n).InnerText)));
+        }
+    }
+}
