@@ -16,14 +16,7 @@ CREATE TABLE IF NOT EXISTS UsrSvcWnds (
   Activo           boolean     NOT NULL DEFAULT true,
   PRIMARY KEY (OrgId, UoId, ProfId, SvcWndId)
 );
--- the rights catalogue: each group's items with their default value (094 USR_RGT_*)
-CREATE TABLE IF NOT EXISTS UsrRgtItems (
-  GrpId           varchar(50)  NOT NULL,
-  ItemId          varchar(50)  NOT NULL,
-  ItemDescription varchar(255) NOT NULL DEFAULT '',
-  ItemDefValue    varchar(255),
-  PRIMARY KEY (GrpId, ItemId)
-);
+-- the rights catalogue (UsrRgtItems) is 100's (100_rights.sql)
 -- the users' activity log (104 USR_LG_*: UsrLogId, UsrId, LogEvent, LogDescription, LogDate)
 CREATE TABLE IF NOT EXISTS UsrLogs (
   UsrLogId       serial       PRIMARY KEY,
