@@ -1,11 +1,10 @@
 // Stand-in for the interop types of Microsoft's Script Control (msscript.ocx, namespace
 // MSScriptControl), a Windows COM component no registry serves. Only the members that 051, 057 and
-// 064 call. It keeps the language, the settings, the named objects and the code added; running a
-// procedure needs a script engine for that language, which this host does not have yet, so Run
-// says so instead of answering.
+// 064 call. JScript runs on Jint (NuGet); VBScript on VBScript.cs, an evaluator of what the suite's
+// scripts use.
 using System;
 using System.Collections.Generic;
-using System.Text;
+using System.Linq;
 
 namespace MSScriptControl
 {
@@ -20,7 +19,8 @@ namespace MSScriptControl
     public class ScriptControl
     {
         private readonly Dictionary<string, object> _objects = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-        private readonly StringBuilder _code = new StringBuilder();
+        private VBScriptEngine _vbs;
+        private Jint.Engine _js;
 
         /// <summary> "VBScript" or "JScript". </summary>
         public string Language { get; set; }
@@ -38,20 +38,44 @@ namespace MSScriptControl
             if (string.IsNullOrEmpty(name))
                 throw new ArgumentNullException("name");
             _objects[name] = @object;
+            if (_vbs != null) _vbs.AddObject(name, @object);
+            if (_js != null) _js.SetValue(name, @object);
         }
 
-        /// <summary> Adds code (declarations, procedures) to the module. </summary>
+        /// <summary> Adds code (declarations, procedures) to the module and runs its statements. </summary>
         public void AddCode(string code)
         {
             if (string.IsNullOrEmpty(Language))
                 throw new InvalidOperationException("The Language property must be set before AddCode.");
-            _code.AppendLine(code);
+            string language = Language.Trim().ToLowerInvariant();
+            if (language == "vbscript")
+            {
+                if (_vbs == null)
+                {
+                    _vbs = new VBScriptEngine();
+                    foreach (var o in _objects) _vbs.AddObject(o.Key, o.Value);
+                }
+                _vbs.AddCode(code);
+            }
+            else if (language == "jscript" || language == "javascript")
+            {
+                if (_js == null)
+                {
+                    _js = new Jint.Engine();
+                    foreach (var o in _objects) _js.SetValue(o.Key, o.Value);
+                }
+                _js.Execute(code);
+            }
+            else
+                throw new NotSupportedException("No " + Language + " script engine is hosted on this machine.");
         }
 
         /// <summary> Runs a procedure of the added code with the parameters. </summary>
         public object Run(string procedureName, ref object[] parameters)
         {
-            throw new NotSupportedException("No " + Language + " script engine is hosted on this machine to run " + procedureName + ".");
+            if (_vbs != null) return _vbs.Run(procedureName, parameters);
+            if (_js != null) return _js.Invoke(procedureName, parameters ?? new object[0]).ToObject();
+            throw new InvalidOperationException("Procedure not defined: '" + procedureName + "'");
         }
     }
 
