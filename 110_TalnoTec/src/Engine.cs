@@ -20,9 +20,15 @@ namespace TalnoTec
     /// kept in fields between calls.
     /// </summary>
     [ComVisible(true), ClassInterface(ClassInterfaceType.AutoDispatch), MustRunInClientContext(false), EventTrackingEnabled(true), JustInTimeActivation(true), Synchronization(SynchronizationOption.Required)]
-    public class Engine : ServicedComponent, IEngine
+    public class Engine : ServicedComponent, IEngine, IDisposable
     {
         private const string SERVICE = "DigitalGate";
+
+        // The per-process shared properties (COM+ SharedPropertyGroupManager is not on Mono).
+        private static readonly Dictionary<string, object> SharedProperties = new Dictionary<string, object>();
+
+        // ServicedComponent.Dispose is not on Mono; the component holds nothing to release.
+        void IDisposable.Dispose() { }
 
         [AutoComplete(true)]
         public void AddUsrAudit(string usrId, int serviceId, int entityId, int operationId, string added = null, string modified = null, string deleted = null)
@@ -40,7 +46,9 @@ namespace TalnoTec
 
         private string GetConnectionString(string service)
         {
-            return JALREVIK.BPMSuite.Common.ObdaTix.Engine.GetCnnString(service);
+            string cnnString = JALREVIK.BPMSuite.Common.ObdaTix.Engine.GetCnnString(service);
+            // SqlClient takes the string without its leading OLE DB "Provider=...;" segment.
+            return cnnString.TrimStart().StartsWith("provider", StringComparison.OrdinalIgnoreCase) ? cnnString.Remove(0, cnnString.IndexOf(';') + 1) : cnnString;
         }
 
         /// <summary>
@@ -65,14 +73,12 @@ namespace TalnoTec
         /// </summary>
         private Dictionary<int, bool> GetConfiguration()
         {
-            bool exists;
-            PropertyLockMode lockMode = PropertyLockMode.SetGet;
-            PropertyReleaseMode releaseMode = PropertyReleaseMode.Standard;
-            SharedPropertyGroupManager manager = new SharedPropertyGroupManager();
-            // SetGet locking holds the group lock until the method returns, so concurrent callers
-            // wait rather than building the map twice.
-            var property = manager.CreatePropertyGroup("Configuration", ref lockMode, ref releaseMode, out exists).CreateProperty("AuditConfiguration", out exists);
-            if (!exists)
+            object property;
+            // The lock is held until the method returns, so concurrent callers wait rather than
+            // building the map twice.
+            lock (SharedProperties)
+            {
+            if (!SharedProperties.TryGetValue("AuditConfiguration", out property))
             {
                 UsrAuditServiceRepository repository = new UsrAuditServiceRepository(GetConnectionString(SERVICE));
                 Dictionary<int, bool> config = new Dictionary<int, bool>();
@@ -110,9 +116,10 @@ namespace TalnoTec
                         Marshal.ReleaseComObject(instance);
                     }
                 }
-                property.Value = config;
+                SharedProperties["AuditConfiguration"] = property = config;
             }
-            return (Dictionary<int, bool>)property.Value;
+            return (Dictionary<int, bool>)property;
+            }
         }
     }
 }

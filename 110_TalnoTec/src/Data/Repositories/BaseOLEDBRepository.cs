@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data.OleDb;
+using System.Data.SqlClient;
 using System.Linq;
 using TalnoTec.Data.Interfaces;
 using TalnoTec.Data.SQLServerCommands;
@@ -24,11 +24,11 @@ namespace TalnoTec.Data.Repositories
             if (command != null)
             {
                 var resultado = new List<T>();
-                using (var oOleDbConnection = new OleDbConnection(ConnectionString))
+                using (var oSqlConnection = new SqlConnection(ConnectionString))
                 {
-                    OleDbCommand cmd = new OleDbCommand(command.Command, oOleDbConnection);
+                    SqlCommand cmd = new SqlCommand(command.Command, oSqlConnection);
                     cmd.Connection.Open();
-                    OleDbDataReader reader = cmd.ExecuteReader();
+                    SqlDataReader reader = cmd.ExecuteReader();
                     while (reader.Read())
                     {
                         T obj = (T)Activator.CreateInstance(typeof(T));
@@ -53,11 +53,11 @@ namespace TalnoTec.Data.Repositories
             var command = BaseSQLServerCommandFactory.GetInstance().GetCommandsPerEntity(typeof(T)).FirstOrDefault(c => c.SQLServerCommandType == SQLServerCommandType.InsertCommand);
             if (command != null)
             {
-                using (var oOleDbConnection = new OleDbConnection(ConnectionString))
+                using (var oSqlConnection = new SqlConnection(ConnectionString))
                 {
-                    OleDbCommand cmd = new OleDbCommand(command.Command, oOleDbConnection);
+                    SqlCommand cmd = new SqlCommand(command.Command, oSqlConnection);
                     // Filters the same properties the factory left out of VALUES, so parameter
-                    // count and order match the "?" list.
+                    // count and names match the VALUES list.
                     foreach (var prop in entidad.GetType().GetProperties().Where(x => !x.GetCustomAttributes(false).Any(y => y.GetType() == typeof(Attributes.IdentityAttribute)) && !x.GetCustomAttributes(false).Any(y => y.GetType() == typeof(Attributes.AuditDateAttribute))))
                     {
                         // Nulls are sent as DBNull, since a null parameter value would be treated

@@ -72,8 +72,8 @@ namespace TalnoTec.Data.SQLServerCommands
                 var sqlServerCommands = new List<SQLServerCommand>();
                 string PK = string.Empty;
                 string IDENTITY = string.Empty;
-                // Commands use positional "?" placeholders, so parameters must be bound in
-                // property declaration order.
+                // The insert names its parameters after the properties; the other commands use
+                // positional "?" placeholders, bound in property declaration order.
                 string insertCommand = "INSERT INTO " + type.Name + " (";
                 string insertCommandValues = "VALUES (";
                 string updateCommand = "UPDATE " + type.Name;
@@ -151,7 +151,7 @@ namespace TalnoTec.Data.SQLServerCommands
                             insertCommand = insertCommand + property.Name;
                             if (!IsAuditDate)
                             {
-                                insertCommandValues = insertCommandValues + "?";
+                                insertCommandValues = insertCommandValues + "@" + property.Name;
                                 insertParameters.Add(property.Name);
                             } else
                             {
