@@ -26,21 +26,22 @@ namespace Enterprise.Tests.ScriptEngine
             Assert.Equal(expected, JALREVIK.BPMSuite.Services.EvdGenerator.Condition.EvalCondition(doc.DocumentElement, "15"));
         }
 
-        // 064 ExecuteScript runs Main: its WriteLog line lands in the file and its SendMail leaves
-        // an .eml in the pickup folder.
+        // 064 ExecuteScript runs Main with the script's globals (TrxId, the interaction node, the
+        // display definition as an MSXML2 node): its WriteLog line lands in the file and its
+        // SendMail leaves an .eml in the pickup folder.
         [Fact]
         public void Robot_script_main_writes_the_log_and_sends_the_mail()
         {
             string log = Path.Combine(Path.GetTempPath(), "rbt-" + Guid.NewGuid().ToString("N") + ".log");
             string subject = "Robot " + Guid.NewGuid().ToString("N");
             string main = "Sub Main\r\n" +
-                "  WriteLog \"" + log + "\", \"Trx \" & TrxId & \" node \" & strInteractionNode\r\n" +
+                "  WriteLog \"" + log + "\", \"Trx \" & TrxId & \" node \" & strInteractionNode & \" \" & oNodeDspDef.selectSingleNode(\"Title\").text\r\n" +
                 "  Call SendMail(\"robot@example.com\", \"user@example.com\", \"\", \"\", \"" + subject + "\", \"<b>Done</b>\", 2)\r\n" +
                 "End Sub\r\n";
             try
             {
-                JALREVIK.BPMSuite.Services.RbtScriptEngine.Engine.ExecuteScript("VBScript", main, 0, 1, 2, 3, 1, "a\"b", null, null, null, null, null, "cnn");
-                Assert.Equal("Trx 0 node a\"b" + "\r\n", File.ReadAllText(log));
+                JALREVIK.BPMSuite.Services.RbtScriptEngine.Engine.ExecuteScript("VBScript", main, 0, 1, 2, 3, 1, "a\"b", null, null, null, null, "<DspDef><Title>Alta\r\ncliente</Title></DspDef>", "cnn");
+                Assert.Equal("Trx 0 node a\"b Alta\r\ncliente\r\n", File.ReadAllText(log));
                 string eml = Directory.GetFiles(CDO.Message.PickupDirectory, "*.eml").Single(f => File.ReadAllText(f).Contains(subject));
                 string text = File.ReadAllText(eml);
                 File.Delete(eml);
