@@ -201,7 +201,7 @@ namespace Enterprise.Tests.BPEngine
             Assert.NotNull(m_oFx.ActivityEnd(body));
         }
 
-        [Fact(Skip = "conditions need the script engine of stubs/MSScriptControl (issue 25)")]
+        [Fact]
         public void Ending_an_activity_moves_the_token_whose_condition_holds_and_starts_the_next()
         {
             int insId = StartInstance();
@@ -216,7 +216,7 @@ namespace Enterprise.Tests.BPEngine
             Assert.Equal("2 1 15", BPServiceFixture.Scalar(EService.BpBam, "SELECT CONCAT(ActId, ' ', mtrEstado, ' ', att_Monto) FROM Proceso2601 WHERE UniqueId = (SELECT MAX(UniqueId) FROM Proceso2601 WHERE PngInsId = " + insId + ")"));
         }
 
-        [Fact(Skip = "conditions need the script engine of stubs/MSScriptControl (issue 25)")]
+        [Fact]
         public void An_end_dispatcher_queues_its_command()
         {
             int insId = StartInstance();
