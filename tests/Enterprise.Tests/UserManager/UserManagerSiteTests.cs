@@ -37,7 +37,7 @@ namespace Enterprise.Tests.UserManager
     public class UserManagerSiteTests
     {
         /// <summary>Answer to a GET: status, Location and body (redirects are not followed).</summary>
-        private static Tuple<int, string, string> Get(string pszPath)
+        internal static Tuple<int, string, string> Get(string pszPath)
         {
             HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + pszPath);
             oRequest.AllowAutoRedirect = false;
@@ -51,7 +51,7 @@ namespace Enterprise.Tests.UserManager
         }
 
         /// <summary>A session token of 073 for the host the pages check it for (075 ObneDex: the loopback).</summary>
-        private static string NewToken()
+        internal static string NewToken()
         {
             SessionManager oSession = new SessionManager(Socket.OSSupportsIPv6 ? IPAddress.IPv6Loopback.ToString() : IPAddress.Loopback.ToString());
             Assert.True(oSession.CreateNewToken("usm" + Guid.NewGuid().ToString("N").Substring(0, 10)), oSession.LastError);

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.UserManager
+{
+    /// <summary>The organizations, operational units and users pages of 106 on rows made for each test.</summary>
+    [Collection("UserManagerSite")]
+    public class OrgsUosUsersTests
+    {
+        private const string Cnn = "Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;Enlist=false";
+
+        private static object Scalar(string pszSql, params object[] pValues)
+        {
+            using (SqlConnection oCnn = new SqlConnection(Cnn))
+            using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < pValues.Length; i++) oCmd.Parameters.AddWithValue("@p" + i, pValues[i]);
+                oCnn.Open();
+                return oCmd.ExecuteScalar();
+            }
+        }
+
+        private static string NewId(string pszPrefix)
+        {
+            return pszPrefix + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper();
+        }
+
+        /// <summary>Posts the page's form back (view state and validation of the last answer) with the fields given.</summary>
+        private static Tuple<int, string, string> PostBack(string pszPath, string pszLastBody, IDictionary<string, string> pFields)
+        {
+            StringBuilder objBody = new StringBuilder();
+            foreach (Match oMatch in Regex.Matches(pszLastBody, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                objBody.Append(oMatch.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(oMatch.Groups[2].Value)) + "&");
+            foreach (KeyValuePair<string, string> oField in pFields)
+                objBody.Append(WebUtility.UrlEncode(oField.Key) + "=" + WebUtility.UrlEncode(oField.Value) + "&");
+            HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + pszPath);
+            oRequest.Method = "POST";
+            oRequest.AllowAutoRedirect = false;
+            oRequest.Timeout = 120000;
+            oRequest.ContentType = "application/x-www-form-urlencoded";
+            byte[] aBody = Encoding.ASCII.GetBytes(objBody.ToString());
+            using (Stream oStream = oRequest.GetRequestStream()) oStream.Write(aBody, 0, aBody.Length);
+            HttpWebResponse oResponse;
+            try { oResponse = (HttpWebResponse)oRequest.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { oResponse = (HttpWebResponse)e.Response; }
+            using (oResponse)
+            using (StreamReader oReader = new StreamReader(oResponse.GetResponseStream()))
+                return Tuple.Create((int)oResponse.StatusCode, oResponse.Headers["Location"], oReader.ReadToEnd());
+        }
+
+        private static string Query()
+        {
+            return "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=SUPERADMIN&UId=admin&OId=NONE";
+        }
+
+        [Fact]
+        public void Organizations_lists_filters_and_deletes_an_organization()
+        {
+            string szOrgId = NewId("ORT");
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrgId, "Org of the test " + szOrgId);
+            string szPath = "Organizations/Organizations.aspx" + Query();
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtOrgId", szOrgId }, { "txtOrgDescription", "" }, { "btnAplicarFiltro", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains(" " + szOrgId + "</td>", oAnswer.Item3);
+            Assert.Equal(1, Regex.Matches(oAnswer.Item3, "name=\"[^\"]*btnDeleteOrg\"").Count);
+
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "gridOrg$ctl02$btnDeleteOrg", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal(false, Scalar("SELECT Activo FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
+            Assert.DoesNotContain(szOrgId, oAnswer.Item3);
+        }
+    }
+}
