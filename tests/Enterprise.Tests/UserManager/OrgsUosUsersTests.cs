@@ -79,5 +79,23 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal(false, Scalar("SELECT Activo FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
             Assert.DoesNotContain(szOrgId, oAnswer.Item3);
         }
+
+        [Fact]
+        public void The_definition_tab_stores_the_description_and_the_definition_of_the_organization()
+        {
+            string szOrgId = NewId("ORD");
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrgId, "Before");
+            string szPath = "Organizations/Organization/OrgDefinition/OrgDefinition.aspx" + Query() + "&OrgId=" + szOrgId + "&OrgDescription=Before";
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtOrgDescription", "After" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal("After", Scalar("SELECT OrgDescription FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
+            string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT OrgDefinition FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
+            Assert.Contains(szOrgId, szDefinition);
+            Assert.Contains("After", szDefinition);
+        }
     }
 }
