@@ -56,7 +56,7 @@ namespace Enterprise.Tests.UserManager
 
         private static string Query()
         {
-            return "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=SUPERADMIN&UId=admin&OId=NONE";
+            return "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=SUPERADMIN&UId=admin&OId=NONE&UoId=NONE";
         }
 
         [Fact]
@@ -96,6 +96,25 @@ namespace Enterprise.Tests.UserManager
             string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT OrgDefinition FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
             Assert.Contains(szOrgId, szDefinition);
             Assert.Contains("After", szDefinition);
+        }
+
+        [Fact]
+        public void Operational_units_lists_filters_and_deletes_a_unit()
+        {
+            string szUoId = NewId("UOT");
+            Scalar("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUoId, "Unit of the test");
+            string szPath = "OperationalUnits/OperationalUnits.aspx" + Query();
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtUoId", szUoId }, { "txtUoDescription", "" }, { "btnAplicarFiltro", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains(szUoId + "</td>", oAnswer.Item3);
+            Assert.Equal(1, Regex.Matches(oAnswer.Item3, "name=\"[^\"]*btnDeleteUo\"").Count);
+
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "gridUo$ctl02$btnDeleteUo", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal(false, Scalar("SELECT Activo FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
         }
     }
 }
