@@ -116,5 +116,24 @@ namespace Enterprise.Tests.UserManager
             Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
             Assert.Equal(false, Scalar("SELECT Activo FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
         }
+
+        [Fact]
+        public void The_unit_definition_tab_stores_the_description_and_the_definition()
+        {
+            string szUoId = NewId("UOD");
+            Scalar("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUoId, "Before");
+            string szPath = "OperationalUnits/OperationalUnit/UoDefinition/UoDefinition.aspx?GUID=" + UserManagerSiteTests.NewToken()
+                + "&PId=SUPERADMIN&UId=admin&UoId=" + szUoId + "&UoDescription=Before";
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtUoId", szUoId }, { "txtUoDescription", "After" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal("After", Scalar("SELECT UoDescription FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
+            string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT UoDefinition FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
+            Assert.Contains(szUoId, szDefinition);
+            Assert.Contains("After", szDefinition);
+        }
     }
 }
