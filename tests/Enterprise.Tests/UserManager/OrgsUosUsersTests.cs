@@ -118,6 +118,19 @@ namespace Enterprise.Tests.UserManager
         }
 
         [Fact]
+        public void The_validate_pages_answer_whether_an_organization_has_units_and_a_unit_organizations()
+        {
+            string szOrgId = NewId("ORV"), szUoId = NewId("UOV");
+            Assert.StartsWith("False", UserManagerSiteTests.Get("Organizations/ValidateIsAssigned.aspx?OrgId=" + szOrgId).Item3);
+            Assert.StartsWith("False", UserManagerSiteTests.Get("OperationalUnits/ValidateIsAssigned.aspx?UoId=" + szUoId).Item3);
+
+            Scalar("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1)", szOrgId, szUoId);
+
+            Assert.StartsWith("True", UserManagerSiteTests.Get("Organizations/ValidateIsAssigned.aspx?OrgId=" + szOrgId).Item3);
+            Assert.StartsWith("True", UserManagerSiteTests.Get("OperationalUnits/ValidateIsAssigned.aspx?UoId=" + szUoId).Item3);
+        }
+
+        [Fact]
         public void The_unit_definition_tab_stores_the_description_and_the_definition()
         {
             string szUoId = NewId("UOD");
