@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Enterprise.Tests.UserManager
+{
+    /// <summary>The organizations, operational units and users pages of 106 on rows made for each test.</summary>
+    [Collection("UserManagerSite")]
+    public class OrgsUosUsersTests
+    {
+        private const string Cnn = "Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;Enlist=false";
+
+        private static object Scalar(string pszSql, params object[] pValues)
+        {
+            using (SqlConnection oCnn = new SqlConnection(Cnn))
+            using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < pValues.Length; i++) oCmd.Parameters.AddWithValue("@p" + i, pValues[i]);
+                oCnn.Open();
+                return oCmd.ExecuteScalar();
+            }
+        }
+
+        private static string NewId(string pszPrefix)
+        {
+            return pszPrefix + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper();
+        }
+
+        /// <summary>Posts the page's form back (view state and validation of the last answer) with the fields given.</summary>
+        private static Tuple<int, string, string> PostBack(string pszPath, string pszLastBody, IDictionary<string, string> pFields)
+        {
+            StringBuilder objBody = new StringBuilder();
+            foreach (Match oMatch in Regex.Matches(pszLastBody, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                objBody.Append(oMatch.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(oMatch.Groups[2].Value)) + "&");
+            foreach (KeyValuePair<string, string> oField in pFields)
+                objBody.Append(WebUtility.UrlEncode(oField.Key) + "=" + WebUtility.UrlEncode(oField.Value) + "&");
+            HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + pszPath);
+            oRequest.Method = "POST";
+            oRequest.AllowAutoRedirect = false;
+            oRequest.Timeout = 120000;
+            oRequest.ContentType = "application/x-www-form-urlencoded";
+            byte[] aBody = Encoding.ASCII.GetBytes(objBody.ToString());
+            using (Stream oStream = oRequest.GetRequestStream()) oStream.Write(aBody, 0, aBody.Length);
+            HttpWebResponse oResponse;
+            try { oResponse = (HttpWebResponse)oRequest.GetResponse(); }
+            catch (WebException e) when (e.Response != null) { oResponse = (HttpWebResponse)e.Response; }
+            using (oResponse)
+            using (StreamReader oReader = new StreamReader(oResponse.GetResponseStream()))
+                return Tuple.Create((int)oResponse.StatusCode, oResponse.Headers["Location"], oReader.ReadToEnd());
+        }
+
+        private static string Query()
+        {
+            return "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=SUPERADMIN&UId=admin&OId=NONE&UoId=NONE";
+        }
+
+        [Fact]
+        public void Organizations_lists_filters_and_deletes_an_organization()
+        {
+            string szOrgId = NewId("ORT");
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrgId, "Org of the test " + szOrgId);
+            string szPath = "Organizations/Organizations.aspx" + Query();
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtOrgId", szOrgId }, { "txtOrgDescription", "" }, { "btnAplicarFiltro", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains(" " + szOrgId + "</td>", oAnswer.Item3);
+            Assert.Equal(1, Regex.Matches(oAnswer.Item3, "name=\"[^\"]*btnDeleteOrg\"").Count);
+
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "gridOrg$ctl02$btnDeleteOrg", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal(false, Scalar("SELECT Activo FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
+            Assert.DoesNotContain(szOrgId, oAnswer.Item3);
+        }
+
+        [Fact]
+        public void The_definition_tab_stores_the_description_and_the_definition_of_the_organization()
+        {
+            string szOrgId = NewId("ORD");
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrgId, "Before");
+            string szPath = "Organizations/Organization/OrgDefinition/OrgDefinition.aspx" + Query() + "&OrgId=" + szOrgId + "&OrgDescription=Before";
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtOrgDescription", "After" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal("After", Scalar("SELECT OrgDescription FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
+            string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT OrgDefinition FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
+            Assert.Contains(szOrgId, szDefinition);
+            Assert.Contains("After", szDefinition);
+        }
+
+        [Fact]
+        public void Operational_units_lists_filters_and_deletes_a_unit()
+        {
+            string szUoId = NewId("UOT");
+            Scalar("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUoId, "Unit of the test");
+            string szPath = "OperationalUnits/OperationalUnits.aspx" + Query();
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtUoId", szUoId }, { "txtUoDescription", "" }, { "btnAplicarFiltro", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains(szUoId + "</td>", oAnswer.Item3);
+            Assert.Equal(1, Regex.Matches(oAnswer.Item3, "name=\"[^\"]*btnDeleteUo\"").Count);
+
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "gridUo$ctl02$btnDeleteUo", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal(false, Scalar("SELECT Activo FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
+        }
+
+        [Fact]
+        public void The_validate_pages_answer_whether_an_organization_has_units_and_a_unit_organizations()
+        {
+            string szOrgId = NewId("ORV"), szUoId = NewId("UOV");
+            Assert.StartsWith("False", UserManagerSiteTests.Get("Organizations/ValidateIsAssigned.aspx?OrgId=" + szOrgId).Item3);
+            Assert.StartsWith("False", UserManagerSiteTests.Get("OperationalUnits/ValidateIsAssigned.aspx?UoId=" + szUoId).Item3);
+
+            Scalar("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1)", szOrgId, szUoId);
+
+            Assert.StartsWith("True", UserManagerSiteTests.Get("Organizations/ValidateIsAssigned.aspx?OrgId=" + szOrgId).Item3);
+            Assert.StartsWith("True", UserManagerSiteTests.Get("OperationalUnits/ValidateIsAssigned.aspx?UoId=" + szUoId).Item3);
+        }
+
+        [Fact]
+        public void The_unit_definition_tab_stores_the_description_and_the_definition()
+        {
+            string szUoId = NewId("UOD");
+            Scalar("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUoId, "Before");
+            string szPath = "OperationalUnits/OperationalUnit/UoDefinition/UoDefinition.aspx?GUID=" + UserManagerSiteTests.NewToken()
+                + "&PId=SUPERADMIN&UId=admin&UoId=" + szUoId + "&UoDescription=Before";
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtUoId", szUoId }, { "txtUoDescription", "After" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal("After", Scalar("SELECT UoDescription FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
+            string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT UoDefinition FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
+            Assert.Contains(szUoId, szDefinition);
+            Assert.Contains("After", szDefinition);
+        }
+    }
+}
