@@ -33,7 +33,8 @@ SQL
 export PGPASSWORD=enterprise PGOPTIONS="-c client_min_messages=warning"
 psql_db() { psql -h 127.0.0.1 -U enterprise -d enterprise -qAt -v ON_ERROR_STOP=1 "$@"; }
 psql_db -f stubs/SqlServer/tsql.sql >/dev/null
-for dir in db/*/; do
+# Jalrevik first: the other databases' procedures read the engine's and user manager's tables there
+for dir in db/Jalrevik/ $(ls -d db/*/ | grep -vx 'db/Jalrevik/'); do
   [ -d "$dir" ] || continue
   schema=$(basename "$dir" | tr '[:upper:]' '[:lower:]')
   psql_db -c "CREATE SCHEMA IF NOT EXISTS \"$schema\"" >/dev/null

@@ -46,7 +46,7 @@ BEGIN
 END $$;
 
 -- [BPD_SZ_OrganizationGetAll]: the active organization / operational unit pairs of the user manager
--- (database Jalrevik, db/Jalrevik/105_usrmanager.sql), as 024 and the port's OrganizationsGetAll list them.
+-- (database Jalrevik, db/Jalrevik/090_usrmanager.sql), as 024 and the port's OrganizationsGetAll list them.
 CREATE OR REPLACE FUNCTION bpd_sz_organizationgetall()
 RETURNS TABLE("OrgId" varchar, "OrgUoId" varchar, "OrgDescription" varchar) LANGUAGE plpgsql AS $$
 BEGIN

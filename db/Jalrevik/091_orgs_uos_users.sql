@@ -1,14 +1,7 @@
 -- The user manager's organizations (091), operational units (101, 102, 103) and users (104, 105) pages:
--- the procedures over the tables of 105_usrmanager.sql. Delete keeps the row with Activo false (091
+-- the procedures over the tables of 090_usrmanager.sql. Delete keeps the row with Activo false (091
 -- AddAdministrativeOrg reads USR_OR_GetState and takes an inactive organization back); lists show active rows.
 
--- 091 writes the organization's definition as Unicode (UTF-16) XML bytes, as the other definitions
-DO $$ BEGIN
-  IF (SELECT data_type FROM information_schema.columns WHERE table_schema = current_schema()
-      AND table_name = 'usrorgdefinition' AND column_name = 'orgdefinition') = 'text' THEN
-    ALTER TABLE UsrOrgDefinition ALTER COLUMN OrgDefinition TYPE bytea USING NULL;
-  END IF;
-END $$;
 
 -- [USR_OR_Add] @pOrgId, @pOrgDescription, @pOrgDefinition, @pActivo
 CREATE OR REPLACE FUNCTION usr_or_add(porgid varchar DEFAULT NULL, porgdescription varchar DEFAULT NULL,
@@ -89,8 +82,7 @@ RETURNS TABLE("UoId" varchar) LANGUAGE sql AS $$
   SELECT UoId FROM UsrOrgUos WHERE OrgId = porgid AND Activo;
 $$;
 
--- Operational units (101). The UO's own name in an organization (102 OrgUoDescription) on the Org-UO link.
-ALTER TABLE UsrOrgUos ADD COLUMN IF NOT EXISTS OrgUoDescription varchar(255) NOT NULL DEFAULT '';
+-- Operational units (101).
 
 -- [USR_UO_Add] @pUoId, @pUoDescription, @pUoDefinition, @pActivo
 CREATE OR REPLACE FUNCTION usr_uo_add(puoid varchar DEFAULT NULL, puodescription varchar DEFAULT NULL,

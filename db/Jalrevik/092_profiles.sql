@@ -1,6 +1,6 @@
 -- The user manager's profile pages (106 Profiles, AddProf, the definition tab) through 092 ProfInterface,
 -- 094 ProfRights (the rights a new profile's definition names) and 102 (the Org/UO pairs AddProf offers).
--- Tables in 105_usrmanager.sql. *ByWhere* take the T-SQL WHERE text 092/102 build (public.tsql).
+-- Tables in 090_usrmanager.sql. *ByWhere* take the T-SQL WHERE text 092/102 build (public.tsql).
 
 -- [USR_PF_Add] @pProfId, @pProfDescription, @pProfDefinition (UTF-16 XML), @pProfParent, @pProfIsPosition, @pActivo
 CREATE OR REPLACE FUNCTION usr_pf_add(pprofid varchar DEFAULT NULL, pprofdescription varchar DEFAULT NULL,

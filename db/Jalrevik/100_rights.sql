@@ -1,5 +1,5 @@
 -- The product's rights catalogue (100 Tools/RightsMng: groups and their items with the default value; 094
--- writes it too, ProfSetUserRights). A profile's own rights are UsrPrfRgtGroups/UsrPrfRgtItems (105_usrmanager.sql).
+-- writes it too, ProfSetUserRights). A profile's own rights are UsrPrfRgtGroups/UsrPrfRgtItems (090_usrmanager.sql).
 CREATE TABLE IF NOT EXISTS UsrRgtGroups (
   GrpId          varchar(50)  PRIMARY KEY,
   GrpDescription varchar(255) NOT NULL DEFAULT '',

@@ -1,5 +1,5 @@
 -- The organization / operational unit pairs (102 OrgUoGetAll*) that AddProf offers a new profile, ordered by
--- organization (102 groups runs of equal OrgId). Tables in 105_usrmanager.sql.
+-- organization (102 groups runs of equal OrgId). Tables in 090_usrmanager.sql.
 CREATE OR REPLACE FUNCTION usr_or_orguo_sql(pwhere varchar, pbyuser boolean)
 RETURNS text LANGUAGE sql IMMUTABLE AS $$
   SELECT 'SELECT UsrOrgDefinition.OrgId, UsrOrgDefinition.OrgDescription, UsrUoDefinition.UoId, UsrUoDefinition.UoDescription'

@@ -1,6 +1,6 @@
 -- The user manager site (106): the profile SUPERADMIN, which its pages treat as seeing every organization,
 -- holds every right of the product's catalogue (UsrSettings.xml Profiles/Rights: groups USR and USRSEC)
--- that the pages check through 094 (USR_PF_GetRightAccessByProf). Tables in 105_usrmanager.sql.
+-- that the pages check through 094 (USR_PF_GetRightAccessByProf). Tables in 090_usrmanager.sql.
 INSERT INTO UsrPrfRgtGroups (PrfId, GrpId, GrpDescription) VALUES
   ('SUPERADMIN', 'USR', 'User manager tools'),
   ('SUPERADMIN', 'USRSEC', 'User manager security')

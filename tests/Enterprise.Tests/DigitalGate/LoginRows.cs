@@ -4,7 +4,7 @@ using System.Text;
 namespace Enterprise.Tests.DigitalGate
 {
     /// <summary>
-    /// Rows of the user manager (db/Jalrevik/105_usrmanager.sql) that the login tests log in with,
+    /// Rows of the user manager (db/Jalrevik/090_usrmanager.sql) that the login tests log in with,
     /// written afresh through the SQL Server stand-in: an organization, unit and two profiles (one
     /// with the right to log in to DG and to change its password, one with no right) and users,
     /// all with password "pwd1", each with the vertical the user manager gives a user.

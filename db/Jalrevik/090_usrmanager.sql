@@ -21,9 +21,16 @@ CREATE TABLE IF NOT EXISTS UsrDefinition (
 CREATE TABLE IF NOT EXISTS UsrOrgDefinition (
   OrgId          varchar(50)  PRIMARY KEY,
   OrgDescription varchar(255) NOT NULL DEFAULT '',
-  OrgDefinition  text,
+  OrgDefinition  bytea,
   Activo         boolean      NOT NULL DEFAULT true
 );
+-- 091 writes the organization's definition as Unicode (UTF-16) XML bytes, as the other definitions
+DO $$ BEGIN
+  IF (SELECT data_type FROM information_schema.columns WHERE table_schema = current_schema()
+      AND table_name = 'usrorgdefinition' AND column_name = 'orgdefinition') = 'text' THEN
+    ALTER TABLE UsrOrgDefinition ALTER COLUMN OrgDefinition TYPE bytea USING NULL;
+  END IF;
+END $$;
 CREATE TABLE IF NOT EXISTS UsrUoDefinition (
   UoId          varchar(50)  PRIMARY KEY,
   UoDescription varchar(255) NOT NULL DEFAULT '',
@@ -37,6 +44,8 @@ CREATE TABLE IF NOT EXISTS UsrOrgUos (
   Activo boolean     NOT NULL DEFAULT true,
   PRIMARY KEY (OrgId, UoId)
 );
+-- the UO's own name in an organization (102 OrgUoDescription) on the Org-UO link
+ALTER TABLE UsrOrgUos ADD COLUMN IF NOT EXISTS OrgUoDescription varchar(255) NOT NULL DEFAULT '';
 CREATE TABLE IF NOT EXISTS UsrProfDefinition (
   ProfId          varchar(50)  PRIMARY KEY,
   ProfDescription varchar(255) NOT NULL DEFAULT '',
