@@ -93,7 +93,7 @@ namespace Enterprise.Tests.Deployer
             Write("PublishPWA/bin/Forms.Pwa.dll", "pwa");
             Write("BackEnd/SP/Adjuntos.sql", "CREATE TABLE Adj_" + app + " (AdjId int NOT NULL, Nombre varchar(100))\nGO\n");
             Write("BackEnd/SP/FullScript.sql", "INSERT INTO Adj_" + app + " (AdjId, Nombre) VALUES (1, 'Solicitud')\nGO\n");
-            string scheme = "<BPDefinition><JalrevikBPEngine><BusinessProcess><Properties><Description><Languages><Language><Default>1</Default>" +
+            string scheme = "<BPDefinition><JalrevikBPEngine><BusinessProcess><Properties><Description><Languages><Language><LanguageId>Spanish</LanguageId><Default>1</Default>" +
                 "<Description>Solicitudes @Org-Id</Description></Language></Languages></Description><Synchronize /></Properties>" +
                 "<Profiles><Profile><PrfId>1</PrfId></Profile></Profiles><MenuItems><MenuItem><BusinessProcessProperties><ActId>1</ActId>" +
                 "<Functions /></BusinessProcessProperties></MenuItem></MenuItems></BusinessProcess></JalrevikBPEngine></BPDefinition>";

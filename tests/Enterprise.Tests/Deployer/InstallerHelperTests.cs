@@ -52,7 +52,8 @@ kill $p
             File.WriteAllText(script, Answer);
 
             string orgId = "PR" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            DesignerHosts.Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@Id, 'Ventas'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@Id, 'Norte')", orgId, "Jalrevik");
+            // the organizations dialog lists this test's organization alone: its first row is the one picked
+            DesignerHosts.Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@Id, 'Ventas'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@Id, 'Norte'); UPDATE UsrOrgUos SET Activo = 0 WHERE OrgId <> @Id", orgId, "Jalrevik");
             // setsid: the program, its display and the wrapper form one process group, ended together.
             using (Process process = Process.Start(new ProcessStartInfo("setsid", "xvfb-run -a bash \"" + script + "\"") { UseShellExecute = false, WorkingDirectory = Dir }))
             {
@@ -60,7 +61,7 @@ kill $p
                     using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
                         kill.WaitForExit();
             }
-            DesignerHosts.Scalar("DELETE FROM UsrOrgUos WHERE OrgId = @Id; DELETE FROM UsrOrgDefinition WHERE OrgId = @Id", orgId, "Jalrevik");
+            DesignerHosts.Scalar("DELETE FROM UsrOrgUos WHERE OrgId = @Id; DELETE FROM UsrOrgDefinition WHERE OrgId = @Id; UPDATE UsrOrgUos SET Activo = 1", orgId, "Jalrevik");
 
             XmlDocument pbp = new XmlDocument();
             pbp.Load(Pbp);
