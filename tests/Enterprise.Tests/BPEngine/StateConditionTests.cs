@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Specialized;
+using System.Text;
+using Elrevio.LorneZa.Helpers.Data;
+using JALREVIK.BPMSuite.Services.BPService.Components;
+using JALREVIK.BPMSuite.Services.BPService.Data;
+using JALREVIK.BPMSuite.Services.BPService.Data.SqlClient;
+using JALREVIK.BPMSuite.Services.BPService.Entities;
+using Xunit;
+
+namespace Enterprise.Tests.BPEngine
+{
+    /// <summary>
+    /// 051 States.AddToken with a JScript state condition (the engine adds PngInsId, its
+    /// SCR_DATARIVER_JS helper and 046's Data River as oAtr): the instance's Monto over 10 sets the
+    /// state's token; the activity it names waits on another state, so it does not start here.
+    /// </summary>
+    public class StateConditionTests
+    {
+        private const int PngId = 2611;
+
+        private static byte[] Xml(string text)
+        {
+            return Encoding.Unicode.GetBytes(text);
+        }
+
+        private static void Define()
+        {
+            NameValueCollection cfg = new NameValueCollection();
+            cfg.Add("useStoredProcedure", "true");
+            cfg.Add("enableEntityTracking", "false");
+            cfg.Add("entityFactoryType", "JALREVIK.BPMSuite.Services.BPService.Entities.EntityFactory");
+            cfg.Add("useEntityFactory", "true");
+            cfg.Add("enableMethodAuthorization", "false");
+            cfg.Add("connectionString", DataHelper.GetConnectionString(EService.Jalrevik));
+            cfg.Add("providerInvariantName", "System.Data.SqlClient");
+            SqlJalrevikProvider provider = new SqlJalrevikProvider();
+            provider.Initialize("SqlJalrevikProvider", cfg);
+            DataRepository.LoadProvider(provider, true);
+
+            DataRepository.BprStateProvider.Delete(PngId, 1, 2, 1);
+            DataRepository.BprStateProvider.Insert(new BprState
+            {
+                PngId = PngId, ProId = 1, SttId = 2, VersionId = 1, SttDescription = "amount checked",
+                SttDefinition = Xml("<State><SubProId>1</SubProId><SttId>2</SttId><Conditions><Condition><ConditionId>1</ConditionId>"
+                    + "<EvalCode Language=\"JScript\">function EvalCondition() { return Number(DataRiver(\"Monto\")) &gt; 10; }</EvalCode>"
+                    + "<NotifyEntity><Type>ACT</Type><ActId>2</ActId></NotifyEntity><MonoInstance><Attributes /></MonoInstance></Condition></Conditions></State>")
+            });
+            DataRepository.BprActivityProvider.Delete(PngId, 1, 2, 1);
+            DataRepository.BprActivityProvider.Insert(new BprActivity
+            {
+                PngId = PngId, ProId = 1, ActId = 2, VersionId = 1, ActDescription = "activity 2",
+                ActDefinition = Xml("<Activity><ActId>2</ActId><SubProId>1</SubProId><ExecutionType>M</ExecutionType>"
+                    + "<PreStates><State><SttId>2</SttId><ConditionId>1</ConditionId></State><State><SttId>3</SttId><ConditionId>1</ConditionId></State></PreStates>"
+                    + "<PosStates /><PosSubProcesses /><Due><DueTime>0</DueTime></Due><Events /></Activity>")
+            });
+        }
+
+        [Theory]
+        [InlineData("25", 1)]
+        [InlineData("5", 0)]
+        public void JScript_condition_on_the_data_river_sets_the_token(string monto, int token)
+        {
+            Define();
+            BprInstances instance = new BprInstances { PngId = PngId, ProId = 1, VersionId = 1, InsDate = DateTime.Now, InsOrigin = new byte[0], InsStateLog = new byte[0] };
+            DataRepository.BprInstancesProvider.Insert(instance);
+            instance.PngInsId = instance.InsId;
+            DataRepository.BprInstancesProvider.Save(instance);
+            DataRepository.BprInstAttributesProvider.Insert(new BprInstAttributes { PngInsId = instance.InsId, AtrId = "Monto", AtrValue = monto, PngId = PngId, UsrId = "sttest" });
+            foreach (int sttId in new[] { 2, 3 })
+                DataRepository.BprInstSubProStateProvider.Insert(new BprInstSubProState { InsId = instance.InsId, PngId = PngId, ProId = 1, SttId = sttId, SttCondition = 1, VersionId = 1, SttToken = 0 });
+
+            var definition = new JalrevikCQ.Definition { PngId = PngId, SubProId = 1, PngInsId = instance.InsId, InsId = instance.InsId, UsrId = "sttest" };
+            States.AddToken(definition, 2, 1, instance.InsId, Guid.NewGuid().ToString());
+
+            Assert.Equal(token, DataRepository.BprInstSubProStateProvider.GetByInsIdPngIdProIdSttIdSttConditionVersionId(instance.InsId, PngId, 1, 2, 1, 1).SttToken);
+        }
+    }
+}
