@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -8,7 +7,6 @@ using System.Text;
 using System.Threading;
 using Elrevio.LorneZa.Helpers.Data;
 using JALREVIK.BPMSuite.Services.BPService.Data;
-using JALREVIK.BPMSuite.Services.BPService.Data.SqlClient;
 using JALREVIK.BPMSuite.Services.BPService.Entities;
 using JALREVIK.BPMSuite.Services.ValmeRo;
 using JALREVIK.BPMSuite.Services.ValmeRo.Interfaces;
@@ -31,17 +29,7 @@ namespace Enterprise.Tests.BPEngine
 
         public BPServiceFixture()
         {
-            NameValueCollection cfg = new NameValueCollection();
-            cfg.Add("useStoredProcedure", "true");
-            cfg.Add("enableEntityTracking", "false");
-            cfg.Add("entityFactoryType", "JALREVIK.BPMSuite.Services.BPService.Entities.EntityFactory");
-            cfg.Add("useEntityFactory", "true");
-            cfg.Add("enableMethodAuthorization", "false");
-            cfg.Add("connectionString", DataHelper.GetConnectionString(EService.Jalrevik));
-            cfg.Add("providerInvariantName", "System.Data.SqlClient");
-            SqlJalrevikProvider provider = new SqlJalrevikProvider();
-            provider.Initialize("SqlJalrevikProvider", cfg);
-            DataRepository.LoadProvider(provider, true);
+            DataLayerTests.LoadProvider();
             Define();
             m_oEngine = Start("050_JALREVIKBPMSuiteServicesBPServic", "JALREVIK.BPMSuite.Services.BPService.exe", m_szEngineLock);
             m_oPesi = Start("060_JALREVIKBPMSuiteServicesValmeRo", "JALREVIK.BPMSuite.Services.ValmeRo.exe", m_szPesiLock);

@@ -15,7 +15,7 @@ namespace Enterprise.Tests.BPEngine
     /// </summary>
     public class DataLayerTests
     {
-        private static void LoadProvider()
+        internal static void LoadProvider()
         {
             NameValueCollection cfg = new NameValueCollection();
             cfg.Add("useStoredProcedure", "true");

@@ -1,10 +1,7 @@
 using System;
-using System.Collections.Specialized;
 using System.Text;
-using Elrevio.LorneZa.Helpers.Data;
 using JALREVIK.BPMSuite.Services.BPService.Components;
 using JALREVIK.BPMSuite.Services.BPService.Data;
-using JALREVIK.BPMSuite.Services.BPService.Data.SqlClient;
 using JALREVIK.BPMSuite.Services.BPService.Entities;
 using Xunit;
 
@@ -26,17 +23,7 @@ namespace Enterprise.Tests.BPEngine
 
         private static void Define()
         {
-            NameValueCollection cfg = new NameValueCollection();
-            cfg.Add("useStoredProcedure", "true");
-            cfg.Add("enableEntityTracking", "false");
-            cfg.Add("entityFactoryType", "JALREVIK.BPMSuite.Services.BPService.Entities.EntityFactory");
-            cfg.Add("useEntityFactory", "true");
-            cfg.Add("enableMethodAuthorization", "false");
-            cfg.Add("connectionString", DataHelper.GetConnectionString(EService.Jalrevik));
-            cfg.Add("providerInvariantName", "System.Data.SqlClient");
-            SqlJalrevikProvider provider = new SqlJalrevikProvider();
-            provider.Initialize("SqlJalrevikProvider", cfg);
-            DataRepository.LoadProvider(provider, true);
+            DataLayerTests.LoadProvider();
 
             DataRepository.BprStateProvider.Delete(PngId, 1, 2, 1);
             DataRepository.BprStateProvider.Insert(new BprState
