@@ -30,6 +30,26 @@ namespace JALREVIK.BPMSuite.Common.CnnFncInterface
             return oFunction == null ? null : oFunction.FncDefinitionAsXML;
         }
 
+        /// <summary>
+        /// COM: the connector types (CnnTypes/CnnType: CnnTypeId, CnnTypeDescription) as an MSXML document (009 FunctionBL).
+        /// </summary>
+        public object FncTypesGetAll()
+        {
+            XmlDocument oTypes = new XmlDocument();
+            XmlElement xeTypes = oTypes.CreateElement("CnnTypes");
+            oTypes.AppendChild(xeTypes);
+            foreach (System.Data.DataRow oRow in BprFunctions.FncTypesGetAll().Rows)
+            {
+                XmlElement xeType = oTypes.CreateElement("CnnType");
+                foreach (string szColumn in new[] { "CnnTypeId", "CnnTypeDescription" })
+                    xeType.AppendChild(oTypes.CreateElement(szColumn)).InnerText = oRow[szColumn].ToString();
+                xeTypes.AppendChild(xeType);
+            }
+            MSXML2.DOMDocument oDom = new MSXML2.DOMDocument();
+            oDom.loadXML(oTypes.OuterXml);
+            return oDom;
+        }
+
         private static readonly object _sync = new object();
 
         public static BprFunction GetOneFromCache (Int32 pFncId, String pCnnString)

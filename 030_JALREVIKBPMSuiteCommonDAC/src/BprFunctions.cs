@@ -36,6 +36,20 @@ namespace JALREVIK.BPMSuite.Common.DAC
 
             return result;
         }
+
+        /// <summary>
+        /// Los tipos de conector de las funciones (CnnTypeId, CnnTypeDescription)
+        /// </summary>
+        public static DataTable FncTypesGetAll()
+        {
+            DataTable result = new DataTable();
+            using (var sqlconn = new SqlConnection(SQLConnectionHelper.connectionString))
+            {
+                sqlconn.Open();
+                result.Load(sqlconn.ExecuteReader("CNM_EN_FncTypesGetAll", commandType: CommandType.StoredProcedure));
+            }
+            return result;
+        }
         #endregion
     }
 }

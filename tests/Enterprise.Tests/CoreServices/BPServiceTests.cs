@@ -279,5 +279,47 @@ namespace Enterprise.Tests.CoreServices
                 PngId = iPngId, VersionId = 1, InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 10, ModeSearch = BPModeSearch.FullSearch }).InstanceViewer;
             Assert.Equal(new[] { iPngId + 1, iPngId + 2, iPngId + 3 }, Assert.Single(oAll.Inboxes).Instances.Select(i => i.InsId).ToArray());
         }
+    
+        [Fact]
+        public void The_tree_gives_the_profile_s_active_processes_with_their_menu_in_the_user_s_language()
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            string szPrf = "tv" + iPngId, szUsr = "tvusr" + iPngId;
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('ORG', 'UO', @p0, @p1, 0, 1)", szPrf, szUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
+                iPngId, Encoding.Unicode.GetBytes("<BPDefinition />"),
+                Encoding.Unicode.GetBytes("<Description><Languages><Language><LanguageId>English</LanguageId><Description>Purchases</Description></Language></Languages></Description>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('ORG', 'UO', @p0, @p1, 1, @p2)", iPngId, szPrf,
+                Encoding.Unicode.GetBytes("<Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters /><Functions /></BusinessProcessProperties><MenuItems /></MenuItem></MenuItems></Profile>"));
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            var oTree = oClient.GetTreeView(new GetTreeViewRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                OrgId = "ORG", UoId = "UO", ProfId = szPrf }).TreeView;
+            var oProcess = Assert.Single(oTree.BusinessProcesses);
+            Assert.Equal(iPngId + "|Purchases", oProcess.PngId + "|" + oProcess.Description);
+            var oItem = Assert.Single(oProcess.MenuItems);
+            Assert.Equal("N1|Pending|4", oItem.Key + "|" + oItem.Description + "|" + oItem.BusinessProcessProperties.ActId);
+            Assert.Empty(oTree.Delegates);
+        }
+    
+        [Fact]
+        public void The_function_gives_its_definition_with_its_connector_type_and_package_described()
+        {
+            int iId = new Random().Next(100000000, 900000000);
+            CoreServicesSite.Exec(EService.BpRepository, "INSERT INTO BprCnnTypes (CnnTypeId, CnnTypeDescription) VALUES (@p0, 'Web page')", "T" + iId);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) VALUES (@p0, 'Alta', @p1)",
+                iId, Encoding.Unicode.GetBytes("<Package><Properties><Id>" + iId + "</Id><Description>Purchase data</Description></Properties></Package>"));
+            CoreServicesSite.Exec(EService.BpRepository, "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Alta de compra', @p1)",
+                iId, Encoding.Unicode.GetBytes("<Function><Properties><Id>" + iId + "</Id><Description>New purchase</Description><Category>Buy</Category><Version>2</Version>"
+                    + "<Remarks /><ConType>T" + iId + "</ConType></Properties><Package><PkgId>" + iId + "</PkgId></Package><Definition><Url>buy.aspx</Url></Definition></Function>"));
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            var oFunction = oClient.GetFunction(new GetFunctionRequest { UsrId = "fncusr", SessionToken = CoreServicesSite.Token("fncusr"), LanguageId = "English", FunctionId = iId }).Function;
+            Assert.Equal("New purchase|Buy|2", oFunction.Description + "|" + oFunction.Category + "|" + oFunction.Version);
+            Assert.Equal("T" + iId + "|Web page", oFunction.Type.Id + "|" + oFunction.Type.Description);
+            Assert.Equal(iId + "|Purchase data", oFunction.Package.Id + "|" + oFunction.Package.Description);
+            Assert.Equal("<Definition><Url>buy.aspx</Url></Definition>", oFunction.Definition);
+        }
     }
 }
