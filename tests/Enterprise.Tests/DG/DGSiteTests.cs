@@ -141,6 +141,25 @@ namespace Enterprise.Tests.DG
         }
     
         [Fact]
+        public void Documentation_index_lists_the_chosen_profiles_processes_with_their_menu()
+        {
+            string szUsr = GDServiceTests.NewUser();
+            int iPngId = new Random().Next(100000000, 900000000);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, VersionActive) VALUES (@p0, 1, 'Compras', @p1, 1)",
+                iPngId, Utf16("<JalrevikBP />"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES (@p0, @p1, @p2, @p3, 1, @p4)",
+                "O" + szUsr, "U" + szUsr, iPngId, "P" + szUsr, Utf16("<Profile><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Aprobar</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters /><Functions><Function><Properties><Id>9</Id><Description>Alta</Description><TypeId>URL</TypeId>"
+                + "<Remarks /><Version>1</Version><Category /><Default>true</Default></Properties></Function></Functions></BusinessProcessProperties><MenuItems /></MenuItem></MenuItems></Profile>"));
+            var oBrowser = new DGSite.Browser();
+            oBrowser.SignIn(szUsr, "pwd1");
+
+            string szPage = oBrowser.Text("Documentation/Index", new Dictionary<string, string> { ["OrgUoProfs"] = OrgUoProfs(szUsr) });
+            Assert.Matches("data-png=\"" + iPngId + "\" data-version=\"1\"[^>]*>Compras \\[Prof\\]</a>", szPage);
+            Assert.Contains("data-act=\"4\">Aprobar</a>", szPage);
+        }
+    
+        [Fact]
         public void External_menu_links_the_profiles_sensor_whose_page_shows_its_last_value()
         {
             string szUsr = GDServiceTests.NewUser();
