@@ -171,8 +171,9 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
         /// COM member (009 ActivityInfoBL, InstanceInfoBL): the activity's row (PngId, ProId, ActId,
         /// VersionId, ActDescription, ActDefinition); no row when the activity does not exist.
         /// </summary>
-        public DataTable ActivityGetOne(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId)
+        public DataTable ActivityGetOne(Object pvPngId, Object pvVersionId, Object pvActId)
         {
+            Int64 plngPngId = Convert.ToInt64(pvPngId), plngVersionId = Convert.ToInt64(pvVersionId), plngActId = Convert.ToInt64(pvActId);
             DataTable dtActivity = new DataTable("Activity");
             dtActivity.Columns.Add("PngId", typeof(int));
             dtActivity.Columns.Add("ProId", typeof(int));

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Globalization;
 using System.Xml;
 using JALREVIK.BPMSuite.Common.Common;
@@ -167,6 +168,22 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
             // The whole log document is passed along with the flag, so the stored log is replaced
             // by the extended one rather than a single entry being inserted.
             BprInstSubProActivity.BPI_EN_InstanceLockUnLock(plngPngId, plngVersionId, plngSubProId, plngActId, plngInsId, iLock, pUsrLock, odomLockLog);
+        }
+
+        /// <summary>
+        /// COM member (009 InstanceInfoBL): the instance's activities (InsId, PngId, ProId, ActId, VersionId, ISPAState, ...).
+        /// </summary>
+        public DataTable InstanceGetOneByInsId(object pvInsId)
+        {
+            return BprInstSubProActivity.BPI_EN_InstanceGetOneByInsId(Convert.ToInt64(pvInsId));
+        }
+
+        /// <summary>
+        /// COM member (009 InstanceInfoBL): the instance's data river (PngInsId, AtrId, AtrValue, AtrExtendedValue, UsrId).
+        /// </summary>
+        public DataTable InstanceGetAttributes(object pvInsId)
+        {
+            return BprInstAttributes.BPE_AT_DataRiverGetTableByInsId(Convert.ToInt64(pvInsId));
         }
 
         /// <summary>

@@ -17,8 +17,9 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
         /// The profiles whose menu of the process version holds the activity, with their user-manager
         /// description: Profiles/Profile/Properties/(ProfId, ProfDescription).
         /// </summary>
-        public String ActivityAssignedProfilesUsersGet(Int64 plngPngId, Int64 plngVersionId, Int64 plngActId)
+        public String ActivityAssignedProfilesUsersGet(Object pvPngId, Object pvVersionId, Object pvActId)
         {
+            Int64 plngPngId = Convert.ToInt64(pvPngId), plngVersionId = Convert.ToInt64(pvVersionId), plngActId = Convert.ToInt64(pvActId);
             XmlDocument oResult = new XmlDocument();
             XmlElement oProfiles = oResult.CreateElement("Profiles");
             oResult.AppendChild(oProfiles);

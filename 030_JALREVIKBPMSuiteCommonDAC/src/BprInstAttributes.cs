@@ -14,6 +14,20 @@ namespace JALREVIK.BPMSuite.Common.DAC
     public class BprInstAttributes
     {
         #region Public Methods
+        /// <summary>
+        /// El data river de la instancia como tabla (PngInsId, AtrId, AtrValue, AtrExtendedValue, UsrId, PngId)
+        /// </summary>
+        public static DataTable BPE_AT_DataRiverGetTableByInsId(long pInsId)
+        {
+            DataTable result = new DataTable();
+            using (var sqlConn = new SqlConnection(SQLConnectionHelper.connectionString))
+            {
+                sqlConn.Open();
+                result.Load(sqlConn.ExecuteReader("BPE_AT_DataRiverGetAllByInsId", new { pInsId = pInsId }, commandType: CommandType.StoredProcedure));
+            }
+            return result;
+        }
+
 
         /// <summary>
         /// Obtiene el conjuntos de data rvier dado un insIDd

@@ -17,6 +17,34 @@ namespace JALREVIK.BPMSuite.Common.DAC
     {
         #region Public Methods
         /// <summary>
+        /// Las actividades de la instancia (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ...)
+        /// </summary>
+        public static DataTable BPI_EN_InstanceGetOneByInsId(long pInsId)
+        {
+            return Load("BPI_EN_InstanceGetOneByInsId", new { pInsId = pInsId });
+        }
+
+        /// <summary>
+        /// Las instancias de las actividades del proceso (del subproceso y actividad si se dan), vivas (pLive) o no,
+        /// con los valores de atributo de los filtros (Filters/Filter: AtrId, AtrValue)
+        /// </summary>
+        public static DataTable BPI_EN_InstancesGetAllByPng(long pPngId, long pVersionId, long pSubProId, long pActId, bool pLive, string pFilters)
+        {
+            return Load("BPI_EN_InstancesGetAllByPng", new { pPngId = pPngId, pVersionId = pVersionId, pSubProId = pSubProId, pActId = pActId, pLive = pLive, pFilters = pFilters });
+        }
+
+        private static DataTable Load(string pszProcedure, object poParams)
+        {
+            DataTable result = new DataTable();
+            using (var sqlConn = new SqlConnection(SQLConnectionHelper.connectionString))
+            {
+                sqlConn.Open();
+                result.Load(sqlConn.ExecuteReader(pszProcedure, poParams, commandType: CommandType.StoredProcedure));
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Obtiene la instancia de la actividad
         /// </summary>
         /// <param name="pPngId">id del business</param>

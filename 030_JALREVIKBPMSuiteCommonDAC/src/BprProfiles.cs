@@ -26,6 +26,20 @@ namespace JALREVIK.BPMSuite.Common.DAC
         }
 
         /// <summary>
+        /// Menús de todos los perfiles de la versión del proceso (OrgId, UoId, PrfId, PrfDefinition)
+        /// </summary>
+        public static DataTable BPI_EN_ProfilesGetAllByPng(long pPngId, long pVersionId)
+        {
+            DataTable result = new DataTable();
+            using (var sqlConn = new SqlConnection(SQLConnectionHelper.connectionString))
+            {
+                sqlConn.Open();
+                result.Load(sqlConn.ExecuteReader("BPI_EN_ProfilesGetAllByPng", new { pPngId = pPngId, pVersionId = pVersionId }, commandType: CommandType.StoredProcedure));
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Cantidad de instancias vivas de la actividad con los valores de atributo de los filtros
         /// </summary>
         public static int BPI_EN_InboxGetCant(long pPngId, long pVersionId, long pSubProId, long pActId, string pFilters)

@@ -1,3 +1,6 @@
+using System.Data;
+using Elrevio.LorneZa.Helpers.Data;
+
 namespace UsrLoginDefault
 {
     /// <summary>
@@ -7,5 +10,12 @@ namespace UsrLoginDefault
     [System.Runtime.InteropServices.ProgId("UsrLoginDefault.Engine")]
     public class Engine
     {
+        /// <summary>
+        /// The organizations, units and profiles the user holds (OrgId, UoId, ProfId), the default first.
+        /// </summary>
+        public DataTable OrgProfGetAllByUsrId(string pszUsrId)
+        {
+            return DataHelper.SPExecuteDataSet(EService.SSO_SECURITY, "USR_LD_OrgProfGetAllByUsrId", pszUsrId).Tables[0];
+        }
     }
 }

@@ -19,3 +19,12 @@ RETURNS TABLE("PkgId" integer, "PkgType" varchar, "PkgDescription" varchar, "Pkg
 BEGIN
   RETURN QUERY SELECT x.pkgid, x.pkgtype, x.pkgdescription, x.pkgdefinition FROM bprpackages x WHERE x.pkgid = pkgid;
 END $$;
+
+-- [USR_LD_OrgProfGetAllByUsrId] @pUsrId: the organizations, units and profiles the user holds, the default first
+-- (155 UsrLoginDefault.Engine.OrgProfGetAllByUsrId: the inboxes 009 InstanceInfoBL looks the instance up in).
+CREATE OR REPLACE FUNCTION usr_ld_orgprofgetallbyusrid(pusrid varchar DEFAULT NULL)
+RETURNS TABLE("OrgId" varchar, "UoId" varchar, "ProfId" varchar) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT pu.OrgId, pu.UoId, pu.ProfId FROM UsrOrgUoProfUsers pu WHERE pu.UsrId = pusrid AND pu.Activo
+    ORDER BY pu.OrgDefault DESC, pu.OrgId, pu.UoId, pu.ProfId;
+END $$;

@@ -321,5 +321,67 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(iId + "|Purchase data", oFunction.Package.Id + "|" + oFunction.Package.Description);
             Assert.Equal("<Definition><Url>buy.aspx</Url></Definition>", oFunction.Definition);
         }
+    
+        /// <summary>A process whose profile's menu holds activity 4 (instance description "Order from DataRiver(Region)") and
+        /// three instances of it: North and South waiting there, a North one that has left it (ISPAState 2).</summary>
+        private static void InstancesOfAnActivity(int piPngId, string pszPrf, string pszUsr)
+        {
+            Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
+            string szMenu = "<MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters /><Functions /></BusinessProcessProperties><MenuItems /></MenuItem></MenuItems>";
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('ORG', 'UO', @p0, @p1, 0, 1)", pszPrf, pszUsr);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
+                piPngId, Encoding.Unicode.GetBytes("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + pszPrf + "</PrfId>" + szMenu + "</Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"),
+                Encoding.Unicode.GetBytes("<Description>" + fnLanguages("Purchases") + "</Description>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
+                piPngId, Encoding.Unicode.GetBytes("<Activity><Description>" + fnLanguages("Approve") + "</Description><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription></Activity>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('ORG', 'UO', @p0, @p1, 1, @p2)", piPngId, pszPrf,
+                Encoding.Unicode.GetBytes("<Profile><PrfId>" + pszPrf + "</PrfId>" + szMenu + "</Profile>"));
+            string[] aRegions = { "North", "South", "North" };
+            for (int k = 1; k <= 3; k++)
+            {
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", piPngId + k, piPngId, DateTime.Now);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, @p2, 'starter', @p3, 0)",
+                    piPngId + k, piPngId, k == 3 ? 2 : 1, new DateTime(2026, 3, k, 10, 0, 0));
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", piPngId + k, aRegions[k - 1], piPngId);
+            }
+        }
+
+        [Fact]
+        public void The_instance_info_gives_the_instance_as_the_user_s_inbox_shows_it_with_its_data_river_and_activity_profiles()
+        {
+            int iPngId = new Random().Next(100000000, 800000000);
+            string szPrf = "ii" + iPngId, szUsr = "iiusr" + iPngId;
+            InstancesOfAnActivity(iPngId, szPrf, szUsr);
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            var oInstance = Assert.Single(oClient.GetInstanceInfo(new GetInstanceInfoRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                InsId = iPngId + 1, ProfileId = szPrf }).Instances.InstanceInfo);
+            Assert.Equal("Order from North|starter|2026-03-01 10:00", oInstance.Description + "|" + oInstance.UserInt + "|" + oInstance.DateInit.ToString("yyyy-MM-dd HH:mm"));
+            Assert.Equal("Region=North", string.Join(",", oInstance.Attributes.Attribute.Select(a => a.Id + "=" + a.Value)));
+            Assert.Equal("Purchases|Aprobar", oInstance.BusinessProcessData.Description + "|" + oInstance.Activity.Description);
+            Assert.Equal(szPrf, Assert.Single(oInstance.Activity.Profiles.Profile).Description);
+
+            // The instance that has left the activity is in no inbox.
+            Assert.Empty(oClient.GetInstanceInfo(new GetInstanceInfoRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                InsId = iPngId + 3, ProfileId = szPrf }).Instances.InstanceInfo);
+        }
+
+        [Fact]
+        public void The_instance_viewer_lists_the_process_inboxes_instances_the_filters_select_and_on_request_those_that_left()
+        {
+            int iPngId = new Random().Next(100000000, 800000000);
+            string szPrf = "iv" + iPngId, szUsr = "ivusr" + iPngId;
+            InstancesOfAnActivity(iPngId, szPrf, szUsr);
+            var oClient = m_oSite.Client<IBPService>("BPService.svc");
+
+            var lInboxes = oClient.GetInstanceViewer(new GetInstanceViewerRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                PngId = iPngId, VersionId = 1, CheckHistoric = true, AttributesParameters = new List<InstanceFilter> { new InstanceFilter { AttributeId = "Region", AttributeValue = "North",
+                EvalType = InstanceEvalOperatorType.Equal, ConvertType = InstanceConvertType.String } } }).ViewInstances.InboxsView.Inboxs;
+            Assert.Equal(new[] { false, true }, lInboxes.Select(i => i.FindInHistoric).ToArray());
+            var oLive = Assert.Single(lInboxes[0].Instances.Instance);
+            Assert.Equal((iPngId + 1) + "|Order from North|4|ORG|" + szPrf, oLive.Id + "|" + oLive.Description + "|" + oLive.ActivityId + "|" + oLive.OrgId + "|" + oLive.PrfId);
+            Assert.Equal(iPngId + 3, Assert.Single(lInboxes[1].Instances.Instance).Id);
+        }
     }
 }
