@@ -28,3 +28,38 @@ BEGIN
   RETURN QUERY SELECT pu.OrgId, pu.UoId, pu.ProfId FROM UsrOrgUoProfUsers pu WHERE pu.UsrId = pusrid AND pu.Activo
     ORDER BY pu.OrgDefault DESC, pu.OrgId, pu.UoId, pu.ProfId;
 END $$;
+
+-- The text of Unicode (UTF-16 little-endian) bytes, as the definitions are kept (PostgreSQL converts no UTF-16).
+CREATE OR REPLACE FUNCTION bpi_utf16text(pbytes bytea) RETURNS text LANGUAGE plpgsql IMMUTABLE AS $$
+DECLARE i integer := 0; c integer; r text[] := '{}';
+BEGIN
+  WHILE i + 1 < length(pbytes) LOOP
+    c := get_byte(pbytes, i) + 256 * get_byte(pbytes, i + 1);
+    i := i + 2;
+    IF c BETWEEN 55296 AND 56319 AND i + 1 < length(pbytes) THEN
+      c := 65536 + (c - 55296) * 1024 + (get_byte(pbytes, i) + 256 * get_byte(pbytes, i + 1) - 56320);
+      i := i + 2;
+    END IF;
+    IF c NOT IN (0, 65279) THEN r := r || chr(c); END IF;
+  END LOOP;
+  RETURN array_to_string(r, '');
+END $$;
+
+-- [BPI_EN_InboxsDefinitionGet2] @pOrgId, @pUoId, @pPrfId, @pUsrId: the inboxes (the activities of the menus) of the active
+-- process versions in the user's profiles, of the organization, unit and profile when given (120 InboxDAC through Engine:
+-- 009 GetInboxAll in modes BuscarEnProcesoDeNegocio and JalrevikParaHoyExtendido).
+CREATE OR REPLACE FUNCTION bpi_en_inboxsdefinitionget2(porgid varchar DEFAULT NULL, puoid varchar DEFAULT NULL, pprfid varchar DEFAULT NULL,
+  pusrid varchar DEFAULT NULL)
+RETURNS TABLE("PngId" integer, "VersionId" integer, "ProId" integer, "ActId" integer, "OrgId" varchar, "UoId" varchar, "PrfId" varchar)
+LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT DISTINCT p.pngid, p.versionid, coalesce(nullif((xpath('/BusinessProcessProperties/SubProId/text()', m))[1]::text, ''), '0')::integer,
+      ((xpath('/BusinessProcessProperties/ActId/text()', m))[1]::text)::integer, p.orgid, p.uoid, p.prfid
+    FROM bprprofiles p JOIN bprbusinessprocess b ON b.pngid = p.pngid AND b.versionid = p.versionid AND b.versionactive = 1
+    JOIN usrorguoprofusers u ON u.usrid = pusrid AND u.orgid = p.orgid AND u.uoid = p.uoid AND u.profid = p.prfid AND u.activo
+    CROSS JOIN LATERAL unnest(xpath('//MenuItem[Type=''Activity'' or Type=''Initial_Activity'']/BusinessProcessProperties[ActId]',
+      regexp_replace(bpi_utf16text(p.prfdefinition), '^\s*<\?xml[^>]*\?>', '')::xml)) m
+    WHERE (coalesce(porgid, '') = '' OR p.orgid = porgid) AND (coalesce(puoid, '') = '' OR p.uoid = puoid)
+      AND (coalesce(pprfid, '') = '' OR p.prfid = pprfid)
+    ORDER BY 1, 2, 5, 6, 7, 3, 4;
+END $$;

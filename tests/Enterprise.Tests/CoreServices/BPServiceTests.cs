@@ -278,6 +278,14 @@ namespace Enterprise.Tests.CoreServices
             var oAll = oClient.GetInboxAll(new GetInboxAllRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
                 PngId = iPngId, VersionId = 1, InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 10, ModeSearch = BPModeSearch.FullSearch }).InstanceViewer;
             Assert.Equal(new[] { iPngId + 1, iPngId + 2, iPngId + 3 }, Assert.Single(oAll.Inboxes).Instances.Select(i => i.InsId).ToArray());
+
+            // The inboxes of the user's profiles' trees (VistaFiltro), of its inbox definitions (BuscarEnProcesoDeNegocio): the node's.
+            foreach (var eMode in new[] { BPModeSearch.VistaFiltro, BPModeSearch.BuscarEnProcesoDeNegocio })
+            {
+                var oNode = Assert.Single(oClient.GetInboxAll(new GetInboxAllRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English", OrgId = "ORG", UoId = "UO", ProfId = szPrf,
+                    PngId = iPngId, VersionId = 1, InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 10, ModeSearch = eMode }).InstanceViewer.Inboxes);
+                Assert.Equal(new[] { iPngId + 1, iPngId + 3 }, oNode.Instances.Select(i => i.InsId).ToArray());
+            }
         }
     
         [Fact]
