@@ -64,15 +64,16 @@ fi
 # /etc/mono/registry). Every service points at the SQL Server stand-in; the database is the service's name
 # (registry keys ignore case: Jalrevik = JALREVIK), except where callers write tables under one service name
 # and read them under another (../shared/CONVENTIONS.md, SQL Server): Jalrevik holds the engine, session and
-# user-manager tables (SSO_SECURITY, BpService, DigitalGate, ConectionString, Usuario, User, HostService, Engine),
+# user-manager tables (SSO_SECURITY, BpService, DigitalGate, ConectionString, Usuario, User, HostService, Engine,
+# Log: the historic instances 120 reads are the engine's ended ones),
 # Services the BAM KPI tables (Elrevio), JalrevikAnalyze the analytics copy (AnalyzeRepository, BAM). Enlist=false: Mono's SqlClient
 # disposes a connection's delegated transaction when the connection closes inside a TransactionScope, so the
 # scope's commit throws (022 BAM); without enlisting, each statement commits on its own. "service=Database" lines:
 cnn_services="Jalrevik=Jalrevik SSO_SECURITY=Jalrevik BpService=Jalrevik DigitalGate=Jalrevik ConectionString=Jalrevik
- Usuario=Jalrevik User=Jalrevik HostService=Jalrevik Engine=Jalrevik Services=Services Elrevio=Services
+ Usuario=Jalrevik User=Jalrevik HostService=Jalrevik Engine=Jalrevik Log=Jalrevik Services=Services Elrevio=Services
  JalrevikAnalyze=JalrevikAnalyze AnalyzeRepository=JalrevikAnalyze BAM=JalrevikAnalyze Analize=Analize
  BpBam=BpBam BpEngine=BpEngine BpRepository=BpRepository BusinessProcess=BusinessProcess eOperativosJW=eOperativosJW
- Log=Log Org0001_JALREVIK_BPMSuite=Org0001_JALREVIK_BPMSuite Org0001_JALREVIK_BPMSuite_SandBox=Org0001_JALREVIK_BPMSuite_SandBox
+ Org0001_JALREVIK_BPMSuite=Org0001_JALREVIK_BPMSuite Org0001_JALREVIK_BPMSuite_SandBox=Org0001_JALREVIK_BPMSuite_SandBox
  Org0001_JALREVIK_BRules=Org0001_JALREVIK_BRules PECTRABAM=PECTRABAM SYAService=SYAService USR_Manager=USR_Manager"
 dorteren=114_JALREVIKBPMSuiteCommonDorteRen/bin/Debug/net48/JALREVIK.BPMSuite.Common.DorteRen.dll
 [ -f "$dorteren" ] || dotnet build 114_JALREVIKBPMSuiteCommonDorteRen/114_JALREVIKBPMSuiteCommonDorteRen.csproj -nologo -v q -clp:ErrorsOnly

@@ -63,3 +63,21 @@ BEGIN
       AND (coalesce(pprfid, '') = '' OR p.prfid = pprfid)
     ORDER BY 1, 2, 5, 6, 7, 3, 4;
 END $$;
+
+-- [BPI_EN_InstanceGetOneByInsId] @pInsId, on EService.Log (the historic, which setup.sh points here): the instance's
+-- activities that have ended (ISPAState other than 1) in the engine's tables, as 009 InstanceInfoBL reads them.
+CREATE OR REPLACE FUNCTION bpi_en_instancegetonebyinsid(pinsid integer DEFAULT NULL)
+RETURNS TABLE("InsId" integer, "PngId" integer, "ProId" integer, "ActId" integer, "VersionId" integer, "ISPAState" integer,
+  "UsrId" varchar, "ISPADate" timestamp) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT x.insid, x.pngid, x.proid, x.actid, x.versionid, x.ispastate, x.usrid, x.ispadate
+    FROM bprinstsubproactivity x WHERE x.insid = pinsid AND x.ispastate <> 1 ORDER BY x.proid, x.actid;
+END $$;
+
+-- [BPI_EN_InstanceGetAttributes] @pInsId, on EService.Log: the data river of the historic instance.
+CREATE OR REPLACE FUNCTION bpi_en_instancegetattributes(pinsid integer DEFAULT NULL)
+RETURNS TABLE("PngInsId" integer, "AtrId" varchar, "AtrValue" varchar, "AtrExtendedValue" bytea, "UsrId" varchar) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY SELECT a.pnginsid, a.atrid, a.atrvalue, a.atrextendedvalue, a.usrid
+    FROM bprinstattributes a JOIN bprinstances i ON i.pnginsid = a.pnginsid WHERE i.insid = pinsid ORDER BY a.atrid;
+END $$;

@@ -370,9 +370,12 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("Purchases|Aprobar", oInstance.BusinessProcessData.Description + "|" + oInstance.Activity.Description);
             Assert.Equal(szPrf, Assert.Single(oInstance.Activity.Profiles.Profile).Description);
 
-            // The instance that has left the activity is in no inbox.
-            Assert.Empty(oClient.GetInstanceInfo(new GetInstanceInfoRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
-                InsId = iPngId + 3, ProfileId = szPrf }).Instances.InstanceInfo);
+            // The instance that has left the activity is in no inbox: it is found in the historic.
+            Func<bool, GetInstanceInfoRequest> fnLeft = bHistoric => new GetInstanceInfoRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                InsId = iPngId + 3, ProfileId = szPrf, CheckHistoric = bHistoric };
+            Assert.Empty(oClient.GetInstanceInfo(fnLeft(false)).Instances.InstanceInfo);
+            var oHistoric = Assert.Single(oClient.GetInstanceInfo(fnLeft(true)).Instances.InstanceInfo);
+            Assert.Equal("Order from North|True", oHistoric.Description + "|" + oHistoric.FindInHistoric);
         }
 
         [Fact]
