@@ -93,7 +93,7 @@ END $$;
 -- [BPI_EN_InboxGet] @OrgId, @UoId, @PrfId, @UsrId, @PngId, @VersionId, @SubProId, @ActId, @SqlFilter, @ISPAState,
 -- @InsId, @InsTop, @InsWhere, @InsOrder, @InsDirection, @StartRowIndex, @UseHistorical, @LastPage, @ISPADate: a page
 -- (InsTop rows from StartRowIndex) of the activity's instances in the state (live when 0), of the
--- subprocess when given, the one instance when InsId is given, of the process instances the filter query
+-- subprocess when given (those that have left it when UseHistorical), the one instance when InsId is given, of the process instances the filter query
 -- (009's T-SQL text over BprInstAttributes, run on Jalrevik's tables) selects, due by the date when given; by
 -- instance id, descending when InsDirection is 0.
 CREATE OR REPLACE FUNCTION bpi_en_inboxget(porgid varchar DEFAULT NULL, puoid varchar DEFAULT NULL, pprfid varchar DEFAULT NULL,
@@ -110,10 +110,12 @@ BEGIN
         x.ispastate, x.ispalock, x.ispausridlock, i.pnginsidmonoinst, x.usrid, x.duelog, x.locklog
       FROM jalrevik.bprinstsubproactivity x JOIN jalrevik.bprinstances i ON i.insid = x.insid
       WHERE x.pngid = $4 AND x.versionid = $5 AND (coalesce($6, 0) = 0 OR x.proid = $6) AND (coalesce($7, 0) = 0 OR x.actid = $7)
-        AND x.ispastate = CASE WHEN coalesce($8, 0) = 0 THEN 1 ELSE $8 END AND (coalesce($9, 0) = 0 OR x.insid = $9)
+        AND CASE WHEN $13 THEN x.ispastate <> 1 ELSE x.ispastate = CASE WHEN coalesce($8, 0) = 0 THEN 1 ELSE $8 END END
+        AND (coalesce($9, 0) = 0 OR x.insid = $9)
         AND ($10 IS NULL OR x.ispadate <= $10)'
       || CASE WHEN psqlfilter IS NULL OR psqlfilter = '' THEN '' ELSE ' AND i.pnginsid IN (SELECT f.pnginsid FROM (' || public.tsql(psqlfilter) || ') f)' END
       || CASE WHEN coalesce(pinsdirection, 1) = 0 THEN ' ORDER BY x.insid DESC' ELSE ' ORDER BY x.insid' END
       || ' OFFSET coalesce($11, 0) LIMIT CASE WHEN coalesce($12, 0) > 0 THEN $12 END'
-    USING porgid, puoid, pprfid, ppngid, pversionid, psubproid, pactid, pispastate, pinsid, pispadate, pstartrowindex, pinstop;
+    USING porgid, puoid, pprfid, ppngid, pversionid, psubproid, pactid, pispastate, pinsid, pispadate, pstartrowindex, pinstop,
+      coalesce(pusehistorical, false);
 END $$;

@@ -256,12 +256,12 @@ namespace Enterprise.Tests.CoreServices
                 Encoding.Unicode.GetBytes("<Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
                 + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters><Functions /></BusinessProcessProperties>"
                 + "<MenuItems /></MenuItem></MenuItems></Profile>"));
-            string[] aRegions = { "North", "South", "North" };
-            for (int k = 1; k <= 3; k++)
+            string[] aRegions = { "North", "South", "North", "North" };
+            for (int k = 1; k <= 4; k++)
             {
                 CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + k, iPngId, DateTime.Now);
-                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, @p2, @p3, 0)",
-                    iPngId + k, iPngId, szUsr, DateTime.Now);
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, @p2, @p3, @p4, 0)",
+                    iPngId + k, iPngId, k == 4 ? 2 : 1, szUsr, DateTime.Now);
                 CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
             }
             var oClient = m_oSite.Client<IBPService>("BPService.svc");
@@ -274,10 +274,11 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("Order from North", oInstance.Description);
             Assert.Equal("Ana", oInstance.From.FirstName);
 
-            // All the inboxes of the process in a full search: every live instance, whatever the node.
-            var oAll = oClient.GetInboxAll(new GetInboxAllRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
-                PngId = iPngId, VersionId = 1, InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 10, ModeSearch = BPModeSearch.FullSearch }).InstanceViewer;
-            Assert.Equal(new[] { iPngId + 1, iPngId + 2, iPngId + 3 }, Assert.Single(oAll.Inboxes).Instances.Select(i => i.InsId).ToArray());
+            // All the inboxes of the process in a full search: every live instance, whatever the node; in the historic, those that left.
+            Func<BPModeSearch, int[]> fnSearch = eMode => Assert.Single(oClient.GetInboxAll(new GetInboxAllRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                PngId = iPngId, VersionId = 1, InstanceFilters = new List<InstanceFilter>(), PaginateRowsByPage = 10, ModeSearch = eMode }).InstanceViewer.Inboxes).Instances.Select(i => i.InsId).ToArray();
+            Assert.Equal(new[] { iPngId + 1, iPngId + 2, iPngId + 3 }, fnSearch(BPModeSearch.FullSearch));
+            Assert.Equal(new[] { iPngId + 4 }, fnSearch(BPModeSearch.FullSearchOnlyHistoric));
 
             // The inboxes of the user's profiles' trees (VistaFiltro), of its inbox definitions (BuscarEnProcesoDeNegocio): the node's.
             foreach (var eMode in new[] { BPModeSearch.VistaFiltro, BPModeSearch.BuscarEnProcesoDeNegocio })
