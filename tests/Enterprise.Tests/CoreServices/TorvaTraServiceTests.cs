@@ -154,13 +154,44 @@ namespace Enterprise.Tests.CoreServices
             Assert.False(Client().ValidateSession(new ValidateSessionRequest { UsrId = "other" + szUsr, GUID = szToken }).Result);
         }
 
-        /// <summary>The service's code is ServiceManagerNotConfigured; Mono's dispatcher sends every plain
-        /// FaultException as InternalServiceFault (its reason only with exception details on), so a fault
-        /// is what the client sees.</summary>
         [Fact]
         public void The_document_jobs_end_in_a_fault_as_138_reads_no_password_back()
         {
-            Assert.ThrowsAny<FaultException>(() => Client().GetSites());
+            Assert.Equal("ServiceManagerNotConfigured", Assert.ThrowsAny<FaultException>(() => Client().GetSites()).Code.Name);
+        }
+
+        /// <summary>The restricted endpoint (TorvaTraService.svc/Restricted): the first token read binds the package; another token is refused.</summary>
+        [Fact]
+        public void The_restricted_endpoint_binds_the_package_to_the_first_token_and_refuses_another()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken;
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+            Instance(iInsId, 0, null);
+            IRestrictedTorvaTra oClient = m_oSite.Client<IRestrictedTorvaTra>("TorvaTraService.svc/Restricted");
+
+            Assert.Equal("125.50", oClient.AttributeGetValue(new AttributeGetValueTokenRequest { TrxID = iTrxId, AtrId = "Amount", Token = szToken }).AttributeValue);
+            Assert.Equal(szToken, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT Token FROM BprPackageRepository WHERE TrxId = @p0", iTrxId));
+            Assert.Equal("InvalidToken", Assert.ThrowsAny<FaultException>(() => oClient.InstanceLockUnLock(new InstanceLockUnLockTokenRequest { TrxID = iTrxId, Token = "other" + szToken,
+                Lock = true, UsrLock = szUsr, PngId = 31, VersionId = 2, SubProId = 1, ActId = 4, InsId = iInsId })).Code.Name);
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPALock FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
+        }
+
+        /// <summary>The Secure operations find the package by its Guid (SecureTrxID).</summary>
+        [Fact]
+        public void The_secure_operations_find_the_package_by_its_guid()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken;
+            Guid oGuid = Guid.NewGuid();
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+            CoreServicesSite.Exec(EService.Jalrevik, "UPDATE BprPackageRepository SET Guid = @p0 WHERE TrxId = @p1", oGuid, iTrxId);
+            Instance(iInsId, 1, szUsr);
+
+            Assert.Equal("125.50", Client().AttributeGetValueSecure(new AttributeGetValueSecureRequest { SecureTrxID = oGuid, AtrId = "Amount" }).AttributeValue);
+            Assert.True(Client().ActivityCancelSecure(new ActivityCancelSecureRequest { SecureTrxID = oGuid }).Result);
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPALock FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
+            Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprPackageRepository WHERE TrxId = @p0", iTrxId)));
         }
         /// <summary>Mono's SqlClient does not enlist (Enlist=false), so the TransactionScope keeps the two
         /// registry writes made before the document service's settings fail.</summary>
@@ -178,7 +209,7 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(1, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstDocuments WHERE DocumentGuid = @p0", szDoc)));
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'GDOC', 'Delete', '1')", "P" + szUsr);
 
-            Assert.ThrowsAny<FaultException>(() => Client().DeleteDocument(new DeleteDocumentRequest { TrxID = iTrxId, Guid = szDoc }));
+            Assert.Equal("ServiceManagerNotConfigured", Assert.ThrowsAny<FaultException>(() => Client().DeleteDocument(new DeleteDocumentRequest { TrxID = iTrxId, Guid = szDoc })).Code.Name);
             Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstDocuments WHERE DocumentGuid = @p0", szDoc)));
             Assert.Equal(szUsr, CoreServicesSite.Scalar(EService.Analize, "SELECT UsrId FROM GdDocuments WHERE DocumentGuid = @p0 AND Action = 'Delete'", szDoc));
         }
