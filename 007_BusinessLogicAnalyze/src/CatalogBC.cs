@@ -73,6 +73,32 @@ namespace BusinessLogic.Analyze
         }
 
         /// <summary>
+        ///     The job's type (SENSOR, ANALYZE, DEEPVIEW), by which the job inbox part shows it.
+        /// </summary>
+        public string JobGetOneType(object pvJobId)
+        {
+            return new ResourceAccess.Analyze.JobDAC().JobGetType(Convert.ToInt32(pvJobId));
+        }
+
+        /// <summary>
+        ///     The catalog's documentation in the language (the job documentation part shows the text).
+        /// </summary>
+        public string CatalogDocumentationGetRtf(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, object pvCatId, string pstrLanguageId)
+        {
+            return new ResourceAccess.Analyze.CatalogoDAC().CatalogDocumentationGet(Convert.ToInt32(pvCatId), pstrLanguageId);
+        }
+
+        /// <summary>
+        ///     The job's documentation in the language, as the cube documentation part reads it: a root string element.
+        /// </summary>
+        public XmlDocument JobDocumentationGetRtf(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, object pvJobId, string pstrLanguageId)
+        {
+            XmlDocument oDom = new XmlDocument();
+            oDom.AppendChild(oDom.CreateElement("string")).InnerText = new ResourceAccess.Analyze.JobDAC().JobGetDocumentation(Convert.ToInt32(pvJobId), pstrLanguageId);
+            return oDom;
+        }
+
+        /// <summary>
 
         ///     This function recover all catalogs associated to an user in order to create Treeview control
 

@@ -113,6 +113,74 @@ namespace BusinessLogic.Analyze
             return oDom;
         }
 
+        /// <summary>
+        /// The sensors of the profile's sensor catalogs (of every profile the user holds with pbGetFromAllProfiles), each as
+        /// SensorValueGetOneNode gives it, with its Values (average, maximum, minimum and their dates, count) when pbValuesAdd
+        /// (the master page's sensor marquee); a sensor with no value yet is left out.
+        /// </summary>
+        public XmlDocument SensorOrgProfGetAllNode(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, bool pbValuesAdd, bool pbGetFromAllProfiles, string pstrLanguageId)
+        {
+            ResourceAccess.Analyze.JobDAC oDAC = new ResourceAccess.Analyze.JobDAC();
+            XmlDocument oDom = new XmlDocument();
+            XmlNode oSensors = oDom.AppendChild(oDom.CreateElement("Sensors"));
+            foreach (int iSsrId in oDAC.JobsGetAll(pstrOrgId, pstrUoId, pstrPrfId, pstrUsrId, "SENSOR", pbGetFromAllProfiles))
+            {
+                ResourceAccess.Analyze.JobDAC.SsrValues objSsrValues = oDAC.SensorGetLastValue(iSsrId);
+                if (objSsrValues == null)
+                    continue;
+                XmlNode oSensor = oSensors.AppendChild(oDom.ImportNode(SensorValueGetOneNode(pstrOrgId, pstrUoId, pstrPrfId, iSsrId, pstrLanguageId).DocumentElement, true));
+                if (pbValuesAdd)
+                {
+                    XmlNode oValues = oSensor.AppendChild(oDom.CreateElement("Values"));
+                    oValues.AppendChild(oDom.CreateElement("SsrValueAvg")).InnerText = objSsrValues.SsrValueAverage.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    oValues.AppendChild(oDom.CreateElement("SsrValueMax")).InnerText = objSsrValues.SsrValueMax.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    oValues.AppendChild(oDom.CreateElement("SsrValueMaxDate")).InnerText = objSsrValues.SsrValueMaxDate.ToString("s");
+                    oValues.AppendChild(oDom.CreateElement("SsrValueMin")).InnerText = objSsrValues.SsrValueMin.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    oValues.AppendChild(oDom.CreateElement("SsrValueMinDate")).InnerText = objSsrValues.SsrValueMinDate.ToString("s");
+                    oValues.AppendChild(oDom.CreateElement("SsrCount")).InnerText = objSsrValues.SsrCount.ToString();
+                }
+            }
+            return oDom;
+        }
+
+        /// <summary>
+        /// The analysis job's description (an analysis job's id is its AnlId).
+        /// </summary>
+        public string AnlDescriptionGet(object pvAnlId, string pstrLanguageId)
+        {
+            return new ResourceAccess.Analyze.JobDAC().JobGetDescription(Convert.ToInt32(pvAnlId));
+        }
+
+        /// <summary>
+        /// When the analysis job's cube (RbtAnlEjec writes CubesPath/AnlId/JalrevikExcelCube.xlsx) was last written;
+        /// empty before its first build.
+        /// </summary>
+        public string AnlCubeLastUpdateGet(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, object pvAnlId)
+        {
+            string strPath = Path.Combine(new ResourceAccess.Analyze.JobDAC().GetRepositoryPath(), Convert.ToString(pvAnlId), "JalrevikExcelCube.xlsx");
+            return File.Exists(strPath) ? File.GetLastWriteTime(strPath).ToString() : string.Empty;
+        }
+
+        /// <summary>
+        /// The deep view's active value as the job inbox part reads it: DeepView/Properties (DpvId, Description, State,
+        /// DpvDate, SubType, DpvLogId).
+        /// </summary>
+        public XmlDocument DpvActiveValueGet(object pvDpvId, string pstrLanguageId)
+        {
+            int iDpvId = Convert.ToInt32(pvDpvId);
+            ResourceAccess.Analyze.JobDAC oDAC = new ResourceAccess.Analyze.JobDAC();
+            ResourceAccess.Analyze.JobDAC.DpvValues objDpvValues = oDAC.DpvGetActiveValue(iDpvId);
+            XmlDocument oDom = new XmlDocument();
+            XmlNode oProperties = oDom.AppendChild(oDom.CreateElement("DeepView")).AppendChild(oDom.CreateElement("Properties"));
+            oProperties.AppendChild(oDom.CreateElement("DpvId")).InnerText = iDpvId.ToString();
+            oProperties.AppendChild(oDom.CreateElement("Description")).InnerText = oDAC.JobGetDescription(iDpvId);
+            oProperties.AppendChild(oDom.CreateElement("State")).InnerText = objDpvValues.DpvState.ToString();
+            oProperties.AppendChild(oDom.CreateElement("DpvDate")).InnerText = objDpvValues.DpvDate.ToString();
+            oProperties.AppendChild(oDom.CreateElement("SubType")).InnerText = objDpvValues.DpvSubType;
+            oProperties.AppendChild(oDom.CreateElement("DpvLogId")).InnerText = objDpvValues.DpvLogId.ToString();
+            return oDom;
+        }
+
         public ResourceAccess.Analyze.JobDAC.SsrValues GetPathSensor(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, int pJobId, string pstrLanguageId)
 
         {

@@ -123,6 +123,16 @@ namespace ResourceAccess.Analyze
             return strTitulo;
         }
 
+        public string CatalogDocumentationGet(int plngCatId, string pstrLanguageId)
+        {
+            using (IDbConnection oConn = BaseDAC.GetConnection())
+            {
+                byte[] oDocumentation = oConn.Query("CAT_EN_CatalogDocumentationGet", new { CatId = plngCatId }, commandType: CommandType.StoredProcedure)
+                    .Select(p => (byte[])p.CatDocumentation).FirstOrDefault();
+                return oDocumentation == null ? string.Empty : CatalogoDAC.LanguageGetOne(System.Text.Encoding.Unicode.GetString(oDocumentation), pstrLanguageId);
+            }
+        }
+
         /// <summary>
         /// Obtiene una descripción del xml de descripción
         /// </summary>

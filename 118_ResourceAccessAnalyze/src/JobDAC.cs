@@ -47,6 +47,49 @@ namespace ResourceAccess.Analyze
                     .Select(p => (string)p.JobDescription).FirstOrDefault() ?? string.Empty;
             }
         }
+        public string JobGetType(int pJobId)
+        {
+            using (IDbConnection oConn = BaseDAC.GetConnection())
+            {
+                return oConn.Query("CAT_EN_JobGetType", new { JobId = pJobId }, commandType: CommandType.StoredProcedure)
+                    .Select(p => (string)p.JobType).FirstOrDefault() ?? string.Empty;
+            }
+        }
+        public string JobGetDocumentation(int pJobId, string pstrLanguageId)
+        {
+            using (IDbConnection oConn = BaseDAC.GetConnection())
+            {
+                byte[] oDocumentation = oConn.Query("CAT_EN_JobDocumentationGet", new { JobId = pJobId }, commandType: CommandType.StoredProcedure)
+                    .Select(p => (byte[])p.JobDocumentation).FirstOrDefault();
+                return oDocumentation == null ? string.Empty : CatalogoDAC.LanguageGetOne(System.Text.Encoding.Unicode.GetString(oDocumentation), pstrLanguageId);
+            }
+        }
+        /// <summary>The ids of the jobs of the type of the profile's catalogs, or of every profile the user holds.</summary>
+        public List<int> JobsGetAll(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, string pJobType, bool pbAllProfiles)
+        {
+            using (IDbConnection oConn = BaseDAC.GetConnection())
+            {
+                var result = pbAllProfiles
+                    ? oConn.Query("CAT_EN_JobsGetAllByUsrId", new { UsrId = pstrUsrId, JobType = pJobType }, commandType: CommandType.StoredProcedure)
+                    : oConn.Query("CAT_EN_JobsGetAllByOrgProf", new { OrgId = pstrOrgId, UoId = pstrUoId, PrfId = pstrPrfId, JobType = pJobType }, commandType: CommandType.StoredProcedure);
+                return result.Select(p => (int)p.JobId).ToList();
+            }
+        }
+        public DpvValues DpvGetActiveValue(int pDpvId)
+        {
+            using (IDbConnection oConn = BaseDAC.GetConnection())
+            {
+                return oConn.Query<DpvValues>("DPV_EN_DpvActiveValueGet", new { DpvId = pDpvId }, commandType: CommandType.StoredProcedure).FirstOrDefault();
+            }
+        }
+        public class DpvValues
+        {
+            public int DpvLogId { get; set; }
+            public int DpvId { get; set; }
+            public DateTime DpvDate { get; set; }
+            public int DpvState { get; set; }
+            public string DpvSubType { get; set; }
+        }
         public SsrValues SensorGetLastValue(int pSsrId)
         {
             SsrValues oSSRVAL;

@@ -78,7 +78,7 @@ BEGIN
   RETURN QUERY SELECT DISTINCT j.JobId, j.CatId, j.JobDescription
     FROM CatJobs j JOIN CatCatalogs c ON c.CatId = j.CatId
     JOIN CatCatalogProfiles cp ON cp.CatId = j.CatId
-    WHERE c.CatType = jobtype AND cp.OrgId = cat_en_jobsgetallbyorgprof.orgid
+    WHERE c.CatType = cat_en_jobsgetallbyorgprof.jobtype AND cp.OrgId = cat_en_jobsgetallbyorgprof.orgid
       AND cp.UoId = cat_en_jobsgetallbyorgprof.uoid AND cp.PrfId = cat_en_jobsgetallbyorgprof.prfid
     ORDER BY j.JobId;
 END $$;

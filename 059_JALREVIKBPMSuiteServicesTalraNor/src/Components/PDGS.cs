@@ -96,6 +96,17 @@ namespace JALREVIK.BPMSuite.Services.TalraNor.Components
             return new Jalrevik.ProfRights.Engine().USR_RGT_RgtGetAccessByPrf(poParams["ProfileID"].ToString(), poParams["GroupID"].ToString(), poParams["ItemID"].ToString());
         }
 
+        /// <summary>
+        /// Metodo para obtener la documentación de una actividad (027 BPInterface.Engine).
+        /// </summary>
+        /// <param name="poParams">parámetros de entrada(PngId, VersionId, ActId, LanguageId)</param>
+        /// <returns>documentación serializada</returns>
+        public static string BusinessProcessActivityDocumentationGetRtf(ParamList poParams)
+        {
+            return SerializationHelper.Serialize(new JALREVIK.BPMSuite.Common.BPInterface.Engine().ActivityDocumentationGetRtf(Convert.ToInt64(poParams["PngId"]),
+                Convert.ToInt64(poParams["VersionId"]), Convert.ToInt64(poParams["ActId"]), poParams["LanguageId"].ToString()));
+        }
+
         public static string Reflect(string pszMethod, ParamList poParams)
         {
             Assembly oAssembly;

@@ -2,6 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.ServiceModel;
 using System.Text;
@@ -163,6 +164,9 @@ namespace Enterprise.Tests.Services
             oPackage.Add("OrgId", "ORG"); oPackage.Add("UoId", "UO"); oPackage.Add("PrfId", szPrf); oPackage.Add("UsrId", szUsr);
             oPackage.Add("PngId", (long)iId); oPackage.Add("VersionId", 1L); oPackage.Add("SubProId", 0L); oPackage.Add("ActId", 0L); oPackage.Add("InsId", 0L);
             oPackage.Add("FncId", (long)iId); oPackage.Add("PkgId", 0L); oPackage.Add("LanguageId", "English"); oPackage.Add("QueryString", "");
+            var oKey = new ParamList();
+            oKey.Add("Key", "DGBPInstancesView");
+            Assert.Equal("50|50", m_oPdgs.Invoke("Common|UsrTabsGetWebSiteValue", oKey) + "|" + m_oPdgs.Invoke("UsrSettings|GetSettingValue", oKey));
             long lTrxId = long.Parse(m_oPdgs.Invoke("Common|PkgCreateOne", oPackage));
             Assert.True(lTrxId > 0);
             using (var oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;"))
@@ -196,6 +200,14 @@ namespace Enterprise.Tests.Services
             oProfile.Add("PrfId", szPrf);
             oDom.LoadXml(m_oPdgs.Invoke("DigitalGate|LngGetAllByProfId", oProfile));
             Assert.Equal("Spanish|1", oDom.SelectSingleNode("//Language/Description").InnerText + "|" + oDom.SelectSingleNode("//Language/Default").InnerText);
+
+            int iSvc = new Random().Next(100000000, 900000000);
+            PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWndDefinition (SvcWndId, SvcWndDescription, SvcWndType) VALUES (@p0, 'Inbox', 'BPW'), (@p1, 'Old', 'BPW')", iSvc, iSvc + 1);
+            PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWnds (OrgId, UoId, ProfId, SvcWndId, SvcWndOrder, Activo) VALUES ('ORG', 'UO', @p0, @p1, 1, true), ('ORG', 'UO', @p0, @p2, 2, false)", szPrf, iSvc, iSvc + 1);
+            var oWindows = new ParamList();
+            oWindows.Add("OrgId", "ORG"); oWindows.Add("UoId", "UO"); oWindows.Add("ProfId", szPrf); oWindows.Add("UsrId", szUsr);
+            oDom.LoadXml(m_oPdgs.Invoke("DigitalGate|UsrGetSvcWndsNode", oWindows));
+            Assert.Equal(iSvc.ToString(), Assert.Single(oDom.SelectNodes("//Properties[SvcWndType='BPW']").Cast<System.Xml.XmlNode>()).SelectSingleNode("SvcWndId").InnerText);
 
             Func<string, string> fnValidate = pszPassword =>
             {
@@ -262,13 +274,19 @@ namespace Enterprise.Tests.Services
                 Utf16("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
                     + "<BusinessProcessProperties><ActId>4</ActId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"));
             PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)", iPngId,
-                Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Due><DueTime>48</DueTime></Due></Activity>"));
+                Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Due><DueTime>48</DueTime></Due>"
+                    + "<Documentation><Languages><Language><LanguageId>English</LanguageId><Description>Approve the purchase</Description></Language></Languages></Documentation></Activity>"));
 
             var oDue = new ParamList();
             oDue.Add("PngId", (long)iPngId); oDue.Add("VersionId", 1L); oDue.Add("ActId", 4L); oDue.Add("NodeBPDef", "null");
             var oDom = new System.Xml.XmlDocument();
             oDom.LoadXml(m_oPdgs.Invoke("BusinessProcess|ActivityDueGetOneNode", oDue));
             Assert.Equal("48", oDom.SelectSingleNode("Due/DueTime").InnerText);
+
+            var oDocumentation = new ParamList();
+            oDocumentation.Add("PngId", iPngId); oDocumentation.Add("VersionId", 1); oDocumentation.Add("ActId", 4); oDocumentation.Add("LanguageId", "English");
+            oDom.LoadXml(m_oPdgs.Invoke("BusinessProcessActivityDocumentationGetRtf", oDocumentation));
+            Assert.Equal("Approve the purchase", oDom.SelectSingleNode("string").InnerText);
 
             var oProfiles = new ParamList();
             oProfiles.Add("PngId", iPngId); oProfiles.Add("VersionId", 1); oProfiles.Add("ActId", 4);
@@ -318,6 +336,59 @@ namespace Enterprise.Tests.Services
             oDom.LoadXml(m_oPdgs.Invoke("SensorsSensorValueGetOneNode", oSensor));
             Assert.Equal("Stock level|2|sensor/ORG/" + szPrf, oDom.SelectSingleNode("/Sensor/Properties/SsrDescription").InnerText + "|"
                 + oDom.SelectSingleNode("/Sensor/Properties/SsrState").InnerText + "|" + oDom.SelectSingleNode("/Sensor/Properties/SsrValueExt").InnerText);
+        }
+
+        // Group 5, the job parts of a generic job catalog: each job's type, the cube's description, last build and
+        // documentation, the deep view's active value, the catalog's documentation and the master page's sensor marquee.
+        [Fact]
+        public void The_job_parts_get_each_job_s_type_and_value_and_the_documentation()
+        {
+            int iCat = new Random().Next(100000, 900000), iCube = iCat + 1, iDpv = iCat + 2, iSsr = iCat + 3;
+            string szPrf = "pdj" + iCat;
+            Func<string, byte[]> fnLanguages = pszText => Utf16("<Languages><Language><LanguageId>English</LanguageId><Description>" + pszText + "</Description></Language></Languages>");
+            PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription, CatDocumentation) VALUES (@p0, 'GENERICJOB', @p1, @p2), (@p3, 'SENSOR', @p1, NULL)",
+                iCat, fnLanguages("Jobs"), fnLanguages("Monthly jobs of sales"), iCat + 4);
+            PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId) VALUES (@p0, 'ORG', 'UO', @p1)", iCat + 4, szPrf);
+            PdgsService.Exec("Jalrevik", "INSERT INTO CatJobs (JobId, CatId, JobDescription, JobType, JobDocumentation) VALUES (@p0, @p1, 'Sales cube', 'ANALYZE', @p2), (@p3, @p1, 'Stock view', 'DEEPVIEW', NULL), (@p4, @p5, 'Stock level', NULL, NULL)",
+                iCube, iCat, fnLanguages("Sales by month and region"), iDpv, iSsr, iCat + 4);
+            PdgsService.Exec("Jalrevik", "INSERT INTO DpvValues (DpvId, DpvDate, DpvState, DpvSubType, DpvActive) VALUES (@p0, @p1, 1, 'GRID', true), (@p0, @p2, 2, 'CHART', false)", iDpv, DateTime.Now.AddHours(-1), DateTime.Now);
+            PdgsService.Exec("Jalrevik", "INSERT INTO SsrValues (SsrId, SsrValue, SsrValueAverage, SsrValueMax, SsrCount, SsrValueExt, SsrState) VALUES (@p0, 40, 35.5, 50, 4, 'units', 1)", iSsr);
+            string szCubes = Path.Combine("/var/lib/jalrevik/AnalyzeCubes", iCube.ToString());
+            Directory.CreateDirectory(szCubes);
+            File.WriteAllText(Path.Combine(szCubes, "JalrevikExcelCube.xlsx"), "cube");
+            File.SetLastWriteTime(Path.Combine(szCubes, "JalrevikExcelCube.xlsx"), new DateTime(2026, 3, 1, 10, 30, 0));
+
+            Func<long, string> fnType = plJobId => { var oJob = new ParamList(); oJob.Add("JobId", plJobId); return m_oPdgs.Invoke("CatalogsJobGetOneType", oJob); };
+            Assert.Equal("ANALYZE|DEEPVIEW|SENSOR", fnType(iCube) + "|" + fnType(iDpv) + "|" + fnType(iSsr));
+            var oAnalyze = new ParamList();
+            oAnalyze.Add("AnlId", (long)iCube); oAnalyze.Add("LanguageId", "English");
+            Assert.Equal("Sales cube|Sales cube", m_oPdgs.Invoke("JobsAnlDescriptionGet", oAnalyze) + "|" + m_oPdgs.Invoke("Analyze|AnlDescriptionGet", oAnalyze));
+            var oCube = new ParamList();
+            oCube.Add("OrgId", ""); oCube.Add("UoId", ""); oCube.Add("PrfId", ""); oCube.Add("UsrId", ""); oCube.Add("AnlId", (long)iCube);
+            Assert.Equal(new DateTime(2026, 3, 1, 10, 30, 0), DateTime.Parse(m_oPdgs.Invoke("Analyze|AnlCubeLastUpdateGet", oCube)));
+            Directory.Delete(szCubes, true);
+
+            var oDom = new System.Xml.XmlDocument();
+            var oDoc = new ParamList();
+            oDoc.Add("OrgId", "ORG"); oDoc.Add("UoId", "UO"); oDoc.Add("PrfId", szPrf); oDoc.Add("UsrId", "u"); oDoc.Add("JobId", iCube.ToString()); oDoc.Add("LanguageId", "English");
+            oDom.LoadXml(m_oPdgs.Invoke("Catalogs|JobDocumentationGetRtf", oDoc));
+            Assert.Equal("Sales by month and region", oDom.SelectSingleNode("string").InnerText);
+            var oCatDoc = new ParamList();
+            oCatDoc.Add("OrgId", "ORG"); oCatDoc.Add("UoId", "UO"); oCatDoc.Add("PrfId", szPrf); oCatDoc.Add("UsrId", "u"); oCatDoc.Add("CatId", (long)iCat); oCatDoc.Add("LanguageId", "English");
+            Assert.Equal("Monthly jobs of sales", m_oPdgs.Invoke("Catalogs|CatalogDocumentationGetRtf", oCatDoc));
+
+            var oDpv = new ParamList();
+            oDpv.Add("DpvId", iDpv); oDpv.Add("LanguageId", "English");
+            oDom.LoadXml(m_oPdgs.Invoke("DeepViewDpvActiveValueGet", oDpv));
+            Assert.Equal("Stock view|1|GRID", oDom.SelectSingleNode("//Description").InnerText + "|" + oDom.SelectSingleNode("//State").InnerText + "|" + oDom.SelectSingleNode("//SubType").InnerText);
+            Assert.True(long.Parse(oDom.SelectSingleNode("//DpvLogId").InnerText) > 0);
+
+            var oMarquee = new ParamList();
+            oMarquee.Add("OrgId", "ORG"); oMarquee.Add("UoId", "UO"); oMarquee.Add("PrfId", szPrf); oMarquee.Add("UsrId", "u"); oMarquee.Add("ValuesAdd", true); oMarquee.Add("GetFromAllProfiles", false); oMarquee.Add("LanguageId", "English");
+            oDom.LoadXml(m_oPdgs.Invoke("SensorsSensorOrgProfGetAllNode", oMarquee));
+            System.Xml.XmlNode oSensor = Assert.Single(oDom.FirstChild.ChildNodes.Cast<System.Xml.XmlNode>());
+            Assert.Equal(iSsr + "|Stock level|units|35.5|4", oSensor.SelectSingleNode("Properties/SsrId").InnerText + "|" + oSensor.SelectSingleNode("Properties/SsrDescription").InnerText + "|"
+                + oSensor.SelectSingleNode("Properties/SsrValueExt").InnerText + "|" + oSensor.SelectSingleNode("Values/SsrValueAvg").InnerText + "|" + oSensor.SelectSingleNode("Values/SsrCount").InnerText);
         }
     }
 }
