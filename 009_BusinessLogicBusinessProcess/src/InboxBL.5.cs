@@ -166,5 +166,59 @@ namespace BusinessLogic.BusinessProcess
 
             return eTrazas;
         }
+
+        /// <summary>
+        /// The trace as the portal's text trace part (078) reads it through PDGS: Trace/Activity (Properties: SubProId,
+        /// ActId, ActDescription, Due, DueLog; Instances/Instance: Action, Date, DateEx/DateValue and TimeValue (the
+        /// OLE date's whole and fraction digits), UsrProperties, Attributes/Attribute) until pstrTo (dd/MM/yyyy HH:mm:ss).
+        /// </summary>
+        public XmlDocument TraceTextGetByInsIdNode(object pvPngId, object pvVersionId, object pvSubProId, object pvActId, object pvInsId, bool pbApplyOrder, object pvLogId, string pstrTo, string pstrLanguageId)
+        {
+            InstanceTraceBE eTrazas = TraceTextGetByInsId(Convert.ToInt32(pvPngId), Convert.ToInt32(pvVersionId), Convert.ToInt32(pvSubProId), Convert.ToInt32(pvActId), Convert.ToInt32(pvInsId),
+                pbApplyOrder, Convert.ToInt32(pvLogId), DateTime.ParseExact(pstrTo, "dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), pstrLanguageId);
+            XmlDocument oDom = new XmlDocument();
+            XmlNode oTrace = oDom.AppendChild(oDom.CreateElement("Trace"));
+            foreach (ActivityBE oActivity in eTrazas.Activities)
+            {
+                XmlNode oActivityNode = oTrace.AppendChild(oDom.CreateElement("Activity"));
+                XmlNode oProperties = oActivityNode.AppendChild(oDom.CreateElement("Properties"));
+                oProperties.AppendChild(oDom.CreateElement("SubProId")).InnerText = oActivity.Properties.SubProId.ToString();
+                oProperties.AppendChild(oDom.CreateElement("ActId")).InnerText = oActivity.Properties.ActId.ToString();
+                oProperties.AppendChild(oDom.CreateElement("ActDescription")).InnerText = oActivity.Properties.ActDescription;
+                oProperties.AppendChild(oDom.CreateElement("Due")).InnerText = oActivity.Properties.Due;
+                XmlNode oDueLog = oProperties.AppendChild(oDom.CreateElement("DueLog"));
+                if (!string.IsNullOrEmpty(oActivity.Properties.DueLog))
+                {
+                    XmlDocument oDueLogDom = new XmlDocument();
+                    oDueLogDom.LoadXml(oActivity.Properties.DueLog);
+                    foreach (XmlNode oNode in (oDueLogDom.DocumentElement.Name == "DueLog" ? oDueLogDom.DocumentElement.ChildNodes : oDueLogDom.ChildNodes))
+                        oDueLog.AppendChild(oDom.ImportNode(oNode, true));
+                }
+                XmlNode oInstances = oActivityNode.AppendChild(oDom.CreateElement("Instances"));
+                foreach (InstanceBE oInstance in oActivity.Instances)
+                {
+                    XmlNode oInstanceNode = oInstances.AppendChild(oDom.CreateElement("Instance"));
+                    decimal dDate = (decimal)oInstance.Date.ToOADate();
+                    oInstanceNode.AppendChild(oDom.CreateElement("Action")).InnerText = oInstance.Action.ToString();
+                    oInstanceNode.AppendChild(oDom.CreateElement("Date")).InnerText = oInstance.Date.ToString();
+                    XmlNode oDateEx = oInstanceNode.AppendChild(oDom.CreateElement("DateEx"));
+                    oDateEx.AppendChild(oDom.CreateElement("DateValue")).InnerText = decimal.Truncate(dDate).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    oDateEx.AppendChild(oDom.CreateElement("TimeValue")).InnerText = (dDate - decimal.Truncate(dDate)).ToString(System.Globalization.CultureInfo.InvariantCulture).Substring(1).TrimStart('.');
+                    XmlNode oUser = oInstanceNode.AppendChild(oDom.CreateElement("UsrProperties"));
+                    oUser.AppendChild(oDom.CreateElement("UsrId")).InnerText = oInstance.UsrProperties.UsrId;
+                    oUser.AppendChild(oDom.CreateElement("FirstName")).InnerText = oInstance.UsrProperties.FirstName;
+                    oUser.AppendChild(oDom.CreateElement("LastName")).InnerText = oInstance.UsrProperties.LastName;
+                    oUser.AppendChild(oDom.CreateElement("EMail")).InnerText = oInstance.UsrProperties.EMail;
+                    XmlNode oAttributes = oInstanceNode.AppendChild(oDom.CreateElement("Attributes"));
+                    foreach (AttributeBE oAttribute in oInstance.AtrLogs)
+                    {
+                        XmlNode oAttributeNode = oAttributes.AppendChild(oDom.CreateElement("Attribute"));
+                        oAttributeNode.AppendChild(oDom.CreateElement("AtrId")).InnerText = oAttribute.AtrId;
+                        oAttributeNode.AppendChild(oDom.CreateElement("AtrValue")).InnerText = oAttribute.AtrValue;
+                    }
+                }
+            }
+            return oDom;
+        }
     }
 }

@@ -35,6 +35,11 @@ namespace BusinessLogic.BusinessProcess
             m_InboxDAC = pInboxDAC;
         }
 
+        /// <summary>With the inbox data access InboxFactory gives (for 059 PDGS, which creates classes by name).</summary>
+        public InboxBL() : this(new ResourceAccess.BusinessProcess.InboxDAC())
+        {
+        }
+
         public new string LanguageId
         {
             get

@@ -274,7 +274,8 @@ namespace Enterprise.Tests.Services
                 Utf16("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
                     + "<BusinessProcessProperties><ActId>4</ActId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"));
             PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)", iPngId,
-                Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Due><DueTime>48</DueTime></Due>"
+                Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Due><DueTime>48</DueTime></Due>"
+                    + "<Description><Languages><Language><LanguageId>English</LanguageId><Description>Approve</Description></Language></Languages></Description>"
                     + "<Documentation><Languages><Language><LanguageId>English</LanguageId><Description>Approve the purchase</Description></Language></Languages></Documentation></Activity>"));
 
             var oDue = new ParamList();
@@ -287,6 +288,25 @@ namespace Enterprise.Tests.Services
             oDocumentation.Add("PngId", iPngId); oDocumentation.Add("VersionId", 1); oDocumentation.Add("ActId", 4); oDocumentation.Add("LanguageId", "English");
             oDom.LoadXml(m_oPdgs.Invoke("BusinessProcessActivityDocumentationGetRtf", oDocumentation));
             Assert.Equal("Approve the purchase", oDom.SelectSingleNode("string").InnerText);
+
+            // The text trace of an instance whose activity 4 a user started, with the attributes logged.
+            DateTime dStarted = new DateTime(2026, 3, 2, 18, 0, 0);
+            PdgsService.Exec("Jalrevik", "INSERT INTO UsrDefinition (UsrId, UsrFirstName, UsrLastName, UsrEMail) VALUES (@p0, 'Ana', 'Rey', 'ana@example.org')", szPrf);
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p0, 1, 1, @p1)", iPngId, dStarted);
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock, ISPADue) VALUES (@p0, @p0, 1, 4, 1, 1, @p1, @p2, 0, 0)", iPngId, szPrf, dStarted);
+            PdgsService.Exec("Jalrevik", "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 1, 4, 1, @p1, @p1, 1, @p2, @p3)",
+                szPrf, iPngId, dStarted, Utf16("<Attributes><Attribute><AtrId>Amount</AtrId><AtrValue>120</AtrValue></Attribute></Attributes>"));
+            var oTrace = new ParamList();
+            oTrace.Add("OrgId", "ORG"); oTrace.Add("UoId", "UO"); oTrace.Add("PrfId", szPrf); oTrace.Add("UsrId", szPrf); oTrace.Add("InsId", (long)iPngId); oTrace.Add("PngId", (long)iPngId);
+            oTrace.Add("VersionId", 1L); oTrace.Add("SubProId", 1L); oTrace.Add("ActId", 4L); oTrace.Add("NetId", 0L); oTrace.Add("EntId", 0L); oTrace.Add("EntType", "");
+            oTrace.Add("To", DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss")); oTrace.Add("LogId", 0); oTrace.Add("LanguageId", "English"); oTrace.Add("ApplyOrder", false);
+            oDom.LoadXml(m_oPdgs.Invoke("BusinessProcess|TraceTextGetByInsId", oTrace));
+            System.Xml.XmlNode oActivity = Assert.Single(oDom.SelectNodes("//Activity").Cast<System.Xml.XmlNode>());
+            System.Xml.XmlNode oStarted = oActivity.SelectSingleNode("Instances/Instance[Action='1']");
+            Assert.Equal("4|Approve|Rey|120", oActivity.SelectSingleNode("Properties/ActId").InnerText + "|" + oActivity.SelectSingleNode("Properties/ActDescription").InnerText + "|"
+                + oStarted.SelectSingleNode("UsrProperties/LastName").InnerText + "|" + oStarted.SelectSingleNode("Attributes/Attribute[AtrId='Amount']/AtrValue").InnerText);
+            string szTime = oStarted.SelectSingleNode("DateEx/TimeValue").InnerText;
+            Assert.Equal(dStarted, DateTime.FromOADate((double)(decimal.Parse(oStarted.SelectSingleNode("DateEx/DateValue").InnerText) + decimal.Parse(szTime) / (decimal)Math.Pow(10, szTime.Length))));
 
             var oProfiles = new ParamList();
             oProfiles.Add("PngId", iPngId); oProfiles.Add("VersionId", 1); oProfiles.Add("ActId", 4);
