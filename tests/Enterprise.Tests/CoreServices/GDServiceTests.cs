@@ -49,9 +49,9 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal("P" + szUsr, oLogin.User.DefaultProfile.Id);
             Assert.Equal("U" + szUsr, oLogin.User.DefaultOperationalUnit.Id);
             Assert.Equal("O" + szUsr, oLogin.User.DefaultOrganization.Id);
-            Assert.ThrowsAny<FaultException>(() => oClient.Login(new LoginRequest { UsrId = szUsr, UsrPwd = "bad", LanguageId = "English" }));
+            Assert.Equal("PermissionDenied", Assert.ThrowsAny<FaultException>(() => oClient.Login(new LoginRequest { UsrId = szUsr, UsrPwd = "bad", LanguageId = "English" })).Code.Name);
             // basicHttpBinding brings no Windows identity: the integrated login finds no user
-            Assert.ThrowsAny<FaultException>(() => oClient.LoginWindowsSecurityWithLanguage(new LoginRequest { LanguageId = "English" }));
+            Assert.Equal("PermissionDenied", Assert.ThrowsAny<FaultException>(() => oClient.LoginWindowsSecurityWithLanguage(new LoginRequest { LanguageId = "English" })).Code.Name);
 
             oClient.Logout(new LogoutRequest { UsrId = szUsr, SessionToken = oLogin.SessionToken, LanguageId = "English" });
             Assert.ThrowsAny<FaultException>(() => oClient.GetServices(new GetServicesRequest { UsrId = szUsr, SessionToken = oLogin.SessionToken,
