@@ -48,7 +48,8 @@ namespace Enterprise.Tests.UserManager
         {
             List<string> lstFields = new List<string>();
             foreach (Match oMatch in Regex.Matches(pszPage, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                lstFields.Add(oMatch.Groups[1].Value + "=" + Uri.EscapeDataString(WebUtility.HtmlDecode(oMatch.Groups[2].Value)));
+                if (Array.IndexOf(aValues, oMatch.Groups[1].Value) % 2 != 0)
+                    lstFields.Add(oMatch.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(oMatch.Groups[2].Value)));
             for (int i = 0; i < aValues.Length; i += 2)
                 lstFields.Add(Uri.EscapeDataString(aValues[i]) + "=" + Uri.EscapeDataString(aValues[i + 1]));
             return string.Join("&", lstFields);
@@ -200,6 +201,83 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal("usmadmin", oGroup.SelectSingleNode("User").InnerText);
             System.Xml.XmlNode oItem = oGroup.SelectSingleNode("Items/Item");
             Assert.Equal("ItemOne|Exported item|7|1|usmadmin", string.Join("|", new[] { "Id", "Description", "Value", "Type", "User" }.Select(n => oItem.SelectSingleNode(n).InnerText)));
+        }
+    
+        /// <summary>The repository root (where sites.sh is), whose site files the pages write.</summary>
+        private static string SiteRoot()
+        {
+            string szRoot = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(szRoot, "sites.sh"))) szRoot = Path.GetDirectoryName(szRoot.TrimEnd('/'));
+            return szRoot;
+        }
+
+        /// <summary>The name of the row's checkbox in a grid whose first cell shows the profile id.</summary>
+        private static string ProfileCheckBox(string pszPage, string pszProfId, string pszCheckBox)
+        {
+            Match oCheck = Regex.Match(pszPage, "\\s" + pszProfId + "</td><td><span name=\"" + pszCheckBox + "\"><input id=\"[^\"]*\" type=\"checkbox\" name=\"([^\"]+)\"");
+            Assert.True(oCheck.Success, pszPage);
+            return oCheck.Groups[1].Value;
+        }
+
+        [Fact]
+        public void RssManager_adds_edits_and_deletes_feeds_and_local_items_in_the_portal_RSS_file()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfId = "PFR" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, @p1)", szProfId, "Rss " + szTag);
+            string szFile = Path.Combine(SiteRoot(), "106_Jalrevik/src/JalrevikPortal/DigitalGate/RSS/FilesDef/RssSource.xml");
+            byte[] aBefore = File.ReadAllBytes(szFile);
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+            Func<System.Xml.XmlDocument> Rss = () => { System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument(); oDoc.Load(szFile); return oDoc; };
+            try
+            {
+                // A feed (type 1) numbered after the last service, with the profile ticked.
+                string szPath = "RSS/AddRss/RssAddNew.aspx" + szQuery + "&TypeId=1";
+                string szPage = Send(szPath, null);
+                Send(szPath, Form(szPage, "txtRssTitulo", "Feed " + szTag, "txtRssEnlace", "http://127.0.0.1/" + szTag + ".xml",
+                    ProfileCheckBox(szPage, szProfId, "chkAddRss"), "on", "btnOk", "x"), null, 302);
+                System.Xml.XmlNodeList oServices = Rss().SelectNodes("/RssServices/RssService");
+                System.Xml.XmlNode oFeed = oServices[oServices.Count - 1];
+                string szId = oFeed.SelectSingleNode("Id").InnerText;
+                Assert.Equal(int.Parse(oServices[oServices.Count - 2].SelectSingleNode("Id").InnerText) + 1, int.Parse(szId));
+                Assert.Equal("1|Feed " + szTag + "|http://127.0.0.1/" + szTag + ".xml|" + szProfId, string.Join("|", new[] { "ServiceType", "Title", "Definition/Url", "Definition/AssignedProfiles" }.Select(n => oFeed.SelectSingleNode(n).InnerText)));
+
+                // Listed, then edited through its row's button (RssEdit reads the id from the encrypted query string).
+                szPath = "RSS/RssManager.aspx" + szQuery;
+                szPage = Send(szPath, null);
+                Match oRow = Regex.Match(szPage, "<td>" + szId + "</td><td>Feed " + szTag + "</td><td>[^<]*</td><td><input type=\"submit\" name=\"([^\"]+btnDeleteOrg)\"[^>]*><input type=\"submit\" name=\"([^\"]+btnEditOrg)\"");
+                Assert.True(oRow.Success, szPage);
+                string szEdit = WebUtility.HtmlDecode(Regex.Match(Send(szPath, Form(szPage, oRow.Groups[2].Value, ""), null, 302), "href=\"(?:http://[^/\"]+)?/([^\"]+)\"").Groups[1].Value);
+                Assert.StartsWith("RSS/EditRss/RssEdit.aspx?XMLQueryString=", szEdit);
+                szPage = Send(szEdit, null);
+                Send(szEdit, Form(szPage, "txtRssTitulo", "Edited " + szTag, "txtRssEnlace", "http://127.0.0.1/edited.xml",
+                    ProfileCheckBox(szPage, szProfId, "chkAddRss"), "on", "btnOk", "x"), null, 302);
+                oFeed = Rss().SelectSingleNode("/RssServices/RssService[Id='" + szId + "']");
+                Assert.Equal("Edited " + szTag + "|http://127.0.0.1/edited.xml", oFeed.SelectSingleNode("Title").InnerText + "|" + oFeed.SelectSingleNode("Definition/Url").InnerText);
+
+                // A local item (type 0) goes after the last item of the local service.
+                szPath = "RSS/AddRss/RssAddNew.aspx" + szQuery + "&TypeId=0";
+                szPage = Send(szPath, null);
+                Send(szPath, Form(szPage, "txtRssTitulo", "Item " + szTag, "txtRssEnlace", "http://127.0.0.1/item", "txtRssDesc", "Text " + szTag,
+                    "txtRssAuthor", "usmadmin", "txtRssPubDate", "Sun, 13 Dec 2026", ProfileCheckBox(szPage, szProfId, "chkAddRss"), "on", "btnOk", "x"), null, 302);
+                System.Xml.XmlNode oItem = Rss().SelectSingleNode("/RssServices/RssService[ServiceType='0']/Definition/rss/channel/item[last()]");
+                Assert.Equal("Item " + szTag + "|Text " + szTag + "|usmadmin|" + szProfId, string.Join("|", new[] { "title", "description", "author", "AssignedProfiles" }.Select(n => oItem.SelectSingleNode(n).InnerText)));
+
+                // The local list (menu item 0) shows it; its delete button removes it, then the feed's removes the feed.
+                szPath = "RSS/RssManager.aspx" + szQuery;
+                szPage = Send(szPath, Form(Send(szPath, null), "__EVENTTARGET", "mnuMain", "__EVENTARGUMENT", "0"));
+                oRow = Regex.Match(szPage, "<td>Item " + szTag + "</td><td>Sun, 13 Dec 2026</td><td><input type=\"submit\" name=\"([^\"]+btnDeleteRssLocal)\"");
+                Assert.True(oRow.Success, szPage);
+                Assert.DoesNotContain("Item " + szTag, Send(szPath, Form(szPage, oRow.Groups[1].Value, "")));
+                szPage = Send(szPath, null);
+                oRow = Regex.Match(szPage, "<td>" + szId + "</td><td>Edited " + szTag + "</td><td>[^<]*</td><td><input type=\"submit\" name=\"([^\"]+btnDeleteOrg)\"");
+                Send(szPath, Form(szPage, oRow.Groups[1].Value, ""));
+                Assert.DoesNotContain(szTag, File.ReadAllText(szFile));
+            }
+            finally
+            {
+                File.WriteAllBytes(szFile, aBefore);
+            }
         }
     }
 }

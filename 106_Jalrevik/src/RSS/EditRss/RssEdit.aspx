@@ -5,7 +5,7 @@
 <form id="form1" runat="server">
 <asp:ScriptManager ID="oScrMan" runat="server" />
 <asp:Panel ID="pnlFilter" runat="server" />
-<asp:UpdateProgress ID="updateProgress" runat="server" />
+<asp:UpdateProgress ID="updateProgress" runat="server"><ProgressTemplate></ProgressTemplate></asp:UpdateProgress>
 <asp:UpdatePanel ID="updContent" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
 <asp:Image ID="ImgSvcWnd" runat="server" />
 <span id="spanNewRss" runat="server"></span>
@@ -25,7 +25,7 @@
 <asp:Button ID="btnNone" runat="server" OnClick="btnNone_Click" />
 <asp:Button ID="ntnReverse" runat="server" OnClick="ntnReverse_Click" />
 <asp:ObjectDataSource ID="ObjDataSource" runat="server" TypeName="Jalrevik.ProfInterface.Engine" SelectMethod="GetAll" />
-<asp:GridView ID="gridRss" runat="server" AutoGenerateColumns="false" OnDataBound="gridSrvWnd_DataBound" OnRowCreated="gridSrvWnd_RowCreated" DataSourceID="ObjDataSource"><Columns><asp:TemplateField /><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkAddRss" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridRss" runat="server" AutoGenerateColumns="false" OnDataBound="gridSrvWnd_DataBound" OnRowCreated="gridSrvWnd_RowCreated" DataSourceID="ObjDataSource"><Columns><asp:BoundField DataField="ProfId" /><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkAddRss" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <span id="spanNewRssInfo" runat="server"></span>
 <span id="spanNewRssCant" runat="server"></span>
 <span id="spanNewRssProfFound" runat="server"></span>
