@@ -279,5 +279,115 @@ namespace Enterprise.Tests.UserManager
                 File.WriteAllBytes(szFile, aBefore);
             }
         }
+    
+        /// <summary>The page's hidden fields and the values given, with one file, as a multipart post (FileUpload).</summary>
+        private static string Upload(string pszPath, string pszPage, string pszFileField, string pszFileName, string pszFile, params string[] aValues)
+        {
+            string szBoundary = "----h22" + Guid.NewGuid().ToString("N");
+            StringBuilder oBody = new StringBuilder();
+            foreach (string szPair in Form(pszPage, aValues).Split('&'))
+            {
+                string[] aPair = szPair.Split(new[] { '=' }, 2);
+                oBody.Append("--" + szBoundary + "\r\nContent-Disposition: form-data; name=\"" + WebUtility.UrlDecode(aPair[0]) + "\"\r\n\r\n" + WebUtility.UrlDecode(aPair[1]) + "\r\n");
+            }
+            oBody.Append("--" + szBoundary + "\r\nContent-Disposition: form-data; name=\"" + pszFileField + "\"; filename=\"" + pszFileName + "\"\r\nContent-Type: text/xml\r\n\r\n" + pszFile + "\r\n--" + szBoundary + "--\r\n");
+            HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + pszPath);
+            oRequest.AllowAutoRedirect = false;
+            oRequest.Method = "POST";
+            oRequest.ContentType = "multipart/form-data; boundary=" + szBoundary;
+            byte[] aBody = Encoding.UTF8.GetBytes(oBody.ToString());
+            using (Stream oStream = oRequest.GetRequestStream()) oStream.Write(aBody, 0, aBody.Length);
+            using (HttpWebResponse oResponse = (HttpWebResponse)oRequest.GetResponse())
+                return (int)oResponse.StatusCode + " " + oResponse.Headers["Location"];
+        }
+
+        /// <summary>A rights group of the test, first in the catalogue's first page (ids sort "00" first), with one default item.</summary>
+        private static string NewRightsGroup(string pszItem)
+        {
+            string szGroup = "00" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO UsrRgtGroups (GrpId, GrpDescription, GrpUsrId) VALUES (@p0, @p1, @p2)", szGroup, "Group " + szGroup, "usmadmin");
+            if (pszItem != null)
+                Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDescription, ItemDefValue, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                    szGroup, pszItem, "Item " + pszItem, "1", "1", "usmadmin");
+            return szGroup;
+        }
+
+        [Fact]
+        public void ItemRgt_adds_an_item_to_a_rights_group_and_edits_its_description_and_default()
+        {
+            string szGroup = NewRightsGroup(null);
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UsrId=usmadmin&GroupId=" + szGroup;
+            try
+            {
+                string szPath = "Tools/RightsMng/Item/ItemRgt.aspx" + szQuery + "&GroupItemAction=itemnew";
+                string szPage = Send(szPath, null);
+                Assert.Contains("alert(", Send(szPath, Form(szPage, "txtItemId", "Item1", "txtItemDes", "Digits", "btnOk", "x")));
+                Send(szPath, Form(szPage, "txtItemId", "ItemNew", "txtItemDes", "New item", "chkDefault", "on", "btnOk", "x"), null, 302);
+                Assert.Equal("New item|1|1|usmadmin", Scalar("SELECT ItemDescription || '|' || ItemDefValue || '|' || ItemType || '|' || ItemUsrId FROM UsrRgtItems WHERE GrpId = @p0 AND ItemId = @p1", szGroup, "ItemNew"));
+
+                // StartRgt's edit passes the shown value ("Default" ticks the box); unticked, the item is no default any more.
+                szPath = "Tools/RightsMng/Item/ItemRgt.aspx" + szQuery + "&GroupItemAction=itemedit&ItemId=ItemNew&ItemDescription=New+item&ItemValue=Default";
+                szPage = Send(szPath, null);
+                Assert.Contains("checked=\"checked\"", szPage);
+                Send(szPath, Form(szPage, "txtItemDes", "Edited item", "btnOk", "x"), null, 302);
+                Assert.Equal("Edited item|0", Scalar("SELECT ItemDescription || '|' || ItemDefValue FROM UsrRgtItems WHERE GrpId = @p0 AND ItemId = @p1", szGroup, "ItemNew"));
+                Assert.Equal("1", Scalar("SELECT count(*) FROM UsrRgtItems WHERE GrpId = @p0", szGroup).ToString());
+            }
+            finally
+            {
+                Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup);
+            }
+        }
+
+        [Fact]
+        public void StartRgt_lists_a_groups_items_and_deletes_an_item_then_the_group()
+        {
+            string szGroup = NewRightsGroup("ItemA");
+            Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDescription, ItemDefValue, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                szGroup, "ItemB", "Item ItemB", "0", "1", "usmadmin");
+            string szPath = "Tools/RightsMng/StartRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            string szPage = Send(szPath, null);
+            Match oRow = Regex.Match(szPage, "name=\"(grdGroup\\$ctl\\d+\\$)ibtnSelect\"[^>]*/></td><td>" + szGroup + "</td><td>Group " + szGroup + "</td><td>[^<]*</td><td>usmadmin</td>");
+            Assert.True(oRow.Success, szPage);
+            string szRow = oRow.Groups[1].Value;
+
+            // The group's select button lists its items (a default value shows as "Default").
+            szPage = Send(szPath, Form(szPage, szRow + "ibtnSelect.x", "1", szRow + "ibtnSelect.y", "1"));
+            Assert.Contains("<td>ItemA</td><td>Item ItemA</td><td>Default</td>", szPage);
+            Match oItem = Regex.Match(szPage, "<td>ItemB</td><td>Item ItemB</td><td>No Default</td><td>[^<]*</td><td>1</td><td><input type=\"submit\" name=\"[^\"]+btnEditItem\"[^>]*><input type=\"submit\" name=\"([^\"]+btnDeleteItem)\"");
+            Assert.True(oItem.Success, szPage);
+
+            // The group's add-item button goes to ItemRgt for the group.
+            Assert.Contains("Item/ItemRgt.aspx?XMLQueryString=", Send(szPath, Form(szPage, szRow + "btnAddItem", ""), null, 302));
+
+            szPage = Send(szPath, Form(szPage, oItem.Groups[1].Value, ""));
+            Assert.DoesNotContain("<td>ItemB</td>", szPage);
+            Assert.Equal("ItemA", Scalar("SELECT string_agg(ItemId, ',') FROM UsrRgtItems WHERE GrpId = @p0", szGroup));
+
+            Send(szPath, Form(szPage, szRow + "btnDeleteGroup", ""));
+            Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtGroups WHERE GrpId = @p0", szGroup).ToString());
+            Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtItems WHERE GrpId = @p0", szGroup).ToString());
+        }
+
+        [Fact]
+        public void ImportRgt_adds_the_groups_and_items_of_an_uploaded_XML_to_the_catalogue()
+        {
+            string szGroup = NewRightsGroup("Kept");
+            string szPath = "Tools/RightsMng/Import/ImportRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            string szXml = "<GroupsRgt><Group><Id>" + szGroup + "</Id><Description>Again</Description><User>other</User><Date /><Items>"
+                + "<Item><Id>ItemOne</Id><Description>One</Description><Date /><Value>True</Value><Type>1</Type><User>usmadmin</User></Item>"
+                + "<Item><Id>ItemTwo</Id><Description>Two</Description><Date /><Value>1</Value><Type>1</Type><User>usmadmin</User></Item></Items></Group></GroupsRgt>";
+            try
+            {
+                // Option 1 keeps the catalogue (0 would first delete every group); the group stays as it was, its new items come in.
+                Assert.StartsWith("302 /Tools/RightsMng/StartRgt.aspx", Upload(szPath, Send(szPath, null), "FlUpXML", "rights.xml", szXml, "rblOption", "1", "btnOk", "x"));
+                Assert.Equal("Group " + szGroup, Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+                Assert.Equal("ItemOne:One:1,ItemTwo:Two:0,Kept:Item Kept:1", Scalar("SELECT string_agg(ItemId || ':' || ItemDescription || ':' || ItemDefValue, ',' ORDER BY ItemId) FROM UsrRgtItems WHERE GrpId = @p0", szGroup));
+            }
+            finally
+            {
+                Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup);
+            }
+        }
     }
 }
