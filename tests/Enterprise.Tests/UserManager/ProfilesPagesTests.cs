@@ -389,5 +389,135 @@ namespace Enterprise.Tests.UserManager
                 Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup);
             }
         }
+    
+        /// <summary>The web-settings definition (WebSettings row, UTF-16 bytes) as text.</summary>
+        private static string WebSettings()
+        {
+            return Encoding.Unicode.GetString((byte[])Scalar("SELECT WSDefinition FROM WebSettings"));
+        }
+
+        /// <summary>An extended-property group id of letters (NewGroup takes no other), sorting first in StartProps' first page.</summary>
+        private static string NewPropsGroupId()
+        {
+            return "AAAA" + new string(Guid.NewGuid().ToString("N").Substring(0, 8).Select(c => (char)('A' + c % 26)).ToArray());
+        }
+
+        [Fact]
+        public void NewGroup_and_NewItem_add_and_edit_extended_properties_in_the_catalogue_and_the_web_settings()
+        {
+            string szGroup = NewPropsGroupId();
+            byte[] aBefore = (byte[])Scalar("SELECT WSDefinition FROM WebSettings");
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin&UsrGroupId=usmadmin&GroupId=" + szGroup;
+            try
+            {
+                string szPath = "Tools/AddProps/Groups/NewGroup.aspx" + szQuery + "&GroupItemAction=groupnew";
+                Send(szPath, Form(Send(szPath, null), "txtGroupId", szGroup, "txtGroupDes", "Group " + szGroup, "btnOk", "x"), null, 302);
+                szPath = "Tools/AddProps/Items/NewItem.aspx" + szQuery + "&GroupItemAction=itemnew";
+                Send(szPath, Form(Send(szPath, null), "txtItemId", "Colour", "txtItemDes", "Colour", "txtItemValue", "Blue", "btnOk", "x"), null, 302);
+
+                szPath = "Tools/AddProps/Groups/NewGroup.aspx" + szQuery + "&GroupItemAction=groupedit&GroupDescription=x";
+                Send(szPath, Form(Send(szPath, null), "txtGroupDes", "Edited " + szGroup, "btnOk", "x"), null, 302);
+                szPath = "Tools/AddProps/Items/NewItem.aspx" + szQuery + "&GroupItemAction=itemedit&ItemId=Colour&ItemDescription=Colour&ItemValue=Blue";
+                string szPage = Send(szPath, null);
+                Assert.Contains("value=\"Blue\"", szPage);
+                Send(szPath, Form(szPage, "txtItemDes", "Main colour", "txtItemValue", "Red", "btnOk", "x"), null, 302);
+
+                Assert.Equal("Edited " + szGroup + "|usmadmin", Scalar("SELECT GrpDescription || '|' || GrpUsrId FROM ExtGroups WHERE GrpId = @p0", szGroup));
+                Assert.Equal("Main colour|Red|usmadmin", Scalar("SELECT ItemDescription || '|' || ItemDefault || '|' || ItemUsrId FROM ExtItems WHERE GrpId = @p0 AND ItemId = 'Colour'", szGroup));
+                System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+                oDoc.LoadXml(WebSettings());
+                System.Xml.XmlNode oGroup = oDoc.SelectSingleNode("/WebSettings/AddProps/Groups/Group[Id='" + szGroup + "']");
+                Assert.Equal("Edited " + szGroup, oGroup.SelectSingleNode("Description").InnerText);
+                Assert.Equal("Main colour|Red|Red", string.Join("|", new[] { "Description", "Default", "Value" }.Select(n => oGroup.SelectSingleNode("Items/Item[Id='Colour']/" + n).InnerText)));
+                Assert.NotNull(oDoc.SelectSingleNode("/WebSettings/Languages/Language"));
+            }
+            finally
+            {
+                Execute("SELECT usr_ext_extgroupsdel(@p0)", szGroup);
+                Execute("UPDATE WebSettings SET WSDefinition = @p0", aBefore);
+            }
+        }
+
+        [Fact]
+        public void StartProps_lists_a_groups_items_and_deletes_an_item_then_the_group_from_both_stores()
+        {
+            string szGroup = NewPropsGroupId();
+            string szBefore = WebSettings();
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin&UsrGroupId=usmadmin&GroupId=" + szGroup;
+            string szPath = "Tools/AddProps/Groups/NewGroup.aspx" + szQuery + "&GroupItemAction=groupnew";
+            Send(szPath, Form(Send(szPath, null), "txtGroupId", szGroup, "txtGroupDes", "Group " + szGroup, "btnOk", "x"), null, 302);
+            szPath = "Tools/AddProps/Items/NewItem.aspx" + szQuery + "&GroupItemAction=itemnew";
+            foreach (string szItem in new[] { "Colour", "Size" })
+                Send(szPath, Form(Send(szPath, null), "txtItemId", szItem, "txtItemDes", szItem + " text", "txtItemValue", "V" + szItem, "btnOk", "x"), null, 302);
+
+            szPath = "Tools/AddProps/StartProps.aspx" + szQuery;
+            string szPage = Send(szPath, null);
+            Match oRow = Regex.Match(szPage, "name=\"(grdGroup\\$ctl\\d+\\$)ibtnSelect\"[^>]*/></td><td>" + szGroup + "</td><td>Group " + szGroup + "</td>");
+            Assert.True(oRow.Success, szPage);
+            string szRow = oRow.Groups[1].Value;
+            szPage = Send(szPath, Form(szPage, szRow + "ibtnSelect.x", "1", szRow + "ibtnSelect.y", "1"));
+            Assert.Contains("<td>Colour</td><td>Colour text</td><td>VColour</td>", szPage);
+            Match oItem = Regex.Match(szPage, "<td>Size</td><td>Size text</td><td>VSize</td><td><input type=\"submit\" name=\"[^\"]+btnEditItem\"[^>]*><input type=\"submit\" name=\"([^\"]+btnDeleteItem)\"");
+            Assert.True(oItem.Success, szPage);
+
+            szPage = Send(szPath, Form(szPage, oItem.Groups[1].Value, ""));
+            Assert.DoesNotContain("<td>Size</td>", szPage);
+            Assert.Equal("Colour", Scalar("SELECT string_agg(ItemId, ',') FROM ExtItems WHERE GrpId = @p0", szGroup));
+            Assert.DoesNotContain("Size text", WebSettings());
+
+            Send(szPath, Form(szPage, szRow + "btnDeleteGroup", ""));
+            Assert.Equal("0", Scalar("SELECT count(*) FROM ExtGroups WHERE GrpId = @p0", szGroup).ToString());
+            Assert.Equal(szBefore, WebSettings());
+        }
+
+        [Fact]
+        public void Export_downloads_the_extended_property_catalogue()
+        {
+            string szGroup = NewPropsGroupId();
+            Execute("INSERT INTO ExtGroups (GrpId, GrpDescription, GrpUsrId) VALUES (@p0, @p1, @p2)", szGroup, "Exported", "usmadmin");
+            Execute("INSERT INTO ExtItems (GrpId, ItemId, ItemDescription, ItemDefault, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                szGroup, "Colour", "Colour", "Blue", "1", "usmadmin");
+            string szPath = "Tools/AddProps/Export/Export.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            try
+            {
+                string szXml = Send(szPath, Form(Send(szPath, null), "txtNombre", "props", "btnOk", "x"));
+                System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+                oDoc.LoadXml(szXml.Substring(szXml.IndexOf("<Groups", StringComparison.Ordinal)));
+                System.Xml.XmlNode oGroup = oDoc.SelectSingleNode("/Groups/Group[Id='" + szGroup + "']");
+                Assert.Equal("Exported|usmadmin", oGroup.SelectSingleNode("Description").InnerText + "|" + oGroup.SelectSingleNode("User").InnerText);
+                Assert.Equal("Colour|Colour|Blue|1|usmadmin", string.Join("|", new[] { "Id", "Description", "Value", "Type", "User" }.Select(n => oGroup.SelectSingleNode("Items/Item/" + n).InnerText)));
+            }
+            finally
+            {
+                Execute("SELECT usr_ext_extgroupsdel(@p0)", szGroup);
+            }
+        }
+
+        [Fact]
+        public void Import_adds_the_uploaded_groups_to_the_catalogue_and_the_web_settings()
+        {
+            string szGroup = NewPropsGroupId();
+            byte[] aBefore = (byte[])Scalar("SELECT WSDefinition FROM WebSettings");
+            string szPath = "Tools/AddProps/Import/Import.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            string szFile = "props" + szGroup + ".xml";
+            string szXml = "<Groups><Group><Id>" + szGroup + "</Id><Description>Imported</Description><User>usmadmin</User><Date /><Items>"
+                + "<Item><Id>Colour</Id><Description>Colour</Description><Date /><Value>Blue</Value><Type>1</Type><User>usmadmin</User></Item></Items></Group></Groups>";
+            try
+            {
+                // Option 1 adds to what is there (0 would first empty the catalogue).
+                Assert.StartsWith("302 /Tools/AddProps/StartProps.aspx", Upload(szPath, Send(szPath, null), "FlUpXML", szFile, szXml, "rblOption", "1", "btnOk", "x"));
+                Assert.Equal("Imported|usmadmin", Scalar("SELECT GrpDescription || '|' || GrpUsrId FROM ExtGroups WHERE GrpId = @p0", szGroup));
+                Assert.Equal("Colour|Blue", Scalar("SELECT ItemDescription || '|' || ItemDefault FROM ExtItems WHERE GrpId = @p0", szGroup));
+                System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+                oDoc.LoadXml(WebSettings());
+                Assert.Equal("Blue", oDoc.SelectSingleNode("/WebSettings/AddProps/Groups/Group[Id='" + szGroup + "']/Items/Item[Id='Colour']/Value").InnerText);
+            }
+            finally
+            {
+                Execute("SELECT usr_ext_extgroupsdel(@p0)", szGroup);
+                Execute("UPDATE WebSettings SET WSDefinition = @p0", aBefore);
+                File.Delete(Path.Combine(SiteRoot(), "106_Jalrevik/src", szFile));
+            }
+        }
     }
 }
