@@ -519,5 +519,45 @@ namespace Enterprise.Tests.UserManager
                 File.Delete(Path.Combine(SiteRoot(), "106_Jalrevik/src", szFile));
             }
         }
+    
+        [Fact]
+        public void StartLanguages_lists_the_product_languages_NewLanguajes_adds_one_and_its_delete_removes_it()
+        {
+            string szLanguage = "Lng" + new string(Guid.NewGuid().ToString("N").Substring(0, 8).Select(c => (char)('a' + c % 26)).ToArray());
+            byte[] aBefore = (byte[])Scalar("SELECT WSDefinition FROM WebSettings");
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            try
+            {
+                string szPath = "Tools/Languages/AddNew/NewLanguajes.aspx" + szQuery;
+                Send(szPath, Form(Send(szPath, null), "txtLanguagesDes", szLanguage, "btnOk", "x"), null, 302);
+                System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+                oDoc.LoadXml(WebSettings());
+                Assert.Equal("usmadmin", oDoc.SelectSingleNode("/WebSettings/Languages/Language[Description='" + szLanguage + "']/User").InnerText);
+
+                // Spanish and English can't be deleted (their buttons are disabled); the new one can.
+                szPath = "Tools/Languages/StartLanguages.aspx" + szQuery;
+                string szPage = Send(szPath, null);
+                Assert.Matches("<td>Spanish</td><td>\\s*<input type=\"submit\" name=\"[^\"]+\" value=\"[^\"]*\" disabled=\"disabled\"", szPage);
+                Match oRow = Regex.Match(szPage, "<td>" + szLanguage + "</td><td>\\s*<input type=\"submit\" name=\"([^\"]+)\"");
+                Assert.True(oRow.Success, szPage);
+                Assert.DoesNotContain("<td>" + szLanguage + "</td>", Send(szPath, Form(szPage, oRow.Groups[1].Value, "")));
+                Assert.DoesNotContain(szLanguage, WebSettings());
+                Assert.Contains("<Description><![CDATA[English]]></Description>", WebSettings());
+            }
+            finally
+            {
+                Execute("UPDATE WebSettings SET WSDefinition = @p0", aBefore);
+            }
+        }
+
+        [Fact]
+        public void StartFirstLogin_reads_the_first_login_information_then_stops_at_the_absent_licence_key()
+        {
+            Assert.Null(Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Jalrevik Technology\\Suite\\Licenses\\SRV4500"));
+            string szPage = Send("Tools/FirstLoguin/StartFirstLogin.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin", null, null, 500);
+            Assert.Contains("Object reference not set", szPage);
+            Assert.Contains("at StartFirstLogin.Page_Load", szPage);
+            Assert.DoesNotContain("Frst_GetAllInfo", szPage);
+        }
     }
 }
