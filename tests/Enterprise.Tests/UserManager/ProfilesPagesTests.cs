@@ -559,5 +559,48 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains("at StartFirstLogin.Page_Load", szPage);
             Assert.DoesNotContain("Frst_GetAllInfo", szPage);
         }
+    
+        [Fact]
+        public void ToolsWebSite_writes_the_posted_values_to_UsrSettings_and_the_portal_global_asa()
+        {
+            // 107 writes the UsrSettings.xml that the service configuration file (registry ConfigFile, service USM) names.
+            System.Xml.XmlDocument oConfig = new System.Xml.XmlDocument();
+            using (Microsoft.Win32.RegistryKey oKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Jalrevik Technology\\Suite\\Services\\Configuration"))
+                oConfig.Load(oKey.GetValue("ConfigFile").ToString());
+            string szSettings = oConfig.SelectSingleNode("//Service[SvcId='USM']/Properties/UsrSettingsPath").InnerText.Trim();
+            string szGlobalAsa = Path.Combine(SiteRoot(), "106_Jalrevik/src/JalrevikPortal/global.asa");
+            byte[] aSettings = File.ReadAllBytes(szSettings), aGlobalAsa = File.ReadAllBytes(szGlobalAsa);
+            string szPath = "Tools/WebSite/ToolsWebSite.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            try
+            {
+                string szPage = Send(szPath, null);
+                Assert.Contains("value=\"10\" name=\"txtCantUsr\"", szPage);
+                Assert.Contains("ERROR !!!", Send(szPath, Form(szPage, "txtCantCnn", "x1", "txtCantInstInbox", "60", "txtCantUsr", "12", "txtCantLots", "130", "btnOk", "x")));
+                Assert.Equal(aSettings, File.ReadAllBytes(szSettings));
+
+                Assert.Contains("alert(", Send(szPath, Form(szPage, "txtCantCnn", "11", "txtCantInstInbox", "60", "txtCantUsr", "12", "txtCantLots", "130",
+                    "chkTreeExp", "on", "chkCHeckIE", "on", "btnOk", "x")));
+                System.Xml.XmlDocument oSettings = new System.Xml.XmlDocument();
+                oSettings.Load(szSettings);
+                string[] aKeys = { "CnnMngGridItemsCount", "DGBPInstancesView", "UsrMngGridItemsCount", "DGBPLotsSearchMaxCant", "DGBPInsEjecFncLock",
+                    "DGLoginIEVersion", "DGBPTVExpNodes", "DGBPTVPrfShowAll", "DGBpTvPrfFilterOrg" };
+                string szExpected = "11|60|12|130|false|true|true|false|false";
+                Assert.Equal(szExpected, string.Join("|", aKeys.Select(k => oSettings.SelectSingleNode("//AppSettings/add[@key='" + k + "']/@value").Value)));
+                string szAsa = File.ReadAllText(szGlobalAsa);
+                Assert.Equal(szExpected, string.Join("|", aKeys.Select(k => Regex.Match(szAsa, "Application\\(\"" + k + "\"\\) = (\\S+) ' Modificado").Groups[1].Value)));
+            }
+            finally
+            {
+                File.WriteAllBytes(szSettings, aSettings);
+                File.WriteAllBytes(szGlobalAsa, aGlobalAsa);
+            }
+        }
+    
+        [Fact]
+        public void ToolsLogs_sends_the_administrator_to_the_user_logs()
+        {
+            Assert.Contains("/Users/User/Logs/StartUsrLogs.aspx?XMLQueryString=",
+                Send("Tools/Logs/ToolsLogs.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin", null, null, 302));
+        }
     }
 }
