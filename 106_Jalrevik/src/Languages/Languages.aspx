@@ -4,7 +4,7 @@
 <body>
 <form id="form1" runat="server">
 <asp:Button ID="btnSelect" runat="server" OnClick="btnEditSrvWnd_Click" />
-<asp:GridView ID="gridLng" runat="server" AutoGenerateColumns="false" OnDataBound="gridLng_DataBound"><Columns><asp:TemplateField /><asp:TemplateField><ItemTemplate></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridLng" runat="server" AutoGenerateColumns="false" OnDataBound="gridLng_DataBound"><Columns><asp:BoundField DataField="Description" /><asp:TemplateField><ItemTemplate><asp:Button ID="btnSelect" runat="server" OnClick="btnEditSrvWnd_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 </form>
 </body>
 </html>

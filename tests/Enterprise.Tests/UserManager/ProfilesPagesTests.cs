@@ -602,5 +602,29 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains("/Users/User/Logs/StartUsrLogs.aspx?XMLQueryString=",
                 Send("Tools/Logs/ToolsLogs.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin", null, null, 302));
         }
+    
+        [Fact]
+        public void Languages_lists_the_profile_languages_through_ProfLanguages_and_the_chosen_one_becomes_the_session_language()
+        {
+            string szProfId = "PFL" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Languages",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages>"
+                    + "<Language><Description>Spanish</Description><Default>1</Default></Language><Language><Description>English</Description><Default>0</Default></Language>"
+                    + "</Languages></ProfDefinition>"));
+            string szToken = NewToken();
+            CookieContainer oCookies = new CookieContainer();
+            string szTools = "Tools/Tools.aspx?GUID=" + szToken + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            Assert.DoesNotContain("Sitio web", Send(szTools, null, oCookies));
+
+            string szPath = "Languages/Languages.aspx?GUID=" + szToken + "&PId=" + szProfId + "&ToolId=USR&UId=usmadmin";
+            string szPage = Send(szPath, null, oCookies);
+            Assert.Contains("<td>English</td>", szPage);
+            Match oRow = Regex.Match(szPage, "<td>Spanish</td><td><input type=\"submit\" name=\"([^\"]+)\"");
+            Assert.True(oRow.Success, szPage);
+            Send(szPath, Form(szPage, oRow.Groups[1].Value, ""), oCookies, 302);
+
+            // The session's language (Session["Lng"]) now translates the other pages.
+            Assert.Contains("Sitio web", Send(szTools, null, oCookies));
+        }
     }
 }
