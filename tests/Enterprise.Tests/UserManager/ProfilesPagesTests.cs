@@ -626,5 +626,65 @@ namespace Enterprise.Tests.UserManager
             // The session's language (Session["Lng"]) now translates the other pages.
             Assert.Contains("Sitio web", Send(szTools, null, oCookies));
         }
+    
+        /// <summary>A service window of the test in the catalogue, with its definition as UsrSettings.xml gives the default.</summary>
+        private static int NewServiceWindow(string pszDescription)
+        {
+            int iSvcWndId = 700000000 + new Random().Next(99999999);
+            Execute("INSERT INTO UsrSvcWndDefinition (SvcWndId, SvcWndDescription, SvcWndType, SvcWndDefinition) VALUES (@p0, @p1, 'WEB', @p2)", iSvcWndId, pszDescription,
+                Encoding.Unicode.GetBytes("<SvcWndDefinition><SvcWndId>" + iSvcWndId + "</SvcWndId><SvcWndDescription>" + pszDescription + "</SvcWndDescription><Title>Title</Title>"
+                    + "<AccessKey>W</AccessKey><Image>win.gif</Image><ToolBarType>1</ToolBarType><AddQueryString>0</AddQueryString></SvcWndDefinition>"));
+            return iSvcWndId;
+        }
+
+        [Fact]
+        public void ServicesWindows_lists_and_filters_the_catalogue_and_its_edit_button_opens_EditSvcWnd()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iSvcWndA = NewServiceWindow("Alpha " + szTag), iSvcWndB = NewServiceWindow("Beta " + szTag);
+            string szPath = "ServicesWindows/ServicesWindows.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            string szPage = Send(szPath, Form(Send(szPath, null), "txtSrvWndId", "", "txtSrvWndDescription", szTag, "btnAplicarFiltro", "x"));
+            Assert.Contains("Alpha " + szTag, szPage);
+            Assert.Contains("Beta " + szTag, szPage);
+
+            szPage = Send(szPath, Form(szPage, "txtSrvWndId", iSvcWndB.ToString(), "txtSrvWndDescription", "", "btnAplicarFiltro", "x"));
+            Assert.DoesNotContain("Alpha " + szTag, szPage);
+            Match oRow = Regex.Match(szPage, "\\s" + iSvcWndB + "</td><td>Beta " + szTag + "</td>.*?name=\"([^\"]+btnEditSrvWnd)\"", RegexOptions.Singleline);
+            Assert.True(oRow.Success, szPage);
+            string szEdit = WebUtility.HtmlDecode(Regex.Match(Send(szPath, Form(szPage, "txtSrvWndId", iSvcWndB.ToString(), "txtSrvWndDescription", "", oRow.Groups[1].Value, ""), null, 302),
+                "href=\"(?:http://[^/\"]+)?/([^\"]+)\"").Groups[1].Value);
+            Assert.StartsWith("ServicesWindows/ServiceWindow/EditSvcWnd.aspx?XMLQueryString=", szEdit);
+
+            // EditSvcWnd reads the window (SrvWndGetOne) and lists its three tabs.
+            szPage = Send(szEdit, null);
+            foreach (string szTab in new[] { "Definition/SvcWndDefinition.aspx", "WebSite/ServiceWindowWebSite.aspx", "ExtendedProperties/SvcExtendedProperties.aspx" })
+                Assert.Contains("href=\"" + szTab + "?XMLQueryString=", szPage);
+        }
+
+        [Fact]
+        public void The_service_window_tabs_show_the_window_EditSvcWnd_read_and_save_its_web_site_and_extended_properties()
+        {
+            int iSvcWndId = NewServiceWindow("Window");
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin&SvcWndId=" + iSvcWndId;
+            CookieContainer oCookies = new CookieContainer();
+            Send("ServicesWindows/ServiceWindow/EditSvcWnd.aspx" + szQuery, null, oCookies);
+
+            string szPage = Send("ServicesWindows/ServiceWindow/Definition/SvcWndDefinition.aspx" + szQuery, null, oCookies);
+            Assert.Contains("value=\"" + iSvcWndId + "\"", szPage);
+            Assert.Contains("value=\"Window\"", szPage);
+
+            string szPath = "ServicesWindows/ServiceWindow/WebSite/ServiceWindowWebSite.aspx" + szQuery;
+            szPage = Send(szPath, null, oCookies);
+            Assert.Contains("value=\"win.gif\"", szPage);
+            Send(szPath, Form(szPage, "txtDescripcion", "Edited", "txtTitulo", "New title", "txtAcceso", "K", "txtImagen", "new.gif", "ddlType", "2", "btnOk", "x"), oCookies);
+            szPath = "ServicesWindows/ServiceWindow/ExtendedProperties/SvcExtendedProperties.aspx" + szQuery;
+            Send(szPath, Form(Send(szPath, null, oCookies), "chkAddQs", "on", "btnOk", "x"), oCookies);
+
+            Assert.Equal("Edited", Scalar("SELECT SvcWndDescription FROM UsrSvcWndDefinition WHERE SvcWndId = @p0", iSvcWndId));
+            System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+            oDoc.LoadXml(Encoding.Unicode.GetString((byte[])Scalar("SELECT SvcWndDefinition FROM UsrSvcWndDefinition WHERE SvcWndId = @p0", iSvcWndId)));
+            Assert.Equal("Edited|New title|K|new.gif|2|1", string.Join("|", new[] { "SvcWndDescription", "Title", "AccessKey", "Image", "ToolBarType", "AddQueryString" }
+                .Select(n => oDoc.SelectSingleNode("/SvcWndDefinition/" + n).InnerText)));
+        }
     }
 }
