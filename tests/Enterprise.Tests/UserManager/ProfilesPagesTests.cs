@@ -686,5 +686,64 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal("Edited|New title|K|new.gif|2|1", string.Join("|", new[] { "SvcWndDescription", "Title", "AccessKey", "Image", "ToolBarType", "AddQueryString" }
                 .Select(n => oDoc.SelectSingleNode("/SvcWndDefinition/" + n).InnerText)));
         }
+    
+        [Fact]
+        public void The_languages_tab_lists_the_product_languages_ticks_the_profiles_and_stores_the_ticked_ones()
+        {
+            string szProfId = "PFG" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Languages",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages>"
+                    + "<Language><Description>English</Description><Default>1</Default></Language></Languages></ProfDefinition>"));
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            CookieContainer oCookies = new CookieContainer();
+            Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+
+            // The web settings' languages (109 LngGetAllNode), the profile's own ticked.
+            string szPath = "Profiles/Profile/ProfLanguages/ProfLanguages.aspx" + szQuery;
+            string szPage = Send(szPath, null, oCookies);
+            Match oSpanish = Regex.Match(szPage, " Spanish</td><td><input name=\"([^\"]+chkAssign)\"[^>]*languageId=\"Spanish\" />");
+            Match oEnglish = Regex.Match(szPage, " English</td><td><input name=\"([^\"]+chkAssign)\"[^>]*languageId=\"English\" checked=\"checked\" />");
+            Assert.True(oSpanish.Success && oEnglish.Success, szPage);
+
+            Send(szPath, Form(szPage, oSpanish.Groups[1].Value, "on", oEnglish.Groups[1].Value, "on", "btnOk", "x"), oCookies);
+            System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+            oDoc.LoadXml(Encoding.Unicode.GetString((byte[])Scalar("SELECT ProfDefinition FROM UsrProfDefinition WHERE ProfId = @p0", szProfId)));
+            Assert.Equal("Spanish:0,English:0", string.Join(",", oDoc.SelectNodes("/ProfDefinition/Languages/Language").Cast<System.Xml.XmlNode>()
+                .Select(n => n.SelectSingleNode("Description").InnerText + ":" + n.SelectSingleNode("Default").InnerText)));
+        }
+
+        [Fact]
+        public void ProfOrgChartImage_draws_the_positions_as_a_JPEG_chart_from_the_last_root()
+        {
+            string szRoot = "ZZZ" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szPath = "Profiles/Profile/ProfOrgChartImage.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            Func<System.Drawing.Image> Chart = () =>
+            {
+                HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + szPath);
+                using (HttpWebResponse oResponse = (HttpWebResponse)oRequest.GetResponse())
+                using (MemoryStream oStream = new MemoryStream())
+                {
+                    Assert.Equal("image/jpeg", oResponse.ContentType);
+                    oResponse.GetResponseStream().CopyTo(oStream);
+                    oStream.Position = 0;
+                    System.Drawing.Image oImage = System.Drawing.Image.FromStream(oStream);
+                    Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, oImage.RawFormat.Guid);
+                    return oImage;
+                }
+            };
+            try
+            {
+                Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfIsPosition, ProfParent) VALUES (@p0, 'Root', 1, '')", szRoot);
+                int iAlone = Chart().Width;
+                Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfIsPosition, ProfParent) VALUES (@p0, 'Child A', 1, @p1), (@p2, 'Child B', 1, @p1)",
+                    szRoot + "A", szRoot, szRoot + "B");
+                System.Drawing.Image oChart = Chart();
+                Assert.True(oChart.Width > iAlone && oChart.Width > oChart.Height, oChart.Width + "x" + oChart.Height + " against " + iAlone);
+            }
+            finally
+            {
+                Execute("DELETE FROM UsrProfDefinition WHERE ProfId LIKE @p0", szRoot + "%");
+            }
+        }
     }
 }
