@@ -745,5 +745,40 @@ namespace Enterprise.Tests.UserManager
                 Execute("DELETE FROM UsrProfDefinition WHERE ProfId LIKE @p0", szRoot + "%");
             }
         }
+    
+        [Fact]
+        public void The_profile_Validate_pages_answer_from_the_profile_users_default_profiles_and_process_menus()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfId = "PFV" + szTag, szOrg = "ORG" + szTag, szUo1 = "UOA" + szTag, szUo2 = "UOB" + szTag;
+            Execute("INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault) VALUES (@p0, @p1, @p2, 'usr1', 1), (@p0, @p3, @p2, 'usr2', 0)", szOrg, szUo1, szProfId, szUo2);
+            Execute("INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId) VALUES (@p0, @p1, 1, @p2, 1)", szOrg, szUo1, szProfId);
+            string szQuery = "&GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+            Func<string, string, string> Answer = (pszPage, pszUo) =>
+                Send("Profiles/Profile/" + pszPage + ".aspx?OrgId=" + szOrg + "&UoId=" + pszUo + "&ProfId=" + szProfId + szQuery, null);
+
+            Assert.Equal("True", Send("Profiles/ValidateIsAssigned.aspx?ProfId=" + szProfId + szQuery, null));
+            Assert.Equal("False", Send("Profiles/ValidateIsAssigned.aspx?ProfId=X" + szProfId + szQuery, null));
+            Assert.Equal("True|False", Answer("AssignedUos/ValidateUsersAssigned", szUo2) + "|" + Answer("AssignedUos/ValidateUsersAssigned", "X" + szUo2));
+            Assert.Equal("True|False", Answer("AssignedUos/ValidateProcessAssigned", szUo1) + "|" + Answer("AssignedUos/ValidateProcessAssigned", szUo2));
+            Assert.Equal("True|False", Answer("AssignedUos/ValidateOrgUoIsInDefaultProfile", szUo1) + "|" + Answer("AssignedUos/ValidateOrgUoIsInDefaultProfile", szUo2));
+            Assert.Equal("True|False", Answer("AssignedProfUsers/ValidateUserIsInDefaultProfile", szUo1 + "&UsrId=usr1") + "|"
+                + Answer("AssignedProfUsers/ValidateUserIsInDefaultProfile", szUo2 + "&UsrId=usr2"));
+        }
+
+        [Fact]
+        public void ValidateDataBaseIsCorrect_answers_True_as_138_reads_no_Validate_back()
+        {
+            string szProfId = "PFW" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO VtlVerticalProfUsers (VerticalId, ProfId, UsrId, Validate) VALUES (1, @p0, 'usr1', @p1)", szProfId, "1|" + szProfId + "|usr1");
+            try
+            {
+                Assert.Equal("True", Send("Profiles/Profile/AssignedProfUsers/ValidateDataBaseIsCorrect.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR", null));
+            }
+            finally
+            {
+                Execute("DELETE FROM VtlVerticalProfUsers WHERE ProfId = @p0", szProfId);
+            }
+        }
     }
 }
