@@ -780,5 +780,36 @@ namespace Enterprise.Tests.UserManager
                 Execute("DELETE FROM VtlVerticalProfUsers WHERE ProfId = @p0", szProfId);
             }
         }
+    
+        [Fact]
+        public void The_Org_UO_tab_assigns_and_unassigns_pairs_through_096_with_the_analytics_copy_then_stops_at_the_licence_file()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfId = "PFU" + szTag, szOrg = "00O" + szTag, szUoA = "UA" + szTag, szUoB = "UB" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Units",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages /></ProfDefinition>"));
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrg, "Org " + szTag);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, 'Unit A'), (@p1, 'Unit B')", szUoA, szUoB);
+            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1), (@p0, @p2)", szOrg, szUoA, szUoB);
+            Execute("INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId, OrgDefault, Activo) VALUES (@p0, @p1, @p2, 1, true)", szOrg, szUoA, szProfId);
+            Execute("INSERT INTO jalrevikanalyze.Users (UsrId, PrfId, UoId, OrgId, Activo) VALUES ('usr1', @p0, @p1, @p2, true)", szProfId, szUoA, szOrg);
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            CookieContainer oCookies = new CookieContainer();
+            Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+
+            // Unit A is listed as assigned (ticked), unit B as unassigned; B is ticked and A unticked.
+            string szPath = "Profiles/Profile/AssignedUos/AssignedUos.aspx" + szQuery;
+            string szPage = Send(szPath, null, oCookies);
+            Assert.Matches("<input name=\"gridAssignedOrg\\$[^\"]+chkUo\"[^>]*orgIdUoId=\"" + szOrg + "-" + szUoA + "\"", szPage);
+            Match oUoB = Regex.Match(szPage, "<input name=\"(gridUnAssignedOrg\\$[^\"]+chkUo)\"[^>]*orgIdUoId=\"" + szOrg + "-" + szUoB + "\"");
+            Assert.True(oUoB.Success, szPage);
+
+            // The pairs are stored (A and its analytics rows inactive, B active), then the page stops at SRV4500.bin.
+            szPage = Send(szPath, Form(szPage, oUoB.Groups[1].Value, "on", "btnOk1", "x"), oCookies, 500);
+            Assert.Contains("SRV4500", szPage);
+            Assert.Contains("at Profiles_Profile_AssignedUos_AssignedUos.btnOk_Click", szPage);
+            Assert.Equal(szUoA + ":False," + szUoB + ":True", Scalar("SELECT string_agg(UoId || ':' || CASE WHEN Activo THEN 'True' ELSE 'False' END, ',' ORDER BY UoId) FROM UsrOrgUoProf WHERE ProfId = @p0", szProfId));
+            Assert.Equal(false, Scalar("SELECT Activo FROM jalrevikanalyze.Users WHERE PrfId = @p0", szProfId));
+        }
     }
 }
