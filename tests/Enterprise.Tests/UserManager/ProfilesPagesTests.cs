@@ -47,7 +47,7 @@ namespace Enterprise.Tests.UserManager
         private static string Form(string pszPage, params string[] aValues)
         {
             List<string> lstFields = new List<string>();
-            foreach (Match oMatch in Regex.Matches(pszPage, "<input type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+            foreach (Match oMatch in Regex.Matches(pszPage, "<input type=\"hidden\" (?:id=\"[^\"]*\" )?name=\"([^\"]+)\" (?:id=\"[^\"]*\" )?value=\"([^\"]*)\""))
                 if (Array.IndexOf(aValues, oMatch.Groups[1].Value) % 2 != 0)
                     lstFields.Add(oMatch.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(oMatch.Groups[2].Value)));
             for (int i = 0; i < aValues.Length; i += 2)
@@ -810,6 +810,38 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains("at Profiles_Profile_AssignedUos_AssignedUos.btnOk_Click", szPage);
             Assert.Equal(szUoA + ":False," + szUoB + ":True", Scalar("SELECT string_agg(UoId || ':' || CASE WHEN Activo THEN 'True' ELSE 'False' END, ',' ORDER BY UoId) FROM UsrOrgUoProf WHERE ProfId = @p0", szProfId));
             Assert.Equal(false, Scalar("SELECT Activo FROM jalrevikanalyze.Users WHERE PrfId = @p0", szProfId));
+        }
+    
+        [Fact]
+        public void The_service_windows_tab_gives_the_profile_a_window_in_its_Org_UO_and_takes_it_back()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfId = "PFS" + szTag, szOrg = "ORG" + szTag, szUo = "UO" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Windows",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages /></ProfDefinition>"));
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'Org')", szOrg);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, 'Unit')", szUo);
+            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1)", szOrg, szUo);
+            Execute("INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId, OrgDefault, Activo) VALUES (@p0, @p1, @p2, 1, true)", szOrg, szUo, szProfId);
+            int iSvcWndId = NewServiceWindow("Window " + szTag);
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            CookieContainer oCookies = new CookieContainer();
+            Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+
+            // A column a unit of the profile's organizations (096), a row a window of the catalogue (099).
+            string szPath = "Profiles/Profile/ProfSvcWnds/ProfSvcWnds.aspx" + szQuery;
+            Regex oBox = new Regex("value=\"" + iSvcWndId + "\" />.*?<input name=\"([^\"]+)\" type=\"checkbox\" svcWndId=\"\" orgId=\"" + szOrg + "\" uoId=\"" + szUo + "\" category=\"Service\"( checked=\"checked\")? />", RegexOptions.Singleline);
+            string szPage = Send(szPath, null, oCookies);
+            Match oMatch = oBox.Match(szPage);
+            Assert.True(oMatch.Success && oMatch.Groups[2].Value == "", szPage);
+            Send(szPath, Form(szPage, oMatch.Groups[1].Value, "on", "btnOk", "x"), oCookies, 302);
+            Assert.Equal(true, Scalar("SELECT Activo FROM UsrSvcWnds WHERE ProfId = @p0 AND OrgId = @p1 AND UoId = @p2 AND SvcWndId = @p3", szProfId, szOrg, szUo, iSvcWndId));
+
+            // Listed ticked (095 SvcsAssignedGetAllByProfile); unticked, it is deactivated.
+            szPage = Send(szPath, null, oCookies);
+            Assert.Equal(" checked=\"checked\"", oBox.Match(szPage).Groups[2].Value);
+            Send(szPath, Form(szPage, "btnOk", "x"), oCookies, 302);
+            Assert.Equal(false, Scalar("SELECT Activo FROM UsrSvcWnds WHERE ProfId = @p0 AND SvcWndId = @p1", szProfId, iSvcWndId));
         }
     }
 }
