@@ -843,5 +843,30 @@ namespace Enterprise.Tests.UserManager
             Send(szPath, Form(szPage, "btnOk", "x"), oCookies, 302);
             Assert.Equal(false, Scalar("SELECT Activo FROM UsrSvcWnds WHERE ProfId = @p0 AND SvcWndId = @p1", szProfId, iSvcWndId));
         }
+    
+        [Fact]
+        public void The_users_and_users_by_vertical_tabs_stop_on_the_first_user_row_as_138_reads_no_Validate_back()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfId = "PFP" + szTag, szOrg = "ORG" + szTag, szUo = "UO" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Users",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages /></ProfDefinition>"));
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'Org')", szOrg);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, 'Unit')", szUo);
+            Execute("INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId, OrgDefault, Activo) VALUES (@p0, @p1, @p2, 1, true)", szOrg, szUo, szProfId);
+            Execute("INSERT INTO UsrDefinition (UsrId, UsrFirstName, UsrLastName, UsrValidate) VALUES (@p0, 'Ann', 'Lee', @p1)", "usr" + szTag.ToLower(), "usr" + szTag.ToLower() + "1");
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            CookieContainer oCookies = new CookieContainer();
+            Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+
+            // The users the profile can be given in its Org/UO (097) are read; the first one's Validate decrypts to nothing.
+            foreach (string szTab in new[] { "AssignedProfUsers", "VerticalAssignedProfUsers" })
+            {
+                string szPage = WebUtility.HtmlDecode(Send("Profiles/Profile/AssignedProfUsers/" + szTab + ".aspx" + szQuery, null, oCookies, 500));
+                Assert.Contains("Length cannot be less than zero", szPage);
+                Assert.Contains("at Jalrevik.ProfUsers.Engine.UserUnAssignedGetAllByProfByUser", szPage);
+                Assert.Contains("at Profiles_Profile_AssignedProfUsers_" + szTab + ".FillUsrUnAssigned", szPage);
+            }
+        }
     }
 }
