@@ -868,5 +868,51 @@ namespace Enterprise.Tests.UserManager
                 Assert.Contains("at Profiles_Profile_AssignedProfUsers_" + szTab + ".FillUsrUnAssigned", szPage);
             }
         }
+    
+        [Fact]
+        public void The_rights_tab_stores_the_ticked_product_rights_for_the_profile_and_writes_the_catalogue_back()
+        {
+            string szProfId = "PFR" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Rights",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages /><Rights><Groups /></Rights></ProfDefinition>"));
+            Execute("INSERT INTO UsrPrfRgtGroups (PrfId, GrpId, GrpDescription) VALUES (@p0, 'USRSEC', 'x')", szProfId);
+            Execute("INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue, ItemType) VALUES (@p0, 'USRSEC', 'PrfRights', '1', '0')", szProfId);
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            CookieContainer oCookies = new CookieContainer();
+            Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+            // ProfSetUserRights writes every catalogue group listed back (type 0, the posting user): the test puts the shared rows back after.
+            const string szCatalogue = "SELECT string_agg(GrpId || '|' || ItemId || '|' || COALESCE(ItemDefValue, '') || '|' || COALESCE(ItemType, '') || '|' || COALESCE(ItemUsrId, ''), ';') FROM UsrRgtItems";
+            string szBefore = Scalar(szCatalogue).ToString();
+            try
+            {
+                // The product's rights (UsrSettings.xml), the profile's stored one ticked; the catalogue (109) below them.
+                string szPath = "Profiles/Profile/ProfRights/ProfRights.aspx" + szQuery;
+                string szPage = Send(szPath, null, oCookies);
+                Match oPrfRights = Regex.Match(szPage, "<td>PrfRights</td>.*?name=\"(gridJalrevikRights[^\"]+chkJalrevikRights)\"( checked=\"checked\")?", RegexOptions.Singleline);
+                Match oAdsi = Regex.Match(szPage, "<td>ADSI</td>.*?name=\"(gridJalrevikRights[^\"]+chkJalrevikRights)\"( checked=\"checked\")?", RegexOptions.Singleline);
+                Assert.True(oPrfRights.Groups[2].Success && oAdsi.Success && !oAdsi.Groups[2].Success, szPage);
+                Assert.Contains("gridUserRights", szPage);
+
+                List<string> lstFields = new List<string> { oPrfRights.Groups[1].Value, "on", oAdsi.Groups[1].Value, "on", "btnOk1", "x" };
+                foreach (Match oChecked in Regex.Matches(szPage, "type=\"checkbox\" name=\"(gridUserRights[^\"]+)\" checked=\"checked\""))
+                    lstFields.AddRange(new[] { oChecked.Groups[1].Value, "on" });
+                Send(szPath, Form(szPage, lstFields.ToArray()), oCookies);
+
+                Assert.Equal("USR.ADSI,USRSEC.PrfRights", Scalar("SELECT string_agg(GrpId || '.' || ItemId, ',' ORDER BY GrpId, ItemId) FROM UsrPrfRgtItems WHERE PrfId = @p0 AND ItemDefValue = '1'", szProfId));
+                Assert.Equal("usmadmin", Scalar("SELECT ItemUsrId FROM UsrPrfRgtItems WHERE PrfId = @p0 AND GrpId = 'USR' AND ItemId = 'ADSI'", szProfId));
+                System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+                oDoc.LoadXml(Encoding.Unicode.GetString((byte[])Scalar("SELECT ProfDefinition FROM UsrProfDefinition WHERE ProfId = @p0", szProfId)));
+                Assert.Equal("1", oDoc.SelectSingleNode("/ProfDefinition/Rights/Groups/Group[Id='USR']/Items/Item[Id='ADSI']/Value").InnerText);
+            }
+            finally
+            {
+                foreach (string szRow in szBefore.Split(';'))
+                {
+                    string[] aRow = szRow.Split('|');
+                    Execute("UPDATE UsrRgtItems SET ItemDefValue = NULLIF(@p2, ''), ItemType = NULLIF(@p3, ''), ItemUsrId = NULLIF(@p4, '') WHERE GrpId = @p0 AND ItemId = @p1",
+                        aRow[0], aRow[1], aRow[2], aRow[3], aRow[4]);
+                }
+            }
+        }
     }
 }
