@@ -131,6 +131,23 @@ namespace Enterprise.Tests.UserManager
         }
 
         [Fact]
+        public void AddUo_stores_the_unit_and_its_link_to_the_ticked_organization()
+        {
+            string szOrgId = NewId("ORA"), szUoId = NewId("UOA");
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrgId, "Org of the test");
+            string szPath = "OperationalUnits/OperationalUnit/AddUo.aspx" + Query();
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            string szBox = Regex.Match(oAnswer.Item3, " " + szOrgId + "</td><td>[^<]*</td><td><input name=\"([^\"]+)\"").Groups[1].Value;
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { szBox, "on" }, { "txtUoId", szUoId }, { "txtUoDescription", "Added" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 302, oAnswer.Item3);
+            Assert.Equal("Added", Scalar("SELECT UoDescription FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
+            Assert.Equal(szOrgId, Scalar("SELECT OrgId FROM UsrOrgUos WHERE UoId = @p0", szUoId));
+        }
+
+        [Fact]
         public void The_unit_definition_tab_stores_the_description_and_the_definition()
         {
             string szUoId = NewId("UOD");
