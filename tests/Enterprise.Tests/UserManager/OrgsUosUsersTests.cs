@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -57,6 +58,25 @@ namespace Enterprise.Tests.UserManager
         private static string Query()
         {
             return "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=SUPERADMIN&UId=admin&OId=NONE&UoId=NONE";
+        }
+
+        /// <summary>A user row as 105 writes one (properties, picture, account, languages, former passwords).</summary>
+        private static string NewUser()
+        {
+            string szUsrId = NewId("tstu").ToLower();
+            string szDefinition = "<UsrDefinition><UsrProperties><UsrId>" + szUsrId + "</UsrId><FirstName>Ana</FirstName><LastName>Rey</LastName>"
+                + "<Gender>F</Gender><EMail>ana@test</EMail></UsrProperties><UsrPicture><ContentType /><Picture /></UsrPicture><Account>"
+                + "<ChangeNextLogon>0</ChangeNextLogon><DaysToExpire>0</DaysToExpire><InvalidsAttemps>0</InvalidsAttemps><InvalidsAttempsCount>0</InvalidsAttempsCount>"
+                + "<PwdLength>12</PwdLength><PwdLengthMin>4</PwdLengthMin><Locked>0</Locked><ExpireDate></ExpireDate></Account><Languages><Language>"
+                + "<Description>English</Description><Default>1</Default></Language></Languages><UsrPwds /></UsrDefinition>";
+            Scalar("INSERT INTO UsrDefinition (UsrId, UsrPwd, UsrFirstName, UsrLastName, UsrGender, UsrEMail, UsrDefinition, UsrValidate) VALUES (@p0, @p1, 'Ana', 'Rey', 'F', 'ana@test', @p2, 'x')",
+                szUsrId, JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData("First1"), Encoding.Unicode.GetBytes(szDefinition));
+            return szUsrId;
+        }
+
+        private static string Definition(string pszUsrId)
+        {
+            return Encoding.Unicode.GetString((byte[])Scalar("SELECT UsrDefinition FROM UsrDefinition WHERE UsrId = @p0", pszUsrId));
         }
 
         [Fact]
@@ -164,6 +184,115 @@ namespace Enterprise.Tests.UserManager
             string szDefinition = Encoding.Unicode.GetString((byte[])Scalar("SELECT UoDefinition FROM UsrUoDefinition WHERE UoId = @p0", szUoId));
             Assert.Contains(szUoId, szDefinition);
             Assert.Contains("After", szDefinition);
+        }
+
+        [Fact]
+        public void The_user_definition_tab_stores_the_names_and_the_definition()
+        {
+            string szUsrId = NewUser();
+            string szPath = "Users/User/Definition/UsrDefinition.aspx" + Query() + "&UsrId=" + szUsrId;
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtUsrFirstName", "Eva" }, { "txtUsrLastName", "Paz" }, { "txtUsrEMail", "eva@test" }, { "grp", "rdoMale" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal("Paz|M|eva@test", Scalar("SELECT UsrLastName || '|' || UsrGender || '|' || UsrEMail FROM UsrDefinition WHERE UsrId = @p0", szUsrId));
+            Assert.Contains("<FirstName>Eva</FirstName><LastName>Paz</LastName><Gender>M</Gender><EMail>eva@test</EMail>", Definition(szUsrId));
+        }
+
+        [Fact]
+        public void The_account_tab_stores_the_account_rules_in_the_definition()
+        {
+            string szUsrId = NewUser();
+            string szPath = "Users/User/Account/Account.aspx" + Query() + "&UsrId=" + szUsrId;
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "chkBloqueada", "on" }, { "txtDiasExp", "30" }, { "txtIntentos", "5" },
+                { "txtLongitudPassMin", "6" }, { "txtLongitudPassMax", "20" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains("<ChangeNextLogon>0</ChangeNextLogon><DaysToExpire>30</DaysToExpire><InvalidsAttemps>5</InvalidsAttemps><InvalidsAttempsCount>0</InvalidsAttempsCount>"
+                + "<PwdLength>20</PwdLength><PwdLengthMin>6</PwdLengthMin><Locked>1</Locked>", Definition(szUsrId));
+        }
+
+        [Fact]
+        public void The_password_tab_stores_a_new_password_and_refuses_the_current_one()
+        {
+            string szUsrId = NewUser();
+            string szPath = "Users/User/Password/ChangePwd.aspx" + Query() + "&UsrId=" + szUsrId;
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtPass", "Second2" }, { "txtPassConfirm", "Second2" }, { "btnOk", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal(JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData("Second2"), Scalar("SELECT UsrPwd FROM UsrDefinition WHERE UsrId = @p0", szUsrId));
+            Assert.Contains("<UsrPwds><UsrPwd>", Definition(szUsrId));
+
+            oAnswer = UserManagerSiteTests.Get(szPath);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtPass", "Second2" }, { "txtPassConfirm", "Second2" }, { "btnOk", "" } });
+            Assert.Contains(">* The password can not be equal to the current password.</span>", oAnswer.Item3);
+        }
+
+        [Fact]
+        public void The_image_tab_stores_the_picture_and_Show_sends_it()
+        {
+            string szUsrId = NewUser();
+            byte[] aPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
+            string szPath = "Users/User/Image/Change.aspx" + Query() + "&UsrId=" + szUsrId;
+            CookieContainer oCookies = new CookieContainer();
+            HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + szPath);
+            oRequest.CookieContainer = oCookies;
+            string szPage;
+            using (WebResponse oResponse = oRequest.GetResponse())
+            using (StreamReader oReader = new StreamReader(oResponse.GetResponseStream())) szPage = oReader.ReadToEnd();
+
+            oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + szPath);
+            oRequest.CookieContainer = oCookies;
+            oRequest.Method = "POST";
+            oRequest.ContentType = "multipart/form-data; boundary=xxBOUNDARYxx";
+            using (Stream oStream = oRequest.GetRequestStream())
+            {
+                StringBuilder objFields = new StringBuilder();
+                foreach (Match oMatch in Regex.Matches(szPage, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
+                    objFields.Append("--xxBOUNDARYxx\r\nContent-Disposition: form-data; name=\"" + oMatch.Groups[1].Value + "\"\r\n\r\n" + WebUtility.HtmlDecode(oMatch.Groups[2].Value) + "\r\n");
+                objFields.Append("--xxBOUNDARYxx\r\nContent-Disposition: form-data; name=\"btnOk\"\r\n\r\nOK\r\n");
+                objFields.Append("--xxBOUNDARYxx\r\nContent-Disposition: form-data; name=\"FileUploadImg\"; filename=\"a.png\"\r\nContent-Type: image/png\r\n\r\n");
+                byte[] aHead = Encoding.UTF8.GetBytes(objFields.ToString()), aTail = Encoding.ASCII.GetBytes("\r\n--xxBOUNDARYxx--\r\n");
+                oStream.Write(aHead, 0, aHead.Length);
+                oStream.Write(aPng, 0, aPng.Length);
+                oStream.Write(aTail, 0, aTail.Length);
+            }
+            using (WebResponse oResponse = oRequest.GetResponse()) { }
+
+            byte[] aStored = (byte[])Scalar("SELECT UsrPicture FROM UsrDefinition WHERE UsrId = @p0", szUsrId);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, aStored.Take(4).ToArray());
+            Assert.Contains("<ContentType>image/jpeg</ContentType><Picture><![CDATA[" + Convert.ToBase64String(aStored) + "]]></Picture>", Definition(szUsrId));
+
+            oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + "Users/User/Image/Show.aspx" + Query());
+            oRequest.CookieContainer = oCookies;
+            using (WebResponse oResponse = oRequest.GetResponse())
+            using (MemoryStream oBody = new MemoryStream())
+            {
+                oResponse.GetResponseStream().CopyTo(oBody);
+                // The page writes the picture first, then its own (empty) form.
+                Assert.Equal(aStored, oBody.ToArray().Take(aStored.Length).ToArray());
+            }
+        }
+
+        [Fact]
+        public void The_logs_tab_lists_the_users_log_of_the_dates()
+        {
+            string szUsrId = NewUser();
+            Scalar("INSERT INTO UsrLogs (UsrId, LogEvent, LogDescription, LogDate) VALUES (@p0, 'Recent', @p1, now() - interval '1 hour'), (@p0, 'Old', @p1, now() - interval '10 days')",
+                szUsrId, Encoding.Unicode.GetBytes("Signed in"));
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get("Users/User/Logs/StartUsrLogs.aspx" + Query() + "&UsrId=" + szUsrId);
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains("<td>" + szUsrId + "</td>", oAnswer.Item3);
+            Assert.Contains("<td>Recent</td><td>Signed in</td>", oAnswer.Item3);
+            Assert.DoesNotContain("<td>Old</td>", oAnswer.Item3);
         }
     }
 }

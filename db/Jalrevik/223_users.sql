@@ -1,0 +1,61 @@
+-- The user manager's user pages (issue 23: 105 UsrInterface, 104 UsrComponents) over the tables of
+-- 090_usrmanager.sql. 105 drops every listed row whose UsrValidate it cannot read back (the licence).
+
+-- [USR_US_GetAllByWhereExByUser] @pWhere, @pUsrId: the users (T-SQL WHERE text over UsrDefinition); with a
+-- user, those who share one of his verticals
+CREATE OR REPLACE FUNCTION usr_us_getallbywhereexbyuser(pwhere varchar DEFAULT NULL, pusrid varchar DEFAULT NULL)
+RETURNS TABLE("UsrId" varchar, "UsrFirstName" varchar, "UsrLastName" varchar, "UsrGender" varchar, "UsrEMail" varchar,
+              "UsrValidate" varchar) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY EXECUTE 'SELECT UsrDefinition.UsrId, UsrDefinition.UsrFirstName, UsrDefinition.UsrLastName, UsrDefinition.UsrGender,'
+    || ' UsrDefinition.UsrEMail, UsrDefinition.UsrValidate FROM UsrDefinition WHERE ($1 IS NULL OR EXISTS (SELECT 1 FROM VtlVerticalUsers a'
+    || ' JOIN VtlVerticalUsers b ON b.VerticalId = a.VerticalId WHERE a.UsrId = UsrDefinition.UsrId AND b.UsrId = $1))'
+    || CASE WHEN COALESCE(pwhere, '') <> '' THEN ' AND (' || public.tsql(pwhere) || ')' ELSE '' END
+    || ' ORDER BY UsrDefinition.UsrLastName, UsrDefinition.UsrId' USING pusrid;
+END $$;
+
+-- [USR_US_GetAllByWhereEx] @pWhere
+CREATE OR REPLACE FUNCTION usr_us_getallbywhereex(pwhere varchar DEFAULT NULL)
+RETURNS TABLE("UsrId" varchar, "UsrFirstName" varchar, "UsrLastName" varchar, "UsrGender" varchar, "UsrEMail" varchar,
+              "UsrValidate" varchar) LANGUAGE sql AS $$
+  SELECT * FROM usr_us_getallbywhereexbyuser(pwhere, NULL);
+$$;
+
+-- [USR_US_GetAllEx]
+CREATE OR REPLACE FUNCTION usr_us_getallex()
+RETURNS TABLE("UsrId" varchar, "UsrFirstName" varchar, "UsrLastName" varchar, "UsrGender" varchar, "UsrEMail" varchar,
+              "UsrValidate" varchar) LANGUAGE sql AS $$
+  SELECT * FROM usr_us_getallbywhereexbyuser(NULL, NULL);
+$$;
+
+-- [USR_US_GetAllExByUser] @pUsrId
+CREATE OR REPLACE FUNCTION usr_us_getallexbyuser(pusrid varchar DEFAULT NULL)
+RETURNS TABLE("UsrId" varchar, "UsrFirstName" varchar, "UsrLastName" varchar, "UsrGender" varchar, "UsrEMail" varchar,
+              "UsrValidate" varchar) LANGUAGE sql AS $$
+  SELECT * FROM usr_us_getallbywhereexbyuser(NULL, COALESCE(pusrid, ''));
+$$;
+
+-- [USR_US_UpdateEx] @pUsrId, @pUsrFirstName, @pUsrLastName, @pUsrGender, @pUsrEMail, @pUsrDefinition, @pUsrValidate
+CREATE OR REPLACE FUNCTION usr_us_updateex(pusrid varchar DEFAULT NULL, pusrfirstname varchar DEFAULT NULL,
+  pusrlastname varchar DEFAULT NULL, pusrgender varchar DEFAULT NULL, pusremail varchar DEFAULT NULL,
+  pusrdefinition bytea DEFAULT NULL, pusrvalidate varchar DEFAULT NULL)
+RETURNS void LANGUAGE sql AS $$
+  UPDATE UsrDefinition SET UsrFirstName = pusrfirstname, UsrLastName = pusrlastname, UsrGender = pusrgender,
+    UsrEMail = pusremail, UsrDefinition = pusrdefinition, UsrValidate = pusrvalidate, UsrLastUpdate = now()
+  WHERE UsrId = pusrid;
+$$;
+
+-- [USR_US_UpdatePicture] @pUsrId, @pUsrPicture
+CREATE OR REPLACE FUNCTION usr_us_updatepicture(pusrid varchar DEFAULT NULL, pusrpicture bytea DEFAULT NULL)
+RETURNS void LANGUAGE sql AS $$
+  UPDATE UsrDefinition SET UsrPicture = pusrpicture, UsrLastUpdate = now() WHERE UsrId = pusrid;
+$$;
+
+-- [USR_LG_GetAllByUsrIdDatesEx] @pUsrId, @pFechaDesde, @pFechaHasta: the user's log (104 reads columns 0-4)
+CREATE OR REPLACE FUNCTION usr_lg_getallbyusriddatesex(pusrid varchar DEFAULT NULL, pfechadesde timestamp DEFAULT NULL,
+  pfechahasta timestamp DEFAULT NULL)
+RETURNS TABLE("UsrLogId" integer, "UsrId" varchar, "LogEvent" varchar, "LogDescription" bytea, "LogDate" timestamp(3))
+LANGUAGE sql AS $$
+  SELECT UsrLogId, UsrId, LogEvent, LogDescription, LogDate FROM UsrLogs
+  WHERE UsrId = pusrid AND LogDate BETWEEN pfechadesde AND pfechahasta ORDER BY LogDate, UsrLogId;
+$$;
