@@ -59,3 +59,23 @@ LANGUAGE sql AS $$
   SELECT UsrLogId, UsrId, LogEvent, LogDescription, LogDate FROM UsrLogs
   WHERE UsrId = pusrid AND LogDate BETWEEN pfechadesde AND pfechahasta ORDER BY LogDate, UsrLogId;
 $$;
+
+-- [USR_MSV_GetAllOrg]: the active organizations (100 massive creation and directory import)
+CREATE OR REPLACE FUNCTION usr_msv_getallorg()
+RETURNS TABLE("OrgId" varchar, "OrgDescription" varchar) LANGUAGE sql AS $$
+  SELECT OrgId, OrgDescription FROM UsrOrgDefinition WHERE Activo ORDER BY OrgId;
+$$;
+
+-- [USR_MSV_GetAllUoByOrg] @pOrgId: the organization's active operational units
+CREATE OR REPLACE FUNCTION usr_msv_getalluobyorg(porgid varchar DEFAULT NULL)
+RETURNS TABLE("UoId" varchar, "UoDescription" varchar) LANGUAGE sql AS $$
+  SELECT u.UoId, u.UoDescription FROM UsrOrgUos ou JOIN UsrUoDefinition u ON u.UoId = ou.UoId
+  WHERE ou.OrgId = porgid AND ou.Activo AND u.Activo ORDER BY u.UoId;
+$$;
+
+-- [USR_MSV_GetAllPrfByUo] @pUoId, @pOrgId: the active profiles of the organization / operational unit
+CREATE OR REPLACE FUNCTION usr_msv_getallprfbyuo(puoid varchar DEFAULT NULL, porgid varchar DEFAULT NULL)
+RETURNS TABLE("ProfId" varchar, "ProfDescription" varchar) LANGUAGE sql AS $$
+  SELECT p.ProfId, p.ProfDescription FROM UsrOrgUoProf op JOIN UsrProfDefinition p ON p.ProfId = op.ProfId
+  WHERE op.OrgId = porgid AND op.UoId = puoid AND op.Activo AND p.Activo ORDER BY p.ProfId;
+$$;

@@ -294,5 +294,45 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains("<td>Recent</td><td>Signed in</td>", oAnswer.Item3);
             Assert.DoesNotContain("<td>Old</td>", oAnswer.Item3);
         }
+
+        [Fact]
+        public void Without_the_licence_the_users_lists_drop_every_row_so_AddOrg_adds_no_organization()
+        {
+            string szUsrId = NewUser(), szOrgId = NewId("ORL");
+            string szPath = "Users/Users.aspx" + Query();
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtUsrId", szUsrId }, { "cboUsrGenero", "ALL" }, { "btnAplicarFiltro", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.DoesNotContain("<td>" + szUsrId + "</td>", oAnswer.Item3);
+
+            szPath = "Organizations/Organization/AddOrg.aspx" + Query();
+            oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.DoesNotContain("<td>" + szUsrId + "</td>", oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtOrgId", szOrgId }, { "txtOrgDescription", "Refused" }, { "btnOk1", "" } });
+
+            Assert.Equal(500, oAnswer.Item1);
+            Assert.Contains("Sin usuarios asignados. AddOrg.", oAnswer.Item3);
+            Assert.Null(Scalar("SELECT OrgId FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
+        }
+
+        [Fact]
+        public void Without_the_licence_file_the_pages_adding_users_stop_on_load()
+        {
+            // A profile holding the pages' rights, of a user working in an organization and unit made for the test.
+            string szUsrId = NewUser(), szKey = NewId(""), szOrgId = "ORP" + szKey, szUoId = "UOP" + szKey, szPrfId = "PRP" + szKey;
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'o'); INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p1, 'u');"
+                + " INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p2, 'p'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1);"
+                + " INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId) VALUES (@p0, @p1, @p2); INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId) VALUES (@p0, @p1, @p2, @p3);"
+                + " INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p2, 'USR', 'UsrMassiveCreation', '1'), (@p2, 'USR', 'ADSI', '1'), (@p2, 'USRSEC', 'UsrAdd', '1')",
+                szOrgId, szUoId, szPrfId, szUsrId);
+
+            foreach (string szPage in new[] { "Users/User/AddUsr.aspx", "Tools/MassiveCreation/AddUsrPlus.aspx", "Tools/ADSIImpUsers/ToolsImpAD.aspx" })
+            {
+                Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPage + "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=" + szPrfId + "&UId=" + szUsrId);
+                Assert.True(oAnswer.Item1 == 500 && oAnswer.Item3.Contains("IsOnlyJalrevikBPMSuiteInstalled") && oAnswer.Item3.Contains("SRV4500.bin"), szPage + ": " + oAnswer.Item3);
+            }
+        }
     }
 }

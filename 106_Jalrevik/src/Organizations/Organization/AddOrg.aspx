@@ -31,7 +31,7 @@
 <asp:TextBox ID="txtUsrEMail" runat="server" />
 <span id="spanGenero" runat="server"></span>
 <asp:DropDownList ID="cboUsrGenero" runat="server"><asp:ListItem Value="ALL" /><asp:ListItem Value="F" /><asp:ListItem Value="M" /></asp:DropDownList>
-<asp:GridView ID="gridUsers" runat="server" AutoGenerateColumns="false" OnDataBound="gridUsers_DataBound" OnRowCreated="gridUsers_RowCreated" OnRowDataBound="gridUsers_RowDataBound" DataSourceID="objDataSourceUsers"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><input type="checkbox" id="chkGridUser" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridUsers" runat="server" EnableViewState="false" AutoGenerateColumns="false" OnDataBound="gridUsers_DataBound" OnRowCreated="gridUsers_RowCreated" OnRowDataBound="gridUsers_RowDataBound" DataSourceID="objDataSourceUsers"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><input type="checkbox" id="chkGridUser" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:ObjectDataSource ID="objDataSourceUsers" runat="server" />
 <div id="divPaging" runat="server"></div>
 <span id="spanInformation" runat="server"></span>
