@@ -74,6 +74,17 @@ namespace Enterprise.Tests.UserManager
             return szUsrId;
         }
 
+        /// <summary>An organization, unit and profile made for the test, the user working in them; answers their common key.</summary>
+        private static string NewOrgUoProf(string pszUsrId)
+        {
+            string szKey = NewId("");
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES ('ORP' || @p0, 'o'); INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES ('UOP' || @p0, 'u');"
+                + " INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES ('PRP' || @p0, 'p'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES ('ORP' || @p0, 'UOP' || @p0);"
+                + " INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId) VALUES ('ORP' || @p0, 'UOP' || @p0, 'PRP' || @p0);"
+                + " INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId) VALUES ('ORP' || @p0, 'UOP' || @p0, 'PRP' || @p0, @p1)", szKey, pszUsrId);
+            return szKey;
+        }
+
         private static string Definition(string pszUsrId)
         {
             return Encoding.Unicode.GetString((byte[])Scalar("SELECT UsrDefinition FROM UsrDefinition WHERE UsrId = @p0", pszUsrId));
@@ -321,18 +332,29 @@ namespace Enterprise.Tests.UserManager
         public void Without_the_licence_file_the_pages_adding_users_stop_on_load()
         {
             // A profile holding the pages' rights, of a user working in an organization and unit made for the test.
-            string szUsrId = NewUser(), szKey = NewId(""), szOrgId = "ORP" + szKey, szUoId = "UOP" + szKey, szPrfId = "PRP" + szKey;
-            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'o'); INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p1, 'u');"
-                + " INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p2, 'p'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1);"
-                + " INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId) VALUES (@p0, @p1, @p2); INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId) VALUES (@p0, @p1, @p2, @p3);"
-                + " INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p2, 'USR', 'UsrMassiveCreation', '1'), (@p2, 'USR', 'ADSI', '1'), (@p2, 'USRSEC', 'UsrAdd', '1')",
-                szOrgId, szUoId, szPrfId, szUsrId);
+            string szUsrId = NewUser(), szPrfId = "PRP" + NewOrgUoProf(szUsrId);
+            Scalar("INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'USR', 'UsrMassiveCreation', '1'), (@p0, 'USR', 'ADSI', '1'), (@p0, 'USRSEC', 'UsrAdd', '1')", szPrfId);
 
             foreach (string szPage in new[] { "Users/User/AddUsr.aspx", "Tools/MassiveCreation/AddUsrPlus.aspx", "Tools/ADSIImpUsers/ToolsImpAD.aspx" })
             {
                 Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPage + "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=" + szPrfId + "&UId=" + szUsrId);
                 Assert.True(oAnswer.Item1 == 500 && oAnswer.Item3.Contains("IsOnlyJalrevikBPMSuiteInstalled") && oAnswer.Item3.Contains("SRV4500.bin"), szPage + ": " + oAnswer.Item3);
             }
+        }
+
+        [Fact]
+        public void The_login_default_tab_stores_the_chosen_organization_unit_and_profile()
+        {
+            string szUsrId = NewUser(), szKey = NewOrgUoProf(szUsrId);
+            string szPath = "Users/User/LoginDefault/Start.aspx" + Query() + "&UsrId=" + szUsrId;
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            string szRadio = Regex.Match(oAnswer.Item3, " PRP" + szKey + "</td><td>p</td><td><input [^>]*name=\"([^\"]+)\"").Groups[1].Value;
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { szRadio, "optDefault" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal("ORP" + szKey + "|UOP" + szKey + "|PRP" + szKey, Scalar("SELECT OrgId || '|' || UoId || '|' || ProfId FROM UsrLoginDefault WHERE UsrId = @p0", szUsrId));
         }
     }
 }
