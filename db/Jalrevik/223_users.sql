@@ -79,3 +79,31 @@ RETURNS TABLE("ProfId" varchar, "ProfDescription" varchar) LANGUAGE sql AS $$
   SELECT p.ProfId, p.ProfDescription FROM UsrOrgUoProf op JOIN UsrProfDefinition p ON p.ProfId = op.ProfId
   WHERE op.OrgId = porgid AND op.UoId = puoid AND op.Activo AND p.Activo ORDER BY p.ProfId;
 $$;
+
+-- a user's delegates (105 USR_DLG_*, USR_US_*DelegateByUsr)
+CREATE TABLE IF NOT EXISTS UsrDelegates (
+  UsrId         varchar(50) NOT NULL,
+  UsrIdDelegate varchar(50) NOT NULL,
+  Activo        boolean     NOT NULL DEFAULT true,
+  PRIMARY KEY (UsrId, UsrIdDelegate)
+);
+
+-- [USR_DLG_GetAllNoDelegatesByUsrByWhere] @pUsrId, @pWhere: the users who are not the user's active delegates
+-- (T-SQL WHERE text over UsrDefinition)
+CREATE OR REPLACE FUNCTION usr_dlg_getallnodelegatesbyusrbywhere(pusrid varchar DEFAULT NULL, pwhere varchar DEFAULT NULL)
+RETURNS TABLE("UsrId" varchar, "UsrFirstName" varchar, "UsrLastName" varchar, "UsrGender" varchar, "UsrEMail" varchar,
+              "UsrValidate" varchar) LANGUAGE plpgsql AS $$
+BEGIN
+  RETURN QUERY EXECUTE 'SELECT UsrDefinition.UsrId, UsrDefinition.UsrFirstName, UsrDefinition.UsrLastName, UsrDefinition.UsrGender,'
+    || ' UsrDefinition.UsrEMail, UsrDefinition.UsrValidate FROM UsrDefinition WHERE UsrDefinition.UsrId <> $1 AND NOT EXISTS (SELECT 1'
+    || ' FROM UsrDelegates d WHERE d.UsrId = $1 AND d.UsrIdDelegate = UsrDefinition.UsrId AND d.Activo)'
+    || CASE WHEN COALESCE(pwhere, '') <> '' THEN ' AND (' || public.tsql(pwhere) || ')' ELSE '' END
+    || ' ORDER BY UsrDefinition.UsrLastName, UsrDefinition.UsrId' USING pusrid;
+END $$;
+
+-- [USR_DLG_GetAllNoDelegatesByUsr] @pUsrId
+CREATE OR REPLACE FUNCTION usr_dlg_getallnodelegatesbyusr(pusrid varchar DEFAULT NULL)
+RETURNS TABLE("UsrId" varchar, "UsrFirstName" varchar, "UsrLastName" varchar, "UsrGender" varchar, "UsrEMail" varchar,
+              "UsrValidate" varchar) LANGUAGE sql AS $$
+  SELECT * FROM usr_dlg_getallnodelegatesbyusrbywhere(pusrid, NULL);
+$$;

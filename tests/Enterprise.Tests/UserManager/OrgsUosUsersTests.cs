@@ -356,5 +356,17 @@ namespace Enterprise.Tests.UserManager
             Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
             Assert.Equal("ORP" + szKey + "|UOP" + szKey + "|PRP" + szKey, Scalar("SELECT OrgId || '|' || UoId || '|' || ProfId FROM UsrLoginDefault WHERE UsrId = @p0", szUsrId));
         }
+
+        [Fact]
+        public void Without_the_licence_the_delegates_tab_stops_at_its_first_candidate()
+        {
+            string szUsrId = NewUser();
+            NewUser();
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get("Users/User/Delegates/Start.aspx" + Query() + "&UsrId=" + szUsrId);
+
+            // 105 UsrGetNoDelegates cuts the candidate's state read back through 138, which gives nothing.
+            Assert.True(oAnswer.Item1 == 500 && oAnswer.Item3.Contains("UsrGetNoDelegates") && oAnswer.Item3.Contains("ArgumentOutOfRangeException"), oAnswer.Item3);
+        }
     }
 }
