@@ -368,5 +368,28 @@ namespace Enterprise.Tests.UserManager
             // 105 UsrGetNoDelegates cuts the candidate's state read back through 138, which gives nothing.
             Assert.True(oAnswer.Item1 == 500 && oAnswer.Item3.Contains("UsrGetNoDelegates") && oAnswer.Item3.Contains("ArgumentOutOfRangeException"), oAnswer.Item3);
         }
+
+        [Fact]
+        public void EditUo_opens_the_unit_and_its_organizations_tab_links_the_ticked_and_unlinks_the_unticked()
+        {
+            string szKey = NewOrgUoProf(NewUser()), szUoId = "UOP" + szKey, szOrgId = NewId("ORQ");
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'Second')", szOrgId);
+            string szQuery = "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=SUPERADMIN&UId=admin&UoId=" + szUoId;
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get("OperationalUnits/OperationalUnit/EditUo.aspx" + szQuery);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains(">'" + szUoId + "'</span>", oAnswer.Item3);
+
+            string szPath = "OperationalUnits/OperationalUnit/Organizations/AssignedOrgs.aspx" + szQuery;
+            oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains(" o</td><td>ORP" + szKey + "</td>", oAnswer.Item3.Substring(oAnswer.Item3.IndexOf("id=\"gridAssignedOrg\"")));
+            Match oRow = Regex.Match(oAnswer.Item3, "<td>" + szOrgId + "</td><td><input type=\"text\" name=\"([^\"]+)\"[^>]*/></td><td><span[^>]*><input [^>]*name=\"([^\"]+)\"");
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { oRow.Groups[1].Value, "Branch" }, { oRow.Groups[2].Value, "on" }, { "btnOk1", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal(false, Scalar("SELECT Activo FROM UsrOrgUos WHERE OrgId = @p0 AND UoId = @p1", "ORP" + szKey, szUoId));
+            Assert.Equal("Branch", Scalar("SELECT OrgUoDescription FROM UsrOrgUos WHERE OrgId = @p0 AND UoId = @p1 AND Activo", szOrgId, szUoId));
+        }
     }
 }

@@ -20,7 +20,7 @@
 <asp:TextBox ID="txtOrgIdUnAssigned" runat="server" />
 <span id="spanDescriptionUnAssigned" runat="server"></span>
 <asp:TextBox ID="txtOrgDescriptionUnAssigned" runat="server" />
-<asp:GridView ID="gridUnAssignedOrg" runat="server" AutoGenerateColumns="false" OnDataBound="gridUnAssignedOrg_DataBound" OnRowCreated="gridUnAssignedOrg_RowCreated" DataSourceID="objDataSourceUnAssigned"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkGridAssignedOrg" runat="server" /><asp:CheckBox ID="chkGridUnAssignedOrg" runat="server" /><asp:TextBox ID="txtAssignedOrgUoDescription" runat="server" /><asp:TextBox ID="txtUnAssignedOrgUoDescription" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridUnAssignedOrg" runat="server" AutoGenerateColumns="false" OnDataBound="gridUnAssignedOrg_DataBound" OnRowCreated="gridUnAssignedOrg_RowCreated" DataSourceID="objDataSourceUnAssigned"><Columns><asp:BoundField DataField="OrgDescription" /><asp:BoundField DataField="OrgId" /><asp:TemplateField><ItemTemplate><asp:TextBox ID="txtUnAssignedOrgUoDescription" runat="server" /></ItemTemplate></asp:TemplateField><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkGridUnAssignedOrg" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <div id="divPagingUnAssigned" runat="server"></div>
 <span id="spanInformation" runat="server"></span>
 <span id="spanPageOnetoOne" runat="server"></span>
@@ -42,7 +42,7 @@
 <asp:TextBox ID="txtOrgIdAssigned" runat="server" />
 <span id="spanDescriptionAssigned" runat="server"></span>
 <asp:TextBox ID="txtOrgDescriptionAssigned" runat="server" />
-<asp:GridView ID="gridAssignedOrg" runat="server" AutoGenerateColumns="false" OnRowCreated="gridAssignedOrg_RowCreated" OnDataBound="gridAssingedOrg_DataBound" DataSourceID="objDataSourceAssigned"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkGridAssignedOrg" runat="server" /><asp:CheckBox ID="chkGridUnAssignedOrg" runat="server" /><asp:TextBox ID="txtAssignedOrgUoDescription" runat="server" /><asp:TextBox ID="txtUnAssignedOrgUoDescription" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridAssignedOrg" runat="server" AutoGenerateColumns="false" OnRowCreated="gridAssignedOrg_RowCreated" OnDataBound="gridAssingedOrg_DataBound" DataSourceID="objDataSourceAssigned"><Columns><asp:BoundField DataField="OrgDescription" /><asp:BoundField DataField="OrgId" /><asp:TemplateField><ItemTemplate><asp:TextBox ID="txtAssignedOrgUoDescription" runat="server" Text='<%# Eval("OrgUoDescription") %>' /></ItemTemplate></asp:TemplateField><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkGridAssignedOrg" runat="server" Checked="true" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <div id="divPagingAssinged" runat="server"></div>
 <span id="spanInformation2" runat="server"></span>
 <span id="spanPageOneToOne2" runat="server"></span>
