@@ -56,3 +56,18 @@ CREATE OR REPLACE FUNCTION usr_uo_orgunassignedgetallbyuowhere(puoid varchar DEF
 RETURNS TABLE("OrgDescription" varchar, "OrgId" varchar, "OrgUoDescription" varchar) LANGUAGE sql AS $$
   SELECT * FROM usr_uo_orgunassignedgetallbyuowherebyuser(puoid, pwhere, NULL);
 $$;
+
+-- [USR_UT_ValidateUsersAssignedByUoOrg] @pOrgId, @pUoId: a row while users hold a profile in the organization
+-- and operational unit (102, the organizations tab's Validate page)
+CREATE OR REPLACE FUNCTION usr_ut_validateusersassignedbyuoorg(porgid varchar DEFAULT NULL, puoid varchar DEFAULT NULL)
+RETURNS TABLE("UsrId" varchar) LANGUAGE sql AS $$
+  SELECT pu.UsrId FROM UsrOrgUoProfUsers pu WHERE pu.OrgId = porgid AND pu.UoId = puoid AND pu.Activo LIMIT 1;
+$$;
+
+-- [USR_UT_ValidateProfilesAssignedByUserUoOrg] @pOrgId, @pUoId, @pUserId: a row while the user holds a profile
+-- in the organization and operational unit (103, the users tab's Validate page)
+CREATE OR REPLACE FUNCTION usr_ut_validateprofilesassignedbyuseruoorg(porgid varchar DEFAULT NULL, puoid varchar DEFAULT NULL,
+  puserid varchar DEFAULT NULL)
+RETURNS TABLE("ProfId" varchar) LANGUAGE sql AS $$
+  SELECT pu.ProfId FROM UsrOrgUoProfUsers pu WHERE pu.OrgId = porgid AND pu.UoId = puoid AND pu.UsrId = puserid AND pu.Activo LIMIT 1;
+$$;

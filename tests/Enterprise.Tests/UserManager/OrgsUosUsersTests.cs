@@ -391,5 +391,44 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal(false, Scalar("SELECT Activo FROM UsrOrgUos WHERE OrgId = @p0 AND UoId = @p1", "ORP" + szKey, szUoId));
             Assert.Equal("Branch", Scalar("SELECT OrgUoDescription FROM UsrOrgUos WHERE OrgId = @p0 AND UoId = @p1 AND Activo", szOrgId, szUoId));
         }
+
+        [Fact]
+        public void Without_the_licence_the_unit_users_tab_stops_at_its_first_user()
+        {
+            string szUoId = "UOP" + NewOrgUoProf(NewUser());
+            NewUser();
+            string szQuery = "?GUID=" + UserManagerSiteTests.NewToken() + "&PId=SUPERADMIN&UId=admin&UoId=" + szUoId;
+            CookieContainer oCookies = new CookieContainer();
+            string szAnswer = string.Empty;
+            foreach (string szPage in new[] { "OperationalUnits/OperationalUnit/EditUo.aspx", "OperationalUnits/OperationalUnit/UoAssignedUsers/UoAssignedUsers.aspx" })
+            {
+                // The users tab reads the unit EditUo keeps in the session.
+                HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + szPage + szQuery);
+                oRequest.CookieContainer = oCookies;
+                HttpWebResponse oResponse;
+                try { oResponse = (HttpWebResponse)oRequest.GetResponse(); }
+                catch (WebException e) when (e.Response != null) { oResponse = (HttpWebResponse)e.Response; }
+                using (oResponse)
+                using (StreamReader oReader = new StreamReader(oResponse.GetResponseStream())) szAnswer = (int)oResponse.StatusCode + " " + oReader.ReadToEnd();
+            }
+
+            // 103 UsrUnAssignedGetAllByUo cuts the user's state read back through 138, which gives nothing.
+            Assert.True(szAnswer.StartsWith("500 ") && szAnswer.Contains("UsrUnAssignedGetAllByUo") && szAnswer.Contains("ArgumentOutOfRangeException"), szAnswer);
+        }
+
+        [Fact]
+        public void The_unit_tabs_validate_pages_answer_whether_users_work_in_the_organization_and_unit()
+        {
+            string szUsrId = NewUser(), szKey = NewOrgUoProf(szUsrId);
+            string szPair = "?UoId=UOP" + szKey + "&OrgId=ORP" + szKey;
+
+            Assert.StartsWith("True", UserManagerSiteTests.Get("OperationalUnits/OperationalUnit/AssignedOrgs/ValidateUsersAssigned.aspx" + szPair).Item3);
+            Assert.StartsWith("True", UserManagerSiteTests.Get("OperationalUnits/OperationalUnit/UoAssignedUsers/ValidateIsAssignedToProfile.aspx" + szPair + "&UsrId=" + szUsrId).Item3);
+
+            Scalar("UPDATE UsrOrgUoProfUsers SET Activo = false WHERE UsrId = @p0", szUsrId);
+
+            Assert.StartsWith("False", UserManagerSiteTests.Get("OperationalUnits/OperationalUnit/AssignedOrgs/ValidateUsersAssigned.aspx" + szPair).Item3);
+            Assert.StartsWith("False", UserManagerSiteTests.Get("OperationalUnits/OperationalUnit/UoAssignedUsers/ValidateIsAssignedToProfile.aspx" + szPair + "&UsrId=" + szUsrId).Item3);
+        }
     }
 }
