@@ -430,5 +430,18 @@ namespace Enterprise.Tests.UserManager
             Assert.StartsWith("False", UserManagerSiteTests.Get("OperationalUnits/OperationalUnit/AssignedOrgs/ValidateUsersAssigned.aspx" + szPair).Item3);
             Assert.StartsWith("False", UserManagerSiteTests.Get("OperationalUnits/OperationalUnit/UoAssignedUsers/ValidateIsAssignedToProfile.aspx" + szPair + "&UsrId=" + szUsrId).Item3);
         }
+
+        [Fact]
+        public void The_extended_properties_tab_opens_the_properties_page_for_the_user()
+        {
+            string szUsrId = NewUser();
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get("Users/User/AddProps/Start.aspx" + Query() + "&UsrId=" + szUsrId);
+
+            Assert.Equal(302, oAnswer.Item1);
+            Assert.StartsWith("/Profiles/Profile/ProfAddProps/ProfAddProps.aspx?GUID=", oAnswer.Item2);
+            Assert.EndsWith("&UsrId=" + szUsrId + "&ModeEdit=USER", oAnswer.Item2);
+            Assert.Equal(200, UserManagerSiteTests.Get(oAnswer.Item2.Substring(1)).Item1);
+        }
     }
 }
