@@ -22,10 +22,16 @@ namespace Enterprise.Tests.Services
         /// <summary> Queues a robot command whose Main is the given code and runs the service until done says so. </summary>
         private static void RunRobot(string id, string main, Func<bool> done)
         {
-            string lockFile = "/tmp/jalrevikwindowsservice-test-" + Guid.NewGuid() + ".lock";
             string definition = "<RbtCommand><Id>" + id + "</Id><FreeDefinition><RobotScript><Script><Language>VBScript</Language>"
                 + "<EvalCode>?Sub Main\n" + main + "\nEnd Sub?</EvalCode></Script></RobotScript></FreeDefinition></RbtCommand>";
             JALREVIK.BPMSuite.Services.RbtData.DataBase.AddCommand(Encoding.Unicode.GetBytes(definition), Configuration.GetCnnStringJalrevikBPM());
+            RunService(done);
+        }
+
+        /// <summary> Starts the service as the README does and stops it once done says so (30 s at most). </summary>
+        private static void RunService(Func<bool> done)
+        {
+            string lockFile = "/tmp/jalrevikwindowsservice-test-" + Guid.NewGuid() + ".lock";
             string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../161_JalrevikWindowsService/bin/Debug/net48"));
             var start = new ProcessStartInfo("mono-service", "--no-daemon -l:" + lockFile + " -d:" + bin + " JalrevikWindowsService.exe")
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
@@ -74,6 +80,71 @@ namespace Enterprise.Tests.Services
             Assert.Equal("0", Count("rbt_commands", id));
             string cmdId = Postgres.Run("businessprocess", "SELECT cmdid FROM rbt_commandsfailed WHERE position(" + Hex("<Id>" + id + "</Id>") + " in cmddefinition) > 0;");
             Assert.Equal("4", Postgres.Run("businessprocess", "SELECT count(*) FROM rbt_scriptsfailed WHERE cmdid = " + cmdId + ";"));
+        }
+    
+
+        /// <summary>
+        /// An active activity instance (made for the test) and the ACTDUE command that 057 queues for it, due
+        /// at the given start (no working days, no duration: the start is the deadline); its due dispatcher
+        /// queues a notification holding the marker. Returns the where clause of the instance.
+        /// </summary>
+        private static string QueueActivityDue(string marker, DateTime due)
+        {
+            int insId = new Random().Next(100000000, 200000000);
+            string where = "pngid = 27 AND versionid = 1 AND proid = 1 AND actid = 1 AND insid = " + insId;
+            Postgres.Run("jalrevik", "INSERT INTO bprinstsubproactivity (insid, pngid, proid, actid, versionid, ispastate, usrid, ispadate, ispalock)"
+                + " VALUES (" + insId + ", 27, 1, 1, 1, 1, 'h27', now(), 0);");
+            string source = "<SourceData><BPE><PngId>27</PngId><VersionId>1</VersionId><SubProId>1</SubProId><ActId>1</ActId><InsId>" + insId
+                + "</InsId><PngInsId>" + insId + "</PngInsId><Due><StartTime><DateValue>" + due.Date.ToOADate() + "</DateValue><TimeValue>"
+                + due.TimeOfDay.TotalDays.ToString("0.000000000000000").Substring(2) + "</TimeValue></StartTime><DueTime>0</DueTime><UnitDueTime>0</UnitDueTime></Due></BPE></SourceData>";
+            string dispatchers = "<DispatchersConditions><Condition><EvalCode Language=\"VBScript\">Function EvalCondition\nEvalCondition = True\nEnd Function</EvalCode>"
+                + "<Dispatchers><Dispatcher><DispatcherType>NTF</DispatcherType><FreeDefinition><Mail>" + marker + "</Mail></FreeDefinition></Dispatcher></Dispatchers></Condition></DispatchersConditions>";
+            JALREVIK.BPMSuite.Services.EvdGenerator.Engine.Process(source, "ACTDUE", dispatchers, "h27", Configuration.GetCnnStringJalrevikBPM());
+            return where;
+        }
+
+        // 058 gives the activity its due log and queues the SINGLE job at the deadline (here, in ten days).
+        [Fact]
+        public void AnActivityDueCommandGivesTheDueLogAndAJob()
+        {
+            DateTime due = DateTime.Today.AddDays(10).AddHours(15);
+            string where = QueueActivityDue(Guid.NewGuid().ToString(), due);
+            string insId = where.Substring(where.LastIndexOf(' ') + 1);
+            string job = "FROM businessprocess.sch_jobs WHERE insid = " + insId;
+            try
+            {
+                RunService(() => Postgres.Run("businessprocess", "SELECT count(*) " + job) == "1");
+                Assert.Equal(due.ToString("yyyy-MM-dd HH:mm:ss"), Postgres.Run("businessprocess", "SELECT jobnextexecution " + job));
+                string dueLog = Encoding.Unicode.GetString(Convert.FromBase64String(Postgres.Run("jalrevik", "SELECT encode(duelog, 'base64') FROM bprinstsubproactivity WHERE " + where).Replace("\n", "")));
+                Assert.Contains("<DueLog><DueTime><DateValue>", dueLog);
+            }
+            finally
+            {
+                Postgres.Run("businessprocess", "DELETE " + job + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + where + ";");
+            }
+        }
+
+        // At the deadline the scheduler pass runs the due dispatchers (061 -> 057: the notification command),
+        // marks the activity due (EVD_CP_ActivitySetDue) and removes the job.
+        [Fact]
+        public void ADueJobMarksTheActivityDueAndRunsItsDispatcher()
+        {
+            string marker = Guid.NewGuid().ToString();
+            string where = QueueActivityDue(marker, DateTime.Now.AddMinutes(-1));
+            string insId = where.Substring(where.LastIndexOf(' ') + 1);
+            string notification = "FROM businessprocess.ntf_commands WHERE position(" + Hex(marker) + " in cmddefinition) > 0";
+            try
+            {
+                RunService(() => Postgres.Run("businessprocess", "SELECT count(*) " + notification) == "1"
+                    && Postgres.Run("businessprocess", "SELECT count(*) FROM sch_jobs WHERE insid = " + insId) == "0");
+                Assert.Equal("1", Postgres.Run("jalrevik", "SELECT ispadue FROM bprinstsubproactivity WHERE " + where));
+                Assert.Equal("1", Postgres.Run("businessprocess", "SELECT count(*) " + notification));
+                Assert.Equal("0", Postgres.Run("businessprocess", "SELECT count(*) FROM sch_jobs WHERE insid = " + insId));
+            }
+            finally
+            {
+                Postgres.Run("businessprocess", "DELETE " + notification + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + where + ";");
+            }
         }
     }
 }
