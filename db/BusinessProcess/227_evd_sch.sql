@@ -103,3 +103,12 @@ CREATE OR REPLACE FUNCTION sch_cp_commandinsertfailed(cmdid integer) RETURNS voi
     FROM sch_jobs j WHERE j.cmdid = $1;
   DELETE FROM sch_jobs WHERE sch_jobs.cmdid = $1
 $$;
+
+-- [BPI_PK_InstanceGetOne] @pInsId: the process instance (030 BprInstances.InstanceGetPngInsId, while 046 makes the
+-- package of a process-bound robot command)
+CREATE OR REPLACE FUNCTION bpi_pk_instancegetone(pinsid bigint)
+RETURNS TABLE ("InsId" integer, "PngInsId" integer, "PngId" integer, "ProId" integer, "VersionId" integer, "InsDate" timestamp,
+  "InsOrigin" bytea, "PngInsIdMonoInst" integer, "InsIdParent" integer, "InsState" integer, "InsStateLog" bytea) LANGUAGE sql STABLE AS $$
+  SELECT i.insid, i.pnginsid, i.pngid, i.proid, i.versionid, i.insdate, i.insorigin, i.pnginsidmonoinst, i.insidparent, i.insstate, i.insstatelog
+    FROM jalrevik.bprinstances i WHERE i.insid = pinsid
+$$;

@@ -29,7 +29,7 @@ namespace Enterprise.Tests.Services
         }
 
         /// <summary> Starts the service as the README does and stops it once done says so (30 s at most). </summary>
-        private static void RunService(Func<bool> done)
+        internal static void RunService(Func<bool> done)
         {
             string lockFile = "/tmp/jalrevikwindowsservice-test-" + Guid.NewGuid() + ".lock";
             string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../161_JalrevikWindowsService/bin/Debug/net48"));
