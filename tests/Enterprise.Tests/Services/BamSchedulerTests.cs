@@ -8,7 +8,7 @@ namespace Enterprise.Tests.Services
 {
     /// <summary>
     /// 022 BAM scheduler, started as the README starts it: a due KPI whose stored procedure
-    /// (database Services) takes one parameter is measured and its value stored.
+    /// (database Services) takes one parameter is measured and its value stored; a critical one queues its mail.
     /// </summary>
     public class BamSchedulerTests
     {
@@ -26,11 +26,12 @@ namespace Enterprise.Tests.Services
                  "; DROP FUNCTION IF EXISTS kpi_ventasporregion(integer);");
         }
 
-        [Fact]
-        public void AKpiWhoseProcedureTakesOneParameterIsMeasured()
+        /// <summary> The KPI (procedure KPI_VentasPorRegion(@Region = 7) gives 42, in the state of the action plan
+        /// given), due a minute ago; the scheduler runs until done or an error row; gives the errors. </summary>
+        private static string Measure(string actionPlan, Func<bool> done)
         {
             string definition = "<KPIWizardDef><KPI_Id>" + KpiId + "</KPI_Id><KPI_Name>Ventas por region</KPI_Name><KPI_Type>0</KPI_Type>"
-                + "<ActionPlan><Values><Value><Min>-1</Min><Max>-1</Max><Type>0</Type></Value></Values></ActionPlan><SP_Name>KPI_VentasPorRegion</SP_Name>"
+                + actionPlan + "<SP_Name>KPI_VentasPorRegion</SP_Name>"
                 + "<SP_Params><Param><Name>@Region</Name><Type>int</Type><MixedValue>7</MixedValue></Param></SP_Params></KPIWizardDef>";
             CleanUp();
             // The KPI's own procedure, as its author would have written it on the Services database.
@@ -43,16 +44,15 @@ namespace Enterprise.Tests.Services
             var start = new ProcessStartInfo("setsid", "xvfb-run -a mono " + exe) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             start.EnvironmentVariables["MONO_MESSAGING_PROVIDER"] = "rabbitmq";
-            string result = "", errors = "";
+            string errors = "";
             using (Process scheduler = Process.Start(start))
             {
                 try
                 {
                     DateTime until = DateTime.Now.AddSeconds(40);
-                    while (DateTime.Now < until && result == "" && errors == "")
+                    while (DateTime.Now < until && !done() && errors == "")
                     {
                         Thread.Sleep(500);
-                        result = Psql("SELECT result::bigint FROM bam_kpi_values WHERE kpi_id = " + KpiId + " AND active;");
                         errors = Psql("SELECT errors FROM bam_kpi_schedulererrors WHERE kpi_id = " + KpiId + ";");
                     }
                 }
@@ -60,11 +60,50 @@ namespace Enterprise.Tests.Services
                 {
                     // setsid made the scheduler the leader of its own process group: xvfb-run, Xvfb and mono end together.
                     Process.Start("kill", "-TERM -- -" + scheduler.Id).WaitForExit();
-                    CleanUp();
                 }
             }
-            Assert.Equal("", errors);
-            Assert.Equal("42", result);
+            return errors;
+        }
+
+        [Fact]
+        public void AKpiWhoseProcedureTakesOneParameterIsMeasured()
+        {
+            string result = "";
+            try
+            {
+                string errors = Measure("<ActionPlan><Values><Value><Min>-1</Min><Max>-1</Max><Type>0</Type></Value></Values></ActionPlan>",
+                    () => (result = Psql("SELECT result::bigint FROM bam_kpi_values WHERE kpi_id = " + KpiId + " AND active;")) != "");
+                Assert.Equal("", errors);
+                Assert.Equal("42", result);
+            }
+            finally
+            {
+                CleanUp();
+            }
+        }
+
+        // A critical value queues the critical mail (149 -> NTF_CG_AddCommand) and reads the repeat interval of the
+        // BAM node (137 JalrevikServiceConfig.Engine): the KPI counts its minutes and stays active.
+        [Fact]
+        public void ACriticalKpiQueuesItsMailAndStaysActive()
+        {
+            string marker = Guid.NewGuid().ToString();
+            string notification = "FROM businessprocess.ntf_commands WHERE position('\\x"
+                + BitConverter.ToString(System.Text.Encoding.Unicode.GetBytes(marker)).Replace("-", "") + "'::bytea in cmddefinition) > 0";
+            try
+            {
+                string errors = Measure("<ActionPlan><Values><Value><Min>-1</Min><Max>-1</Max><Type>2</Type></Value></Values><Action><State><Id>2</Id>"
+                    + "<Mail Selected=\"true\"><Definition>&lt;NtfCommand&gt;&lt;Subject&gt;" + marker + "&lt;/Subject&gt;&lt;/NtfCommand&gt;</Definition></Mail></State></Action></ActionPlan>",
+                    () => Psql("SELECT count(*) FROM bam_kpi_values WHERE kpi_id = " + KpiId + " AND active;") == "1");
+                Assert.Equal("", errors);
+                Assert.Equal("1", Psql("SELECT count(*) " + notification + ";"));
+                Assert.Equal("t|5", Psql("SELECT active, valuesprocess FROM bam_kpi_schedule WHERE kpi_id = " + KpiId + ";"));
+            }
+            finally
+            {
+                CleanUp();
+                Psql("DELETE " + notification + ";");
+            }
         }
     }
 }
