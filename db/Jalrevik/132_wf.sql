@@ -37,17 +37,19 @@ BEGIN
 END $$;
 
 -- [WF_SV_CommandGetAll]: the queued commands, oldest first.
+DROP FUNCTION IF EXISTS wf_sv_commandgetall();
 CREATE OR REPLACE FUNCTION wf_sv_commandgetall()
-RETURNS TABLE("CmdId" integer, "CmdDate" timestamp, "CmdDefinition" bytea, "State" smallint) LANGUAGE plpgsql AS $$
+RETURNS TABLE("CmdId" integer, "CmdDate" timestamp, "CmdDefinition" bytea, "State" tinyint) LANGUAGE plpgsql AS $$
 BEGIN
-  RETURN QUERY SELECT c.CmdId, c.CmdDate, c.CmdDefinition, c.State FROM WFCommands c WHERE c.State = 0 ORDER BY c.CmdId;
+  RETURN QUERY SELECT c.CmdId, c.CmdDate, c.CmdDefinition, c.State::tinyint FROM WFCommands c WHERE c.State = 0 ORDER BY c.CmdId;
 END $$;
 
 -- [WF_SV_CommandGetAllRunning]
+DROP FUNCTION IF EXISTS wf_sv_commandgetallrunning();
 CREATE OR REPLACE FUNCTION wf_sv_commandgetallrunning()
-RETURNS TABLE("CmdId" integer, "CmdDate" timestamp, "CmdDefinition" bytea, "State" smallint) LANGUAGE plpgsql AS $$
+RETURNS TABLE("CmdId" integer, "CmdDate" timestamp, "CmdDefinition" bytea, "State" tinyint) LANGUAGE plpgsql AS $$
 BEGIN
-  RETURN QUERY SELECT c.CmdId, c.CmdDate, c.CmdDefinition, c.State FROM WFCommands c WHERE c.State = 1 ORDER BY c.CmdId;
+  RETURN QUERY SELECT c.CmdId, c.CmdDate, c.CmdDefinition, c.State::tinyint FROM WFCommands c WHERE c.State = 1 ORDER BY c.CmdId;
 END $$;
 
 -- [WF_SV_CommandSetState] @CmdId, @State

@@ -198,6 +198,12 @@ ORDER BY (n.nspname = $2) DESC, p.pronargs DESC LIMIT 1";
         }
         var res = new FunctionResult();
         bool hasOut = f.Modes.Any(m => m is 'o' or 'b');
+        // a column the function declares tinyint (tsql.sql's domain) is a tinyint, read with GetByte
+        for (int i = 0; i < main.Names.Length; i++)
+        {
+            int a = Array.FindIndex(f.ArgNames, n => string.Equals(n, main.Names[i], StringComparison.OrdinalIgnoreCase));
+            if (a >= 0 && f.Modes[a] == 't' && f.ArgTypes[a] is "tinyint" or "public.tinyint") main.Types[i] = TypeInfo.Of(T.IntN, 1);
+        }
         if (f.RetSet)
         {
             if (f.RetType == "refcursor") foreach (var row in main.Rows) { if (row[0] is string c) res.Sets.Add(Fetch(c)); }

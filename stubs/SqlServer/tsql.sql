@@ -105,3 +105,11 @@ CREATE OR REPLACE FUNCTION public.columnproperty(id integer, col text, property 
   FROM pg_attribute a LEFT JOIN pg_attrdef d ON d.adrelid = a.attrelid AND d.adnum = a.attnum
   WHERE a.attrelid = $1::oid AND a.attname = $2 AND NOT a.attisdropped;
 $$;
+
+-- tinyint: a column a function declares tinyint goes to the client as SQL Server's tinyint (Procedures.cs;
+-- PostgreSQL itself sends a domain as its base type)
+DO $$ BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_type WHERE typname = 'tinyint' AND typnamespace = 'public'::regnamespace) THEN
+    CREATE DOMAIN public.tinyint AS smallint CHECK (VALUE BETWEEN 0 AND 255);
+  END IF;
+END $$;
