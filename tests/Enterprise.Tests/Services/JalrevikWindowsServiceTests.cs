@@ -146,5 +146,30 @@ namespace Enterprise.Tests.Services
                 Postgres.Run("businessprocess", "DELETE " + notification + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + where + ";");
             }
         }
+
+        // 117 from a robot script (CreateObject("RbtAnlEjec.Engine")): the analysis's query as an Excel cube under
+        // the ANL node's CubesPath, <CubesPath>/<AnlId>/JalrevikExcelCube.xlsx.
+        [Fact]
+        public void ARobotScriptBuildsTheCubeOfAnAnalysis()
+        {
+            int anlId = new Random().Next(100000000, 200000000);
+            string definition = "<FreeDefinition><Analyze><CnnString>Data Source=127.0.0.1;Initial Catalog=SYAService;User ID=sa;Password=sa;</CnnString>"
+                + "<Query>SELECT 'Norte' AS Region, 10 AS Total UNION ALL SELECT 'Sur', 32</Query><Fields>"
+                + "<Field><Name>Region</Name><Type>2</Type><Order>0</Order></Field><Field><Name>Total</Name><Type>3</Type><Order>0</Order><AgregationType>0</AgregationType></Field>"
+                + "</Fields></Analyze></FreeDefinition>";
+            Postgres.Run("syaservice", "INSERT INTO anldefinitions (anlid, anlname, anldefinition) VALUES (" + anlId + ", 'Ventas', " + Hex(definition) + ");");
+            string folder = Path.Combine(RbtAnlEjec.Engine.AnlCubeGetCubePath(), anlId.ToString());
+            try
+            {
+                RunRobot(Guid.NewGuid().ToString(), "Set oAnl = CreateObject(\"RbtAnlEjec.Engine\")\noAnl.AnlEjecute " + anlId + ", \"\"",
+                    () => File.Exists(Path.Combine(folder, "JalrevikExcelCube.xlsx")));
+                Assert.True(new FileInfo(Path.Combine(folder, "JalrevikExcelCube.xlsx")).Length > 0);
+            }
+            finally
+            {
+                Postgres.Run("syaservice", "DELETE FROM anldefinitions WHERE anlid = " + anlId + ";");
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
     }
 }
