@@ -53,9 +53,9 @@ namespace Enterprise.Tests.Services
             }
         }
 
-        private static string Count(string table, string id)
+        private static string Count(string table, string id, string column = "cmddefinition")
         {
-            return Postgres.Run("businessprocess", "SELECT count(*) FROM " + table + " WHERE position(" + Hex("<Id>" + id + "</Id>") + " in cmddefinition) > 0;");
+            return Postgres.Run("businessprocess", "SELECT count(*) FROM " + table + " WHERE position(" + Hex("<Id>" + id + "</Id>") + " in " + column + ") > 0;");
         }
 
         [Fact]
@@ -169,6 +169,29 @@ namespace Enterprise.Tests.Services
             {
                 Postgres.Run("syaservice", "DELETE FROM anldefinitions WHERE anlid = " + anlId + ";");
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            }
+        }
+
+        // A scheduler dispatcher's job (057 SCH) due now: its script runs through 064, and a SINGLE job is removed.
+        [Fact]
+        public void ADueScriptJobRunsAndASingleOneIsRemoved()
+        {
+            string id = Guid.NewGuid().ToString();
+            string file = "/tmp/h27-job-" + id + ".txt";
+            var job = new System.Xml.XmlDocument();
+            job.LoadXml("<EvtDispatcherConsumerCommandDefinition><SourceData><Id>" + id + "</Id></SourceData><FreeDefinition><Scheduler><Job><Schedule><Type>SINGLE</Type></Schedule>"
+                + "<RobotScript><Script><Language>VBScript</Language><EvalCode>Sub Main\nWriteLog \"" + file + "\", \"job ran\"\nEnd Sub</EvalCode></Script></RobotScript>"
+                + "</Job></Scheduler></FreeDefinition></EvtDispatcherConsumerCommandDefinition>");
+            Assert.True(JALREVIK.BPMSuite.Services.EvdGenerator.EvdCnnOledb.EvdCnn_Process(Configuration.GetCnnStringJalrevikBPM(), job, "SCH", 0, DateTime.Now, "", 0));
+            try
+            {
+                RunService(() => File.Exists(file) && Count("sch_jobs", id, "jobdefinitions") == "0");
+                Assert.Equal("job ran", File.ReadAllText(file).Trim());
+                Assert.Equal("0", Count("sch_jobs", id, "jobdefinitions"));
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }
