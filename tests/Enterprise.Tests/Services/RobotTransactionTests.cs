@@ -1,8 +1,9 @@
 using System;
 using System.IO;
 using System.Text;
-using Enterprise.Tests.CoreServices;
+using System.Xml;
 using Elrevio.LorneZa.Helpers.Data;
+using Enterprise.Tests.CoreServices;
 using JALREVIK.BPMSuite.Common.Common;
 using Xunit;
 
@@ -18,23 +19,42 @@ namespace Enterprise.Tests.Services
     {
         public RobotTransactionTests(CoreServicesSite poSite) { }
 
-        [Fact]
-        public void ARobotScriptReadsSetsAndEndsTheTransactionOfItsInstance()
+        /// <summary>A process (version 1) with an instance of the same id whose data river holds Amount 125.50, and
+        /// the RBT node's default package (1).</summary>
+        private static int Instance()
         {
             int iId = new Random().Next(100000000, 900000000);
-            string szFile = "/tmp/h27-robot-trx-" + iId + ".txt";
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) SELECT 1, 'Robot', @p0 WHERE NOT EXISTS (SELECT 1 FROM BprPackages WHERE PkgId = 1)",
                 Encoding.Unicode.GetBytes("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
                 iId, Encoding.Unicode.GetBytes("<BPDefinition />"), Encoding.Unicode.GetBytes("<Attributes><Attribute><AtrId>Amount</AtrId><AtrInitialValue>10</AtrInitialValue></Attribute></Attributes>"));
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p0, 1, 1, @p1)", iId, DateTime.Now);
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Amount', '125.50', @p0)", iId);
-            string szDefinition = "<RbtCommand><SourceData><SourceType>BPE</SourceType><BPE><PngId>" + iId + "</PngId><VersionId>1</VersionId><SubProId>1</SubProId><ActId>4</ActId><InsId>"
-                + iId + "</InsId></BPE></SourceData><FreeDefinition><RobotScript><Script><Language>VBScript</Language><EvalCode>?Sub Main\n"
-                + "WriteLog \"" + szFile + "\", objTorvaTra.AttributeGetValue(TrxId, \"Amount\", \"\")\n"
-                + "WriteLog \"" + szFile + "\", objTorvaTra.ActivityEnd(TrxId, objTorvaTra.AttributeSetValue(\"Amount\", \"130\", \"\"))\n"
-                + "End Sub?</EvalCode></Script></RobotScript></FreeDefinition></RbtCommand>";
-            JALREVIK.BPMSuite.Services.RbtData.DataBase.AddCommand(Encoding.Unicode.GetBytes(szDefinition), Configuration.GetCnnStringJalrevikBPM());
+            return iId;
+        }
+
+        /// <summary>The robot command for activity 4 of the instance, with the script.</summary>
+        private static void QueueRobot(int iId, string pszScript)
+        {
+            var oCommand = new XmlDocument();
+            oCommand.LoadXml("<RbtCommand><SourceData><SourceType>BPE</SourceType><BPE><PngId>" + iId + "</PngId><VersionId>1</VersionId><SubProId>1</SubProId><ActId>4</ActId><InsId>"
+                + iId + "</InsId></BPE></SourceData><FreeDefinition><RobotScript><Script><Language>VBScript</Language><EvalCode /></Script></RobotScript></FreeDefinition></RbtCommand>");
+            oCommand.SelectSingleNode("//EvalCode").InnerText = pszScript;
+            JALREVIK.BPMSuite.Services.RbtData.DataBase.AddCommand(Encoding.Unicode.GetBytes(oCommand.OuterXml), Configuration.GetCnnStringJalrevikBPM());
+        }
+
+        private static void CleanUp(int piId)
+        {
+            CoreServicesSite.Exec(EService.Jalrevik, "DELETE FROM BprInstAttributes WHERE PngInsId = @p0; DELETE FROM BprInstances WHERE InsId = @p0; DELETE FROM BprBusinessProcess WHERE PngId = @p0", piId);
+        }
+
+        [Fact]
+        public void ARobotScriptReadsSetsAndEndsTheTransactionOfItsInstance()
+        {
+            string szFile = "/tmp/h27-robot-trx-" + Guid.NewGuid() + ".txt";
+            int iId = Instance();
+            QueueRobot(iId, "Sub Main\nWriteLog \"" + szFile + "\", objTorvaTra.AttributeGetValue(TrxId, \"Amount\", \"\")\n"
+                + "WriteLog \"" + szFile + "\", objTorvaTra.ActivityEnd(TrxId, objTorvaTra.AttributeSetValue(\"Amount\", \"130\", \"\"))\nEnd Sub");
             try
             {
                 JalrevikWindowsServiceTests.RunService(() => File.Exists(szFile) && File.ReadAllLines(szFile).Length == 2);
@@ -48,7 +68,38 @@ namespace Enterprise.Tests.Services
             finally
             {
                 File.Delete(szFile);
-                CoreServicesSite.Exec(EService.Jalrevik, "DELETE FROM BprInstAttributes WHERE PngInsId = @p0; DELETE FROM BprInstances WHERE InsId = @p0; DELETE FROM BprBusinessProcess WHERE PngId = @p0", iId);
+                CleanUp(iId);
+            }
+        }
+
+        // A business rule's action (051 FormatBusinessRulesInScript, the script of the RBT dispatcher the engine makes):
+        // its condition holds on the instance's Amount, so the result attribute is set on the data river (ADODB command,
+        // BPE_AT_AttributeSetValue) and on the process's monitoring table of database BAM (ADODB SQL text).
+        [Fact]
+        public void ABusinessRuleActionSetsItsAttribute()
+        {
+            int iRuleId = new Random().Next(100000000, 900000000);
+            Postgres.Run("org0001_jalrevik_brules", "INSERT INTO br_brulesconditions (ruleid, condorder, atrkey, operator, value, booleanoperator, typevalue) VALUES ("
+                + iRuleId + ", 1, 'Amount', 'equal', '125.50', 'AND', 2);");
+            var oRules = new XmlDocument();
+            oRules.LoadXml("<conditions><Id>" + iRuleId + "</Id><condition><Parameters><Attribute>Amount</Attribute><Value>125.50</Value><Operator>equal</Operator>"
+                + "<TypeValue>2</TypeValue><BooleanOperator>AND</BooleanOperator></Parameters></condition><Result><Attribute>Approved</Attribute><Value>SI</Value></Result></conditions>");
+            int iId = Instance();
+            try
+            {
+                string szScript = JALREVIK.BPMSuite.Services.BPService.Components.BusinessRules.FormatBusinessRulesInScript(oRules, iId.ToString(), "4", iId.ToString(), "robot");
+                Postgres.Run("jalrevikanalyze", "CREATE TABLE proceso" + iId + " (pnginsid integer, actid integer, att_approved varchar(250)); INSERT INTO proceso" + iId + " VALUES (" + iId + ", 4, 'NO');");
+                QueueRobot(iId, szScript);
+                JalrevikWindowsServiceTests.RunService(() => Postgres.Run("jalrevikanalyze", "SELECT att_approved FROM proceso" + iId + ";") == "SI");
+
+                Assert.Equal("SI", Postgres.Run("jalrevik", "SELECT atrvalue FROM bprinstattributes WHERE pnginsid = " + iId + " AND atrid = 'Approved';"));
+                Assert.Equal("SI", Postgres.Run("jalrevikanalyze", "SELECT att_approved FROM proceso" + iId + ";"));
+            }
+            finally
+            {
+                Postgres.Run("org0001_jalrevik_brules", "DELETE FROM br_brulesconditions WHERE ruleid = " + iRuleId + ";");
+                Postgres.Run("jalrevikanalyze", "DROP TABLE IF EXISTS proceso" + iId + ";");
+                CleanUp(iId);
             }
         }
     }

@@ -1,0 +1,4 @@
+-- Database JalrevikAnalyze (registry services JalrevikAnalyze, AnalyzeRepository, BAM): the analytics copy of
+-- the BP engine's monitoring tables, one a process (Proceso<PngId>: PngInsId, ActId, a column Att_<AtrId> an
+-- attribute the process monitors), which the business-rule robot scripts (051) update through the BAM
+-- connection. Each process's deployment makes its table, as for database BpBam; none is made here.
