@@ -7,11 +7,11 @@ namespace Enterprise.Tests.Services
 {
     /// <summary>
     /// 058 EvdDspCmdActDue.GetDueDate: the deadline of an activity from its Due definition
-    /// (working days Monday to Friday 09:00-18:00; holidays off, so no database is read).
+    /// (working days Monday to Friday 09:00-18:00; holidays off, so no database is read, but in the holiday test).
     /// </summary>
     public class EvdDueDateTests
     {
-        private static DateTime DueDate(DateTime start, int dueTime, int unit, bool workDays = true)
+        private static DateTime DueDate(DateTime start, int dueTime, int unit, bool workDays = true, bool holidays = false)
         {
             string days = string.Empty;
             if (workDays)
@@ -25,7 +25,7 @@ namespace Enterprise.Tests.Services
 
             Type type = Type.GetType("JALREVIK.BPMSuite.Services.EvdProcessor.EvdDspCmdActDue, JALREVIK.BPMSuite.Services.EvdProcessor", true);
             MethodInfo getDueDate = type.GetMethod("GetDueDate", BindingFlags.NonPublic | BindingFlags.Static);
-            return (DateTime)getDueDate.Invoke(null, new object[] { doc.DocumentElement, 0, null });
+            return (DateTime)getDueDate.Invoke(null, new object[] { doc.DocumentElement, holidays ? 1 : 0, holidays ? JALREVIK.BPMSuite.Common.Common.Configuration.GetCnnStringJalrevikBPM() : null });
         }
 
         // Minutes (0) and hours (1, turned into minutes) count working time only.
@@ -65,6 +65,21 @@ namespace Enterprise.Tests.Services
         {
             var start = new DateTime(2024, 1, 8, 12, 0, 0);
             Assert.Equal(start, DueDate(start, due, 0, workDays));
+        }
+
+        // With UseHolidays 1 a day off (USR_HO_HolidaysSeek over usr_holidays) is not a working day.
+        [Fact]
+        public void A_holiday_is_skipped_when_holidays_are_used()
+        {
+            Postgres.Run("businessprocess", "INSERT INTO usr_holidays (hodate, hodescription) VALUES ('2024-01-09', 'h27') ON CONFLICT DO NOTHING;");
+            try
+            {
+                Assert.Equal(new DateTime(2024, 1, 11, 12, 0, 0), DueDate(new DateTime(2024, 1, 8, 12, 0, 0), 2, 2, true, true));
+            }
+            finally
+            {
+                Postgres.Run("businessprocess", "DELETE FROM usr_holidays WHERE hodate = '2024-01-09' AND hodescription = 'h27';");
+            }
         }
     }
 }
