@@ -83,8 +83,12 @@ namespace JalrevikWindowsService
                     }
                     else
                     {
-                        XmlNode language = script.SelectSingleNode("Language"), evalCode = script.SelectSingleNode("EvalCode");
-                        JALREVIK.BPMSuite.Services.RbtScriptEngine.Engine.ExecuteScript(language == null ? "VBScript" : language.InnerText, evalCode.InnerText,
+                        // the code between the designer's "?" marks, as 063 reads a robot command's
+                        XmlNode language = script.SelectSingleNode("Language");
+                        string code = script.SelectSingleNode("EvalCode").InnerText;
+                        if (code.StartsWith("?")) code = code.Substring(1);
+                        if (code.EndsWith("?")) code = code.Substring(0, code.Length - 1);
+                        JALREVIK.BPMSuite.Services.RbtScriptEngine.Engine.ExecuteScript(language == null ? "VBScript" : language.InnerText, code,
                             null, null, null, job.InsId == 0 ? (long?)null : job.InsId, job.CmdId, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, sch.ConnectionString);
                     }
                     if (evdDue != null || jobNode.SelectSingleNode("Schedule/Type").InnerText.ToUpper() == "SINGLE")

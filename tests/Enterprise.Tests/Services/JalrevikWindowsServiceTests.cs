@@ -180,7 +180,7 @@ namespace Enterprise.Tests.Services
             string file = "/tmp/h27-job-" + id + ".txt";
             var job = new System.Xml.XmlDocument();
             job.LoadXml("<EvtDispatcherConsumerCommandDefinition><SourceData><Id>" + id + "</Id></SourceData><FreeDefinition><Scheduler><Job><Schedule><Type>SINGLE</Type></Schedule>"
-                + "<RobotScript><Script><Language>VBScript</Language><EvalCode>Sub Main\nWriteLog \"" + file + "\", \"job ran\"\nEnd Sub</EvalCode></Script></RobotScript>"
+                + "<RobotScript><Script><Language>VBScript</Language><EvalCode>?Sub Main\nWriteLog \"" + file + "\", \"job ran\"\nEnd Sub?</EvalCode></Script></RobotScript>"
                 + "</Job></Scheduler></FreeDefinition></EvtDispatcherConsumerCommandDefinition>");
             Assert.True(JALREVIK.BPMSuite.Services.EvdGenerator.EvdCnnOledb.EvdCnn_Process(Configuration.GetCnnStringJalrevikBPM(), job, "SCH", 0, DateTime.Now, "", 0));
             try
