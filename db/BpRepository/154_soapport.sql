@@ -14,6 +14,14 @@ CREATE TABLE IF NOT EXISTS BprFunctions (
   FncDescription varchar(500),
   FncDefinition  bytea
 );
+-- The names as declared: 024 /X reads SELECT * as DataSet XML by them (the SQL Server stand-in reports a comment
+-- that spells the column's name as its name).
+COMMENT ON COLUMN BprFunctions.FncId IS 'FncId';
+COMMENT ON COLUMN BprFunctions.FncConType IS 'FncConType';
+COMMENT ON COLUMN BprFunctions.FncCategory IS 'FncCategory';
+COMMENT ON COLUMN BprFunctions.FncVersion IS 'FncVersion';
+COMMENT ON COLUMN BprFunctions.FncDescription IS 'FncDescription';
+COMMENT ON COLUMN BprFunctions.FncDefinition IS 'FncDefinition';
 
 -- [BPD_SZ_FunctionAdd] @UsrId, @UsrPwd, @FncConType, @FncCategory, @FncVersion, @FncDescription: the new FncId.
 CREATE OR REPLACE FUNCTION bpd_sz_functionadd(usrid varchar DEFAULT NULL, usrpwd varchar DEFAULT NULL,

@@ -267,7 +267,29 @@ sealed partial class Session
 
     // ------------------------------------------------------------------ result sets
 
-    static ResultSet ReadResult(NpgsqlDataReader rd, bool keyInfo = false)
+    // SQL Server names a table's columns as its definition declares them; PostgreSQL folds unquoted names to
+    // lower case. A db file gives the declared name as the column's comment (db/BpRepository/154_soapport.sql).
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<uint, Dictionary<short, string>> declared = new();
+
+    string Declared(Npgsql.Schema.NpgsqlDbColumn c, string name)
+    {
+        uint oid = c.TableOID;
+        if (oid == 0 || c.ColumnAttributeNumber is not short num) return name;
+        var names = declared.GetOrAdd(oid, _ =>
+        {
+            using var cn = new NpgsqlConnection(pgConnString);
+            cn.Open();
+            using var cmd = new NpgsqlCommand("SELECT attnum, col_description(attrelid, attnum) FROM pg_attribute WHERE attrelid = $1::oid AND attnum > 0", cn);
+            cmd.Parameters.AddWithValue((long)oid);
+            using var rd = cmd.ExecuteReader();
+            var d = new Dictionary<short, string>();
+            while (rd.Read()) if (!rd.IsDBNull(1)) d[rd.GetInt16(0)] = rd.GetString(1);
+            return d;
+        });
+        return names.TryGetValue(num, out var n) && string.Equals(n, name, StringComparison.OrdinalIgnoreCase) ? n : name;
+    }
+
+    ResultSet ReadResult(NpgsqlDataReader rd, bool keyInfo = false)
     {
         int n = rd.FieldCount;
         var rs = new ResultSet { Names = new string[n], Types = new TypeInfo[n] };
@@ -277,7 +299,7 @@ sealed partial class Session
         if (keyInfo) { rs.BaseTables = new(); rs.BaseColumns = new (int, string, bool)[n]; }
         for (int i = 0; i < n; i++)
         {
-            rs.Names[i] = rd.GetName(i) == "?column?" ? "" : rd.GetName(i);
+            rs.Names[i] = rd.GetName(i) == "?column?" ? "" : Declared(schema[i], rd.GetName(i));
             clr[i] = rd.GetFieldType(i);
             scales[i] = schema[i].NumericScale ?? -1;
             if (keyInfo && !string.IsNullOrEmpty(schema[i].BaseTableName))

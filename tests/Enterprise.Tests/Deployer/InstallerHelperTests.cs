@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml;
 using Xunit;
@@ -8,7 +10,7 @@ using Xunit;
 namespace Enterprise.Tests.Deployer
 {
     /// <summary>
-    /// 024's load mode, run as its README line starts it (under a virtual display, its login and
+    /// 024 /X writes the table BprFunctions to tplBprFunctions.xml beside the exe. 024's load mode, run as its README line starts it (under a virtual display, its login and
     /// organization dialogs answered with xdotool as a user would): the functions of
     /// tplBprFunctions.xml go into BprFunctions (database BpRepository) with the forms server in
     /// their Url, the process file beside the exe takes their new ids and is stored through the
@@ -36,6 +38,46 @@ done
 kill $p
 ";
 
+        // setsid: the program, its display and the wrapper form one process group, ended together.
+        private static void XvfbRun(string command)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo("setsid", "xvfb-run -a " + command) { UseShellExecute = false, WorkingDirectory = Dir }))
+            {
+                if (!process.WaitForExit(90000))
+                    using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
+                        kill.WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void XWritesTheTableWithEachFunctionNumberedByItsRow()
+        {
+            string function = "<Function><Properties><Id><![CDATA[77]]></Id><Description>Baja</Description></Properties>" +
+                "<Definition><Url><![CDATA[http://[FormsWebServerName]/App/web/Baja.aspx]]></Url></Definition></Function>";
+            int fncId = Convert.ToInt32(DesignerHosts.Scalar("INSERT INTO BprFunctions (FncConType, FncCategory, FncVersion, FncDescription, FncDefinition) " +
+                "VALUES ('Asp', 'Jalrevik Forms', '1', 'Baja', @Id) SELECT @@IDENTITY", Encoding.Unicode.GetBytes(function)));
+            string file = Path.Combine(Dir, "tplBprFunctions.xml");
+            File.Delete(file);
+            try
+            {
+                XvfbRun("mono Jalrevik.Forms.Utils.InstallerHelper.exe /JalrevikWebServer:127.0.0.1 /FormsWebServer:Forms01 /JalrevikSqlServer:127.0.0.1 /JalrevikDB:BpRepository /U:sa /P:sa /X");
+            }
+            finally
+            {
+                DesignerHosts.Scalar("DELETE FROM BprFunctions WHERE FncId = @Id", fncId);
+            }
+
+            XmlDocument saved = new XmlDocument();
+            saved.Load(file);
+            List<XmlNode> rows = saved.SelectNodes("//Table").Cast<XmlNode>().ToList();
+            int row = rows.FindIndex(t => t.SelectSingleNode("FncId").InnerText == fncId.ToString());
+            Assert.Equal("Baja", rows[row].SelectSingleNode("FncDescription").InnerText);
+            XmlDocument stored = new XmlDocument();
+            stored.LoadXml(Encoding.Unicode.GetString(Convert.FromBase64String(rows[row].SelectSingleNode("FncDefinition").InnerText)));
+            Assert.Equal((row + 1).ToString(), stored.SelectSingleNode("//Properties/Id").InnerText);
+            Assert.Equal("http://[FormsWebServerName]/App/web/Baja.aspx", stored.SelectSingleNode("//Definition/Url").InnerText);
+        }
+
         [Fact]
         public void TheFunctionsAreLoadedAndTheProcessIsStoredWithTheirIds()
         {
@@ -54,13 +96,7 @@ kill $p
             string orgId = "PR" + Guid.NewGuid().ToString("N").Substring(0, 8);
             // the organizations dialog lists this test's organization alone: its first row is the one picked
             DesignerHosts.Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@Id, 'Ventas'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@Id, 'Norte'); UPDATE UsrOrgUos SET Activo = 0 WHERE OrgId <> @Id", orgId, "Jalrevik");
-            // setsid: the program, its display and the wrapper form one process group, ended together.
-            using (Process process = Process.Start(new ProcessStartInfo("setsid", "xvfb-run -a bash \"" + script + "\"") { UseShellExecute = false, WorkingDirectory = Dir }))
-            {
-                if (!process.WaitForExit(90000))
-                    using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
-                        kill.WaitForExit();
-            }
+            XvfbRun("bash \"" + script + "\"");
             DesignerHosts.Scalar("DELETE FROM UsrOrgUos WHERE OrgId = @Id; DELETE FROM UsrOrgDefinition WHERE OrgId = @Id; UPDATE UsrOrgUos SET Activo = 1", orgId, "Jalrevik");
 
             XmlDocument pbp = new XmlDocument();
