@@ -91,7 +91,7 @@ namespace Enterprise.Tests.CoreServices
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) VALUES (@p0, 'Alta', @p1)",
                 iId, Encoding.Unicode.GetBytes("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
             CoreServicesSite.Exec(EService.BpRepository, "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Alta de compra', @p1)",
-                iId, Encoding.Unicode.GetBytes("<Function><Properties><Id>" + iId + "</Id></Properties><Package>" + iId + "</Package></Function>"));
+                iId, Encoding.Unicode.GetBytes("<Function><Package>" + iId + "</Package></Function>"));
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
                 iId, Encoding.Unicode.GetBytes("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
                     + "<BusinessProcessProperties><ActId>4</ActId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"),

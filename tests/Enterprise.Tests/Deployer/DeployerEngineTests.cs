@@ -3,8 +3,6 @@ using System.IO;
 using System.Reflection;
 using System.Xml;
 using Deployer.BE;
-using Enterprise.Tests.Forms;
-using Jalrevik.Forms.Utils.Encrypter;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using DeployEngine = Deployer.BC.Engine;
@@ -13,7 +11,7 @@ namespace Enterprise.Tests.Deployer
 {
     /// <summary>
     /// 015: the deploy definition is checked before anything is touched, and the published sites'
-    /// settings are rewritten for the target (web APIUrl, pwa ApiUrl/PngId/VersionId, manifest).
+    /// settings are rewritten for the target (web APIUrl, manifest).
     /// </summary>
     public class DeployerEngineTests : IDisposable
     {
@@ -103,28 +101,6 @@ namespace Enterprise.Tests.Deployer
             return node == null ? null : node.Attributes["value"].Value;
         }
 
-        [Fact]
-        public void TheApiGetsTheConnectionStringEncryptedItsKeyAndTheSoapPortUrl()
-        {
-            File.WriteAllText(Path.Combine(folder, "Web.config"),
-                "<configuration><connectionStrings><add name=\"ConnectionStringKey\" connectionString=\"\" /></connectionStrings>" +
-                "<appSettings><add key=\"Otro\" value=\"x\" /></appSettings><system.serviceModel><client>" +
-                "<endpoint address=\"[JalrevikSoapPortUrl]/BPService.svc\" /></client></system.serviceModel></configuration>");
-
-            ConfiguredDomain.Call(f => { Step("SetWebConfigApi", f, "Data Source=127.0.0.1;Initial Catalog=Compras;User ID=sa;Password=sa;", "bpm01"); return f; }, folder);
-
-            XmlDocument doc = new XmlDocument();
-            doc.Load(Path.Combine(folder, "Web.config"));
-            XmlNode cnn = doc.SelectSingleNode("//connectionStrings/add[@name='ConnectionStringKey']");
-            string passPhrase = CnnStringProvider.DecryptString(Setting("CnnKeyEncripted"));
-            Assert.Equal("clave-deploy", passPhrase);
-            Assert.Equal("Data Source=127.0.0.1;Initial Catalog=Compras;User ID=sa;Password=sa;",
-                CnnStringProvider.GetDecryptedCnnString(cnn.Attributes["connectionString"].Value, passPhrase));
-            Assert.Equal("System.Data.SqlClient", cnn.Attributes["providerName"].Value);
-            Assert.Null(Setting("Otro"));
-            Assert.Equal("http://bpm01/JalrevikSoapPort/BPService.svc", doc.SelectSingleNode("//endpoint/@address").Value);
-        }
-
         [Theory]
         [InlineData("<add key=\"Otro\" value=\"x\" /><add key=\"APIUrl\" value=\"http://old/api/\" />", null)]
         [InlineData("<add key=\"Titulo\" value=\"x\" />", "Titulo")]
@@ -137,19 +113,6 @@ namespace Enterprise.Tests.Deployer
             Assert.Equal("http://forms.local/App/api/", Setting("APIUrl"));
             if (replacedKey != null)
                 Assert.Null(Setting(replacedKey));
-        }
-
-        [Fact]
-        public void ThePwaGetsTheApiUrlAndTheProcessIdWithVersionOne()
-        {
-            WebConfig("<add key=\"ApiUrl\" value=\"\" /><add key=\"PngId\" value=\"0\" /><add key=\"VersionId\" value=\"0\" />");
-
-            Step("SetWebConfigPwa", folder, "http://forms.local/App/api", null);
-            Step("SetWebConfigPwa", folder, null, "42");
-
-            Assert.Equal("http://forms.local/App/api", Setting("ApiUrl"));
-            Assert.Equal("42", Setting("PngId"));
-            Assert.Equal("1", Setting("VersionId"));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Data.Common;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -18,7 +19,8 @@ namespace Enterprise.Tests.Deployer
     /// 025's jobs through 015's Engine as frmDeployer calls it, with 025's configuration file, from
     /// a package's "Deploy Tool" folder (the package is made here): the site setup.sh seeds, the
     /// organizations of the SOAP port, and AutoDeploy one checked step at a time into a target folder,
-    /// the IIS stand-in's file, database BpRepository, the SOAP port and the designer service 047.
+    /// the IIS stand-in's file, database BpRepository, the SOAP port and the designer service 047; and
+    /// frmDeployer itself, from its README line under a virtual display.
     /// </summary>
     [Collection("Designer hosts")]
     public class DeployerWizardTests : IDisposable
@@ -122,6 +124,77 @@ namespace Enterprise.Tests.Deployer
         private string Setting(string folder, string key)
         {
             return Xml(Path.Combine(Target, folder, "Web.config")).SelectSingleNode("//appSettings/add[@key='" + key + "']/@value").Value;
+        }
+
+        // frmDeployer as a user fills it (tabs chosen with the arrow keys): both "..." through the Data Link
+        // dialog, the target through the folder dialog (its Desktop holding just the target), host and virtual
+        // directory, the organizations of the sync user (the first row picked), Deploy with every step, its two
+        // questions answered Yes, then the scripts step's icon; the boxes seen go to boxes.txt.
+        private const string Answer = @"cd ""$1"" && mono Deployer.UI.exe &
+p=$!
+win() { for i in $(seq 120); do w=$(xdotool search --onlyvisible --name ""$1"" 2>/dev/null | head -1); [ -n ""$w"" ] && { echo $w; return; }; sleep 0.5; done; }
+click() { xdotool mousemove --window $1 ${2:-10} ${3:-10} click 1; sleep 1; }
+tab() { click $f 46 24; for i in $(seq $1); do xdotool key Right; sleep 0.3; done; sleep 0.5; }
+dots() { for w in $(xdotool search --onlyvisible --name '^\.\.\.$'); do echo $(xwininfo -id $w | awk '/Absolute upper-left Y/ {print $4}') $w; done | sort -n | sed -n ""$1p"" | cut -d' ' -f2; }
+f=$(win '^Jalrevik Forms Implementador$')
+tab 1
+click $(dots 1); win '^Propiedades de v' > /dev/null; xdotool type --delay 20 ""$2""; xdotool key Return; sleep 1
+click $(dots 2); win '^Propiedades de v' > /dev/null; xdotool key Return; sleep 1
+tab 2
+click $(dots 1); click $(win '^Browse For Folder$') 60 70; xdotool key End; click $(win '^OK$')
+click $(win '^http://\[PublicServerName\]$'); xdotool key End shift+Home; xdotool type --delay 20 http://forms01
+click $(win '^Sitio Web$') 200 419; xdotool type --delay 20 ""$3""
+tab 3
+t=$(win '^Jalrevik$')
+click $t 187 183; xdotool type --delay 20 127.0.0.1; click $t 187 264; xdotool type sync; click $t 187 345; xdotool type sync
+click $(win '^Obtener organizaciones$'); sleep 3; click $t 250 467
+tab 5
+click $(win '^Implementar Proceso$'); click $(win '^Yes$'); click $(win '^Yes$')
+click $(win '^OK$'); echo deploy > ""$4""
+click $(win '^Deploy$') 614 330; win '^Detalle del error$' >> ""$4""
+kill $p
+";
+
+        [Fact]
+        public void TheFormDeploysWhatItsDialogsAndTabsAreGiven()
+        {
+            Package("Solicitudes.pbp");
+            Write("BackEnd/SP/FullScript.sql", "INSERT INTO Adj_Otra (AdjId) VALUES (1)\nGO\n");
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Config)))
+                File.Copy(file, Path.Combine(root, "Deploy Tool", Path.GetFileName(file)), true);
+            string target = Path.Combine(root, "Desktop/Target"), orgId = "000" + app;
+            Directory.CreateDirectory(target);
+            Write("answer-025.sh", Answer);
+            DesignerHosts.Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@Id, 'Ventas'); INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@Id, 'Norte')", orgId, "Jalrevik");
+            string apphost = Environment.GetEnvironmentVariable("APPHOST_CONFIG") ?? "/etc/jalrevik/applicationHost.config";
+            ProcessStartInfo info = new ProcessStartInfo("setsid", "xvfb-run -a bash answer-025.sh \"" + Path.Combine(root, "Deploy Tool") + "\" \"" + CnnString + "\" " + app + " boxes.txt")
+            { UseShellExecute = false, WorkingDirectory = root };
+            info.EnvironmentVariables["XDG_DESKTOP_DIR"] = Path.Combine(root, "Desktop");
+            try
+            {
+                using (Process process = Process.Start(info))
+                    if (!process.WaitForExit(150000))
+                        using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
+                            kill.WaitForExit();
+
+                string[] boxes = File.ReadAllLines(Path.Combine(root, "boxes.txt"));
+                Assert.Equal(2, boxes.Length);
+                XmlDocument api = Xml(Path.Combine(target, "api/Web.config"));
+                Assert.True(new DbConnectionStringBuilder { ConnectionString = CnnString }.EquivalentTo(new DbConnectionStringBuilder { ConnectionString = CnnStringProvider.GetDecryptedCnnString(
+                    api.SelectSingleNode("//connectionStrings/add/@connectionString").Value, CnnStringProvider.DecryptString(api.SelectSingleNode("//appSettings/add[@key='CnnKeyEncripted']/@value").Value)) }));
+                Assert.Equal("http://forms01/" + app + "/api/", Xml(Path.Combine(target, "web/Web.config")).SelectSingleNode("//appSettings/add[@key='APIUrl']/@value").Value);
+                Assert.Contains("/" + app + "/pwa", File.ReadAllText(apphost));
+                Assert.Equal(0, Convert.ToInt32(DesignerHosts.Scalar("SELECT count(*) FROM Adj_" + app + " WHERE AdjId = @Id; DROP TABLE Adj_" + app, 1)));
+                int pngId = int.Parse(Xml(Path.Combine(target, "pwa/Web.config")).SelectSingleNode("//appSettings/add[@key='PngId']/@value").Value);
+                Assert.Equal("Solicitudes " + orgId + "-Ventas", DesignerHosts.Scalar("SELECT PngDescription FROM BPD_BusinessProcess WHERE PngId = @Id", pngId));
+            }
+            finally
+            {
+                DesignerHosts.Scalar("DELETE FROM UsrOrgUos WHERE OrgId = @Id; DELETE FROM UsrOrgDefinition WHERE OrgId = @Id", orgId, "Jalrevik");
+                XDocument doc = XDocument.Load(apphost);
+                doc.Descendants().Where(e => ((string)e.Attribute("path") ?? (string)e.Attribute("name") ?? "").Contains(app)).Remove();
+                doc.Save(apphost);
+            }
         }
 
         [Fact]

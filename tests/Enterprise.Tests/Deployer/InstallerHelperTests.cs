@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Xml;
 using Xunit;
@@ -52,29 +50,32 @@ kill $p
         [Fact]
         public void XWritesTheTableWithEachFunctionNumberedByItsRow()
         {
+            // /X writes every row of the table: a database of its own, its BprFunctions as db/BpRepository defines it
+            string db = "X" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DesignerHosts.Scalar("CREATE SCHEMA " + db + "; CREATE TABLE " + db + ".BprFunctions (LIKE BprFunctions INCLUDING ALL)", 0);
             string function = "<Function><Properties><Id><![CDATA[77]]></Id><Description>Baja</Description></Properties>" +
                 "<Definition><Url><![CDATA[http://[FormsWebServerName]/App/web/Baja.aspx]]></Url></Definition></Function>";
-            int fncId = Convert.ToInt32(DesignerHosts.Scalar("INSERT INTO BprFunctions (FncConType, FncCategory, FncVersion, FncDescription, FncDefinition) " +
-                "VALUES ('Asp', 'Jalrevik Forms', '1', 'Baja', @Id) SELECT @@IDENTITY", Encoding.Unicode.GetBytes(function)));
+            string insert = "INSERT INTO BprFunctions (FncConType, FncCategory, FncVersion, FncDescription, FncDefinition) VALUES ('Asp', 'Jalrevik Forms', '1', 'Baja', @Id) SELECT @@IDENTITY";
+            DesignerHosts.Scalar(insert, Encoding.Unicode.GetBytes(function.Replace("Baja", "Alta")), db);
+            int fncId = Convert.ToInt32(DesignerHosts.Scalar(insert, Encoding.Unicode.GetBytes(function), db));
             string file = Path.Combine(Dir, "tplBprFunctions.xml");
             File.Delete(file);
             try
             {
-                XvfbRun("mono Jalrevik.Forms.Utils.InstallerHelper.exe /JalrevikWebServer:127.0.0.1 /FormsWebServer:Forms01 /JalrevikSqlServer:127.0.0.1 /JalrevikDB:BpRepository /U:sa /P:sa /X");
+                XvfbRun("mono Jalrevik.Forms.Utils.InstallerHelper.exe /JalrevikWebServer:127.0.0.1 /FormsWebServer:Forms01 /JalrevikSqlServer:127.0.0.1 /JalrevikDB:" + db + " /U:sa /P:sa /X");
             }
             finally
             {
-                DesignerHosts.Scalar("DELETE FROM BprFunctions WHERE FncId = @Id", fncId);
+                DesignerHosts.Scalar("DROP SCHEMA " + db + " CASCADE", 0);
             }
 
             XmlDocument saved = new XmlDocument();
             saved.Load(file);
-            List<XmlNode> rows = saved.SelectNodes("//Table").Cast<XmlNode>().ToList();
-            int row = rows.FindIndex(t => t.SelectSingleNode("FncId").InnerText == fncId.ToString());
-            Assert.Equal("Baja", rows[row].SelectSingleNode("FncDescription").InnerText);
+            XmlNode row = saved.SelectSingleNode("//Table[FncId='" + fncId + "']");
+            Assert.Equal("Baja", row.SelectSingleNode("FncDescription").InnerText);
             XmlDocument stored = new XmlDocument();
-            stored.LoadXml(Encoding.Unicode.GetString(Convert.FromBase64String(rows[row].SelectSingleNode("FncDefinition").InnerText)));
-            Assert.Equal((row + 1).ToString(), stored.SelectSingleNode("//Properties/Id").InnerText);
+            stored.LoadXml(Encoding.Unicode.GetString(Convert.FromBase64String(row.SelectSingleNode("FncDefinition").InnerText)));
+            Assert.Equal("2", stored.SelectSingleNode("//Properties/Id").InnerText);
             Assert.Equal("http://[FormsWebServerName]/App/web/Baja.aspx", stored.SelectSingleNode("//Definition/Url").InnerText);
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Data.Common;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -11,7 +12,7 @@ namespace Enterprise.Tests.Forms
     /// <summary>
     /// 014's connection-string wizard as its README line starts it, under a virtual display, its
     /// buttons clicked with xdotool as a user would: the file's DefaultConnectionString is decrypted,
-    /// tested on the SQL Server stand-in, encrypted again under a new key and written back.
+    /// passed through the Data Link dialog ("..."), tested on the SQL Server stand-in, encrypted again under a new key and written back.
     /// </summary>
     public class CnnStringWizardTests : IDisposable
     {
@@ -30,6 +31,7 @@ click $(win '^Siguiente >$')
 xdotool mousemove --window $(win '^tabDecrypt$') 205 108 click 1; sleep 0.5; xdotool type --delay 20 clave; sleep 0.5
 click $(win '^Desencriptar$')
 click $(win '^Modificar$')
+click $(win '^\.\.\.$'); win '^Propiedades de v' > /dev/null; sleep 1; xdotool key Return; sleep 1
 click $(win '^Probar$'); win '^OK$' > /dev/null; sleep 1
 for w in $(xdotool search --onlyvisible --name '^Asistente de cadena de conexi'); do xdotool getwindowgeometry $w | grep Geometry; done > ""$2""
 click $(win '^OK$')
@@ -78,7 +80,11 @@ sleep 1; kill $p 2>/dev/null
             doc.Load(config);
             string passPhrase = CnnStringProvider.DecryptString(doc.SelectSingleNode("//appSettings/add[@key='CnnKeyEncripted']/@value").Value);
             Assert.Equal("nueva1", passPhrase);
-            Assert.Equal(CnnString, CnnStringProvider.GetDecryptedCnnString(doc.SelectSingleNode("//connectionStrings/add[@name='DefaultConnectionString']/@connectionString").Value, passPhrase));
+            // "..." hands the string to the Data Link dialog and takes it back without its Provider.
+            Assert.True(new DbConnectionStringBuilder { ConnectionString = CnnString }.EquivalentTo(new DbConnectionStringBuilder
+            {
+                ConnectionString = CnnStringProvider.GetDecryptedCnnString(doc.SelectSingleNode("//connectionStrings/add[@name='DefaultConnectionString']/@connectionString").Value, passPhrase)
+            }));
         }
     }
 }

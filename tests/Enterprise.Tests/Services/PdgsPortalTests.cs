@@ -149,7 +149,7 @@ namespace Enterprise.Tests.Services
             PdgsService.Exec("Jalrevik", "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) VALUES (@p0, 'Alta', @p1)",
                 iId, Utf16("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
             PdgsService.Exec("BpRepository", "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Alta de compra', @p1)",
-                iId, Utf16("<Function><Properties><Id>" + iId + "</Id></Properties><Package>" + iId + "</Package><WebSite><LaunchPage>Alta.aspx</LaunchPage></WebSite></Function>"));
+                iId, Utf16("<Function><Package>" + iId + "</Package><WebSite><LaunchPage>Alta.aspx</LaunchPage></WebSite></Function>"));
             PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
                 iId, Utf16("<BPDefinition />"), Utf16("<Attributes><Attribute><AtrId>Amount</AtrId><AtrInitialValue>10</AtrInitialValue></Attribute></Attributes>"));
 
