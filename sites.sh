@@ -11,6 +11,7 @@ export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
 Login /Login/ 048_FrontEnd/src 80
+DigitalGate /DigitalGate60/ 078_JalrevikDigitalGateWebUI/src 80
 CoreServices /JalrevikCoreServices/ 152_JalrevikCoreServices/src 80
 DG /DG/ 076_JalrevikDG/src 80
 FormsSVC /JalrevikFormsSVC/ 083_JalrevikFormsBackEndSVC/src 80

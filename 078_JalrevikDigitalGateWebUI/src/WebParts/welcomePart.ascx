@@ -1,0 +1,2 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="Jalrevik.DigitalGate.Web.UI.WebParts.welcomePart, Jalrevik.DigitalGate.Web.UI" %>
+
