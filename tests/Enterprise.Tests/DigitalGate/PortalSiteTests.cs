@@ -112,6 +112,17 @@ namespace Enterprise.Tests.DigitalGate
             }
         }
 
+        /// <summary>Posts the page back as a click on the control named (its hidden fields, the event target).</summary>
+        internal static string PostBack(LoginBrowser poBrowser, string pszUrl, string pszTarget, params string[] pszNamesValues)
+        {
+            poBrowser.Body = poBrowser.Body.Replace("name=\"__EVENTTARGET\"", "name=\"\"");
+            string[] aForm = new string[pszNamesValues.Length + 2];
+            aForm[0] = "__EVENTTARGET";
+            aForm[1] = pszTarget;
+            pszNamesValues.CopyTo(aForm, 2);
+            return poBrowser.Post(pszUrl, aForm);
+        }
+
         [Fact]
         public void EveryPageIsParsedAndCompiledAndWithoutATokenSendsToTheLogin()
         {
@@ -125,6 +136,69 @@ namespace Enterprise.Tests.DigitalGate
                     && !szAnswer.Contains("Location: http://127.0.0.1/Login/"), szPage + ": " + szAnswer);
             }
             Assert.Contains("Location: http://127.0.0.1/Login/?ToolId=DG\r\n", Raw(Portal + "default.aspx?GUID=" + Guid.NewGuid()));
+        }
+
+        private static byte[] Utf16(string pszText) { return Encoding.Unicode.GetBytes(pszText); }
+
+        /// <summary>
+        /// A process (Compras, shown "Purchases") whose menu for the profile holds activity 4 (the node "Pending",
+        /// its '=' filter Region=North, connector 77), three instances on it (two in the North), an Analyze
+        /// catalog of the profile, and the profile's service windows BPR and ANL (the others not held).
+        /// </summary>
+        internal static int ProcessRows(string pszPrf)
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
+                iPngId, Utf16("<BPDefinition />"), Utf16("<Description><Languages><Language><LanguageId>English</LanguageId><Description>Purchases</Description></Language></Languages></Description>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('TSTLOGIN', 'TSTLOGIN', @p0, @p1, 1, @p2)", iPngId, pszPrf,
+                Utf16("<Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters>"
+                + "<Functions><Function><Properties><Id>" + iPngId + "</Id><Description>Aprobar</Description><TypeId>Asp</TypeId><Version>1</Version><Category>C</Category><Default>1</Default></Properties></Function></Functions></BusinessProcessProperties>"
+                + "<MenuItems /></MenuItem></MenuItems></Profile>"));
+            string[] aRegions = { "North", "South", "North" };
+            for (int k = 1; k <= 3; k++)
+            {
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + k, iPngId, DateTime.Now);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, 'u', @p2, 0)", iPngId + k, iPngId, DateTime.Now);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
+            }
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, 'ANALYZE', @p1)",
+                iPngId % 1000000, Utf16("<Languages><Language><LanguageId>English</LanguageId><Description>Sales cubes</Description></Language></Languages>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, 'TSTLOGIN', 'TSTLOGIN', @p1, @p2)", iPngId % 1000000, pszPrf,
+                Utf16("<Profile><MenuItems><MenuItem><Type>MenuJob</Type><Key>K1</Key><Description><Languages><Language><LanguageId>English</LanguageId><Description>Monthly</Description></Language></Languages></Description>"
+                + "<JobsCatalog /></MenuItem></MenuItems></Profile>"));
+            foreach (string szType in new[] { "BPR", "ANL" })
+            {
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWndDefinition (SvcWndId, SvcWndDescription, SvcWndType) VALUES (@p0, @p1, @p1) ON CONFLICT DO NOTHING", szType == "BPR" ? 9101 : 9102, szType);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWnds (OrgId, UoId, ProfId, SvcWndId, SvcWndOrder, Activo) VALUES ('TSTLOGIN', 'TSTLOGIN', @p0, @p1, 1, true)", pszPrf, szType == "BPR" ? 9101 : 9102);
+            }
+            return iPngId;
+        }
+
+        // Job 1: the portal opens on the profile's process tree, the node's instance count and the service
+        // windows the profile holds; the Analyze link switches to the catalog tree.
+        [Fact]
+        public void ThePortalOpensOnTheProcessTreeWithCountsAndSwitchesToTheCatalogTree()
+        {
+            LoginRows.Write();
+            string szPrf = "TSTPORTAL" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = PortalSite.Entry("tstlogin_ok", LoginRows.Password, "TSTLOGIN", "TSTLOGIN", szPrf);
+
+            oBrowser.Get(Portal + "default.aspx" + szEntry);
+            Assert.Contains(">Purchases<", oBrowser.Body);
+            Assert.Contains("Pending<span style=\"color:#0000FF\"> (2)</span>", oBrowser.Body);
+            Assert.Contains("id=\"ctl00_lnkBmp\"", oBrowser.Body);
+            Assert.Contains("id=\"ctl00_lnkAnl\"", oBrowser.Body);
+            Assert.DoesNotContain("id=\"ctl00_lnkSns\"", oBrowser.Body);
+
+            string szAnalyze = PostBack(oBrowser, Portal + "default.aspx" + szEntry, "ctl00$lnkAnl");
+            Assert.StartsWith(Portal + "analyzeDefault.aspx?", szAnalyze);
+            oBrowser.Get(szAnalyze);
+            Assert.Contains(">Sales cubes<", oBrowser.Body);
+            Assert.Contains(">Monthly<", oBrowser.Body);
+            Assert.DoesNotContain(">Purchases<", oBrowser.Body);
         }
     }
 }
