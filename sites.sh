@@ -24,8 +24,10 @@ start_site() {
   local name=$1 vpath=$2 dir=$root/$3 port=$4
   local sock=/tmp/jalrevik-site-$name.sock conf=/etc/nginx/jalrevik.d/$port
   mkdir -p "$conf"
-  [ -f "/etc/nginx/sites-enabled/jalrevik-$port" ] ||
-    echo "server { listen 127.0.0.1:$port; client_max_body_size 64m; include $conf/*.conf; }" > "/etc/nginx/sites-enabled/jalrevik-$port"
+  # also on the IPv6 loopback: the portal calls the core services there, the host its session tokens are made for
+  # (server_name: Mono's HttpRequest.Url takes the host from it, and cannot parse "[::1]")
+  echo "server { listen 127.0.0.1:$port; client_max_body_size 64m; include $conf/*.conf; }
+server { listen [::1]:$port; server_name 127.0.0.1; client_max_body_size 64m; include $conf/*.conf; }" > "/etc/nginx/sites-enabled/jalrevik-$port"
   cat > "$conf/$name.conf" <<CONF
 location = ${vpath%/} { return 301 ${vpath}; }
 location $vpath {

@@ -68,7 +68,8 @@ namespace JALREVIK.BPMSuite.DigitalGate.SiteHelper
         /// <summary>
         /// Fills the tree from the process tree XML (BusinessProcesses/BusinessProcess with
         /// Properties and nested MenuItems). Menu items without their own Properties take the
-        /// given organization, unit and profile.
+        /// given organization, unit and profile; their values begin with the separator, as the
+        /// master page appends them to the encrypted query string.
         /// </summary>
         public static void FillBPTree(TreeView poTree, string pszXml, string pszOrgId, string pszUoId, string pszPrfId)
         {
@@ -99,7 +100,7 @@ namespace JALREVIK.BPMSuite.DigitalGate.SiteHelper
                 string szDesc = Text(oItem, "Description", string.Empty);
                 XmlNode oFnc = oItem.SelectSingleNode("BusinessProcessProperties/Functions/Function[Properties/Default='1' or Properties/Default='true']")
                     ?? oItem.SelectSingleNode("BusinessProcessProperties/Functions/Function");
-                TreeNode oNode = new TreeNode(szDesc, Join("NodeType", Text(oItem, "Type", string.Empty).ToUpper(),
+                TreeNode oNode = new TreeNode(szDesc, c_SEPARATOR + Join("NodeType", Text(oItem, "Type", string.Empty).ToUpper(),
                     "NodeKey", Text(oItem, "Key", string.Empty), "OId", szOrgId, "UoId", szUoId, "PId", szPrfId,
                     "PngId", pszPngId, "VersionId", pszVersionId, "SubProId", Text(oItem, "BusinessProcessProperties/SubProId", "0"),
                     "ActId", Text(oItem, "BusinessProcessProperties/ActId", "0"), "ActDesc", szDesc, "PngDesc", pszPngDesc,

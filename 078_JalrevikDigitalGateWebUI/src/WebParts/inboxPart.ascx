@@ -7,7 +7,7 @@
 <asp:Label ID="lblInformation" runat="server" />
 <asp:Label ID="lblMenuItemName" runat="server" />
 <asp:Label ID="lblProcessName" runat="server" />
-<asp:DropDownList ID="ddlFilterMode" runat="server" OnSelectedIndexChanged="ddlFilterMode_SelectedIndexChanged" />
+<asp:DropDownList ID="ddlFilterMode" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlFilterMode_SelectedIndexChanged"><asp:ListItem Value="Standard" /><asp:ListItem Value="Filter" /></asp:DropDownList>
 <asp:Button ID="btnDocumentation" runat="server" />
 <asp:Button ID="btnProfilesUsers" runat="server" />
 <asp:Panel ID="pnlInfo_Content" runat="server" />
@@ -46,9 +46,18 @@
 <asp:TextBox ID="txtInstanceID" runat="server" />
 <ajax:CollapsiblePanelExtender ID="cpeFilter" runat="server" />
 <asp:Panel ID="pnlInstances" runat="server" />
-<asp:GridView ID="gridInstances" runat="server" OnRowCreated="gridInstances_RowCreated" OnRowDataBound="gridInstances_RowDataBound" OnPageIndexChanging="gridInstances_PageIndexChanging" OnSorting="gridInstances_Sorting" OnDataBound="gridInstances_DataBound" />
+<asp:GridView ID="gridInstances" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" OnRowCreated="gridInstances_RowCreated" OnRowDataBound="gridInstances_RowDataBound" OnPageIndexChanging="gridInstances_PageIndexChanging" OnSorting="gridInstances_Sorting" OnDataBound="gridInstances_DataBound">
+  <Columns>
+    <asp:TemplateField SortExpression="Basic_Execute" />
+    <asp:BoundField DataField="Basic_Description" SortExpression="Basic_Description" HeaderText="Description" />
+    <asp:BoundField DataField="Basic_From" SortExpression="Basic_From" HeaderText="From" />
+    <asp:BoundField DataField="Basic_Started" SortExpression="Basic_Started" HeaderText="Started" />
+    <asp:BoundField DataField="Basic_Due" SortExpression="Basic_Due" HeaderText="Due" />
+    <asp:BoundField DataField="Basic_PngInsID" SortExpression="Basic_PngInsID" HeaderText="Instance" />
+  </Columns>
+</asp:GridView>
 <asp:Panel ID="pnlPaging" runat="server" />
-<asp:Table ID="tblPaging" runat="server" />
+<asp:Table ID="tblPaging" runat="server"><asp:TableRow><asp:TableCell /><asp:TableCell ID="cellPaging" runat="server" /></asp:TableRow></asp:Table>
 <div id="divInformationLabel" runat="server"></div>
 <asp:Label ID="lblPagingInformation" runat="server" />
 <div id="divPagingInformation" runat="server"></div>

@@ -10,7 +10,7 @@
 <asp:Button ID="btnGraphicalTracePreview" runat="server" OnClick="btnGraphicalTracePreview_Click" />
 <asp:Button ID="btnInformationPreview" runat="server" OnClick="btnInformationPreview_Click" />
 <asp:Panel ID="pnlPreview_Content" runat="server" />
-<div id="ContentArea" runat="server"></div>
+<iframe id="ContentArea" runat="server" frameborder="0"></iframe>
 <table id="tblInformation" runat="server"><tr><td></td></tr></table>
-<asp:Label ID="lblInstanceLock" runat="server" />
-<asp:Label ID="lblInstanceUnlock" runat="server" />
+<asp:Label ID="lblInstanceLock" runat="server" Visible="false" Text="La instancia fue bloqueada." />
+<asp:Label ID="lblInstanceUnlock" runat="server" Visible="false" Text="La instancia fue desbloqueada." />

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -112,15 +113,25 @@ namespace Enterprise.Tests.DigitalGate
             }
         }
 
-        /// <summary>Posts the page back as a click on the control named (its hidden fields, the event target).</summary>
-        internal static string PostBack(LoginBrowser poBrowser, string pszUrl, string pszTarget, params string[] pszNamesValues)
+        /// <summary>Posts the page back with the values given in place of the page's own (hidden fields, event target, a button).</summary>
+        internal static string Submit(LoginBrowser poBrowser, string pszUrl, params string[] pszNamesValues)
         {
-            poBrowser.Body = poBrowser.Body.Replace("name=\"__EVENTTARGET\"", "name=\"\"");
-            string[] aForm = new string[pszNamesValues.Length + 2];
-            aForm[0] = "__EVENTTARGET";
-            aForm[1] = pszTarget;
-            pszNamesValues.CopyTo(aForm, 2);
-            return poBrowser.Post(pszUrl, aForm);
+            for (int i = 0; i < pszNamesValues.Length; i += 2)
+                poBrowser.Body = poBrowser.Body.Replace("name=\"" + pszNamesValues[i] + "\"", "name=\"\"");
+            return poBrowser.Post(pszUrl, pszNamesValues);
+        }
+
+        private static string Scalar(string pszSql, params object[] poValues)
+        {
+            using (SqlConnection oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;"))
+            using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < poValues.Length; i++)
+                    oCmd.Parameters.AddWithValue("@p" + i, poValues[i]);
+                oCnn.Open();
+                object oValue = oCmd.ExecuteScalar();
+                return oValue is byte[] ? Encoding.Unicode.GetString((byte[])oValue) : Convert.ToString(oValue);
+            }
         }
 
         [Fact]
@@ -148,8 +159,14 @@ namespace Enterprise.Tests.DigitalGate
         internal static int ProcessRows(string pszPrf)
         {
             int iPngId = new Random().Next(100000000, 900000000);
-            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
-                iPngId, Utf16("<BPDefinition />"), Utf16("<Description><Languages><Language><LanguageId>English</LanguageId><Description>Purchases</Description></Language></Languages></Description>"));
+            Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTLOGIN', 'TSTLOGIN', @p0, 'tstlogin_ok', 0, 1)", pszPrf);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
+                iPngId, Utf16("<BPDefinition />"), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
+                Utf16("<Description>" + fnLanguages("Purchases") + "</Description>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
+                iPngId, Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + fnLanguages("Approve")
+                    + "</Description><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('TSTLOGIN', 'TSTLOGIN', @p0, @p1, 1, @p2)", iPngId, pszPrf,
                 Utf16("<Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
                 + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters>"
@@ -159,7 +176,7 @@ namespace Enterprise.Tests.DigitalGate
             for (int k = 1; k <= 3; k++)
             {
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + k, iPngId, DateTime.Now);
-                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, 'u', @p2, 0)", iPngId + k, iPngId, DateTime.Now);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, 'tstlogin_ok', @p2, 0)", iPngId + k, iPngId, DateTime.Now);
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
             }
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, 'ANALYZE', @p1)",
@@ -172,6 +189,8 @@ namespace Enterprise.Tests.DigitalGate
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWndDefinition (SvcWndId, SvcWndDescription, SvcWndType) VALUES (@p0, @p1, @p1) ON CONFLICT DO NOTHING", szType == "BPR" ? 9101 : 9102, szType);
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWnds (OrgId, UoId, ProfId, SvcWndId, SvcWndOrder, Activo) VALUES ('TSTLOGIN', 'TSTLOGIN', @p0, @p1, 1, true)", pszPrf, szType == "BPR" ? 9101 : 9102);
             }
+            foreach (string szItem in new[] { "Lock", "UnLock", "TraceText", "EjecFnc" })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'BPW', @p1, '1')", pszPrf, szItem);
             return iPngId;
         }
 
@@ -193,12 +212,47 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Contains("id=\"ctl00_lnkAnl\"", oBrowser.Body);
             Assert.DoesNotContain("id=\"ctl00_lnkSns\"", oBrowser.Body);
 
-            string szAnalyze = PostBack(oBrowser, Portal + "default.aspx" + szEntry, "ctl00$lnkAnl");
+            string szAnalyze = Submit(oBrowser, Portal + "default.aspx" + szEntry, "__EVENTTARGET", "ctl00$lnkAnl");
             Assert.StartsWith(Portal + "analyzeDefault.aspx?", szAnalyze);
             oBrowser.Get(szAnalyze);
             Assert.Contains(">Sales cubes<", oBrowser.Body);
             Assert.Contains(">Monthly<", oBrowser.Body);
             Assert.DoesNotContain(">Purchases<", oBrowser.Body);
+        }
+
+        // Job 2: the node opens its inbox (BPService GetInbox: the instances its filter selects), a row opens the
+        // preview, and lock / unlock write the instance's lock state and lock log.
+        [Fact]
+        public void TheNodeOpensItsInboxAndThePreviewLocksAndUnlocksTheInstance()
+        {
+            LoginRows.Write();
+            string szPrf = "TSTPORTAL" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iPngId = ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = PortalSite.Entry("tstlogin_ok", LoginRows.Password, "TSTLOGIN", "TSTLOGIN", szPrf);
+            oBrowser.Get(Portal + "default.aspx" + szEntry);
+
+            string szInbox = Submit(oBrowser, Portal + "default.aspx" + szEntry, "__EVENTTARGET", "ctl00$treeView", "__EVENTARGUMENT", "sel|0_0");
+            Assert.StartsWith(Portal + "Containers/cntInbox.aspx?", szInbox);
+            oBrowser.Get(szInbox);
+            Assert.Contains(">" + (iPngId + 1) + "<", oBrowser.Body);
+            Assert.Contains(">" + (iPngId + 3) + "<", oBrowser.Body);
+            Assert.DoesNotContain(">" + (iPngId + 2) + "<", oBrowser.Body);
+            Assert.Contains(">Order from North<", oBrowser.Body);
+
+            const string Inbox = "ctl00$cphMainView$InboxPart$", Preview = "ctl00$cphMainView$PreviewPart$";
+            Submit(oBrowser, szInbox, Inbox + "hidInstanceID", (iPngId + 1).ToString(), Inbox + "hidRowIndex", "0", Inbox + "hidSubProID", "1", Inbox + "btnExecutePreviewHidden", "x");
+            Assert.Contains(">Aprobar<", oBrowser.Body);
+
+            Submit(oBrowser, szInbox, Preview + "btnLockPreview", "x");
+            Assert.Contains("La instancia fue bloqueada.", oBrowser.Body);
+            const string Row = " FROM BprInstSubProActivity WHERE PngId = @p0 AND InsId = @p1";
+            Assert.Equal("1|tstlogin_ok", Scalar("SELECT CAST(ISPALock AS varchar) || '|' || ISPAUsrIdLock" + Row, iPngId, iPngId + 1));
+            Assert.Contains("<LockLog><Lock><OrgId><![CDATA[TSTLOGIN]]></OrgId>", Scalar("SELECT LockLog" + Row, iPngId, iPngId + 1));
+
+            Submit(oBrowser, szInbox, Preview + "btnUnlockPreview", "x");
+            Assert.Contains("La instancia fue desbloqueada.", oBrowser.Body);
+            Assert.Equal("0", Scalar("SELECT ISPALock" + Row, iPngId, iPngId + 1));
         }
     }
 }
