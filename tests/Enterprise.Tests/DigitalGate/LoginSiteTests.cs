@@ -89,7 +89,7 @@ namespace Enterprise.Tests.DigitalGate
             }
             int iBody = szResponse.IndexOf("\r\n\r\n");
             string[] aHeaders = szResponse.Substring(0, iBody).Split(new[] { "\r\n" }, StringSplitOptions.None);
-            Assert.Matches("^HTTP/1.1 (200|302) ", aHeaders[0]);
+            Assert.True(Regex.IsMatch(aHeaders[0], "^HTTP/1.1 (200|302) "), szResponse);
             Location = null;
             foreach (string szHeader in aHeaders)
             {

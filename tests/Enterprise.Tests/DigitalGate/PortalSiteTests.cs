@@ -137,12 +137,11 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void EveryPageIsParsedAndCompiledAndWithoutATokenSendsToTheLogin()
         {
-            LoginRows.Write();
             foreach (string szPage in Pages)
             {
                 // The wrappers are entries from outside: they make their own token for the user named.
-                string szAnswer = Raw(Portal + szPage + (szPage.Contains("Wrapper") ? "?UserID=tstlogin_ok"
-                    : PortalSite.Entry("tstlogin_ok", LoginRows.Password, "TSTLOGIN", "TSTLOGIN", "TSTLOGIN_PRF")));
+                string szAnswer = Raw(Portal + szPage + (szPage.Contains("Wrapper") ? "?UserID=tstportal"
+                    : PortalSite.Entry("tstportal", "pwd1", "TSTPORTAL", "TSTPORTAL", "TSTPORTAL")));
                 Assert.True(Regex.IsMatch(szAnswer, "^HTTP/1.1 (200|302|500) ") && !Regex.IsMatch(szAnswer, "ParseException|Parser Error|Compilation|Could not load|TypeLoad|MissingManifestResource")
                     && !szAnswer.Contains("Location: http://127.0.0.1/Login/"), szPage + ": " + szAnswer);
             }
@@ -152,22 +151,28 @@ namespace Enterprise.Tests.DigitalGate
         private static byte[] Utf16(string pszText) { return Encoding.Unicode.GetBytes(pszText); }
 
         /// <summary>
-        /// A process (Compras, shown "Purchases") whose menu for the profile holds activity 4 (the node "Pending",
+        /// A user of its own (the profile's name in lower case, password "pwd1") in organization and unit TSTPORTAL;
+        /// a process (Compras, shown "Purchases") whose menu for the profile holds activity 4 (the node "Pending",
         /// its '=' filter Region=North, connector 77), three instances on it (two in the North), an Analyze
         /// catalog of the profile, and the profile's service windows BPR and ANL (the others not held).
         /// </summary>
         internal static int ProcessRows(string pszPrf)
         {
             int iPngId = new Random().Next(100000000, 900000000);
+            string szUsr = pszPrf.ToLower();
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrDefinition (UsrId, UsrPwd, UsrFirstName, UsrLastName, UsrDefinition) VALUES (@p0, @p1, 'Ana', 'Rey', @p2)",
+                szUsr, JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData("pwd1"), Utf16("<UsrDefinition><Account><ChangeNextLogon>0</ChangeNextLogon><DaysToExpire>0</DaysToExpire>"
+                + "<InvalidsAttemps>0</InvalidsAttemps><InvalidsAttempsCount>0</InvalidsAttempsCount><PwdLength>12</PwdLength><PwdLengthMin>4</PwdLengthMin><Locked>0</Locked><ExpireDate></ExpireDate></Account>"
+                + "<Languages><Language><Description>English</Description><Default>1</Default></Language></Languages><UsrPwds /></UsrDefinition>"));
             Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
-            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTLOGIN', 'TSTLOGIN', @p0, 'tstlogin_ok', 0, 1)", pszPrf);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", pszPrf, szUsr);
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
                 iPngId, Utf16("<BPDefinition />"), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
                 Utf16("<Description>" + fnLanguages("Purchases") + "</Description>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
                 iPngId, Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + fnLanguages("Approve")
                     + "</Description><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
-            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('TSTLOGIN', 'TSTLOGIN', @p0, @p1, 1, @p2)", iPngId, pszPrf,
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 1, @p2)", iPngId, pszPrf,
                 Utf16("<Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
                 + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters>"
                 + "<Functions><Function><Properties><Id>" + iPngId + "</Id><Description>Aprobar</Description><TypeId>Asp</TypeId><Version>1</Version><Category>C</Category><Default>1</Default></Properties></Function></Functions></BusinessProcessProperties>"
@@ -176,19 +181,25 @@ namespace Enterprise.Tests.DigitalGate
             for (int k = 1; k <= 3; k++)
             {
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + k, iPngId, DateTime.Now);
-                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, 'tstlogin_ok', @p2, 0)", iPngId + k, iPngId, DateTime.Now);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, @p2, @p3, 0)", iPngId + k, iPngId, szUsr, DateTime.Now);
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
             }
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, 'ANALYZE', @p1)",
                 iPngId % 1000000, Utf16("<Languages><Language><LanguageId>English</LanguageId><Description>Sales cubes</Description></Language></Languages>"));
-            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, 'TSTLOGIN', 'TSTLOGIN', @p1, @p2)", iPngId % 1000000, pszPrf,
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, 'TSTPORTAL', 'TSTPORTAL', @p1, @p2)", iPngId % 1000000, pszPrf,
                 Utf16("<Profile><MenuItems><MenuItem><Type>MenuJob</Type><Key>K1</Key><Description><Languages><Language><LanguageId>English</LanguageId><Description>Monthly</Description></Language></Languages></Description>"
                 + "<JobsCatalog /></MenuItem></MenuItems></Profile>"));
             foreach (string szType in new[] { "BPR", "ANL" })
             {
-                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWndDefinition (SvcWndId, SvcWndDescription, SvcWndType) VALUES (@p0, @p1, @p1) ON CONFLICT DO NOTHING", szType == "BPR" ? 9101 : 9102, szType);
-                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWnds (OrgId, UoId, ProfId, SvcWndId, SvcWndOrder, Activo) VALUES ('TSTLOGIN', 'TSTLOGIN', @p0, @p1, 1, true)", pszPrf, szType == "BPR" ? 9101 : 9102);
+                int iSvcWndId = iPngId + (szType == "BPR" ? 1 : 2);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWndDefinition (SvcWndId, SvcWndDescription, SvcWndType) VALUES (@p0, @p1, @p1)", iSvcWndId, szType);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWnds (OrgId, UoId, ProfId, SvcWndId, SvcWndOrder, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 1, true)", pszPrf, iSvcWndId);
             }
+            // the node's connector: function (its launch page, its package) and package
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) VALUES (@p0, 'Alta', @p1)",
+                iPngId, Utf16("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
+            Services.PdgsService.Exec("BpRepository", "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Aprobar', @p1)",
+                iPngId, Utf16("<Function><Package>" + iPngId + "</Package><WebSite><LaunchPage>Aprobar.aspx</LaunchPage></WebSite></Function>"));
             foreach (string szItem in new[] { "Lock", "UnLock", "TraceText", "EjecFnc" })
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'BPW', @p1, '1')", pszPrf, szItem);
             return iPngId;
@@ -199,11 +210,10 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void ThePortalOpensOnTheProcessTreeWithCountsAndSwitchesToTheCatalogTree()
         {
-            LoginRows.Write();
-            string szPrf = "TSTPORTAL" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
             ProcessRows(szPrf);
             LoginBrowser oBrowser = new LoginBrowser();
-            string szEntry = PortalSite.Entry("tstlogin_ok", LoginRows.Password, "TSTLOGIN", "TSTLOGIN", szPrf);
+            string szEntry = PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
 
             oBrowser.Get(Portal + "default.aspx" + szEntry);
             Assert.Contains(">Purchases<", oBrowser.Body);
@@ -220,39 +230,73 @@ namespace Enterprise.Tests.DigitalGate
             Assert.DoesNotContain(">Purchases<", oBrowser.Body);
         }
 
+        /// <summary>Enters the portal on new rows, opens the node's inbox and the preview of its first instance.</summary>
+        private static LoginBrowser OpenPreview(out string pszInbox, out int piPngId, out string pszUsr)
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            piPngId = ProcessRows(szPrf);
+            pszUsr = szPrf.ToLower();
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(Portal + "default.aspx" + szEntry);
+
+            pszInbox = Submit(oBrowser, Portal + "default.aspx" + szEntry, "__EVENTTARGET", "ctl00$treeView", "__EVENTARGUMENT", "sel|0_0");
+            Assert.StartsWith(Portal + "Containers/cntInbox.aspx?", pszInbox);
+            oBrowser.Get(pszInbox);
+            Assert.Null(oBrowser.Location);
+            Assert.Contains(">" + (piPngId + 1) + "<", oBrowser.Body);
+            Assert.Contains(">" + (piPngId + 3) + "<", oBrowser.Body);
+            Assert.DoesNotContain(">" + (piPngId + 2) + "<", oBrowser.Body);
+            Assert.Contains(">Order from North<", oBrowser.Body);
+
+            Submit(oBrowser, pszInbox, Inbox + "hidInstanceID", (piPngId + 1).ToString(), Inbox + "hidRowIndex", "0", Inbox + "hidSubProID", "1", Inbox + "btnExecutePreviewHidden", "x");
+            Assert.Contains(">Aprobar</option>", oBrowser.Body);
+            return oBrowser;
+        }
+
+        private const string Inbox = "ctl00$cphMainView$InboxPart$", Preview = "ctl00$cphMainView$PreviewPart$";
+
         // Job 2: the node opens its inbox (BPService GetInbox: the instances its filter selects), a row opens the
         // preview, and lock / unlock write the instance's lock state and lock log.
         [Fact]
         public void TheNodeOpensItsInboxAndThePreviewLocksAndUnlocksTheInstance()
         {
-            LoginRows.Write();
-            string szPrf = "TSTPORTAL" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
-            int iPngId = ProcessRows(szPrf);
-            LoginBrowser oBrowser = new LoginBrowser();
-            string szEntry = PortalSite.Entry("tstlogin_ok", LoginRows.Password, "TSTLOGIN", "TSTLOGIN", szPrf);
-            oBrowser.Get(Portal + "default.aspx" + szEntry);
-
-            string szInbox = Submit(oBrowser, Portal + "default.aspx" + szEntry, "__EVENTTARGET", "ctl00$treeView", "__EVENTARGUMENT", "sel|0_0");
-            Assert.StartsWith(Portal + "Containers/cntInbox.aspx?", szInbox);
-            oBrowser.Get(szInbox);
-            Assert.Contains(">" + (iPngId + 1) + "<", oBrowser.Body);
-            Assert.Contains(">" + (iPngId + 3) + "<", oBrowser.Body);
-            Assert.DoesNotContain(">" + (iPngId + 2) + "<", oBrowser.Body);
-            Assert.Contains(">Order from North<", oBrowser.Body);
-
-            const string Inbox = "ctl00$cphMainView$InboxPart$", Preview = "ctl00$cphMainView$PreviewPart$";
-            Submit(oBrowser, szInbox, Inbox + "hidInstanceID", (iPngId + 1).ToString(), Inbox + "hidRowIndex", "0", Inbox + "hidSubProID", "1", Inbox + "btnExecutePreviewHidden", "x");
-            Assert.Contains(">Aprobar<", oBrowser.Body);
+            string szInbox, szUsr;
+            int iPngId;
+            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
 
             Submit(oBrowser, szInbox, Preview + "btnLockPreview", "x");
             Assert.Contains("La instancia fue bloqueada.", oBrowser.Body);
             const string Row = " FROM BprInstSubProActivity WHERE PngId = @p0 AND InsId = @p1";
-            Assert.Equal("1|tstlogin_ok", Scalar("SELECT CAST(ISPALock AS varchar) || '|' || ISPAUsrIdLock" + Row, iPngId, iPngId + 1));
-            Assert.Contains("<LockLog><Lock><OrgId><![CDATA[TSTLOGIN]]></OrgId>", Scalar("SELECT LockLog" + Row, iPngId, iPngId + 1));
+            Assert.Equal("1|" + szUsr, Scalar("SELECT CAST(ISPALock AS varchar) || '|' || ISPAUsrIdLock" + Row, iPngId, iPngId + 1));
+            Assert.Contains("<LockLog><Lock><OrgId><![CDATA[TSTPORTAL]]></OrgId>", Scalar("SELECT LockLog" + Row, iPngId, iPngId + 1));
 
             Submit(oBrowser, szInbox, Preview + "btnUnlockPreview", "x");
             Assert.Contains("La instancia fue desbloqueada.", oBrowser.Body);
             Assert.Equal("0", Scalar("SELECT ISPALock" + Row, iPngId, iPngId + 1));
+        }
+
+        // Job 4: the preview's connector opens the launch page in the inbox's frame; it stores the package
+        // and sends to the connector's launch page under DGBPConnectorsRoot with the transaction id.
+        [Fact]
+        public void TheConnectorIsLaunchedWithANewPackageAtItsLaunchPage()
+        {
+            string szInbox, szUsr;
+            int iPngId;
+            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
+
+            Submit(oBrowser, szInbox, Preview + "ddlConnectors", iPngId.ToString(), Preview + "btnExecutePreview", "x");
+            Match oFrame = Regex.Match(oBrowser.Body, "id=\"ctl00_cphMainView_InboxPart_iFrameShowFunction\"[^>]* src=\"(cntLaunch.aspx[^\"]+)\"");
+            Assert.True(oFrame.Success, oBrowser.Body);
+            string szConnector = oBrowser.Get(Portal + "Containers/" + oFrame.Groups[1].Value);
+            Assert.StartsWith("http://127.0.0.1/JalrevikConnectors/Aprobar.aspx?XMLQueryString=", szConnector);
+
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szConnector.Substring(szConnector.IndexOf('?') + 1));
+            string szTrxId = QueryStringHelperTests.InRequest(() => new QueryStringHelper(oUrl).GetParam("TrxId"));
+            Assert.Equal(szUsr, Scalar("SELECT UsrId FROM BprPackageRepository WHERE TrxId = @p0", int.Parse(szTrxId)));
+            string szPackage = Scalar("SELECT InstDefinition FROM BprPackageRepository WHERE TrxId = @p0", int.Parse(szTrxId));
+            Assert.Contains("<AtrId>Region</AtrId><AtrValue><![CDATA[North]]></AtrValue>", szPackage);
+            Assert.Contains("<AtrId>InsId</AtrId><AtrValue><![CDATA[" + (iPngId + 1) + "]]></AtrValue>", szPackage);
         }
     }
 }
