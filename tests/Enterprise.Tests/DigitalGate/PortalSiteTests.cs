@@ -22,6 +22,7 @@ namespace Enterprise.Tests.DigitalGate
     {
         private static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
         private readonly Process m_oPdgs;
+        private readonly System.Collections.Generic.List<int> m_lstSites = new System.Collections.Generic.List<int>();
         private readonly string m_szLock = "/tmp/pdgs-portal-" + Guid.NewGuid().ToString("N") + ".lock";
 
         public PortalSite()
@@ -35,6 +36,9 @@ namespace Enterprise.Tests.DigitalGate
             }
             using (Process oSites = Process.Start(new ProcessStartInfo("bash", "sites.sh DigitalGate CoreServices") { WorkingDirectory = RepoRoot, UseShellExecute = false }))
                 oSites.WaitForExit();
+            // the servers this fixture started (another checkout's sites.sh may restart a site and rewrite its pid file)
+            foreach (string szSite in new[] { "DigitalGate", "CoreServices" })
+                m_lstSites.Add(int.Parse(File.ReadAllText("/tmp/jalrevik-site-" + szSite + ".pid").Trim()));
             for (int i = 0; i < 60 && !Listens(8059); i++)
                 Thread.Sleep(250);
         }
@@ -46,8 +50,8 @@ namespace Enterprise.Tests.DigitalGate
 
         public void Dispose()
         {
-            foreach (string szSite in new[] { "DigitalGate", "CoreServices" })
-                try { Process.GetProcessById(int.Parse(File.ReadAllText("/tmp/jalrevik-site-" + szSite + ".pid").Trim())).Kill(); } catch { }
+            foreach (int iPid in m_lstSites)
+                try { Process.GetProcessById(iPid).Kill(); } catch { }
             if (m_oPdgs != null) { try { m_oPdgs.Kill(); } catch { } File.Delete(m_szLock); }
         }
 
@@ -202,6 +206,7 @@ namespace Enterprise.Tests.DigitalGate
                 iPngId, Utf16("<Function><Package>" + iPngId + "</Package><WebSite><LaunchPage>Aprobar.aspx</LaunchPage></WebSite></Function>"));
             foreach (string szItem in new[] { "Lock", "UnLock", "TraceText", "EjecFnc" })
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'BPW', @p1, '1')", pszPrf, szItem);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'USRSEC', 'UsrPwd', '1')", pszPrf);
             return iPngId;
         }
 
@@ -216,6 +221,7 @@ namespace Enterprise.Tests.DigitalGate
             string szEntry = PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
 
             oBrowser.Get(Portal + "default.aspx" + szEntry);
+            Assert.Null(oBrowser.Location);
             Assert.Contains(">Purchases<", oBrowser.Body);
             Assert.Contains("Pending<span style=\"color:#0000FF\"> (2)</span>", oBrowser.Body);
             Assert.Contains("id=\"ctl00_lnkBmp\"", oBrowser.Body);
@@ -297,6 +303,45 @@ namespace Enterprise.Tests.DigitalGate
             string szPackage = Scalar("SELECT InstDefinition FROM BprPackageRepository WHERE TrxId = @p0", int.Parse(szTrxId));
             Assert.Contains("<AtrId>Region</AtrId><AtrValue><![CDATA[North]]></AtrValue>", szPackage);
             Assert.Contains("<AtrId>InsId</AtrId><AtrValue><![CDATA[" + (iPngId + 1) + "]]></AtrValue>", szPackage);
+        }
+
+        // Job 7: the password page changes the user's password (UserChangePassword through 105) and goes back to
+        // the portal with the new password in the block.
+        [Fact]
+        public void ThePasswordPageChangesThePasswordAndReturnsWithIt()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Containers/cntContrasena.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szPage);
+
+            const string Part = "ctl00$cphMainView$ContrasenaPart$";
+            string szBack = Submit(oBrowser, szPage, Part + "txtCurrentPassword", "pwd1", Part + "txtNewPassword", "pwd2new", Part + "txtConfirmNewPassword", "pwd2new", Part + "btnAcept", "Aceptar");
+            Assert.StartsWith(Portal + "default.aspx?XMLQueryString=", szBack);
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szBack.Substring(szBack.IndexOf('?') + 1));
+            Assert.Equal("pwd2new", QueryStringHelperTests.InRequest(() => new QueryStringHelper(oUrl).GetParam("UPwd")));
+            Assert.Equal("pwd2new", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(Scalar("SELECT UsrPwd FROM UsrDefinition WHERE UsrId = @p0", szUsr)));
+        }
+
+        // Job 5, the trace wrappers (entries from outside): each makes a token for the user named and sends the
+        // instance on, the graphic trace to DGGraphicTrace's Start.asp, the text trace to cntTextTrace.aspx.
+        [Theory]
+        [InlineData("cntGraphicTraceWrapper.aspx", "http://127.0.0.1/DigitalGate/GraphicTrace/Start.asp?XMLQueryString=")]
+        [InlineData("cntTextTraceWrapper.aspx", "/DigitalGate60/Containers/cntTextTrace.aspx?XMLQueryString=")]
+        public void ATraceWrapperSendsTheInstanceOnWithANewToken(string pszWrapper, string pszTarget)
+        {
+            string szUsr = "tw" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string szTrace = new LoginBrowser().Get(Portal + "Containers/" + pszWrapper + "?UserID=" + szUsr + "&InstanceID=77&BusinessProcessID=5&ActivityID=4");
+
+            Assert.StartsWith(pszTarget, szTrace);
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szTrace.Substring(szTrace.IndexOf('?') + 1));
+            Assert.Equal(szUsr + "|0", Scalar("SELECT UsrId || '|' || CAST(Status AS varchar) FROM UsrSessions WHERE GUID = @p0", oUrl["GUID"]));
+            Assert.Equal(szUsr + "|77|5|4", QueryStringHelperTests.InRequest(() =>
+            {
+                QueryStringHelper oBlock = new QueryStringHelper(oUrl);
+                return oBlock.GetParam("UId") + "|" + oBlock.GetParam("InsId") + "|" + oBlock.GetParam("PngId") + "|" + oBlock.GetParam("ActId");
+            }));
         }
     }
 }
