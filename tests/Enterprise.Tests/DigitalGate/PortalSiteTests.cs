@@ -167,7 +167,7 @@ namespace Enterprise.Tests.DigitalGate
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrDefinition (UsrId, UsrPwd, UsrFirstName, UsrLastName, UsrDefinition) VALUES (@p0, @p1, 'Ana', 'Rey', @p2)",
                 szUsr, JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData("pwd1"), Utf16("<UsrDefinition><Account><ChangeNextLogon>0</ChangeNextLogon><DaysToExpire>0</DaysToExpire>"
                 + "<InvalidsAttemps>0</InvalidsAttemps><InvalidsAttempsCount>0</InvalidsAttempsCount><PwdLength>12</PwdLength><PwdLengthMin>4</PwdLengthMin><Locked>0</Locked><ExpireDate></ExpireDate></Account>"
-                + "<Languages><Language><Description>English</Description><Default>1</Default></Language></Languages><UsrPwds /></UsrDefinition>"));
+                + "<Languages><Language><Description>English</Description><Default>1</Default></Language><Language><Description>Spanish</Description><Default>0</Default></Language></Languages><UsrPwds /></UsrDefinition>"));
             Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", pszPrf, szUsr);
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
@@ -342,6 +342,50 @@ namespace Enterprise.Tests.DigitalGate
                 QueryStringHelper oBlock = new QueryStringHelper(oUrl);
                 return oBlock.GetParam("UId") + "|" + oBlock.GetParam("InsId") + "|" + oBlock.GetParam("PngId") + "|" + oBlock.GetParam("ActId");
             }));
+        }
+
+        // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
+        [Fact]
+        public void TheLanguagePageSwitchesThePortalToTheLanguageChosen()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Containers/cntLanguage.aspx" + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szPage);
+            Assert.Contains(">Password<", oBrowser.Body);
+            Assert.Contains("Español", oBrowser.Body);
+
+            string szBack = Submit(oBrowser, szPage, "__EVENTTARGET", "ctl00$cphMainView$languagePart$tvwLanguages", "__EVENTARGUMENT", "sel|1");
+            Assert.StartsWith(Portal + "default.aspx?", szBack);
+            oBrowser.Get(szBack);
+            Assert.Contains(">Contraseña<", oBrowser.Body);
+        }
+
+        // Job 8, organization: the page lists the user's organizations, units and profiles (UserGetAllOrgUoProf);
+        // choosing another profile makes it the portal's.
+        [Fact]
+        public void TheOrganizationPageSwitchesTheProfile()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            ProcessRows(szPrf);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES ('TSTPORTAL', 'Portal org') ON CONFLICT DO NOTHING");
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES ('TSTPORTAL', 'Portal unit') ON CONFLICT DO NOTHING");
+            foreach (string szProfile in new[] { szPrf, szPrf + "B" })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfile, szProfile == szPrf ? "Buyers" : "Approvers",
+                    Utf16("<ProfDefinition><Properties><ProfId>" + szProfile + "</ProfId></Properties><Languages><Language><Description>English</Description><Default>1</Default></Language></Languages></ProfDefinition>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", szPrf + "B", szUsr);
+            foreach (string szItem in new[] { "SelOrgFillOnLoad", "SelOrgExpand" })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'DG', @p1, '1')", szPrf, szItem);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Containers/cntOrganization.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szPage);
+            Assert.Null(oBrowser.Location);
+            Assert.Matches("','sel\\|0_0_1'\\)\">\\s*Approvers</a>", oBrowser.Body);
+
+            string szBack = Submit(oBrowser, szPage, "__EVENTTARGET", "ctl00$cphMainView$OrganizationPart$tvwOrgUoProfiles", "__EVENTARGUMENT", "sel|0_0_1");
+            oBrowser.Get(szBack);
+            Assert.Contains("<span id=\"ctl00_lblProfileInfo\">Approvers</span>", oBrowser.Body);
         }
     }
 }
