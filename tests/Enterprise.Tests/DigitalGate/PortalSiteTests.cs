@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Specialized;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using JALREVIK.BPMSuite.Utils.DigitalGate;
+using JALREVIK.BPMSuite.Utils.Sessions;
+using Xunit;
+
+namespace Enterprise.Tests.DigitalGate
+{
+    /// <summary>
+    /// The DigitalGate portal (078) as the README starts it (bash sites.sh DigitalGate), with PDGS (059)
+    /// and the core services' BPService (152) it calls.
+    /// </summary>
+    public class PortalSite : IDisposable
+    {
+        private static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
+        private readonly Process m_oPdgs;
+        private readonly System.Collections.Generic.List<int> m_lstSites = new System.Collections.Generic.List<int>();
+        private readonly string m_szLock = "/tmp/pdgs-portal-" + Guid.NewGuid().ToString("N") + ".lock";
+
+        public PortalSite()
+        {
+            if (!Listens(8059))
+            {
+                ProcessStartInfo oStart = new ProcessStartInfo("mono-service", "--no-daemon -l:" + m_szLock + " -d:" + Path.Combine(RepoRoot, "059_JALREVIKBPMSuiteServicesTalraNor/bin/Debug/net48")
+                    + " JALREVIK.BPMSuite.Services.TalraNor.exe") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+                oStart.EnvironmentVariables["MONO_MESSAGING_PROVIDER"] = "rabbitmq";
+                m_oPdgs = Process.Start(oStart);
+            }
+            using (Process oSites = Process.Start(new ProcessStartInfo("bash", "sites.sh DigitalGate CoreServices") { WorkingDirectory = RepoRoot, UseShellExecute = false }))
+                oSites.WaitForExit();
+            // the servers this fixture started (another checkout's sites.sh may restart a site and rewrite its pid file)
+            foreach (string szSite in new[] { "DigitalGate", "CoreServices" })
+                m_lstSites.Add(int.Parse(File.ReadAllText("/tmp/jalrevik-site-" + szSite + ".pid").Trim()));
+            for (int i = 0; i < 60 && !Listens(8059); i++)
+                Thread.Sleep(250);
+        }
+
+        private static bool Listens(int piPort)
+        {
+            try { using (new TcpClient("127.0.0.1", piPort)) return true; } catch (SocketException) { return false; }
+        }
+
+        public void Dispose()
+        {
+            foreach (int iPid in m_lstSites)
+                try { Process.GetProcessById(iPid).Kill(); } catch { }
+            if (m_oPdgs != null) { try { m_oPdgs.Kill(); } catch { } File.Delete(m_szLock); }
+        }
+
+        /// <summary>
+        /// What the login appends to the portal's address (049 Login.LoginUser): the parameter block
+        /// encrypted with a new session token of 073 for the loopback host (the pages check it there), the token and the tool.
+        /// </summary>
+        public static string Entry(string pszUser, string pszPassword, string pszOrg, string pszUo, string pszProf, string pszLanguage = "English")
+        {
+            SessionManager oSession = new SessionManager(Socket.OSSupportsIPv6 ? IPAddress.IPv6Loopback.ToString() : IPAddress.Loopback.ToString());
+            Assert.True(oSession.CreateNewToken(pszUser), oSession.LastError);
+            string szGuid = oSession.Token;
+            return QueryStringHelperTests.InRequest(() =>
+            {
+                QueryStringHelper oQs = new QueryStringHelper(new NameValueCollection(), szGuid);
+                oQs.AddParam("UId", pszUser);
+                oQs.AddParam("UPwd", pszPassword);
+                oQs.AddParam("OId", pszOrg);
+                oQs.AddParam("UoId", pszUo);
+                oQs.AddParam("PId", pszProf);
+                oQs.AddParam("ODesc", pszOrg);
+                oQs.AddParam("PDesc", pszProf);
+                oQs.AddParam("OUoDesc", pszOrg + " - " + pszUo);
+                oQs.AddParam("Lng", pszLanguage);
+                oQs.AddParam("ToolId", "DG");
+                return oQs.GetEncryptedQueryString() + "&GUID=" + szGuid + "&ToolId=DG";
+            });
+        }
+    }
+
+    [CollectionDefinition("PortalSite")]
+    public class PortalSiteCollection : ICollectionFixture<PortalSite> { }
+
+    [Collection("PortalSite")]
+    public class PortalSiteTests
+    {
+        private const string Portal = "/DigitalGate60/";
+
+        private static readonly string[] Pages =
+        {
+            "default.aspx", "analyzeDefault.aspx", "sensorsDefault.aspx", "jobsDefault.aspx", "bamDefault.aspx", "Tracer.aspx",
+            "Containers/cntAccessDenied.aspx", "Containers/cntAccessDeniedPart.aspx", "Containers/cntActivityDocumentation.aspx",
+            "Containers/cntActivityProfilesUsers.aspx", "Containers/cntContrasena.aspx", "Containers/cntCubeDocumentation.aspx",
+            "Containers/cntCubeInbox.aspx", "Containers/cntCubeShowPart.aspx", "Containers/cntFunctionShow.aspx", "Containers/cntGraphicTrace.aspx",
+            "Containers/cntGraphicTraceWrapper.aspx", "Containers/cntInbox.aspx", "Containers/cntInboxJalrevikForToday.aspx",
+            "Containers/cntInformation.aspx", "Containers/cntJobDocumentation.aspx", "Containers/cntJobInbox.aspx", "Containers/cntJobShowPart.aspx",
+            "Containers/cntLanguage.aspx", "Containers/cntLaunch.aspx", "Containers/cntLaunchWrapper.aspx", "Containers/cntMultijobDocumentation.aspx",
+            "Containers/cntNews.aspx", "Containers/cntOrganization.aspx", "Containers/cntSensorDocumentation.aspx", "Containers/cntSensorInbox.aspx",
+            "Containers/cntSensorShow.aspx", "Containers/cntSensorShowPeriodView.aspx", "Containers/cntSensorShowReportView.aspx",
+            "Containers/cntServicesPanel.aspx", "Containers/cntTextTrace.aspx", "Containers/cntTextTraceWrapper.aspx",
+        };
+
+        /// <summary>Status line and body of a GET of the portal (plain HTTP/1.0, no redirect followed).</summary>
+        internal static string Raw(string pszPath)
+        {
+            using (TcpClient oClient = new TcpClient("127.0.0.1", 80))
+            using (NetworkStream oStream = oClient.GetStream())
+            {
+                byte[] btRequest = Encoding.ASCII.GetBytes("GET " + pszPath + " HTTP/1.0\r\nHost: 127.0.0.1\r\n\r\n");
+                oStream.Write(btRequest, 0, btRequest.Length);
+                using (StreamReader oReader = new StreamReader(oStream, Encoding.UTF8))
+                    return oReader.ReadToEnd();
+            }
+        }
+
+        /// <summary>Posts the page back with the values given in place of the page's own (hidden fields, event target, a button).</summary>
+        internal static string Submit(LoginBrowser poBrowser, string pszUrl, params string[] pszNamesValues)
+        {
+            for (int i = 0; i < pszNamesValues.Length; i += 2)
+                poBrowser.Body = poBrowser.Body.Replace("name=\"" + pszNamesValues[i] + "\"", "name=\"\"");
+            return poBrowser.Post(pszUrl, pszNamesValues);
+        }
+
+        private static string Scalar(string pszSql, params object[] poValues)
+        {
+            using (SqlConnection oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;"))
+            using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
+            {
+                for (int i = 0; i < poValues.Length; i++)
+                    oCmd.Parameters.AddWithValue("@p" + i, poValues[i]);
+                oCnn.Open();
+                object oValue = oCmd.ExecuteScalar();
+                return oValue is byte[] ? Encoding.Unicode.GetString((byte[])oValue) : Convert.ToString(oValue);
+            }
+        }
+
+        [Fact]
+        public void EveryPageIsParsedAndCompiledAndWithoutATokenSendsToTheLogin()
+        {
+            foreach (string szPage in Pages)
+            {
+                // The wrappers are entries from outside: they make their own token for the user named.
+                string szAnswer = Raw(Portal + szPage + (szPage.Contains("Wrapper") ? "?UserID=tstportal"
+                    : PortalSite.Entry("tstportal", "pwd1", "TSTPORTAL", "TSTPORTAL", "TSTPORTAL")));
+                Assert.True(Regex.IsMatch(szAnswer, "^HTTP/1.1 (200|302|500) ") && !Regex.IsMatch(szAnswer, "ParseException|Parser Error|Compilation|Could not load|TypeLoad|MissingManifestResource")
+                    && !szAnswer.Contains("Location: http://127.0.0.1/Login/"), szPage + ": " + szAnswer);
+            }
+            Assert.Contains("Location: http://127.0.0.1/Login/?ToolId=DG\r\n", Raw(Portal + "default.aspx?GUID=" + Guid.NewGuid()));
+        }
+
+        private static byte[] Utf16(string pszText) { return Encoding.Unicode.GetBytes(pszText); }
+
+        /// <summary>
+        /// A user of its own (the profile's name in lower case, password "pwd1") in organization and unit TSTPORTAL;
+        /// a process (Compras, shown "Purchases") whose menu for the profile holds activity 4 (the node "Pending",
+        /// its '=' filter Region=North, connector 77), three instances on it (two in the North), an Analyze
+        /// catalog of the profile, and the profile's service windows BPR and ANL (the others not held).
+        /// </summary>
+        internal static int ProcessRows(string pszPrf)
+        {
+            int iPngId = new Random().Next(100000000, 900000000);
+            string szUsr = pszPrf.ToLower();
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrDefinition (UsrId, UsrPwd, UsrFirstName, UsrLastName, UsrDefinition) VALUES (@p0, @p1, 'Ana', 'Rey', @p2)",
+                szUsr, JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData("pwd1"), Utf16("<UsrDefinition><Account><ChangeNextLogon>0</ChangeNextLogon><DaysToExpire>0</DaysToExpire>"
+                + "<InvalidsAttemps>0</InvalidsAttemps><InvalidsAttempsCount>0</InvalidsAttempsCount><PwdLength>12</PwdLength><PwdLengthMin>4</PwdLengthMin><Locked>0</Locked><ExpireDate></ExpireDate></Account>"
+                + "<Languages><Language><Description>English</Description><Default>1</Default></Language><Language><Description>Spanish</Description><Default>0</Default></Language></Languages><UsrPwds /></UsrDefinition>"));
+            Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", pszPrf, szUsr);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
+                iPngId, Utf16("<BPDefinition />"), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
+                Utf16("<Description>" + fnLanguages("Purchases") + "</Description>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
+                iPngId, Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + fnLanguages("Approve")
+                    + "</Description><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 1, @p2)", iPngId, pszPrf,
+                Utf16("<Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters>"
+                + "<Functions><Function><Properties><Id>" + iPngId + "</Id><Description>Aprobar</Description><TypeId>Asp</TypeId><Version>1</Version><Category>C</Category><Default>1</Default></Properties></Function></Functions></BusinessProcessProperties>"
+                + "<MenuItems /></MenuItem></MenuItems></Profile>"));
+            string[] aRegions = { "North", "South", "North" };
+            for (int k = 1; k <= 3; k++)
+            {
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p1, 1, 1, @p2)", iPngId + k, iPngId, DateTime.Now);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 1, 4, 1, 1, @p2, @p3, 0)", iPngId + k, iPngId, szUsr, DateTime.Now);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Region', @p1, @p2)", iPngId + k, aRegions[k - 1], iPngId);
+            }
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, 'ANALYZE', @p1)",
+                iPngId % 1000000, Utf16("<Languages><Language><LanguageId>English</LanguageId><Description>Sales cubes</Description></Language></Languages>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, 'TSTPORTAL', 'TSTPORTAL', @p1, @p2)", iPngId % 1000000, pszPrf,
+                Utf16("<Profile><MenuItems><MenuItem><Type>MenuJob</Type><Key>K1</Key><Description><Languages><Language><LanguageId>English</LanguageId><Description>Monthly</Description></Language></Languages></Description>"
+                + "<JobsCatalog /></MenuItem></MenuItems></Profile>"));
+            foreach (string szType in new[] { "BPR", "ANL" })
+            {
+                int iSvcWndId = iPngId + (szType == "BPR" ? 1 : 2);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWndDefinition (SvcWndId, SvcWndDescription, SvcWndType) VALUES (@p0, @p1, @p1)", iSvcWndId, szType);
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWnds (OrgId, UoId, ProfId, SvcWndId, SvcWndOrder, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 1, true)", pszPrf, iSvcWndId);
+            }
+            // the node's connector: function (its launch page, its package) and package
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) VALUES (@p0, 'Alta', @p1)",
+                iPngId, Utf16("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
+            Services.PdgsService.Exec("BpRepository", "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Aprobar', @p1)",
+                iPngId, Utf16("<Function><Package>" + iPngId + "</Package><WebSite><LaunchPage>Aprobar.aspx</LaunchPage></WebSite></Function>"));
+            foreach (string szItem in new[] { "Lock", "UnLock", "TraceText", "EjecFnc" })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'BPW', @p1, '1')", pszPrf, szItem);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'USRSEC', 'UsrPwd', '1')", pszPrf);
+            return iPngId;
+        }
+
+        // Job 1: the portal opens on the profile's process tree, the node's instance count and the service
+        // windows the profile holds; the Analyze link switches to the catalog tree.
+        [Fact]
+        public void ThePortalOpensOnTheProcessTreeWithCountsAndSwitchesToTheCatalogTree()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+
+            oBrowser.Get(Portal + "default.aspx" + szEntry);
+            Assert.Null(oBrowser.Location);
+            Assert.Contains(">Purchases<", oBrowser.Body);
+            Assert.Contains("Pending<span style=\"color:#0000FF\"> (2)</span>", oBrowser.Body);
+            Assert.Contains("id=\"ctl00_lnkBmp\"", oBrowser.Body);
+            Assert.Contains("id=\"ctl00_lnkAnl\"", oBrowser.Body);
+            Assert.DoesNotContain("id=\"ctl00_lnkSns\"", oBrowser.Body);
+
+            string szAnalyze = Submit(oBrowser, Portal + "default.aspx" + szEntry, "__EVENTTARGET", "ctl00$lnkAnl");
+            Assert.StartsWith(Portal + "analyzeDefault.aspx?", szAnalyze);
+            oBrowser.Get(szAnalyze);
+            Assert.Contains(">Sales cubes<", oBrowser.Body);
+            Assert.Contains(">Monthly<", oBrowser.Body);
+            Assert.DoesNotContain(">Purchases<", oBrowser.Body);
+        }
+
+        /// <summary>Enters the portal on new rows, opens the node's inbox and the preview of its first instance.</summary>
+        private static LoginBrowser OpenPreview(out string pszInbox, out int piPngId, out string pszUsr)
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            piPngId = ProcessRows(szPrf);
+            pszUsr = szPrf.ToLower();
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(Portal + "default.aspx" + szEntry);
+
+            pszInbox = Submit(oBrowser, Portal + "default.aspx" + szEntry, "__EVENTTARGET", "ctl00$treeView", "__EVENTARGUMENT", "sel|0_0");
+            Assert.StartsWith(Portal + "Containers/cntInbox.aspx?", pszInbox);
+            oBrowser.Get(pszInbox);
+            Assert.Null(oBrowser.Location);
+            Assert.Contains(">" + (piPngId + 1) + "<", oBrowser.Body);
+            Assert.Contains(">" + (piPngId + 3) + "<", oBrowser.Body);
+            Assert.DoesNotContain(">" + (piPngId + 2) + "<", oBrowser.Body);
+            Assert.Contains(">Order from North<", oBrowser.Body);
+
+            Submit(oBrowser, pszInbox, Inbox + "hidInstanceID", (piPngId + 1).ToString(), Inbox + "hidRowIndex", "0", Inbox + "hidSubProID", "1", Inbox + "btnExecutePreviewHidden", "x");
+            Assert.Contains(">Aprobar</option>", oBrowser.Body);
+            return oBrowser;
+        }
+
+        private const string Inbox = "ctl00$cphMainView$InboxPart$", Preview = "ctl00$cphMainView$PreviewPart$";
+
+        // Job 2: the node opens its inbox (BPService GetInbox: the instances its filter selects), a row opens the
+        // preview, and lock / unlock write the instance's lock state and lock log.
+        [Fact]
+        public void TheNodeOpensItsInboxAndThePreviewLocksAndUnlocksTheInstance()
+        {
+            string szInbox, szUsr;
+            int iPngId;
+            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
+
+            Submit(oBrowser, szInbox, Preview + "btnLockPreview", "x");
+            Assert.Contains("La instancia fue bloqueada.", oBrowser.Body);
+            const string Row = " FROM BprInstSubProActivity WHERE PngId = @p0 AND InsId = @p1";
+            Assert.Equal("1|" + szUsr, Scalar("SELECT CAST(ISPALock AS varchar) || '|' || ISPAUsrIdLock" + Row, iPngId, iPngId + 1));
+            Assert.Contains("<LockLog><Lock><OrgId><![CDATA[TSTPORTAL]]></OrgId>", Scalar("SELECT LockLog" + Row, iPngId, iPngId + 1));
+
+            Submit(oBrowser, szInbox, Preview + "btnUnlockPreview", "x");
+            Assert.Contains("La instancia fue desbloqueada.", oBrowser.Body);
+            Assert.Equal("0", Scalar("SELECT ISPALock" + Row, iPngId, iPngId + 1));
+        }
+
+        // Job 4: the preview's connector opens the launch page in the inbox's frame; it stores the package
+        // and sends to the connector's launch page under DGBPConnectorsRoot with the transaction id.
+        [Fact]
+        public void TheConnectorIsLaunchedWithANewPackageAtItsLaunchPage()
+        {
+            string szInbox, szUsr;
+            int iPngId;
+            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
+
+            Submit(oBrowser, szInbox, Preview + "ddlConnectors", iPngId.ToString(), Preview + "btnExecutePreview", "x");
+            Match oFrame = Regex.Match(oBrowser.Body, "id=\"ctl00_cphMainView_InboxPart_iFrameShowFunction\"[^>]* src=\"(cntLaunch.aspx[^\"]+)\"");
+            Assert.True(oFrame.Success, oBrowser.Body);
+            string szConnector = oBrowser.Get(Portal + "Containers/" + oFrame.Groups[1].Value);
+            Assert.StartsWith("http://127.0.0.1/JalrevikConnectors/Aprobar.aspx?XMLQueryString=", szConnector);
+
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szConnector.Substring(szConnector.IndexOf('?') + 1));
+            string szTrxId = QueryStringHelperTests.InRequest(() => new QueryStringHelper(oUrl).GetParam("TrxId"));
+            Assert.Equal(szUsr, Scalar("SELECT UsrId FROM BprPackageRepository WHERE TrxId = @p0", int.Parse(szTrxId)));
+            string szPackage = Scalar("SELECT InstDefinition FROM BprPackageRepository WHERE TrxId = @p0", int.Parse(szTrxId));
+            Assert.Contains("<AtrId>Region</AtrId><AtrValue><![CDATA[North]]></AtrValue>", szPackage);
+            Assert.Contains("<AtrId>InsId</AtrId><AtrValue><![CDATA[" + (iPngId + 1) + "]]></AtrValue>", szPackage);
+        }
+
+        // Job 7: the password page changes the user's password (UserChangePassword through 105) and goes back to
+        // the portal with the new password in the block.
+        [Fact]
+        public void ThePasswordPageChangesThePasswordAndReturnsWithIt()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Containers/cntContrasena.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szPage);
+
+            const string Part = "ctl00$cphMainView$ContrasenaPart$";
+            string szBack = Submit(oBrowser, szPage, Part + "txtCurrentPassword", "pwd1", Part + "txtNewPassword", "pwd2new", Part + "txtConfirmNewPassword", "pwd2new", Part + "btnAcept", "Aceptar");
+            Assert.StartsWith(Portal + "default.aspx?XMLQueryString=", szBack);
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szBack.Substring(szBack.IndexOf('?') + 1));
+            Assert.Equal("pwd2new", QueryStringHelperTests.InRequest(() => new QueryStringHelper(oUrl).GetParam("UPwd")));
+            Assert.Equal("pwd2new", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(Scalar("SELECT UsrPwd FROM UsrDefinition WHERE UsrId = @p0", szUsr)));
+        }
+
+        // Job 5, the trace wrappers (entries from outside): each makes a token for the user named and sends the
+        // instance on, the graphic trace to DGGraphicTrace's Start.asp, the text trace to cntTextTrace.aspx.
+        [Theory]
+        [InlineData("cntGraphicTraceWrapper.aspx", "http://127.0.0.1/DigitalGate/GraphicTrace/Start.asp?XMLQueryString=")]
+        [InlineData("cntTextTraceWrapper.aspx", "/DigitalGate60/Containers/cntTextTrace.aspx?XMLQueryString=")]
+        public void ATraceWrapperSendsTheInstanceOnWithANewToken(string pszWrapper, string pszTarget)
+        {
+            string szUsr = "tw" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string szTrace = new LoginBrowser().Get(Portal + "Containers/" + pszWrapper + "?UserID=" + szUsr + "&InstanceID=77&BusinessProcessID=5&ActivityID=4");
+
+            Assert.StartsWith(pszTarget, szTrace);
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szTrace.Substring(szTrace.IndexOf('?') + 1));
+            Assert.Equal(szUsr + "|0", Scalar("SELECT UsrId || '|' || CAST(Status AS varchar) FROM UsrSessions WHERE GUID = @p0", oUrl["GUID"]));
+            Assert.Equal(szUsr + "|77|5|4", QueryStringHelperTests.InRequest(() =>
+            {
+                QueryStringHelper oBlock = new QueryStringHelper(oUrl);
+                return oBlock.GetParam("UId") + "|" + oBlock.GetParam("InsId") + "|" + oBlock.GetParam("PngId") + "|" + oBlock.GetParam("ActId");
+            }));
+        }
+
+        // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
+        [Fact]
+        public void TheLanguagePageSwitchesThePortalToTheLanguageChosen()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Containers/cntLanguage.aspx" + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szPage);
+            Assert.Contains(">Password<", oBrowser.Body);
+            Assert.Contains("Español", oBrowser.Body);
+
+            string szBack = Submit(oBrowser, szPage, "__EVENTTARGET", "ctl00$cphMainView$languagePart$tvwLanguages", "__EVENTARGUMENT", "sel|1");
+            Assert.StartsWith(Portal + "default.aspx?", szBack);
+            oBrowser.Get(szBack);
+            Assert.Contains(">Contraseña<", oBrowser.Body);
+        }
+
+        // Job 8, organization: the page lists the user's organizations, units and profiles (UserGetAllOrgUoProf);
+        // choosing another profile makes it the portal's.
+        [Fact]
+        public void TheOrganizationPageSwitchesTheProfile()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            ProcessRows(szPrf);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES ('TSTPORTAL', 'Portal org') ON CONFLICT DO NOTHING");
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES ('TSTPORTAL', 'Portal unit') ON CONFLICT DO NOTHING");
+            foreach (string szProfile in new[] { szPrf, szPrf + "B" })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfile, szProfile == szPrf ? "Buyers" : "Approvers",
+                    Utf16("<ProfDefinition><Properties><ProfId>" + szProfile + "</ProfId></Properties><Languages><Language><Description>English</Description><Default>1</Default></Language></Languages></ProfDefinition>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", szPrf + "B", szUsr);
+            foreach (string szItem in new[] { "SelOrgFillOnLoad", "SelOrgExpand" })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'DG', @p1, '1')", szPrf, szItem);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Containers/cntOrganization.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szPage);
+            Assert.Null(oBrowser.Location);
+            Assert.Matches("','sel\\|0_0_1'\\)\">\\s*Approvers</a>", oBrowser.Body);
+
+            string szBack = Submit(oBrowser, szPage, "__EVENTTARGET", "ctl00$cphMainView$OrganizationPart$tvwOrgUoProfiles", "__EVENTARGUMENT", "sel|0_0_1");
+            oBrowser.Get(szBack);
+            Assert.Contains("<span id=\"ctl00_lblProfileInfo\">Approvers</span>", oBrowser.Body);
+        }
+    }
+}
