@@ -49,11 +49,6 @@ namespace Enterprise.Tests.Forms
             ProyectoBE added = NewProyecto(svc, "Repetido");
 
             Exception ex = Record.Exception(() => svc.AddNewProyecto(new AddNewProyectoRequest { Proyecto = new ProyectoBE { Nombre = added.Nombre, Estado = "iniciado", EsApp = true } }));
-            // Under Mono 6.8 the WCF host keeps the transaction that SqlClient's error aborted inside
-            // AddNewProyecto's TransactionScope as that thread's ambient one for its next request:
-            // the service is restarted for the other tests.
-            FormsSite.Restart("FormsSVC");
-
             // The designer (087) shows the fault's Code: the procedure's message.
             var fault = Assert.IsType<System.ServiceModel.FaultException<Jalrevik.Forms.BackEnd.SVC.Faults.ServiceException>>(ex);
             Assert.Contains(added.Nombre, fault.Detail.Code);
@@ -117,13 +112,11 @@ namespace Enterprise.Tests.Forms
             ISingleService svc = FormsSite.Client();
             ProyectoBE proyecto = NewProyecto(svc, "Origen");
             ProcesoBE proceso = NewProceso(svc, proyecto);
-            // A fresh service: under Mono 6.8 a request after earlier TransactionScope requests may find
-            // an ambient transaction left on its thread, into which the target database's connections
-            // (no Enlist=false) would enlist and ask the stand-in for a distributed transaction.
-            FormsSite.Restart("FormsSVC");
             var origen = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa" };
 
-            Assert.Contains("formsdestino", svc.GetBasesDeDatos(new GetBasesDeDatosRequest { OrigenDeDatos = origen }).BasesDeDatos);
+            // Each of the host's threads (Web.config: none keeps a transaction scope of the host's own) lists the databases.
+            for (int i = 0; i < 20; i++)
+                Assert.Contains("formsdestino", svc.GetBasesDeDatos(new GetBasesDeDatosRequest { OrigenDeDatos = origen }).BasesDeDatos);
 
             origen.NombreBaseDeDatos = "FormsDestino";
             svc.AddNewOrigenDeDatos(new AddNewOrigenDeDatosRequest { OrigenDeDatos = origen, IdProceso = proceso.IdProceso.Value, NombreProyecto = "Origen" });
