@@ -95,14 +95,16 @@ namespace Enterprise.Tests.BPEngine
             });
         }
 
-        /// <summary> A package (as 046 makes them) for the process at an activity of an instance (0: none yet). </summary>
-        public int Package(int pngId, int insId, int actId, string monto)
+        /// <summary> A package (as 046 makes them) for the process at an activity of an instance (0: none yet), with more Jalrevik attributes. </summary>
+        public int Package(int pngId, int insId, int actId, string monto, params string[] more)
         {
             int trxId = DataRepository.BprPackageRepositoryProvider.GetTrxId(null, "bptest", "");
             string jalrevik = "";
             foreach (string[] atr in new[] { new[] { "PngId", pngId.ToString() }, new[] { "SubProId", "1" }, new[] { "ActId", actId.ToString() },
                 new[] { "InsId", insId.ToString() }, new[] { "PngInsId", insId.ToString() }, new[] { "VersionId", "1" }, new[] { "UsrId", "bptest" } })
                 jalrevik += "<Attribute><AtrId>" + atr[0] + "</AtrId><AtrValue>" + atr[1] + "</AtrValue></Attribute>";
+            for (int i = 0; i < more.Length; i += 2)
+                jalrevik += "<Attribute><AtrId>" + more[i] + "</AtrId><AtrValue>" + more[i + 1] + "</AtrValue></Attribute>";
             DataRepository.BprPackageRepositoryProvider.Insert(new BprPackageRepository
             {
                 TrxId = trxId, TrxDate = DateTime.Now,
