@@ -85,6 +85,18 @@ namespace Enterprise.Tests.Forms
         }
 
         [Fact]
+        public void ConfirmingTheDeployEndsTheActivity()
+        {
+            int insId = StartInstance();
+            int trxId = m_oFx.Package(BPServiceFixture.PngId, insId, 1, "0");
+
+            FormsSite.Client().ConfirmarDeploy(new ConfirmarDeployRequest { TrxId = trxId });
+
+            Ended(insId);
+            Assert.Null(DataRepository.BprPackageRepositoryProvider.GetByTrxId(trxId));
+        }
+
+        [Fact]
         public void TheV2PagesLoadForTheTrxIdsUserAndProject()
         {
             ISingleService svc = FormsSite.Client();
