@@ -7,6 +7,8 @@ set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
 export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
+# The Forms sites' DeployBC loads and builds projects with Microsoft.Build: its toolset (080's build output).
+export MSBUILD_EXE_PATH=$root/080_JalrevikFormsBackEndBC/bin/MSBuild/MSBuild.exe
 
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="

@@ -405,7 +405,8 @@ namespace Jalrevik.Forms.BackEnd.BC
                 {
                     if (file.Split('.')[file.Split('.').Length - 1].ToLower().Equals("cs"))
                     {
-                        descendants.Add(file.Replace(pszProjectFolderPath + pszProjectName.Split('\\')[0] + "\\" + pszProjectName.Split('\\')[1] + "\\" + pszProjectName.Split('\\')[2] + @"\", ""));
+                        // The path within the project, from the file's name (under Mono the files found end in "/name").
+                        descendants.Add((!string.IsNullOrEmpty(pszClassesFolder) ? pszClassesFolder + @"\" : string.Empty) + Path.GetFileName(file));
                     }
                 }
 

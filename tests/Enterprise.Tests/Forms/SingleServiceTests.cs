@@ -133,6 +133,10 @@ namespace Enterprise.Tests.Forms
             {
                 Assert.Contains("public int idcliente { get; set; }", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "clienteBE.cs")));
                 Assert.True(File.Exists(Path.Combine(folder, "BackEnd", "DAC", "vclientesDAC.cs")));
+                // The template's projects (Microsoft.Build) list the generated classes.
+                Assert.Contains("<Compile Include=\"clienteBE.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "BE.csproj")));
+                Assert.Contains("<Compile Include=\"vclientesDAC.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "DAC", "DAC.csproj")));
+                Assert.Contains("<Compile Include=\"Controllers\\clienteController.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "API", "API.csproj")));
                 Assert.Equal(FormsSite.Pbp, File.ReadAllText(Path.Combine(folder, "Process", "Compras.pbp")));
             }
             finally
