@@ -7,6 +7,9 @@ set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
 export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
+# ASP.NET watches every folder it compiles pages in, an inotify instance each (Linux allows 128 a user): the sites
+# together pass that, so their file watchers are off (a changed site is started again by this script).
+export MONO_MANAGED_WATCHER=disabled
 # The Forms sites' DeployBC loads and builds projects with Microsoft.Build: its toolset (080's build output).
 export MSBUILD_EXE_PATH=$root/080_JalrevikFormsBackEndBC/bin/MSBuild/MSBuild.exe
 
