@@ -82,7 +82,7 @@ namespace Enterprise.Tests.Services
             }
         }
 
-        // A critical value queues the critical mail (149 -> NTF_CG_AddCommand) and reads the repeat interval of the
+        // A critical value queues the critical mail and script (149 -> NTF_CG_AddCommand, 021 RBT_CG_AddCommand) and reads the repeat interval of the
         // BAM node (137 JalrevikServiceConfig.Engine): the KPI counts its minutes and stays active.
         [Fact]
         public void ACriticalKpiQueuesItsMailAndStaysActive()
@@ -90,19 +90,22 @@ namespace Enterprise.Tests.Services
             string marker = Guid.NewGuid().ToString();
             string notification = "FROM businessprocess.ntf_commands WHERE position('\\x"
                 + BitConverter.ToString(System.Text.Encoding.Unicode.GetBytes(marker)).Replace("-", "") + "'::bytea in cmddefinition) > 0";
+            string robot = notification.Replace("ntf_commands", "rbt_commands");
             try
             {
                 string errors = Measure("<ActionPlan><Values><Value><Min>-1</Min><Max>-1</Max><Type>2</Type></Value></Values><Action><State><Id>2</Id>"
-                    + "<Mail Selected=\"true\"><Definition>&lt;NtfCommand&gt;&lt;Subject&gt;" + marker + "&lt;/Subject&gt;&lt;/NtfCommand&gt;</Definition></Mail></State></Action></ActionPlan>",
+                    + "<Mail Selected=\"true\"><Definition>&lt;NtfCommand&gt;&lt;Subject&gt;" + marker + "&lt;/Subject&gt;&lt;/NtfCommand&gt;</Definition></Mail>"
+                    + "<Script Selected=\"true\"><Definition>&lt;RbtCommand&gt;&lt;Id&gt;" + marker + "&lt;/Id&gt;&lt;/RbtCommand&gt;</Definition></Script></State></Action></ActionPlan>",
                     () => Psql("SELECT count(*) FROM bam_kpi_values WHERE kpi_id = " + KpiId + " AND active;") == "1");
                 Assert.Equal("", errors);
                 Assert.Equal("1", Psql("SELECT count(*) " + notification + ";"));
+                Assert.Equal("1", Psql("SELECT count(*) " + robot + ";"));
                 Assert.Equal("t|5", Psql("SELECT active, valuesprocess FROM bam_kpi_schedule WHERE kpi_id = " + KpiId + ";"));
             }
             finally
             {
                 CleanUp();
-                Psql("DELETE " + notification + ";");
+                Psql("DELETE " + notification + "; DELETE " + robot + ";");
             }
         }
     }
