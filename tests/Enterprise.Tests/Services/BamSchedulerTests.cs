@@ -88,8 +88,7 @@ namespace Enterprise.Tests.Services
         public void ACriticalKpiQueuesItsMailAndStaysActive()
         {
             string marker = Guid.NewGuid().ToString();
-            string notification = "FROM businessprocess.ntf_commands WHERE position('\\x"
-                + BitConverter.ToString(System.Text.Encoding.Unicode.GetBytes(marker)).Replace("-", "") + "'::bytea in cmddefinition) > 0";
+            string notification = "FROM businessprocess.ntf_commands WHERE position(" + JalrevikWindowsServiceTests.Hex(marker) + " in cmddefinition) > 0";
             string robot = notification.Replace("ntf_commands", "rbt_commands");
             try
             {

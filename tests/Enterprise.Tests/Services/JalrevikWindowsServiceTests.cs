@@ -14,7 +14,8 @@ namespace Enterprise.Tests.Services
     /// </summary>
     public class JalrevikWindowsServiceTests
     {
-        private static string Hex(string text)
+        /// <summary> The UTF-16 bytes of the text (how the command queues store definitions) as a PostgreSQL bytea literal. </summary>
+        internal static string Hex(string text)
         {
             return "'\\x" + BitConverter.ToString(Encoding.Unicode.GetBytes(text)).Replace("-", "") + "'::bytea";
         }

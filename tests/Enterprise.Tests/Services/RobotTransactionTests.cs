@@ -62,8 +62,8 @@ namespace Enterprise.Tests.Services
                 string[] aLines = File.ReadAllLines(szFile);
                 Assert.Equal("125.50", aLines[0]);
                 Assert.Equal(false, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT bis_state FROM BPE_InsState WHERE bis_guid = @p0", aLines[1]));
-                Assert.Equal("0", Postgres.Run("businessprocess", "SELECT count(*) FROM rbt_commands WHERE position('\\x"
-                    + BitConverter.ToString(Encoding.Unicode.GetBytes("<PngId>" + iId + "</PngId>")).Replace("-", "") + "'::bytea in cmddefinition) > 0;"));
+                Assert.Equal("0", Postgres.Run("businessprocess", "SELECT count(*) FROM rbt_commands WHERE position("
+                    + JalrevikWindowsServiceTests.Hex("<PngId>" + iId + "</PngId>") + " in cmddefinition) > 0;"));
             }
             finally
             {
