@@ -195,5 +195,31 @@ namespace Enterprise.Tests.Services
                 File.Delete(file);
             }
         }
+
+        // Another event command on the queue (an activity end): 058 runs its dispatchers through 057 (the notification
+        // command) and removes it.
+        [Fact]
+        public void AnotherEventCommandRunsItsDispatchersAndIsRemoved()
+        {
+            string marker = Guid.NewGuid().ToString();
+            string command = "<EvtDispatcherCommandDefinition><SourceData><BPE><PngId>27</PngId><VersionId>1</VersionId><SubProId>1</SubProId><ActId>1</ActId>"
+                + "<InsId>1</InsId><PngInsId>1</PngInsId></BPE></SourceData><CmdType>ACTEND</CmdType><DispatchersConditions><Condition>"
+                + "<EvalCode Language=\"VBScript\">Function EvalCondition\nEvalCondition = True\nEnd Function</EvalCode><Dispatchers><Dispatcher>"
+                + "<DispatcherType>NTF</DispatcherType><FreeDefinition><Mail>" + marker + "</Mail></FreeDefinition></Dispatcher></Dispatchers></Condition>"
+                + "</DispatchersConditions><UsrId>h27</UsrId></EvtDispatcherCommandDefinition>";
+            JALREVIK.BPMSuite.Services.EvdData.DataBase.AddCommand(Encoding.Unicode.GetBytes(command), Configuration.GetCnnStringJalrevikBPM());
+            string queued = "FROM businessprocess.evd_commands WHERE position(" + Hex(marker) + " in cmddefinition) > 0";
+            string notification = "FROM businessprocess.ntf_commands WHERE position(" + Hex(marker) + " in cmddefinition) > 0";
+            try
+            {
+                RunService(() => Postgres.Run("businessprocess", "SELECT count(*) " + queued) == "0");
+                Assert.Equal("0", Postgres.Run("businessprocess", "SELECT count(*) " + queued));
+                Assert.Equal("1", Postgres.Run("businessprocess", "SELECT count(*) " + notification));
+            }
+            finally
+            {
+                Postgres.Run("businessprocess", "DELETE " + queued + "; DELETE " + notification + ";");
+            }
+        }
     }
 }
