@@ -173,17 +173,23 @@ namespace Enterprise.Tests.Services
             }
         }
 
+        /// <summary> Queues a scheduler dispatcher's SINGLE job (057 SCH), due now, whose Main is the given code. </summary>
+        private static void QueueScriptJob(string id, string main)
+        {
+            var job = new System.Xml.XmlDocument();
+            job.LoadXml("<EvtDispatcherConsumerCommandDefinition><SourceData><Id>" + id + "</Id></SourceData><FreeDefinition><Scheduler><Job><Schedule><Type>SINGLE</Type></Schedule>"
+                + "<RobotScript><Script><Language>VBScript</Language><EvalCode>?Sub Main\n" + main + "\nEnd Sub?</EvalCode></Script></RobotScript>"
+                + "</Job></Scheduler></FreeDefinition></EvtDispatcherConsumerCommandDefinition>");
+            Assert.True(JALREVIK.BPMSuite.Services.EvdGenerator.EvdCnnOledb.EvdCnn_Process(Configuration.GetCnnStringJalrevikBPM(), job, "SCH", 0, DateTime.Now, "", 0));
+        }
+
         // A scheduler dispatcher's job (057 SCH) due now: its script runs through 064, and a SINGLE job is removed.
         [Fact]
         public void ADueScriptJobRunsAndASingleOneIsRemoved()
         {
             string id = Guid.NewGuid().ToString();
             string file = "/tmp/h27-job-" + id + ".txt";
-            var job = new System.Xml.XmlDocument();
-            job.LoadXml("<EvtDispatcherConsumerCommandDefinition><SourceData><Id>" + id + "</Id></SourceData><FreeDefinition><Scheduler><Job><Schedule><Type>SINGLE</Type></Schedule>"
-                + "<RobotScript><Script><Language>VBScript</Language><EvalCode>?Sub Main\nWriteLog \"" + file + "\", \"job ran\"\nEnd Sub?</EvalCode></Script></RobotScript>"
-                + "</Job></Scheduler></FreeDefinition></EvtDispatcherConsumerCommandDefinition>");
-            Assert.True(JALREVIK.BPMSuite.Services.EvdGenerator.EvdCnnOledb.EvdCnn_Process(Configuration.GetCnnStringJalrevikBPM(), job, "SCH", 0, DateTime.Now, "", 0));
+            QueueScriptJob(id, "WriteLog \"" + file + "\", \"job ran\"");
             try
             {
                 RunService(() => File.Exists(file) && Count("sch_jobs", id, "jobdefinitions") == "0");
@@ -220,6 +226,44 @@ namespace Enterprise.Tests.Services
             {
                 Postgres.Run("businessprocess", "DELETE " + queued + "; DELETE " + notification + ";");
             }
+        }
+
+        // A due job whose activity is locked is kept (SCH CheckISPALock): a job due after it runs in the same pass,
+        // the locked one stays, its activity not due.
+        [Fact]
+        public void ALockedActivitysDueJobIsKept()
+        {
+            string marker = Guid.NewGuid().ToString();
+            string where = QueueActivityDue(marker, DateTime.Today.AddDays(10));
+            string insId = where.Substring(where.LastIndexOf(' ') + 1);
+            string job = "FROM businessprocess.sch_jobs WHERE insid = " + insId;
+            string file = "/tmp/h27-after-" + marker + ".txt";
+            try
+            {
+                RunService(() => Postgres.Run("businessprocess", "SELECT count(*) " + job) == "1");
+                Postgres.Run("jalrevik", "UPDATE bprinstsubproactivity SET ispalock = 1 WHERE " + where + "; UPDATE businessprocess.sch_jobs SET jobnextexecution = '"
+                    + DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE insid = " + insId + ";");
+                QueueScriptJob(marker, "WriteLog \"" + file + "\", \"after\"");
+                RunService(() => File.Exists(file));
+                Assert.Equal("1", Postgres.Run("businessprocess", "SELECT count(*) " + job));
+                Assert.NotEqual("1", Postgres.Run("jalrevik", "SELECT ispadue FROM bprinstsubproactivity WHERE " + where));
+            }
+            finally
+            {
+                File.Delete(file);
+                Postgres.Run("businessprocess", "DELETE " + job + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + where + ";");
+            }
+        }
+
+        // A job whose script fails counts an invalid attempt each pass; past CmdInvalidAttemps (3) it goes to the failed jobs.
+        [Fact]
+        public void AJobThatKeepsFailingIsMovedToTheFailedJobs()
+        {
+            string id = Guid.NewGuid().ToString();
+            QueueScriptJob(id, "Err.Raise 5");
+            RunService(() => Count("sch_jobsfailed", id, "jobdefinitions") == "1");
+            Assert.Equal("0", Count("sch_jobs", id, "jobdefinitions"));
+            Assert.Equal("4", Postgres.Run("businessprocess", "SELECT cmdinvalidattemps FROM sch_jobsfailed WHERE position(" + Hex("<Id>" + id + "</Id>") + " in jobdefinitions) > 0;"));
         }
     }
 }
