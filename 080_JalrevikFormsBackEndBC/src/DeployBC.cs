@@ -451,7 +451,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Models")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Models\", "");
+                            oldPath = Path.GetFileName(file); // the file's name (under Mono the files found end in "/name")
 
                             if (lszContenidoProyecto.IndexOf(@"Models\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -461,7 +461,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Controllers")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Controllers\", "");
+                            oldPath = Path.GetFileName(file);
 
                             if (lszContenidoProyecto.IndexOf(@"Controllers\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -475,13 +475,13 @@ namespace Jalrevik.Forms.BackEnd.BC
                         {
                             foreach (var dir in dirs)
                             {
-                                string viewFolderName = dir.Replace(pszProjectFolderPath + @"\Views\", "");
+                                string viewFolderName = Path.GetFileName(dir);
 
                                 if (viewFolderName.Trim().ToUpper() != "SHARED")
                                 {
                                     foreach (string file in Directory.GetFiles(dir))
                                     {
-                                        oldPath = file.Replace(pszProjectFolderPath + @"\Views\" + viewFolderName + @"\", "");
+                                        oldPath = Path.GetFileName(file);
 
                                         if (lszContenidoProyecto.IndexOf(@"Views\" + viewFolderName + @"\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                                         {
@@ -589,7 +589,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Controllers")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Controllers\", "");
+                            oldPath = Path.GetFileName(file);
 
                             if (lszContenidoProyecto.IndexOf(@"Controllers\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -605,7 +605,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                             
                             foreach (var dir in dirs)
                             {
-                                string viewFolderName = dir.Replace(pszProjectFolderPath + @"\Views\", "");
+                                string viewFolderName = Path.GetFileName(dir);
 
                                 if (viewFolderName.Trim().ToUpper() != "SHARED"
                                     && viewFolderName.Trim().ToUpper() != "DEFAULT"
@@ -614,7 +614,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                                 {
                                     foreach (string file in Directory.GetFiles(dir))
                                     {
-                                        oldPath = file.Replace(pszProjectFolderPath + @"\Views\" + viewFolderName + @"\", "");
+                                        oldPath = Path.GetFileName(file);
 
                                         if (lszContenidoProyecto.IndexOf(@"Views\" + viewFolderName + @"\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                                         {

@@ -41,10 +41,10 @@ namespace Jalrevik.Forms.BackEnd.BC
                 using (SQLiteConnection sqliteConn = new SQLiteConnection(string.Format("Data Source={0};Version=3;", lsSQLiteDBFile)))
                 {
                     sqliteConn.Open();
-                    // The script path is resolved through HttpContext.Current, so this method only
-                    // works while serving an ASP.NET request. The script file must sit in the
-                    // site's bin folder.
-                    using (StreamReader sr = new StreamReader(HttpContext.Current.Server.MapPath("~/bin") + "\\" + SQLScript))
+                    // The script path is the web application's bin folder (Mono's WCF host gives no
+                    // HttpContext.Current), so this method only works in a web application. The
+                    // script file must sit in the site's bin folder.
+                    using (StreamReader sr = new StreamReader(Path.Combine(HttpRuntime.BinDirectory, SQLScript)))
                     {
                         string sqlQuery = "";
                         string Str;

@@ -188,7 +188,8 @@ CREATE OR REPLACE FUNCTION actividad_i(OUT idactividad integer, idproceso intege
 $$;
 CREATE OR REPLACE FUNCTION actividad_u(idactividad integer DEFAULT NULL, idproceso integer DEFAULT NULL, idformulario integer DEFAULT NULL,
   idactividadjalrevik integer DEFAULT NULL, descripcionactividadjalrevik varchar DEFAULT NULL) RETURNS void LANGUAGE sql AS $$
-  UPDATE Actividad SET IdProceso = $2, IdFormulario = $3, IdActividadJalrevik = $4, DescripcionActividadJalrevik = $5
+  UPDATE Actividad SET IdProceso = coalesce($2, IdProceso), IdFormulario = coalesce($3, IdFormulario),
+    IdActividadJalrevik = coalesce($4, IdActividadJalrevik), DescripcionActividadJalrevik = coalesce($5, DescripcionActividadJalrevik)
   WHERE Actividad.IdActividad = $1;
 $$;
 -- [Actividad_d] the activity and the form it holds.

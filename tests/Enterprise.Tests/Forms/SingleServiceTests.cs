@@ -170,6 +170,63 @@ namespace Enterprise.Tests.Forms
         }
 
         [Fact]
+        public void TheDeployRegeneratesTheProjectWithItsInstructivoConnectorsAndFormsDatabase()
+        {
+            FormsSite.TargetDatabase();
+            ISingleService svc = FormsSite.Client();
+            ProyectoBE proyecto = NewProyecto(svc, "Deploy");
+            ProcesoBE proceso = NewProceso(svc, proyecto);
+            svc.AddNewOrigenDeDatos(new AddNewOrigenDeDatosRequest { OrigenDeDatos = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa", NombreBaseDeDatos = "FormsDestino" }, IdProceso = proceso.IdProceso.Value, NombreProyecto = proyecto.Nombre });
+            var actividades = svc.GetActividadByParam(new GetActividadByParamRequest { Actividad = new ActividadBE { IdProceso = proceso.IdProceso } }).Actividades;
+            var ids = new List<int>();
+            foreach (var (actividad, mobile) in new[] { (actividades[0], false), (actividades[1], true) })
+            {
+                var formulario = new FormularioDef
+                {
+                    Nombre = "Form " + actividad.DescripcionActividadJalrevik, Titulo = "Alta", Adjunto = "False", CompatibilidadMobile = mobile,
+                    Secciones = new List<Seccion> { new Seccion { Nombre = "Datos", Key = Guid.NewGuid(), Columnas = new List<Columna> { new Columna { Nombre = "C1", AnchoPorcentaje = 100, Controles = new List<Control> { new Label { Nombre = "Titulo", Descripcion = "Datos del cliente", Key = Guid.NewGuid() } } } } } }
+                };
+                // The form goes on the activity, which keeps its process and its id in the process.
+                ids.Add(svc.SaveFormulario(new SaveFormularioRequest { Formulario = formulario, IdProyecto = proyecto.IdProyecto, IdActividad = actividad.IdActividad, IdFormulario = 0, EsNuevoFormulario = true, EsReutilizarFormulario = false, Finalizado = true }).Formulario.IdFormulario.Value);
+            }
+
+            string folder = Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
+            try
+            {
+                // The publish step stops the zip here: the template's FrontEnd, API and PWA projects are not built yet (issue 29).
+                try { svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = 0, BufferSize = 2097152 }); }
+                catch (System.ServiceModel.FaultException) { }
+
+                Assert.True(File.Exists(Path.Combine(folder, "BackEnd", "BE", "clienteBE.cs")));
+                // The template's front end and PWA projects list each form's files; the PWA's service worker caches its views.
+                string frontEnd = File.ReadAllText(Path.Combine(folder, "FrontEnd", "JalrevikForms.WebApplication.csproj"));
+                Assert.Contains("<Compile Include=\"Controllers\\FormSolicitud" + ids[0] + "Controller.cs\" />", frontEnd);
+                Assert.Contains("<Content Include=\"Views\\FormAprobacion" + ids[1] + "\\Index.cshtml\" />", frontEnd);
+                Assert.Contains("<Compile Include=\"Controllers\\FormAprobacion" + ids[1] + "Controller.cs\" />", File.ReadAllText(Path.Combine(folder, "PWA", "JalrevikForms.PWA.csproj")));
+                string serviceWorker = File.ReadAllText(Path.Combine(folder, "PWA", "service-worker.js"));
+                Assert.Contains("['FormAprobacion" + ids[1] + "',]", serviceWorker);
+                Assert.Contains("'" + proyecto.Nombre + "_PWA_v", serviceWorker);
+                string instructivo;
+                using (var docx = System.IO.Compression.ZipFile.OpenRead(Path.Combine(folder, "Instructivo Despliegue - JALREVIK Forms.docx")))
+                using (var reader = new StreamReader(docx.GetEntry("word/document.xml").Open()))
+                    instructivo = reader.ReadToEnd();
+                Assert.Contains("Compras.pbp", instructivo);
+                Assert.Contains(">FormAprobacion" + ids[1] + "</w:t>", instructivo);
+                Assert.Equal(3, Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(Path.Combine(folder, "Deploy Tool", "Connectors.json"))).Count);
+                using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(folder, "BackEnd", "API", "db", "forms.sqlite3")))
+                {
+                    db.Open();
+                    Assert.Equal("Form Solicitud|1,Form Aprobacion|2", (string)new System.Data.SQLite.SQLiteCommand("SELECT group_concat(Nombre || '|' || ActId) FROM Formulario", db).ExecuteScalar());
+                    Assert.Equal(2L, new System.Data.SQLite.SQLiteCommand("SELECT count(*) FROM Control", db).ExecuteScalar());
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void AReportedExceptionIsWrittenToTheLogFile()
         {
             FormsSite.Client().ReportException(new ReportExceptionRequest { Message = "Fallo del disenador", StackTrace = "en Pantalla.Cargar", Source = "087" });
