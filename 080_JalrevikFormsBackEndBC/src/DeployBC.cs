@@ -426,6 +426,8 @@ namespace Jalrevik.Forms.BackEnd.BC
                 }
                 proj.Save();
                 ProjectCollection.GlobalProjectCollection.UnloadProject(proj);
+                // Its XML leaves the collection's cache too: the next load reads the file (a template copied over it keeps an older time).
+                ProjectCollection.GlobalProjectCollection.UnloadProject(proj.Xml);
             }
         }
 
@@ -553,7 +555,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                     foreach (string file in Directory.GetFiles(Path.Combine(pszProjectPath, pszFilesFolder)))
                     {
-                        string filePath = Path.Combine(pszFilesFolder,Path.GetFileName(file));
+                        string filePath = pszFilesFolder + @"\" + Path.GetFileName(file); // as the template lists them (Mono's Path.Combine joins with "/")
 
                         var projectItems = proj.GetItemsByEvaluatedInclude(filePath);
 
@@ -564,6 +566,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                     }
                     proj.Save();
                     ProjectCollection.GlobalProjectCollection.UnloadProject(proj);
+                    ProjectCollection.GlobalProjectCollection.UnloadProject(proj.Xml);
                 }
             }
         }

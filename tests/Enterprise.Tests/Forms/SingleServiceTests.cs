@@ -197,7 +197,11 @@ namespace Enterprise.Tests.Forms
                 try { svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = 0, BufferSize = 2097152 }); }
                 catch (System.ServiceModel.FaultException) { }
 
-                Assert.True(File.Exists(Path.Combine(folder, "BackEnd", "BE", "clienteBE.cs")));
+                // The back end's projects list its classes once (the data source's job loaded them before).
+                Assert.Contains("<Compile Include=\"clienteBE.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "BE.csproj")));
+                string api = File.ReadAllText(Path.Combine(folder, "BackEnd", "API", "API.csproj"));
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(api, "clienteController"));
+                Assert.Contains("<Compile Include=\"Controllers\\FormSolicitud" + ids[0] + "Controller.cs\" />", api);
                 // The template's front end and PWA projects list each form's files; the PWA's service worker caches its views.
                 string frontEnd = File.ReadAllText(Path.Combine(folder, "FrontEnd", "JalrevikForms.WebApplication.csproj"));
                 Assert.Contains("<Compile Include=\"Controllers\\FormSolicitud" + ids[0] + "Controller.cs\" />", frontEnd);
