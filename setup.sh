@@ -13,6 +13,8 @@ fi
 
 # --- Log files of 020 Engine.AddLog (026 App.config, section JalrevikConfigurations/ServicesBAM).
 mkdir -p /var/log/jalrevik
+# The Forms sites' DeployFolderPath (Web.config): 083's Deploy folder at an absolute path, as DeployBC's builds take it.
+mkdir -p /var/lib/jalrevik/forms && ln -sfn "$(pwd)/083_JalrevikFormsBackEndSVC/Deploy" /var/lib/jalrevik/forms/Deploy
 
 # --- SQL Server stand-in (stubs/SqlServer, issue 3): PostgreSQL database "enterprise" (one schema per
 # SQL Server database name), db/<Database>/*.sql loaded into schema lower(<Database>) in name order,

@@ -193,7 +193,7 @@ namespace Enterprise.Tests.Forms
             string folder = Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
             try
             {
-                // The publish step stops the zip here: the template's FrontEnd, API and PWA projects are not built yet (issue 29).
+                // The API's build stops the zip here: the template's API project lacks what the generated controllers use (issue 29).
                 try { svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = 0, BufferSize = 2097152 }); }
                 catch (System.ServiceModel.FaultException) { }
 
@@ -210,6 +210,9 @@ namespace Enterprise.Tests.Forms
                 string serviceWorker = File.ReadAllText(Path.Combine(folder, "PWA", "service-worker.js"));
                 Assert.Contains("['FormAprobacion" + ids[1] + "',]", serviceWorker);
                 Assert.Contains("'" + proyecto.Nombre + "_PWA_v", serviceWorker);
+                // The front end is built and published with the forms' views.
+                Assert.True(File.Exists(Path.Combine(folder, "Publish", "bin", "Jalrevik.Forms.App.WebApplication.dll")));
+                Assert.True(File.Exists(Path.Combine(folder, "Publish", "Views", "FormSolicitud" + ids[0], "Index.cshtml")));
                 string instructivo;
                 using (var docx = System.IO.Compression.ZipFile.OpenRead(Path.Combine(folder, "Instructivo Despliegue - JALREVIK Forms.docx")))
                 using (var reader = new StreamReader(docx.GetEntry("word/document.xml").Open()))
