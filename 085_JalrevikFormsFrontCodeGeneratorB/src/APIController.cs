@@ -22,8 +22,8 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
         /// </summary>
         public virtual string TransformText()
         {
-            this.Write("using Newtonsoft.Json;\r\nusing JalrevikForms.WebApplication.BackEnd.API.db;\r\nusing Pec" +
-                    "traForms.WebApplication.BackEnd.API.Helpers;\r\nusing JalrevikForms.WebApplication." +
+            this.Write("using Newtonsoft.Json;\r\nusing JalrevikForms.WebApplication.BackEnd.API.db;\r\nusing Jalrev" +
+                    "ikForms.WebApplication.BackEnd.API.Helpers;\r\nusing JalrevikForms.WebApplication." +
                     "BackEnd.API.JalrevikBPReference;\r\nusing JalrevikForms.WebApplication.BackEnd.BusinessE" +
                     "ntities;\r\nusing JalrevikForms.WebApplication.BackEnd.DataAccessComponents;\r\nusing S" +
                     "ystem;\r\nusing System.Collections.Generic;\r\nusing System.Dynamic;\r\nusing System.Lin" +
