@@ -426,6 +426,8 @@ namespace Jalrevik.Forms.BackEnd.BC
                 }
                 proj.Save();
                 ProjectCollection.GlobalProjectCollection.UnloadProject(proj);
+                // Its XML leaves the collection's cache too: the next load reads the file (a template copied over it keeps an older time).
+                ProjectCollection.GlobalProjectCollection.UnloadProject(proj.Xml);
             }
         }
 
@@ -451,7 +453,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Models")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Models\", "");
+                            oldPath = Path.GetFileName(file); // the file's name (under Mono the files found end in "/name")
 
                             if (lszContenidoProyecto.IndexOf(@"Models\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -461,7 +463,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Controllers")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Controllers\", "");
+                            oldPath = Path.GetFileName(file);
 
                             if (lszContenidoProyecto.IndexOf(@"Controllers\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -475,13 +477,13 @@ namespace Jalrevik.Forms.BackEnd.BC
                         {
                             foreach (var dir in dirs)
                             {
-                                string viewFolderName = dir.Replace(pszProjectFolderPath + @"\Views\", "");
+                                string viewFolderName = Path.GetFileName(dir);
 
                                 if (viewFolderName.Trim().ToUpper() != "SHARED")
                                 {
                                     foreach (string file in Directory.GetFiles(dir))
                                     {
-                                        oldPath = file.Replace(pszProjectFolderPath + @"\Views\" + viewFolderName + @"\", "");
+                                        oldPath = Path.GetFileName(file);
 
                                         if (lszContenidoProyecto.IndexOf(@"Views\" + viewFolderName + @"\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                                         {
@@ -553,7 +555,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                     foreach (string file in Directory.GetFiles(Path.Combine(pszProjectPath, pszFilesFolder)))
                     {
-                        string filePath = Path.Combine(pszFilesFolder,Path.GetFileName(file));
+                        string filePath = pszFilesFolder + @"\" + Path.GetFileName(file); // as the template lists them (Mono's Path.Combine joins with "/")
 
                         var projectItems = proj.GetItemsByEvaluatedInclude(filePath);
 
@@ -564,6 +566,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                     }
                     proj.Save();
                     ProjectCollection.GlobalProjectCollection.UnloadProject(proj);
+                    ProjectCollection.GlobalProjectCollection.UnloadProject(proj.Xml);
                 }
             }
         }
@@ -589,7 +592,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Controllers")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Controllers\", "");
+                            oldPath = Path.GetFileName(file);
 
                             if (lszContenidoProyecto.IndexOf(@"Controllers\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -605,7 +608,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                             
                             foreach (var dir in dirs)
                             {
-                                string viewFolderName = dir.Replace(pszProjectFolderPath + @"\Views\", "");
+                                string viewFolderName = Path.GetFileName(dir);
 
                                 if (viewFolderName.Trim().ToUpper() != "SHARED"
                                     && viewFolderName.Trim().ToUpper() != "DEFAULT"
@@ -614,7 +617,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                                 {
                                     foreach (string file in Directory.GetFiles(dir))
                                     {
-                                        oldPath = file.Replace(pszProjectFolderPath + @"\Views\" + viewFolderName + @"\", "");
+                                        oldPath = Path.GetFileName(file);
 
                                         if (lszContenidoProyecto.IndexOf(@"Views\" + viewFolderName + @"\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                                         {
