@@ -160,6 +160,22 @@ namespace Enterprise.Tests.DG
         }
     
         [Fact]
+        public void Calendar_read_and_compose_are_empty_pages_of_the_layout()
+        {
+            string szUsr = GDServiceTests.NewUser();
+            var oBrowser = new DGSite.Browser();
+            oBrowser.SignIn(szUsr, "pwd1");
+
+            Assert.Contains("<title>Calendario - Jalrevik DG</title>", oBrowser.Text("Calendar/Index"));
+            // The job pages want the chosen organizations, units and profiles a page posted into the session.
+            using (var oRes = oBrowser.Send("Documentation/Read"))
+                Assert.EndsWith("/DG/", oRes.Headers["Location"]);
+            oBrowser.Text("Documentation/Index", new Dictionary<string, string> { ["OrgUoProfs"] = OrgUoProfs(szUsr) });
+            foreach (string szPage in new[] { "Documentation/Read", "BAM/Compose" })
+                Assert.Contains("Jalrevik DG</title>", oBrowser.Text(szPage));
+        }
+    
+        [Fact]
         public void External_menu_links_the_profiles_sensor_whose_page_shows_its_last_value()
         {
             string szUsr = GDServiceTests.NewUser();
