@@ -171,9 +171,8 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
         /// COM member (009 ActivityInfoBL, InstanceInfoBL): the activity's row (PngId, ProId, ActId,
         /// VersionId, ActDescription, ActDefinition); no row when the activity does not exist.
         /// </summary>
-        public DataTable ActivityGetOne(Object pvPngId, Object pvVersionId, Object pvActId)
+        public DataTable ActivityGetOne(Object plngPngId, Object plngVersionId, Object plngActId)
         {
-            Int64 plngPngId = Convert.ToInt64(pvPngId), plngVersionId = Convert.ToInt64(pvVersionId), plngActId = Convert.ToInt64(pvActId);
             DataTable dtActivity = new DataTable("Activity");
             dtActivity.Columns.Add("PngId", typeof(int));
             dtActivity.Columns.Add("ProId", typeof(int));
@@ -181,7 +180,7 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
             dtActivity.Columns.Add("VersionId", typeof(int));
             dtActivity.Columns.Add("ActDescription", typeof(string));
             dtActivity.Columns.Add("ActDefinition", typeof(byte[]));
-            BprActivityBE activity = ActivityGetOneFromCache(plngPngId, plngVersionId, plngActId);
+            BprActivityBE activity = ActivityGetOneFromCache(Convert.ToInt64(plngPngId), Convert.ToInt64(plngVersionId), Convert.ToInt64(plngActId));
             if (activity != null)
                 dtActivity.Rows.Add(activity.PngId, activity.ProId, activity.ActId, activity.VersionId, activity.ActDescription, activity.ActDefinition);
             return dtActivity;

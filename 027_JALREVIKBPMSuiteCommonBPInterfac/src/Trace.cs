@@ -17,13 +17,12 @@ namespace JALREVIK.BPMSuite.Common.BPInterface
         /// The profiles whose menu of the process version holds the activity, with their user-manager
         /// description: Profiles/Profile/Properties/(ProfId, ProfDescription).
         /// </summary>
-        public String ActivityAssignedProfilesUsersGet(Object pvPngId, Object pvVersionId, Object pvActId)
+        public String ActivityAssignedProfilesUsersGet(Object plngPngId, Object plngVersionId, Object plngActId)
         {
-            Int64 plngPngId = Convert.ToInt64(pvPngId), plngVersionId = Convert.ToInt64(pvVersionId), plngActId = Convert.ToInt64(pvActId);
             XmlDocument oResult = new XmlDocument();
             XmlElement oProfiles = oResult.CreateElement("Profiles");
             oResult.AppendChild(oProfiles);
-            foreach (String strPrfId in ActivityAssignedProfiles(plngPngId, plngVersionId, plngActId))
+            foreach (String strPrfId in ActivityAssignedProfiles(Convert.ToInt64(plngPngId), Convert.ToInt64(plngVersionId), Convert.ToInt64(plngActId)))
             {
                 var oUsrProfiles = new Jalrevik.ProfInterface.Engine().GetOne(strPrfId);
                 XmlElement oProperties = oResult.CreateElement("Properties");
