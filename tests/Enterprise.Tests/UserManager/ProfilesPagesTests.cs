@@ -811,6 +811,64 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal(szUoA + ":False," + szUoB + ":True", Scalar("SELECT string_agg(UoId || ':' || CASE WHEN Activo THEN 'True' ELSE 'False' END, ',' ORDER BY UoId) FROM UsrOrgUoProf WHERE ProfId = @p0", szProfId));
             Assert.Equal(false, Scalar("SELECT Activo FROM jalrevikanalyze.Users WHERE PrfId = @p0", szProfId));
         }
+
+        /// <summary>A profile holding unit 1 of organizations A and B (FA/FB + tag), not unit 2; EditProf has put it in the session.</summary>
+        private static string[] OrgUoTab(string pszPId, string pszLogin, CookieContainer oCookies)
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfId = "PFF" + szTag, szOrgA = "FA" + szTag, szOrgB = "FB" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, 'Filters', @p1)", szProfId,
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages /></ProfDefinition>"));
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'Org A'), (@p1, 'Org B')", szOrgA, szOrgB);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, 'Unit 1'), (@p1, 'Unit 2')", "U1" + szTag, "U2" + szTag);
+            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p2), (@p0, @p3), (@p1, @p2), (@p1, @p3)", szOrgA, szOrgB, "U1" + szTag, "U2" + szTag);
+            Execute("INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId, OrgDefault, Activo) VALUES (@p0, @p2, @p3, 1, true), (@p1, @p2, @p3, 0, true)",
+                szOrgA, szOrgB, "U1" + szTag, szProfId);
+            // The login holds a profile in organization A only.
+            Execute("INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId) VALUES (@p0, @p1, @p2, @p3)", szOrgA, "U1" + szTag, szProfId, pszLogin);
+            string szQuery = "?GUID=" + NewToken() + "&PId=" + pszPId + "&ToolId=USR&UId=" + pszLogin;
+            Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+            return new[] { "Profiles/Profile/AssignedUos/AssignedUos.aspx" + szQuery, szTag };
+        }
+
+        private static bool Listed(string pszPage, string pszGrid, string pszOrgUo)
+        {
+            return Regex.IsMatch(pszPage, "<input name=\"" + pszGrid + "\\$[^\"]+chkUo\"[^>]*orgIdUoId=\"" + pszOrgUo + "\"");
+        }
+
+        [Fact]
+        public void The_Org_UO_tabs_filters_list_the_pairs_of_the_organizations_matching_the_id_typed()
+        {
+            CookieContainer oCookies = new CookieContainer();
+            string[] aTab = OrgUoTab("SUPERADMIN", "usmadmin", oCookies);
+            string szTag = aTab[1];
+            string szPage = Send(aTab[0], null, oCookies);
+
+            szPage = Send(aTab[0], Form(szPage, "txtOrgIdUnAssigned", "FA" + szTag, "btnAplicarFiltroUnAssigned", "x"), oCookies);
+            Assert.True(Listed(szPage, "gridUnAssignedOrg", "FA" + szTag + "-U2" + szTag), szPage);
+            Assert.False(Listed(szPage, "gridUnAssignedOrg", "FB" + szTag + "-U2" + szTag));
+
+            szPage = Send(aTab[0], Form(szPage, "txtOrgIdAssigned", "FB" + szTag, "btnAplicarFiltroAssigned", "x"), oCookies);
+            Assert.True(Listed(szPage, "gridAssignedOrg", "FB" + szTag + "-U1" + szTag), szPage);
+            Assert.False(Listed(szPage, "gridAssignedOrg", "FA" + szTag + "-U1" + szTag));
+        }
+
+        [Fact]
+        public void The_Org_UO_tab_shows_a_login_other_than_SUPERADMIN_only_the_organizations_it_holds_a_profile_in()
+        {
+            CookieContainer oCookies = new CookieContainer();
+            string szLogin = "usf" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // The login's profile may open the tab (USRSEC/PrfOrgs).
+            Execute("INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue, ItemType) VALUES (@p0, 'USRSEC', 'PrfOrgs', '1', '0')", szLogin.ToUpper());
+            string[] aTab = OrgUoTab(szLogin.ToUpper(), szLogin, oCookies);
+            string szTag = aTab[1];
+
+            string szPage = Send(aTab[0], null, oCookies);
+            Assert.True(Listed(szPage, "gridAssignedOrg", "FA" + szTag + "-U1" + szTag), szPage);
+            Assert.True(Listed(szPage, "gridUnAssignedOrg", "FA" + szTag + "-U2" + szTag), szPage);
+            Assert.False(Listed(szPage, "gridAssignedOrg", "FB" + szTag + "-U1" + szTag));
+            Assert.False(Listed(szPage, "gridUnAssignedOrg", "FB" + szTag + "-U2" + szTag));
+        }
     
         [Fact]
         public void The_service_windows_tab_gives_the_profile_a_window_in_its_Org_UO_and_takes_it_back()
