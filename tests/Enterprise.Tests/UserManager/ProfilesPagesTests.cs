@@ -169,17 +169,22 @@ namespace Enterprise.Tests.UserManager
 
             string szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupnew";
             string szPage = Send(szPath, null);
-            Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Group " + szGroup, "btnOk", "x"), null, 302);
-            Assert.Equal("Group " + szGroup, Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+            try
+            {
+                Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Group " + szGroup, "btnOk", "x"), null, 302);
+                Assert.Equal("Group " + szGroup, Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
 
-            // The same id again is refused ("bad": the page alerts and keeps the row).
-            Assert.Contains("alert(", Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Other", "btnOk", "x")));
+                // The same id again is refused ("bad": the page alerts and keeps the row).
+                Assert.Contains("alert(", Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Other", "btnOk", "x")));
 
-            szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupedit&GroupId=" + szGroup + "&GroupDescription=x";
-            szPage = Send(szPath, null);
-            Send(szPath, Form(szPage, "txtGroupDes", "Edited", "btnOk", "x"), null, 302);
-            Assert.Equal("Edited", Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
-            Assert.Equal("usmadmin", Scalar("SELECT GrpUsrId FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+                szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupedit&GroupId=" + szGroup + "&GroupDescription=x";
+                szPage = Send(szPath, null);
+                Send(szPath, Form(szPage, "txtGroupDes", "Edited", "btnOk", "x"), null, 302);
+                Assert.Equal("Edited", Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+                Assert.Equal("usmadmin", Scalar("SELECT GrpUsrId FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+            }
+            // the catalogue is shared: the rights tab reads it a group a connection
+            finally { Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup); }
         }
     
         [Fact]
@@ -190,8 +195,9 @@ namespace Enterprise.Tests.UserManager
             Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDescription, ItemDefValue, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                 szGroup, "ItemOne", "Exported item", "7", "1", "usmadmin");
             string szPath = "Tools/RightsMng/Export/ExportRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
-
-            string szXml = Send(szPath, Form(Send(szPath, null), "txtNombre", "rights", "btnOk", "x"));
+            string szXml;
+            try { szXml = Send(szPath, Form(Send(szPath, null), "txtNombre", "rights", "btnOk", "x")); }
+            finally { Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup); }
 
             System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
             oDoc.LoadXml(szXml.Substring(szXml.IndexOf("<GroupsRgt", StringComparison.Ordinal)));
@@ -346,27 +352,31 @@ namespace Enterprise.Tests.UserManager
             Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDescription, ItemDefValue, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                 szGroup, "ItemB", "Item ItemB", "0", "1", "usmadmin");
             string szPath = "Tools/RightsMng/StartRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
-            string szPage = Send(szPath, null);
-            Match oRow = Regex.Match(szPage, "name=\"(grdGroup\\$ctl\\d+\\$)ibtnSelect\"[^>]*/></td><td>" + szGroup + "</td><td>Group " + szGroup + "</td><td>[^<]*</td><td>usmadmin</td>");
-            Assert.True(oRow.Success, szPage);
-            string szRow = oRow.Groups[1].Value;
+            try
+            {
+                string szPage = Send(szPath, null);
+                Match oRow = Regex.Match(szPage, "name=\"(grdGroup\\$ctl\\d+\\$)ibtnSelect\"[^>]*/></td><td>" + szGroup + "</td><td>Group " + szGroup + "</td><td>[^<]*</td><td>usmadmin</td>");
+                Assert.True(oRow.Success, szPage);
+                string szRow = oRow.Groups[1].Value;
 
-            // The group's select button lists its items (a default value shows as "Default").
-            szPage = Send(szPath, Form(szPage, szRow + "ibtnSelect.x", "1", szRow + "ibtnSelect.y", "1"));
-            Assert.Contains("<td>ItemA</td><td>Item ItemA</td><td>Default</td>", szPage);
-            Match oItem = Regex.Match(szPage, "<td>ItemB</td><td>Item ItemB</td><td>No Default</td><td>[^<]*</td><td>1</td><td><input type=\"submit\" name=\"[^\"]+btnEditItem\"[^>]*><input type=\"submit\" name=\"([^\"]+btnDeleteItem)\"");
-            Assert.True(oItem.Success, szPage);
+                // The group's select button lists its items (a default value shows as "Default").
+                szPage = Send(szPath, Form(szPage, szRow + "ibtnSelect.x", "1", szRow + "ibtnSelect.y", "1"));
+                Assert.Contains("<td>ItemA</td><td>Item ItemA</td><td>Default</td>", szPage);
+                Match oItem = Regex.Match(szPage, "<td>ItemB</td><td>Item ItemB</td><td>No Default</td><td>[^<]*</td><td>1</td><td><input type=\"submit\" name=\"[^\"]+btnEditItem\"[^>]*><input type=\"submit\" name=\"([^\"]+btnDeleteItem)\"");
+                Assert.True(oItem.Success, szPage);
 
-            // The group's add-item button goes to ItemRgt for the group.
-            Assert.Contains("Item/ItemRgt.aspx?XMLQueryString=", Send(szPath, Form(szPage, szRow + "btnAddItem", ""), null, 302));
+                // The group's add-item button goes to ItemRgt for the group.
+                Assert.Contains("Item/ItemRgt.aspx?XMLQueryString=", Send(szPath, Form(szPage, szRow + "btnAddItem", ""), null, 302));
 
-            szPage = Send(szPath, Form(szPage, oItem.Groups[1].Value, ""));
-            Assert.DoesNotContain("<td>ItemB</td>", szPage);
-            Assert.Equal("ItemA", Scalar("SELECT string_agg(ItemId, ',') FROM UsrRgtItems WHERE GrpId = @p0", szGroup));
+                szPage = Send(szPath, Form(szPage, oItem.Groups[1].Value, ""));
+                Assert.DoesNotContain("<td>ItemB</td>", szPage);
+                Assert.Equal("ItemA", Scalar("SELECT string_agg(ItemId, ',') FROM UsrRgtItems WHERE GrpId = @p0", szGroup));
 
-            Send(szPath, Form(szPage, szRow + "btnDeleteGroup", ""));
-            Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtGroups WHERE GrpId = @p0", szGroup).ToString());
-            Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtItems WHERE GrpId = @p0", szGroup).ToString());
+                Send(szPath, Form(szPage, szRow + "btnDeleteGroup", ""));
+                Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtGroups WHERE GrpId = @p0", szGroup).ToString());
+                Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtItems WHERE GrpId = @p0", szGroup).ToString());
+            }
+            finally { Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup); }
         }
 
         [Fact]
