@@ -169,17 +169,22 @@ namespace Enterprise.Tests.UserManager
 
             string szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupnew";
             string szPage = Send(szPath, null);
-            Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Group " + szGroup, "btnOk", "x"), null, 302);
-            Assert.Equal("Group " + szGroup, Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+            try
+            {
+                Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Group " + szGroup, "btnOk", "x"), null, 302);
+                Assert.Equal("Group " + szGroup, Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
 
-            // The same id again is refused ("bad": the page alerts and keeps the row).
-            Assert.Contains("alert(", Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Other", "btnOk", "x")));
+                // The same id again is refused ("bad": the page alerts and keeps the row).
+                Assert.Contains("alert(", Send(szPath, Form(szPage, "txtGroupId", szGroup, "txtGroupDes", "Other", "btnOk", "x")));
 
-            szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupedit&GroupId=" + szGroup + "&GroupDescription=x";
-            szPage = Send(szPath, null);
-            Send(szPath, Form(szPage, "txtGroupDes", "Edited", "btnOk", "x"), null, 302);
-            Assert.Equal("Edited", Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
-            Assert.Equal("usmadmin", Scalar("SELECT GrpUsrId FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+                szPath = "Tools/RightsMng/Group/GroupRgt.aspx" + szQuery + "&GroupItemAction=groupedit&GroupId=" + szGroup + "&GroupDescription=x";
+                szPage = Send(szPath, null);
+                Send(szPath, Form(szPage, "txtGroupDes", "Edited", "btnOk", "x"), null, 302);
+                Assert.Equal("Edited", Scalar("SELECT GrpDescription FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+                Assert.Equal("usmadmin", Scalar("SELECT GrpUsrId FROM UsrRgtGroups WHERE GrpId = @p0", szGroup));
+            }
+            // the catalogue is shared: the rights tab reads it a group a connection
+            finally { Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup); }
         }
     
         [Fact]
@@ -190,8 +195,9 @@ namespace Enterprise.Tests.UserManager
             Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDescription, ItemDefValue, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                 szGroup, "ItemOne", "Exported item", "7", "1", "usmadmin");
             string szPath = "Tools/RightsMng/Export/ExportRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
-
-            string szXml = Send(szPath, Form(Send(szPath, null), "txtNombre", "rights", "btnOk", "x"));
+            string szXml;
+            try { szXml = Send(szPath, Form(Send(szPath, null), "txtNombre", "rights", "btnOk", "x")); }
+            finally { Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup); }
 
             System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
             oDoc.LoadXml(szXml.Substring(szXml.IndexOf("<GroupsRgt", StringComparison.Ordinal)));
@@ -346,27 +352,31 @@ namespace Enterprise.Tests.UserManager
             Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDescription, ItemDefValue, ItemType, ItemUsrId) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                 szGroup, "ItemB", "Item ItemB", "0", "1", "usmadmin");
             string szPath = "Tools/RightsMng/StartRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
-            string szPage = Send(szPath, null);
-            Match oRow = Regex.Match(szPage, "name=\"(grdGroup\\$ctl\\d+\\$)ibtnSelect\"[^>]*/></td><td>" + szGroup + "</td><td>Group " + szGroup + "</td><td>[^<]*</td><td>usmadmin</td>");
-            Assert.True(oRow.Success, szPage);
-            string szRow = oRow.Groups[1].Value;
+            try
+            {
+                string szPage = Send(szPath, null);
+                Match oRow = Regex.Match(szPage, "name=\"(grdGroup\\$ctl\\d+\\$)ibtnSelect\"[^>]*/></td><td>" + szGroup + "</td><td>Group " + szGroup + "</td><td>[^<]*</td><td>usmadmin</td>");
+                Assert.True(oRow.Success, szPage);
+                string szRow = oRow.Groups[1].Value;
 
-            // The group's select button lists its items (a default value shows as "Default").
-            szPage = Send(szPath, Form(szPage, szRow + "ibtnSelect.x", "1", szRow + "ibtnSelect.y", "1"));
-            Assert.Contains("<td>ItemA</td><td>Item ItemA</td><td>Default</td>", szPage);
-            Match oItem = Regex.Match(szPage, "<td>ItemB</td><td>Item ItemB</td><td>No Default</td><td>[^<]*</td><td>1</td><td><input type=\"submit\" name=\"[^\"]+btnEditItem\"[^>]*><input type=\"submit\" name=\"([^\"]+btnDeleteItem)\"");
-            Assert.True(oItem.Success, szPage);
+                // The group's select button lists its items (a default value shows as "Default").
+                szPage = Send(szPath, Form(szPage, szRow + "ibtnSelect.x", "1", szRow + "ibtnSelect.y", "1"));
+                Assert.Contains("<td>ItemA</td><td>Item ItemA</td><td>Default</td>", szPage);
+                Match oItem = Regex.Match(szPage, "<td>ItemB</td><td>Item ItemB</td><td>No Default</td><td>[^<]*</td><td>1</td><td><input type=\"submit\" name=\"[^\"]+btnEditItem\"[^>]*><input type=\"submit\" name=\"([^\"]+btnDeleteItem)\"");
+                Assert.True(oItem.Success, szPage);
 
-            // The group's add-item button goes to ItemRgt for the group.
-            Assert.Contains("Item/ItemRgt.aspx?XMLQueryString=", Send(szPath, Form(szPage, szRow + "btnAddItem", ""), null, 302));
+                // The group's add-item button goes to ItemRgt for the group.
+                Assert.Contains("Item/ItemRgt.aspx?XMLQueryString=", Send(szPath, Form(szPage, szRow + "btnAddItem", ""), null, 302));
 
-            szPage = Send(szPath, Form(szPage, oItem.Groups[1].Value, ""));
-            Assert.DoesNotContain("<td>ItemB</td>", szPage);
-            Assert.Equal("ItemA", Scalar("SELECT string_agg(ItemId, ',') FROM UsrRgtItems WHERE GrpId = @p0", szGroup));
+                szPage = Send(szPath, Form(szPage, oItem.Groups[1].Value, ""));
+                Assert.DoesNotContain("<td>ItemB</td>", szPage);
+                Assert.Equal("ItemA", Scalar("SELECT string_agg(ItemId, ',') FROM UsrRgtItems WHERE GrpId = @p0", szGroup));
 
-            Send(szPath, Form(szPage, szRow + "btnDeleteGroup", ""));
-            Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtGroups WHERE GrpId = @p0", szGroup).ToString());
-            Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtItems WHERE GrpId = @p0", szGroup).ToString());
+                Send(szPath, Form(szPage, szRow + "btnDeleteGroup", ""));
+                Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtGroups WHERE GrpId = @p0", szGroup).ToString());
+                Assert.Equal("0", Scalar("SELECT count(*) FROM UsrRgtItems WHERE GrpId = @p0", szGroup).ToString());
+            }
+            finally { Execute("SELECT usr_rgt_rgtgroupsdel(@p0)", szGroup); }
         }
 
         [Fact]
@@ -810,6 +820,64 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains("at Profiles_Profile_AssignedUos_AssignedUos.btnOk_Click", szPage);
             Assert.Equal(szUoA + ":False," + szUoB + ":True", Scalar("SELECT string_agg(UoId || ':' || CASE WHEN Activo THEN 'True' ELSE 'False' END, ',' ORDER BY UoId) FROM UsrOrgUoProf WHERE ProfId = @p0", szProfId));
             Assert.Equal(false, Scalar("SELECT Activo FROM jalrevikanalyze.Users WHERE PrfId = @p0", szProfId));
+        }
+
+        /// <summary>A profile holding unit 1 of organizations A and B (FA/FB + tag), not unit 2; EditProf has put it in the session.</summary>
+        private static string[] OrgUoTab(string pszPId, string pszLogin, CookieContainer oCookies)
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfId = "PFF" + szTag, szOrgA = "FA" + szTag, szOrgB = "FB" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, 'Filters', @p1)", szProfId,
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages /></ProfDefinition>"));
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'Org A'), (@p1, 'Org B')", szOrgA, szOrgB);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, 'Unit 1'), (@p1, 'Unit 2')", "U1" + szTag, "U2" + szTag);
+            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p2), (@p0, @p3), (@p1, @p2), (@p1, @p3)", szOrgA, szOrgB, "U1" + szTag, "U2" + szTag);
+            Execute("INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId, OrgDefault, Activo) VALUES (@p0, @p2, @p3, 1, true), (@p1, @p2, @p3, 0, true)",
+                szOrgA, szOrgB, "U1" + szTag, szProfId);
+            // The login holds a profile in organization A only.
+            Execute("INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId) VALUES (@p0, @p1, @p2, @p3)", szOrgA, "U1" + szTag, szProfId, pszLogin);
+            string szQuery = "?GUID=" + NewToken() + "&PId=" + pszPId + "&ToolId=USR&UId=" + pszLogin;
+            Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+            return new[] { "Profiles/Profile/AssignedUos/AssignedUos.aspx" + szQuery, szTag };
+        }
+
+        private static bool Listed(string pszPage, string pszGrid, string pszOrgUo)
+        {
+            return Regex.IsMatch(pszPage, "<input name=\"" + pszGrid + "\\$[^\"]+chkUo\"[^>]*orgIdUoId=\"" + pszOrgUo + "\"");
+        }
+
+        [Fact]
+        public void The_Org_UO_tabs_filters_list_the_pairs_of_the_organizations_matching_the_id_typed()
+        {
+            CookieContainer oCookies = new CookieContainer();
+            string[] aTab = OrgUoTab("SUPERADMIN", "usmadmin", oCookies);
+            string szTag = aTab[1];
+            string szPage = Send(aTab[0], null, oCookies);
+
+            szPage = Send(aTab[0], Form(szPage, "txtOrgIdUnAssigned", "FA" + szTag, "btnAplicarFiltroUnAssigned", "x"), oCookies);
+            Assert.True(Listed(szPage, "gridUnAssignedOrg", "FA" + szTag + "-U2" + szTag), szPage);
+            Assert.False(Listed(szPage, "gridUnAssignedOrg", "FB" + szTag + "-U2" + szTag));
+
+            szPage = Send(aTab[0], Form(szPage, "txtOrgIdAssigned", "FB" + szTag, "btnAplicarFiltroAssigned", "x"), oCookies);
+            Assert.True(Listed(szPage, "gridAssignedOrg", "FB" + szTag + "-U1" + szTag), szPage);
+            Assert.False(Listed(szPage, "gridAssignedOrg", "FA" + szTag + "-U1" + szTag));
+        }
+
+        [Fact]
+        public void The_Org_UO_tab_shows_a_login_other_than_SUPERADMIN_only_the_organizations_it_holds_a_profile_in()
+        {
+            CookieContainer oCookies = new CookieContainer();
+            string szLogin = "usf" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            // The login's profile may open the tab (USRSEC/PrfOrgs).
+            Execute("INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue, ItemType) VALUES (@p0, 'USRSEC', 'PrfOrgs', '1', '0')", szLogin.ToUpper());
+            string[] aTab = OrgUoTab(szLogin.ToUpper(), szLogin, oCookies);
+            string szTag = aTab[1];
+
+            string szPage = Send(aTab[0], null, oCookies);
+            Assert.True(Listed(szPage, "gridAssignedOrg", "FA" + szTag + "-U1" + szTag), szPage);
+            Assert.True(Listed(szPage, "gridUnAssignedOrg", "FA" + szTag + "-U2" + szTag), szPage);
+            Assert.False(Listed(szPage, "gridAssignedOrg", "FB" + szTag + "-U1" + szTag));
+            Assert.False(Listed(szPage, "gridUnAssignedOrg", "FB" + szTag + "-U2" + szTag));
         }
     
         [Fact]
