@@ -376,7 +376,7 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 			return xmlNode;
 		}
 
-		private static string GetScriptLanguage(XmlNode pNodeSourceCode)
+		public static string GetScriptLanguage(XmlNode pNodeSourceCode)
 		{
 			string language = "VBScript";
 
@@ -390,7 +390,7 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 			return language;
 		}
 
-		private static string GetScriptSourceCode(XmlNode pNodeSourceCode)
+		public static string GetScriptSourceCode(XmlNode pNodeSourceCode)
 		{
 			string sourceCode = string.Empty;
 

@@ -82,15 +82,10 @@ namespace JalrevikWindowsService
                         }
                     }
                     else
-                    {
-                        // the code between the designer's "?" marks, as 063 reads a robot command's
-                        XmlNode language = script.SelectSingleNode("Language");
-                        string code = script.SelectSingleNode("EvalCode").InnerText;
-                        if (code.StartsWith("?")) code = code.Substring(1);
-                        if (code.EndsWith("?")) code = code.Substring(0, code.Length - 1);
-                        JALREVIK.BPMSuite.Services.RbtScriptEngine.Engine.ExecuteScript(language == null ? "VBScript" : language.InnerText, code,
+                        // the language and code as 063 reads a robot command's
+                        JALREVIK.BPMSuite.Services.RbtScriptEngine.Engine.ExecuteScript(JALREVIK.BPMSuite.Services.RbtProcessor.Engine.GetScriptLanguage(script),
+                            JALREVIK.BPMSuite.Services.RbtProcessor.Engine.GetScriptSourceCode(script),
                             null, null, null, job.InsId == 0 ? (long?)null : job.InsId, job.CmdId, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, sch.ConnectionString);
-                    }
                     if (evdDue != null || jobNode.SelectSingleNode("Schedule/Type").InnerText.ToUpper() == "SINGLE")
                         DataBase.RemoveCommand(job.CmdId, sch.ConnectionString);
                 }

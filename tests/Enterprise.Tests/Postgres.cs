@@ -1,4 +1,7 @@
+using System;
+using System.Data.SqlClient;
 using System.Diagnostics;
+using System.Globalization;
 using Xunit;
 
 namespace Enterprise.Tests
@@ -19,6 +22,19 @@ namespace Enterprise.Tests
                 psql.WaitForExit();
                 Assert.Equal(0, psql.ExitCode);
                 return output.Trim();
+            }
+        }
+
+        /// <summary>The first value the SQL gives on a database through the SQL Server stand-in, its values as parameters @p0, @p1, ...</summary>
+        public static string Scalar(string database, string sql, params object[] values)
+        {
+            using (var cnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=" + database + ";User ID=sa;Password=sa;"))
+            using (var cmd = new SqlCommand(sql, cnn))
+            {
+                for (int i = 0; i < values.Length; i++)
+                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                cnn.Open();
+                return Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
             }
         }
     }

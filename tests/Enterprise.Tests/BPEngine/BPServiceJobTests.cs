@@ -126,6 +126,16 @@ namespace Enterprise.Tests.BPEngine
             return Until(() => { BpeInsState s = DataRepository.BpeInsStateProvider.GetByBisGuid(response.Body.Guid); return s != null && s.BisState ? s : null; });
         }
 
+        /// <summary> An instance started by a package without one (its first activity active). </summary>
+        public int StartInstance()
+        {
+            BpeInsState state = ActivityEnd(new JalrevikCQ { TrxId = Package(PngId, 0, 1, "0") });
+            Assert.NotNull(state);
+            // The state row is done as the instance is made; its first activity's BAM row comes last.
+            Assert.NotNull(Until(() => Scalar(EService.BpBam, "SELECT mtrEstado FROM Proceso2601 WHERE PngInsId = " + state.BisInsId + " AND ActId = 1")));
+            return state.BisInsId.Value;
+        }
+
         public static T Until<T>(Func<T> probe) where T : class
         {
             DateTime until = DateTime.Now.AddSeconds(20);
@@ -162,19 +172,10 @@ namespace Enterprise.Tests.BPEngine
             m_oFx = fixture;
         }
 
-        private int StartInstance()
-        {
-            BpeInsState state = m_oFx.ActivityEnd(new JalrevikCQ { TrxId = m_oFx.Package(BPServiceFixture.PngId, 0, 1, "0") });
-            Assert.NotNull(state);
-            // The state row is done as the instance is made; its first activity's BAM row comes last.
-            Assert.NotNull(BPServiceFixture.Until(() => BPServiceFixture.Scalar(EService.BpBam, "SELECT mtrEstado FROM Proceso2601 WHERE PngInsId = " + state.BisInsId + " AND ActId = 1")));
-            return state.BisInsId.Value;
-        }
-
         [Fact]
         public void A_package_without_instance_starts_one_at_its_first_activity()
         {
-            int insId = StartInstance();
+            int insId = m_oFx.StartInstance();
 
             Assert.Equal(1, DataRepository.BprInstSubProActivityProvider.GetByInsIdPngIdProIdActIdVersionId(insId, BPServiceFixture.PngId, 1, 1, 1).IspaState);
             Assert.Equal(0, DataRepository.BprInstSubProStateProvider.GetByInsIdPngIdProIdSttIdSttConditionVersionId(insId, BPServiceFixture.PngId, 1, 2, 1, 1).SttToken);
@@ -194,7 +195,7 @@ namespace Enterprise.Tests.BPEngine
         [Fact]
         public void Ending_an_activity_moves_the_token_whose_condition_holds_and_starts_the_next()
         {
-            int insId = StartInstance();
+            int insId = m_oFx.StartInstance();
             EndFirstActivity(insId, "15");
 
             Assert.Equal(0, DataRepository.BprInstSubProActivityProvider.GetByInsIdPngIdProIdActIdVersionId(insId, BPServiceFixture.PngId, 1, 1, 1).IspaState);
@@ -209,7 +210,7 @@ namespace Enterprise.Tests.BPEngine
         [Fact]
         public void An_end_dispatcher_queues_its_command()
         {
-            int insId = StartInstance();
+            int insId = m_oFx.StartInstance();
             EndFirstActivity(insId, "5");
 
             // 057 wrote the notification command (NTF_CG_AddCommand) with the instance as its source.
@@ -237,7 +238,7 @@ namespace Enterprise.Tests.BPEngine
         [Fact]
         public void Pesi_answers_a_package_value_locks_its_activity_and_deletes_it()
         {
-            int insId = StartInstance();
+            int insId = m_oFx.StartInstance();
             int trxId = m_oFx.Package(BPServiceFixture.PngId, insId, 1, "15");
             IPESI pesi = m_oFx.Pesi();
 

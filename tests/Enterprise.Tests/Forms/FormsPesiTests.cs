@@ -28,13 +28,6 @@ namespace Enterprise.Tests.Forms
             m_oFx = fixture;
         }
 
-        private int StartInstance()
-        {
-            BpeInsState state = m_oFx.ActivityEnd(new JalrevikCQ { TrxId = m_oFx.Package(BPServiceFixture.PngId, 0, 1, "0") });
-            Assert.NotNull(state);
-            return state.BisInsId.Value;
-        }
-
         private static BprInstSubProActivity FirstActivity(int insId)
         {
             return DataRepository.BprInstSubProActivityProvider.GetByInsIdPngIdProIdActIdVersionId(insId, BPServiceFixture.PngId, 1, 1, 1);
@@ -50,7 +43,7 @@ namespace Enterprise.Tests.Forms
         public void AProjectMadeForATrxIdIsFoundByItAndFinishedEndingEachActivity()
         {
             ISingleService svc = FormsSite.Client();
-            int insA = StartInstance();
+            int insA = m_oFx.StartInstance();
             int trxA = m_oFx.Package(BPServiceFixture.PngId, insA, 1, "0");
             ProyectoBE added = svc.AddNewProyecto(new AddNewProyectoRequest
             {
@@ -60,7 +53,7 @@ namespace Enterprise.Tests.Forms
             Ended(insA);
             Assert.Null(DataRepository.BprPackageRepositoryProvider.GetByTrxId(trxA));
 
-            int insB = StartInstance();
+            int insB = m_oFx.StartInstance();
             int trxB = m_oFx.Package(BPServiceFixture.PngId, insB, 1, "0", "IdProyecto", added.IdProyecto.ToString());
             ProyectoBE read = svc.GetProyectoByParam(new GetProyectoByParamRequest { Proyecto = new ProyectoBE(), TrxId = trxB }).Proyectos.Single();
             Assert.Equal(added.Nombre, read.Nombre);
@@ -73,7 +66,7 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void CancellingUnlocksTheActivityAndDropsThePackage()
         {
-            int insId = StartInstance();
+            int insId = m_oFx.StartInstance();
             int trxId = m_oFx.Package(BPServiceFixture.PngId, insId, 1, "0");
             m_oFx.Pesi().Invoke(new InvokeSimpleRequest { MethodName = InvokeMethodName.InstanceLockUnlock, ParamList = "TrxId=" + trxId + ",Lock=1" });
             Assert.Equal(1, FirstActivity(insId).IspaLock);
@@ -87,7 +80,7 @@ namespace Enterprise.Tests.Forms
         [Fact]
         public void ConfirmingTheDeployEndsTheActivity()
         {
-            int insId = StartInstance();
+            int insId = m_oFx.StartInstance();
             int trxId = m_oFx.Package(BPServiceFixture.PngId, insId, 1, "0");
 
             FormsSite.Client().ConfirmarDeploy(new ConfirmarDeployRequest { TrxId = trxId });

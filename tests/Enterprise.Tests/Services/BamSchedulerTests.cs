@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Threading;
 using Xunit;
 
@@ -14,16 +15,16 @@ namespace Enterprise.Tests.Services
     {
         private const int KpiId = 32001;
 
-        private static string Psql(string sql)
+        private static string Psql(string sql, params object[] values)
         {
-            return Postgres.Run("services", sql);
+            return Postgres.Scalar("Services", sql, values);
         }
 
         private static void CleanUp()
         {
-            Psql("DELETE FROM bam_kpi_values WHERE kpi_id = " + KpiId + "; DELETE FROM bam_kpi_schedulererrors WHERE kpi_id = " + KpiId +
-                 "; DELETE FROM bam_kpi_schedule WHERE kpi_id = " + KpiId + "; DELETE FROM bam_kpi_definition WHERE kpi_id = " + KpiId +
-                 "; DROP FUNCTION IF EXISTS kpi_ventasporregion(integer);");
+            Psql("DELETE FROM bam_kpi_values WHERE kpi_id = @p0; DELETE FROM bam_kpi_schedulererrors WHERE kpi_id = @p0;"
+                 + " DELETE FROM bam_kpi_schedule WHERE kpi_id = @p0; DELETE FROM bam_kpi_definition WHERE kpi_id = @p0", KpiId);
+            Postgres.Run("services", "DROP FUNCTION IF EXISTS kpi_ventasporregion(integer);");
         }
 
         /// <summary> The KPI (procedure KPI_VentasPorRegion(@Region = 7) gives 42, in the state of the action plan
@@ -35,9 +36,9 @@ namespace Enterprise.Tests.Services
                 + "<SP_Params><Param><Name>@Region</Name><Type>int</Type><MixedValue>7</MixedValue></Param></SP_Params></KPIWizardDef>";
             CleanUp();
             // The KPI's own procedure, as its author would have written it on the Services database.
-            Psql("CREATE FUNCTION kpi_ventasporregion(region integer) RETURNS TABLE(\"Total\" bigint) LANGUAGE sql AS $$ SELECT region * 6::bigint $$;\n"
-                + "INSERT INTO bam_kpi_definition (kpi_id, kpiname, interval_type, interval_value, freedefinition) VALUES (" + KpiId + ", 'Ventas por region', 0, 5, '" + definition + "');\n"
-                + "INSERT INTO bam_kpi_schedule (kpi_id, due) VALUES (" + KpiId + ", localtimestamp - interval '1 minute');");
+            Postgres.Run("services", "CREATE FUNCTION kpi_ventasporregion(region integer) RETURNS TABLE(\"Total\" bigint) LANGUAGE sql AS $$ SELECT region * 6::bigint $$;");
+            Psql("INSERT INTO bam_kpi_definition (kpi_id, kpiname, interval_type, interval_value, freedefinition) VALUES (@p0, 'Ventas por region', 0, 5, @p1);"
+                + " INSERT INTO bam_kpi_schedule (kpi_id, due) VALUES (@p0, localtimestamp - interval '1 minute')", KpiId, definition);
 
             string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                 "../../../../../022_JalrevikServices/bin/Debug/net48/Jalrevik.Services.exe"));
@@ -53,7 +54,7 @@ namespace Enterprise.Tests.Services
                     while (DateTime.Now < until && !done() && errors == "")
                     {
                         Thread.Sleep(500);
-                        errors = Psql("SELECT errors FROM bam_kpi_schedulererrors WHERE kpi_id = " + KpiId + ";");
+                        errors = Psql("SELECT errors FROM bam_kpi_schedulererrors WHERE kpi_id = @p0", KpiId);
                     }
                 }
                 finally
@@ -72,7 +73,7 @@ namespace Enterprise.Tests.Services
             try
             {
                 string errors = Measure("<ActionPlan><Values><Value><Min>-1</Min><Max>-1</Max><Type>0</Type></Value></Values></ActionPlan>",
-                    () => (result = Psql("SELECT result::bigint FROM bam_kpi_values WHERE kpi_id = " + KpiId + " AND active;")) != "");
+                    () => (result = Psql("SELECT result::bigint FROM bam_kpi_values WHERE kpi_id = @p0 AND active", KpiId)) != "");
                 Assert.Equal("", errors);
                 Assert.Equal("42", result);
             }
@@ -88,23 +89,24 @@ namespace Enterprise.Tests.Services
         public void ACriticalKpiQueuesItsMailAndStaysActive()
         {
             string marker = Guid.NewGuid().ToString();
-            string notification = "FROM businessprocess.ntf_commands WHERE position(" + JalrevikWindowsServiceTests.Hex(marker) + " in cmddefinition) > 0";
+            byte[] utf16 = Encoding.Unicode.GetBytes(marker);
+            string notification = "FROM businessprocess.ntf_commands WHERE position(@p0 in cmddefinition) > 0";
             string robot = notification.Replace("ntf_commands", "rbt_commands");
             try
             {
                 string errors = Measure("<ActionPlan><Values><Value><Min>-1</Min><Max>-1</Max><Type>2</Type></Value></Values><Action><State><Id>2</Id>"
                     + "<Mail Selected=\"true\"><Definition>&lt;NtfCommand&gt;&lt;Subject&gt;" + marker + "&lt;/Subject&gt;&lt;/NtfCommand&gt;</Definition></Mail>"
                     + "<Script Selected=\"true\"><Definition>&lt;RbtCommand&gt;&lt;Id&gt;" + marker + "&lt;/Id&gt;&lt;/RbtCommand&gt;</Definition></Script></State></Action></ActionPlan>",
-                    () => Psql("SELECT count(*) FROM bam_kpi_values WHERE kpi_id = " + KpiId + " AND active;") == "1");
+                    () => Psql("SELECT count(*) FROM bam_kpi_values WHERE kpi_id = @p0 AND active", KpiId) == "1");
                 Assert.Equal("", errors);
-                Assert.Equal("1", Psql("SELECT count(*) " + notification + ";"));
-                Assert.Equal("1", Psql("SELECT count(*) " + robot + ";"));
-                Assert.Equal("t|5", Psql("SELECT active, valuesprocess FROM bam_kpi_schedule WHERE kpi_id = " + KpiId + ";"));
+                Assert.Equal("1", Psql("SELECT count(*) " + notification, utf16));
+                Assert.Equal("1", Psql("SELECT count(*) " + robot, utf16));
+                Assert.Equal("t|5", Psql("SELECT concat(active, '|', valuesprocess) FROM bam_kpi_schedule WHERE kpi_id = @p0", KpiId));
             }
             finally
             {
                 CleanUp();
-                Psql("DELETE " + notification + "; DELETE " + robot + ";");
+                Psql("DELETE " + notification + "; DELETE " + robot, utf16);
             }
         }
     }

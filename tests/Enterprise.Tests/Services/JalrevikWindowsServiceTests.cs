@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -14,12 +15,6 @@ namespace Enterprise.Tests.Services
     /// </summary>
     public class JalrevikWindowsServiceTests
     {
-        /// <summary> The UTF-16 bytes of the text (how the command queues store definitions) as a PostgreSQL bytea literal. </summary>
-        internal static string Hex(string text)
-        {
-            return "'\\x" + BitConverter.ToString(Encoding.Unicode.GetBytes(text)).Replace("-", "") + "'::bytea";
-        }
-
         /// <summary> Queues a robot command whose Main is the given code and runs the service until done says so. </summary>
         private static void RunRobot(string id, string main, Func<bool> done)
         {
@@ -56,7 +51,7 @@ namespace Enterprise.Tests.Services
 
         private static string Count(string table, string id, string column = "cmddefinition")
         {
-            return Postgres.Run("businessprocess", "SELECT count(*) FROM " + table + " WHERE position(" + Hex("<Id>" + id + "</Id>") + " in " + column + ") > 0;");
+            return Postgres.Scalar("BusinessProcess", "SELECT count(*) FROM " + table + " WHERE position(@p0 in " + column + ") > 0", Encoding.Unicode.GetBytes("<Id>" + id + "</Id>"));
         }
 
         [Fact]
@@ -79,49 +74,49 @@ namespace Enterprise.Tests.Services
             RunRobot(id, "Err.Raise 5", () => Count("rbt_commandsfailed", id) == "1");
             Assert.Equal("1", Count("rbt_commandsfailed", id));
             Assert.Equal("0", Count("rbt_commands", id));
-            string cmdId = Postgres.Run("businessprocess", "SELECT cmdid FROM rbt_commandsfailed WHERE position(" + Hex("<Id>" + id + "</Id>") + " in cmddefinition) > 0;");
-            Assert.Equal("4", Postgres.Run("businessprocess", "SELECT count(*) FROM rbt_scriptsfailed WHERE cmdid = " + cmdId + ";"));
+            Assert.Equal("4", Postgres.Scalar("BusinessProcess", "SELECT count(*) FROM rbt_scriptsfailed WHERE cmdid = (SELECT cmdid FROM rbt_commandsfailed WHERE position(@p0 in cmddefinition) > 0)",
+                Encoding.Unicode.GetBytes("<Id>" + id + "</Id>")));
         }
     
 
         /// <summary>
         /// An active activity instance (made for the test) and the ACTDUE command that 057 queues for it, due
         /// at the given start (no working days, no duration: the start is the deadline); its due dispatcher
-        /// queues a notification holding the marker. Returns the where clause of the instance.
+        /// queues a notification holding the marker. Returns the instance (@p0 of Activity).
         /// </summary>
-        private static string QueueActivityDue(string marker, DateTime due)
+        private static int QueueActivityDue(string marker, DateTime due)
         {
             int insId = new Random().Next(100000000, 200000000);
-            string where = "pngid = 27 AND versionid = 1 AND proid = 1 AND actid = 1 AND insid = " + insId;
-            Postgres.Run("jalrevik", "INSERT INTO bprinstsubproactivity (insid, pngid, proid, actid, versionid, ispastate, usrid, ispadate, ispalock)"
-                + " VALUES (" + insId + ", 27, 1, 1, 1, 1, 'h27', now(), 0);");
+            Postgres.Scalar("Jalrevik", "INSERT INTO bprinstsubproactivity (insid, pngid, proid, actid, versionid, ispastate, usrid, ispadate, ispalock)"
+                + " VALUES (@p0, 27, 1, 1, 1, 1, 'h27', now(), 0)", insId);
             string source = "<SourceData><BPE><PngId>27</PngId><VersionId>1</VersionId><SubProId>1</SubProId><ActId>1</ActId><InsId>" + insId
                 + "</InsId><PngInsId>" + insId + "</PngInsId><Due><StartTime><DateValue>" + due.Date.ToOADate() + "</DateValue><TimeValue>"
                 + due.TimeOfDay.TotalDays.ToString("0.000000000000000").Substring(2) + "</TimeValue></StartTime><DueTime>0</DueTime><UnitDueTime>0</UnitDueTime></Due></BPE></SourceData>";
             string dispatchers = "<DispatchersConditions><Condition><EvalCode Language=\"VBScript\">Function EvalCondition\nEvalCondition = True\nEnd Function</EvalCode>"
                 + "<Dispatchers><Dispatcher><DispatcherType>NTF</DispatcherType><FreeDefinition><Mail>" + marker + "</Mail></FreeDefinition></Dispatcher></Dispatchers></Condition></DispatchersConditions>";
             JALREVIK.BPMSuite.Services.EvdGenerator.Engine.Process(source, "ACTDUE", dispatchers, "h27", Configuration.GetCnnStringJalrevikBPM());
-            return where;
+            return insId;
         }
+
+        private const string Activity = "pngid = 27 AND versionid = 1 AND proid = 1 AND actid = 1 AND insid = @p0";
 
         // 058 gives the activity its due log and queues the SINGLE job at the deadline (here, in ten days).
         [Fact]
         public void AnActivityDueCommandGivesTheDueLogAndAJob()
         {
             DateTime due = DateTime.Today.AddDays(10).AddHours(15);
-            string where = QueueActivityDue(Guid.NewGuid().ToString(), due);
-            string insId = where.Substring(where.LastIndexOf(' ') + 1);
-            string job = "FROM businessprocess.sch_jobs WHERE insid = " + insId;
+            int insId = QueueActivityDue(Guid.NewGuid().ToString(), due);
+            string job = "FROM businessprocess.sch_jobs WHERE insid = @p0";
             try
             {
-                RunService(() => Postgres.Run("businessprocess", "SELECT count(*) " + job) == "1");
-                Assert.Equal(due.ToString("yyyy-MM-dd HH:mm:ss"), Postgres.Run("businessprocess", "SELECT jobnextexecution " + job));
-                string dueLog = Encoding.Unicode.GetString(Convert.FromBase64String(Postgres.Run("jalrevik", "SELECT encode(duelog, 'base64') FROM bprinstsubproactivity WHERE " + where).Replace("\n", "")));
+                RunService(() => Postgres.Scalar("BusinessProcess", "SELECT count(*) " + job, insId) == "1");
+                Assert.Equal(due.ToString(CultureInfo.InvariantCulture), Postgres.Scalar("BusinessProcess", "SELECT jobnextexecution " + job, insId));
+                string dueLog = Encoding.Unicode.GetString(Convert.FromBase64String(Postgres.Scalar("Jalrevik", "SELECT encode(duelog, 'base64') FROM bprinstsubproactivity WHERE " + Activity, insId).Replace("\n", "")));
                 Assert.Contains("<DueLog><DueTime><DateValue>", dueLog);
             }
             finally
             {
-                Postgres.Run("businessprocess", "DELETE " + job + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + where + ";");
+                Postgres.Scalar("BusinessProcess", "DELETE " + job + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + Activity, insId);
             }
         }
 
@@ -131,20 +126,20 @@ namespace Enterprise.Tests.Services
         public void ADueJobMarksTheActivityDueAndRunsItsDispatcher()
         {
             string marker = Guid.NewGuid().ToString();
-            string where = QueueActivityDue(marker, DateTime.Now.AddMinutes(-1));
-            string insId = where.Substring(where.LastIndexOf(' ') + 1);
-            string notification = "FROM businessprocess.ntf_commands WHERE position(" + Hex(marker) + " in cmddefinition) > 0";
+            int insId = QueueActivityDue(marker, DateTime.Now.AddMinutes(-1));
+            byte[] utf16 = Encoding.Unicode.GetBytes(marker);
+            string notification = "FROM businessprocess.ntf_commands WHERE position(@p1 in cmddefinition) > 0";
             try
             {
-                RunService(() => Postgres.Run("businessprocess", "SELECT count(*) " + notification) == "1"
-                    && Postgres.Run("businessprocess", "SELECT count(*) FROM sch_jobs WHERE insid = " + insId) == "0");
-                Assert.Equal("1", Postgres.Run("jalrevik", "SELECT ispadue FROM bprinstsubproactivity WHERE " + where));
-                Assert.Equal("1", Postgres.Run("businessprocess", "SELECT count(*) " + notification));
-                Assert.Equal("0", Postgres.Run("businessprocess", "SELECT count(*) FROM sch_jobs WHERE insid = " + insId));
+                RunService(() => Postgres.Scalar("BusinessProcess", "SELECT count(*) " + notification, insId, utf16) == "1"
+                    && Postgres.Scalar("BusinessProcess", "SELECT count(*) FROM sch_jobs WHERE insid = @p0", insId) == "0");
+                Assert.Equal("1", Postgres.Scalar("Jalrevik", "SELECT ispadue FROM bprinstsubproactivity WHERE " + Activity, insId));
+                Assert.Equal("1", Postgres.Scalar("BusinessProcess", "SELECT count(*) " + notification, insId, utf16));
+                Assert.Equal("0", Postgres.Scalar("BusinessProcess", "SELECT count(*) FROM sch_jobs WHERE insid = @p0", insId));
             }
             finally
             {
-                Postgres.Run("businessprocess", "DELETE " + notification + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + where + ";");
+                Postgres.Scalar("BusinessProcess", "DELETE " + notification + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + Activity, insId, utf16);
             }
         }
 
@@ -158,7 +153,7 @@ namespace Enterprise.Tests.Services
                 + "<Query>SELECT 'Norte' AS Region, 10 AS Total UNION ALL SELECT 'Sur', 32</Query><Fields>"
                 + "<Field><Name>Region</Name><Type>2</Type><Order>0</Order></Field><Field><Name>Total</Name><Type>3</Type><Order>0</Order><AgregationType>0</AgregationType></Field>"
                 + "</Fields></Analyze></FreeDefinition>";
-            Postgres.Run("syaservice", "INSERT INTO anldefinitions (anlid, anlname, anldefinition) VALUES (" + anlId + ", 'Ventas', " + Hex(definition) + ");");
+            Postgres.Scalar("SYAService", "INSERT INTO anldefinitions (anlid, anlname, anldefinition) VALUES (@p0, 'Ventas', @p1)", anlId, Encoding.Unicode.GetBytes(definition));
             string folder = Path.Combine(RbtAnlEjec.Engine.AnlCubeGetCubePath(), anlId.ToString());
             try
             {
@@ -168,7 +163,7 @@ namespace Enterprise.Tests.Services
             }
             finally
             {
-                Postgres.Run("syaservice", "DELETE FROM anldefinitions WHERE anlid = " + anlId + ";");
+                Postgres.Scalar("SYAService", "DELETE FROM anldefinitions WHERE anlid = @p0", anlId);
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
         }
@@ -214,17 +209,18 @@ namespace Enterprise.Tests.Services
                 + "<DispatcherType>NTF</DispatcherType><FreeDefinition><Mail>" + marker + "</Mail></FreeDefinition></Dispatcher></Dispatchers></Condition>"
                 + "</DispatchersConditions><UsrId>h27</UsrId></EvtDispatcherCommandDefinition>";
             JALREVIK.BPMSuite.Services.EvdData.DataBase.AddCommand(Encoding.Unicode.GetBytes(command), Configuration.GetCnnStringJalrevikBPM());
-            string queued = "FROM businessprocess.evd_commands WHERE position(" + Hex(marker) + " in cmddefinition) > 0";
-            string notification = "FROM businessprocess.ntf_commands WHERE position(" + Hex(marker) + " in cmddefinition) > 0";
+            byte[] utf16 = Encoding.Unicode.GetBytes(marker);
+            string queued = "FROM businessprocess.evd_commands WHERE position(@p0 in cmddefinition) > 0";
+            string notification = "FROM businessprocess.ntf_commands WHERE position(@p0 in cmddefinition) > 0";
             try
             {
-                RunService(() => Postgres.Run("businessprocess", "SELECT count(*) " + queued) == "0");
-                Assert.Equal("0", Postgres.Run("businessprocess", "SELECT count(*) " + queued));
-                Assert.Equal("1", Postgres.Run("businessprocess", "SELECT count(*) " + notification));
+                RunService(() => Postgres.Scalar("BusinessProcess", "SELECT count(*) " + queued, utf16) == "0");
+                Assert.Equal("0", Postgres.Scalar("BusinessProcess", "SELECT count(*) " + queued, utf16));
+                Assert.Equal("1", Postgres.Scalar("BusinessProcess", "SELECT count(*) " + notification, utf16));
             }
             finally
             {
-                Postgres.Run("businessprocess", "DELETE " + queued + "; DELETE " + notification + ";");
+                Postgres.Scalar("BusinessProcess", "DELETE " + queued + "; DELETE " + notification, utf16);
             }
         }
 
@@ -234,24 +230,23 @@ namespace Enterprise.Tests.Services
         public void ALockedActivitysDueJobIsKept()
         {
             string marker = Guid.NewGuid().ToString();
-            string where = QueueActivityDue(marker, DateTime.Today.AddDays(10));
-            string insId = where.Substring(where.LastIndexOf(' ') + 1);
-            string job = "FROM businessprocess.sch_jobs WHERE insid = " + insId;
+            int insId = QueueActivityDue(marker, DateTime.Today.AddDays(10));
+            string job = "FROM businessprocess.sch_jobs WHERE insid = @p0";
             string file = "/tmp/h27-after-" + marker + ".txt";
             try
             {
-                RunService(() => Postgres.Run("businessprocess", "SELECT count(*) " + job) == "1");
-                Postgres.Run("jalrevik", "UPDATE bprinstsubproactivity SET ispalock = 1 WHERE " + where + "; UPDATE businessprocess.sch_jobs SET jobnextexecution = '"
-                    + DateTime.Now.AddMinutes(-1).ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE insid = " + insId + ";");
+                RunService(() => Postgres.Scalar("BusinessProcess", "SELECT count(*) " + job, insId) == "1");
+                Postgres.Scalar("Jalrevik", "UPDATE bprinstsubproactivity SET ispalock = 1 WHERE " + Activity + "; UPDATE businessprocess.sch_jobs SET jobnextexecution = @p1 WHERE insid = @p0",
+                    insId, DateTime.Now.AddMinutes(-1));
                 QueueScriptJob(marker, "WriteLog \"" + file + "\", \"after\"");
                 RunService(() => File.Exists(file));
-                Assert.Equal("1", Postgres.Run("businessprocess", "SELECT count(*) " + job));
-                Assert.NotEqual("1", Postgres.Run("jalrevik", "SELECT ispadue FROM bprinstsubproactivity WHERE " + where));
+                Assert.Equal("1", Postgres.Scalar("BusinessProcess", "SELECT count(*) " + job, insId));
+                Assert.NotEqual("1", Postgres.Scalar("Jalrevik", "SELECT ispadue FROM bprinstsubproactivity WHERE " + Activity, insId));
             }
             finally
             {
                 File.Delete(file);
-                Postgres.Run("businessprocess", "DELETE " + job + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + where + ";");
+                Postgres.Scalar("BusinessProcess", "DELETE " + job + "; DELETE FROM jalrevik.bprinstsubproactivity WHERE " + Activity, insId);
             }
         }
 
@@ -263,7 +258,7 @@ namespace Enterprise.Tests.Services
             QueueScriptJob(id, "Err.Raise 5");
             RunService(() => Count("sch_jobsfailed", id, "jobdefinitions") == "1");
             Assert.Equal("0", Count("sch_jobs", id, "jobdefinitions"));
-            Assert.Equal("4", Postgres.Run("businessprocess", "SELECT cmdinvalidattemps FROM sch_jobsfailed WHERE position(" + Hex("<Id>" + id + "</Id>") + " in jobdefinitions) > 0;"));
+            Assert.Equal("4", Postgres.Scalar("BusinessProcess", "SELECT cmdinvalidattemps FROM sch_jobsfailed WHERE position(@p0 in jobdefinitions) > 0", Encoding.Unicode.GetBytes("<Id>" + id + "</Id>")));
         }
     }
 }

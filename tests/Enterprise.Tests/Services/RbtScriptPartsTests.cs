@@ -16,7 +16,7 @@ namespace Enterprise.Tests.Services
 
         private static object Call(string method, params object[] args)
         {
-            return Processor.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
+            return Processor.GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, args);
         }
 
         private static XmlElement Xml(string xml)

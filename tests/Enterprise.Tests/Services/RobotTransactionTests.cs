@@ -19,13 +19,10 @@ namespace Enterprise.Tests.Services
     {
         public RobotTransactionTests(CoreServicesSite poSite) { }
 
-        /// <summary>A process (version 1) with an instance of the same id whose data river holds Amount 125.50, and
-        /// the RBT node's default package (1).</summary>
+        /// <summary>A process (version 1) with an instance of the same id whose data river holds Amount 125.50.</summary>
         private static int Instance()
         {
             int iId = new Random().Next(100000000, 900000000);
-            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprPackages (PkgId, PkgDescription, PkgDefinition) SELECT 1, 'Robot', @p0 WHERE NOT EXISTS (SELECT 1 FROM BprPackages WHERE PkgId = 1)",
-                Encoding.Unicode.GetBytes("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, 1)",
                 iId, Encoding.Unicode.GetBytes("<BPDefinition />"), Encoding.Unicode.GetBytes("<Attributes><Attribute><AtrId>Amount</AtrId><AtrInitialValue>10</AtrInitialValue></Attribute></Attributes>"));
             CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p0, @p0, 1, 1, @p1)", iId, DateTime.Now);
@@ -62,8 +59,8 @@ namespace Enterprise.Tests.Services
                 string[] aLines = File.ReadAllLines(szFile);
                 Assert.Equal("125.50", aLines[0]);
                 Assert.Equal(false, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT bis_state FROM BPE_InsState WHERE bis_guid = @p0", aLines[1]));
-                Assert.Equal("0", Postgres.Run("businessprocess", "SELECT count(*) FROM rbt_commands WHERE position("
-                    + JalrevikWindowsServiceTests.Hex("<PngId>" + iId + "</PngId>") + " in cmddefinition) > 0;"));
+                Assert.Equal("0", Postgres.Scalar("BusinessProcess", "SELECT count(*) FROM rbt_commands WHERE position(@p0 in cmddefinition) > 0",
+                    Encoding.Unicode.GetBytes("<PngId>" + iId + "</PngId>")));
             }
             finally
             {
@@ -79,8 +76,8 @@ namespace Enterprise.Tests.Services
         public void ABusinessRuleActionSetsItsAttribute()
         {
             int iRuleId = new Random().Next(100000000, 900000000);
-            Postgres.Run("org0001_jalrevik_brules", "INSERT INTO br_brulesconditions (ruleid, condorder, atrkey, operator, value, booleanoperator, typevalue) VALUES ("
-                + iRuleId + ", 1, 'Amount', 'equal', '125.50', 'AND', 2);");
+            Postgres.Scalar("Org0001_JALREVIK_BRules", "INSERT INTO br_brulesconditions (ruleid, condorder, atrkey, operator, value, booleanoperator, typevalue)"
+                + " VALUES (@p0, 1, 'Amount', 'equal', '125.50', 'AND', 2)", iRuleId);
             var oRules = new XmlDocument();
             oRules.LoadXml("<conditions><Id>" + iRuleId + "</Id><condition><Parameters><Attribute>Amount</Attribute><Value>125.50</Value><Operator>equal</Operator>"
                 + "<TypeValue>2</TypeValue><BooleanOperator>AND</BooleanOperator></Parameters></condition><Result><Attribute>Approved</Attribute><Value>SI</Value></Result></conditions>");
@@ -88,16 +85,16 @@ namespace Enterprise.Tests.Services
             try
             {
                 string szScript = JALREVIK.BPMSuite.Services.BPService.Components.BusinessRules.FormatBusinessRulesInScript(oRules, iId.ToString(), "4", iId.ToString(), "robot");
-                Postgres.Run("jalrevikanalyze", "CREATE TABLE proceso" + iId + " (pnginsid integer, actid integer, att_approved varchar(250)); INSERT INTO proceso" + iId + " VALUES (" + iId + ", 4, 'NO');");
+                Postgres.Scalar("JalrevikAnalyze", "CREATE TABLE proceso" + iId + " (pnginsid integer, actid integer, att_approved varchar(250)); INSERT INTO proceso" + iId + " VALUES (@p0, 4, 'NO')", iId);
                 QueueRobot(iId, szScript);
                 JalrevikWindowsServiceTests.RunService(() => Postgres.Run("jalrevikanalyze", "SELECT att_approved FROM proceso" + iId + ";") == "SI");
 
-                Assert.Equal("SI", Postgres.Run("jalrevik", "SELECT atrvalue FROM bprinstattributes WHERE pnginsid = " + iId + " AND atrid = 'Approved';"));
+                Assert.Equal("SI", Postgres.Scalar("Jalrevik", "SELECT atrvalue FROM bprinstattributes WHERE pnginsid = @p0 AND atrid = 'Approved'", iId));
                 Assert.Equal("SI", Postgres.Run("jalrevikanalyze", "SELECT att_approved FROM proceso" + iId + ";"));
             }
             finally
             {
-                Postgres.Run("org0001_jalrevik_brules", "DELETE FROM br_brulesconditions WHERE ruleid = " + iRuleId + ";");
+                Postgres.Scalar("Org0001_JALREVIK_BRules", "DELETE FROM br_brulesconditions WHERE ruleid = @p0", iRuleId);
                 Postgres.Run("jalrevikanalyze", "DROP TABLE IF EXISTS proceso" + iId + ";");
                 CleanUp(iId);
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text;
 using JALREVIK.BPMSuite.Services.WF;
 using Xunit;
 
@@ -25,7 +26,7 @@ namespace Enterprise.Tests.Services
             }
             finally
             {
-                Postgres.Run("jalrevik", "DELETE FROM wfcommands WHERE position(convert_to('<TrxId>" + trxId + "</TrxId>', 'UTF8') in cmddefinition) > 0;");
+                Postgres.Scalar("Jalrevik", "DELETE FROM wfcommands WHERE position(@p0 in cmddefinition) > 0", Encoding.UTF8.GetBytes("<TrxId>" + trxId + "</TrxId>"));
             }
         }
     }
