@@ -158,7 +158,7 @@ namespace Enterprise.Tests.Services
             try
             {
                 RunRobot(Guid.NewGuid().ToString(), "Set oAnl = CreateObject(\"RbtAnlEjec.Engine\")\noAnl.AnlEjecute " + anlId + ", \"\"",
-                    () => File.Exists(Path.Combine(folder, "JalrevikExcelCube.xlsx")));
+                    () => File.Exists(Path.Combine(folder, "JalrevikExcelCube.xlsx")) && new FileInfo(Path.Combine(folder, "JalrevikExcelCube.xlsx")).Length > 0);
                 Assert.True(new FileInfo(Path.Combine(folder, "JalrevikExcelCube.xlsx")).Length > 0);
             }
             finally
