@@ -59,7 +59,7 @@ namespace Enterprise.Tests.DigitalGate
         /// What the login appends to the portal's address (049 Login.LoginUser): the parameter block
         /// encrypted with a new session token of 073 for the loopback host (the pages check it there), the token and the tool.
         /// </summary>
-        public static string Entry(string pszUser, string pszPassword, string pszOrg, string pszUo, string pszProf, string pszLanguage = "English")
+        public static string Entry(string pszUser, string pszPassword, string pszOrg, string pszUo, string pszProf, params string[] pszMore)
         {
             SessionManager oSession = new SessionManager(Socket.OSSupportsIPv6 ? IPAddress.IPv6Loopback.ToString() : IPAddress.Loopback.ToString());
             Assert.True(oSession.CreateNewToken(pszUser), oSession.LastError);
@@ -75,8 +75,10 @@ namespace Enterprise.Tests.DigitalGate
                 oQs.AddParam("ODesc", pszOrg);
                 oQs.AddParam("PDesc", pszProf);
                 oQs.AddParam("OUoDesc", pszOrg + " - " + pszUo);
-                oQs.AddParam("Lng", pszLanguage);
+                oQs.AddParam("Lng", "English");
                 oQs.AddParam("ToolId", "DG");
+                for (int i = 0; i < pszMore.Length; i += 2)
+                    oQs.AddParam(pszMore[i], pszMore[i + 1]);
                 return oQs.GetEncryptedQueryString() + "&GUID=" + szGuid + "&ToolId=DG";
             });
         }
@@ -386,6 +388,30 @@ namespace Enterprise.Tests.DigitalGate
             string szBack = Submit(oBrowser, szPage, "__EVENTTARGET", "ctl00$cphMainView$OrganizationPart$tvwOrgUoProfiles", "__EVENTARGUMENT", "sel|0_0_1");
             oBrowser.Get(szBack);
             Assert.Contains("<span id=\"ctl00_lblProfileInfo\">Approvers</span>", oBrowser.Body);
+        }
+
+        // Job 11, the Tracer (131): the connector's attributes (077 through CnnFncInterface.Engine.GetOneNode) fill the
+        // search list; applying a value points the inbox frame at ActivityInbox.asp filtered on the attribute.
+        [Fact]
+        public void TheTracerListsTheConnectorsAttributesAndFiltersTheInboxFrame()
+        {
+            int iFncId = new Random().Next(100000000, 900000000);
+            Services.PdgsService.Exec("BpRepository", "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Seguimiento', @p1)", iFncId,
+                Utf16("<Function><Definition><Attributes><Attribute><AtrId>Region</AtrId><Description><Text>Region of the order</Text></Description>"
+                + "<Properties><DataType>STR</DataType><MaxLenght>20</MaxLenght></Properties></Attribute></Attributes></Definition></Function>"));
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Tracer.aspx" + PortalSite.Entry("tstportal", "pwd1", "TSTPORTAL", "TSTPORTAL", "TSTPORTAL", "FncId", iFncId.ToString());
+            oBrowser.Get(szPage);
+            Assert.Contains("<option selected=\"selected\" value=\"Region\">Region of the order</option>", oBrowser.Body);
+            Assert.Contains("<input type=\"text\" maxlength=\"20\" name=\"ctlFilter\"", oBrowser.Body);
+
+            Submit(oBrowser, szPage, "cbxSearch", "Region", "ctlFilter", "North", "btnAplicarFiltro", "Filter");
+            Match oFrame = Regex.Match(oBrowser.Body, "<iframe id=\"ifInbox\" [^>]*src=\"([^\"]+)\"");
+            Assert.True(oFrame.Success, oBrowser.Body);
+            Assert.StartsWith("http://127.0.0.1/DigitalGate/BusinessProcess/ActivityInbox.asp?XMLQueryString=", oFrame.Groups[1].Value);
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(oFrame.Groups[1].Value.Substring(oFrame.Groups[1].Value.IndexOf('?') + 1));
+            Assert.Equal("<Filters><Filter><FilterId>0</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType><AtrConvert></AtrConvert></Filter></Filters>", oUrl["InboxFilter"]);
+            Assert.Equal("0|7", QueryStringHelperTests.InRequest(() => { QueryStringHelper oBlock = new QueryStringHelper(oUrl); return oBlock.GetParam("ActId") + "|" + oBlock.GetParam("ShowFilter"); }));
         }
     }
 }
