@@ -413,5 +413,18 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Equal("<Filters><Filter><FilterId>0</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType><AtrConvert></AtrConvert></Filter></Filters>", oUrl["InboxFilter"]);
             Assert.Equal("0|7", QueryStringHelperTests.InRequest(() => { QueryStringHelper oBlock = new QueryStringHelper(oUrl); return oBlock.GetParam("ActId") + "|" + oBlock.GetParam("ShowFilter"); }));
         }
+
+        // Job 10, the viewers outside the suite: the news page sends to DGNews' ReadRss.asp, the sensor page frames
+        // DGSensorsShow's GraphicShow.asp, each with the block.
+        [Theory]
+        [InlineData("Containers/cntNews.aspx", "Location: http://127.0.0.1/DigitalGate/News/ReadRss.asp?XMLQueryString=")]
+        [InlineData("Containers/cntSensorShow.aspx", "src=\"http://127.0.0.1/DigitalGate/Sensors/GraphicShow.asp?XMLQueryString=")]
+        public void AViewerPageSendsToItsAddressWithTheBlock(string pszPage, string pszAddress)
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            ProcessRows(szPrf);
+            string szAnswer = Raw(Portal + pszPage + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf));
+            Assert.Contains(pszAddress, szAnswer);
+        }
     }
 }
