@@ -426,5 +426,29 @@ namespace Enterprise.Tests.DigitalGate
             string szAnswer = Raw(Portal + pszPage + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf));
             Assert.Contains(pszAddress, szAnswer);
         }
+
+        // Job 5, the text trace: the preview opens the instance's trace (TraceTextGetByInsId), its activity with the
+        // user who started it and the attributes logged.
+        [Fact]
+        public void ThePreviewOpensTheInstancesTextTrace()
+        {
+            string szInbox, szUsr;
+            int iPngId;
+            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
+            // activity 4 started (action 1) and finished (action 0) by the user, with the attributes logged
+            foreach (int iAction in new[] { 1, 0 })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 1, 4, 1, @p2, @p2, @p3, @p4, @p5)",
+                    szUsr, iPngId, iPngId + 1, iAction, new DateTime(2026, 3, 2, 18 - iAction, 0, 0), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrValue>North</AtrValue></Attribute></Attributes>"));
+
+            Submit(oBrowser, szInbox, Preview + "btnTextTracePreview", "x");
+            Match oTrace = Regex.Match(oBrowser.Body, "OpenModalWindow\\('[^']*Containers/(cntTextTrace.aspx[^']+)'");
+            Assert.True(oTrace.Success, oBrowser.Body);
+            oBrowser.Get(Portal + "Containers/" + Regex.Unescape(oTrace.Groups[1].Value));
+            Assert.Null(oBrowser.Location);
+            Assert.Contains(">Approve<", oBrowser.Body);
+            Assert.Contains(">Rey, Ana<", oBrowser.Body);
+            Assert.Contains(">1 horas 0 minutos<", oBrowser.Body);
+            Assert.Contains(">Region</td><td>North</td><td>North</td>", oBrowser.Body);
+        }
     }
 }
