@@ -177,7 +177,7 @@ namespace Enterprise.Tests.DigitalGate
                 Utf16("<Description>" + fnLanguages("Purchases") + "</Description>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
                 iPngId, Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + fnLanguages("Approve")
-                    + "</Description><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
+                    + "</Description><Documentation>" + fnLanguages("Check the amount") + "</Documentation><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 1, @p2)", iPngId, pszPrf,
                 Utf16("<Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
                 + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters>"
@@ -206,7 +206,7 @@ namespace Enterprise.Tests.DigitalGate
                 iPngId, Utf16("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
             Services.PdgsService.Exec("BpRepository", "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Aprobar', @p1)",
                 iPngId, Utf16("<Function><Package>" + iPngId + "</Package><WebSite><LaunchPage>Aprobar.aspx</LaunchPage></WebSite></Function>"));
-            foreach (string szItem in new[] { "Lock", "UnLock", "TraceText", "EjecFnc" })
+            foreach (string szItem in new[] { "Lock", "UnLock", "TraceText", "EjecFnc", "ActDoc", "ActAssigPrfUsr" })
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'BPW', @p1, '1')", pszPrf, szItem);
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'USRSEC', 'UsrPwd', '1')", pszPrf);
             return iPngId;
@@ -449,6 +449,21 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Contains(">Rey, Ana<", oBrowser.Body);
             Assert.Contains(">1 horas 0 minutos<", oBrowser.Body);
             Assert.Contains(">Region</td><td>North</td><td>North</td>", oBrowser.Body);
+        }
+
+        // Job 6: the activity's documentation page shows its text (BusinessProcessActivityDocumentationGetRtf).
+        [Fact]
+        public void TheActivityDocumentationPageShowsItsText()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            int iPngId = ProcessRows(szPrf);
+            string[] aActivity = { "PngId", iPngId.ToString(), "VersionId", "1", "SubProId", "1", "ActId", "4", "PngDesc", "Purchases" };
+
+            LoginBrowser oBrowser = new LoginBrowser();
+            oBrowser.Get(Portal + "Containers/cntActivityDocumentation.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf, aActivity));
+            Assert.Null(oBrowser.Location);
+            Assert.Contains("Check the amount", oBrowser.Body);
+
         }
     }
 }
