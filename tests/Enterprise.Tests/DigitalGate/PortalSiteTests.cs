@@ -173,7 +173,9 @@ namespace Enterprise.Tests.DigitalGate
             Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", pszPrf, szUsr);
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
-                iPngId, Utf16("<BPDefinition />"), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
+                iPngId, Utf16("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
+                    + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"),
+                Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
                 Utf16("<Description>" + fnLanguages("Purchases") + "</Description>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
                 iPngId, Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + fnLanguages("Approve")
@@ -451,9 +453,10 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Contains(">Region</td><td>North</td><td>North</td>", oBrowser.Body);
         }
 
-        // Job 6: the activity's documentation page shows its text (BusinessProcessActivityDocumentationGetRtf).
+        // Job 6: the activity's documentation page shows its text (BusinessProcessActivityDocumentationGetRtf), the
+        // profiles page the profiles whose menu holds the activity (BusinessProcessActivityAssignedProfilesUsersGet).
         [Fact]
-        public void TheActivityDocumentationPageShowsItsText()
+        public void TheActivityPagesShowItsDocumentationAndTheProfilesHoldingIt()
         {
             string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
             int iPngId = ProcessRows(szPrf);
@@ -464,6 +467,10 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Null(oBrowser.Location);
             Assert.Contains("Check the amount", oBrowser.Body);
 
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, 'Approvers')", szPrf);
+            oBrowser.Get(Portal + "Containers/cntActivityProfilesUsers.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf, aActivity));
+            Assert.Null(oBrowser.Location);
+            Assert.Contains(">" + szPrf + " [Approvers]</a>", oBrowser.Body);
         }
     }
 }
