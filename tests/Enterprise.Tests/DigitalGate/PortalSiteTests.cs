@@ -59,7 +59,7 @@ namespace Enterprise.Tests.DigitalGate
         /// What the login appends to the portal's address (049 Login.LoginUser): the parameter block
         /// encrypted with a new session token of 073 for the loopback host (the pages check it there), the token and the tool.
         /// </summary>
-        public static string Entry(string pszUser, string pszPassword, string pszOrg, string pszUo, string pszProf, string pszLanguage = "English")
+        public static string Entry(string pszUser, string pszPassword, string pszOrg, string pszUo, string pszProf, params string[] pszMore)
         {
             SessionManager oSession = new SessionManager(Socket.OSSupportsIPv6 ? IPAddress.IPv6Loopback.ToString() : IPAddress.Loopback.ToString());
             Assert.True(oSession.CreateNewToken(pszUser), oSession.LastError);
@@ -75,8 +75,10 @@ namespace Enterprise.Tests.DigitalGate
                 oQs.AddParam("ODesc", pszOrg);
                 oQs.AddParam("PDesc", pszProf);
                 oQs.AddParam("OUoDesc", pszOrg + " - " + pszUo);
-                oQs.AddParam("Lng", pszLanguage);
+                oQs.AddParam("Lng", "English");
                 oQs.AddParam("ToolId", "DG");
+                for (int i = 0; i < pszMore.Length; i += 2)
+                    oQs.AddParam(pszMore[i], pszMore[i + 1]);
                 return oQs.GetEncryptedQueryString() + "&GUID=" + szGuid + "&ToolId=DG";
             });
         }
@@ -171,11 +173,13 @@ namespace Enterprise.Tests.DigitalGate
             Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", pszPrf, szUsr);
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
-                iPngId, Utf16("<BPDefinition />"), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
+                iPngId, Utf16("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
+                    + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"),
+                Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
                 Utf16("<Description>" + fnLanguages("Purchases") + "</Description>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
                 iPngId, Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + fnLanguages("Approve")
-                    + "</Description><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
+                    + "</Description><Documentation>" + fnLanguages("Check the amount") + "</Documentation><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 1, @p2)", iPngId, pszPrf,
                 Utf16("<Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
                 + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters>"
@@ -204,7 +208,7 @@ namespace Enterprise.Tests.DigitalGate
                 iPngId, Utf16("<Package><Properties><GetExtendedValues>0</GetExtendedValues></Properties></Package>"));
             Services.PdgsService.Exec("BpRepository", "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Aprobar', @p1)",
                 iPngId, Utf16("<Function><Package>" + iPngId + "</Package><WebSite><LaunchPage>Aprobar.aspx</LaunchPage></WebSite></Function>"));
-            foreach (string szItem in new[] { "Lock", "UnLock", "TraceText", "EjecFnc" })
+            foreach (string szItem in new[] { "Lock", "UnLock", "TraceText", "EjecFnc", "ActDoc", "ActAssigPrfUsr" })
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'BPW', @p1, '1')", pszPrf, szItem);
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'USRSEC', 'UsrPwd', '1')", pszPrf);
             return iPngId;
@@ -386,6 +390,87 @@ namespace Enterprise.Tests.DigitalGate
             string szBack = Submit(oBrowser, szPage, "__EVENTTARGET", "ctl00$cphMainView$OrganizationPart$tvwOrgUoProfiles", "__EVENTARGUMENT", "sel|0_0_1");
             oBrowser.Get(szBack);
             Assert.Contains("<span id=\"ctl00_lblProfileInfo\">Approvers</span>", oBrowser.Body);
+        }
+
+        // Job 11, the Tracer (131): the connector's attributes (077 through CnnFncInterface.Engine.GetOneNode) fill the
+        // search list; applying a value points the inbox frame at ActivityInbox.asp filtered on the attribute.
+        [Fact]
+        public void TheTracerListsTheConnectorsAttributesAndFiltersTheInboxFrame()
+        {
+            int iFncId = new Random().Next(100000000, 900000000);
+            Services.PdgsService.Exec("BpRepository", "INSERT INTO BprFunctions (FncId, FncDescription, FncDefinition) VALUES (@p0, 'Seguimiento', @p1)", iFncId,
+                Utf16("<Function><Definition><Attributes><Attribute><AtrId>Region</AtrId><Description><Text>Region of the order</Text></Description>"
+                + "<Properties><DataType>STR</DataType><MaxLenght>20</MaxLenght></Properties></Attribute></Attributes></Definition></Function>"));
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Tracer.aspx" + PortalSite.Entry("tstportal", "pwd1", "TSTPORTAL", "TSTPORTAL", "TSTPORTAL", "FncId", iFncId.ToString());
+            oBrowser.Get(szPage);
+            Assert.Contains("<option selected=\"selected\" value=\"Region\">Region of the order</option>", oBrowser.Body);
+            Assert.Contains("<input type=\"text\" maxlength=\"20\" name=\"ctlFilter\"", oBrowser.Body);
+
+            Submit(oBrowser, szPage, "cbxSearch", "Region", "ctlFilter", "North", "btnAplicarFiltro", "Filter");
+            Match oFrame = Regex.Match(oBrowser.Body, "<iframe id=\"ifInbox\" [^>]*src=\"([^\"]+)\"");
+            Assert.True(oFrame.Success, oBrowser.Body);
+            Assert.StartsWith("http://127.0.0.1/DigitalGate/BusinessProcess/ActivityInbox.asp?XMLQueryString=", oFrame.Groups[1].Value);
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(oFrame.Groups[1].Value.Substring(oFrame.Groups[1].Value.IndexOf('?') + 1));
+            Assert.Equal("<Filters><Filter><FilterId>0</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType><AtrConvert></AtrConvert></Filter></Filters>", oUrl["InboxFilter"]);
+            Assert.Equal("0|7", QueryStringHelperTests.InRequest(() => { QueryStringHelper oBlock = new QueryStringHelper(oUrl); return oBlock.GetParam("ActId") + "|" + oBlock.GetParam("ShowFilter"); }));
+        }
+
+        // Job 10, the viewers outside the suite: the news page sends to DGNews' ReadRss.asp, the sensor page frames
+        // DGSensorsShow's GraphicShow.asp, each with the block.
+        [Theory]
+        [InlineData("Containers/cntNews.aspx", "Location: http://127.0.0.1/DigitalGate/News/ReadRss.asp?XMLQueryString=")]
+        [InlineData("Containers/cntSensorShow.aspx", "src=\"http://127.0.0.1/DigitalGate/Sensors/GraphicShow.asp?XMLQueryString=")]
+        public void AViewerPageSendsToItsAddressWithTheBlock(string pszPage, string pszAddress)
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            ProcessRows(szPrf);
+            string szAnswer = Raw(Portal + pszPage + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf));
+            Assert.Contains(pszAddress, szAnswer);
+        }
+
+        // Job 5, the text trace: the preview opens the instance's trace (TraceTextGetByInsId), its activity with the
+        // user who started it and the attributes logged.
+        [Fact]
+        public void ThePreviewOpensTheInstancesTextTrace()
+        {
+            string szInbox, szUsr;
+            int iPngId;
+            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
+            // activity 4 started (action 1) and finished (action 0) by the user, with the attributes logged
+            foreach (int iAction in new[] { 1, 0 })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 1, 4, 1, @p2, @p2, @p3, @p4, @p5)",
+                    szUsr, iPngId, iPngId + 1, iAction, new DateTime(2026, 3, 2, 18 - iAction, 0, 0), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrValue>North</AtrValue></Attribute></Attributes>"));
+
+            Submit(oBrowser, szInbox, Preview + "btnTextTracePreview", "x");
+            Match oTrace = Regex.Match(oBrowser.Body, "OpenModalWindow\\('[^']*Containers/(cntTextTrace.aspx[^']+)'");
+            Assert.True(oTrace.Success, oBrowser.Body);
+            oBrowser.Get(Portal + "Containers/" + Regex.Unescape(oTrace.Groups[1].Value));
+            Assert.Null(oBrowser.Location);
+            Assert.Contains(">Approve<", oBrowser.Body);
+            Assert.Contains(">Rey, Ana<", oBrowser.Body);
+            Assert.Contains(">1 horas 0 minutos<", oBrowser.Body);
+            Assert.Contains(">Region</td><td>North</td><td>North</td>", oBrowser.Body);
+        }
+
+        // Job 6: the activity's documentation page shows its text (BusinessProcessActivityDocumentationGetRtf), the
+        // profiles page the profiles whose menu holds the activity (BusinessProcessActivityAssignedProfilesUsersGet).
+        [Fact]
+        public void TheActivityPagesShowItsDocumentationAndTheProfilesHoldingIt()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            int iPngId = ProcessRows(szPrf);
+            string[] aActivity = { "PngId", iPngId.ToString(), "VersionId", "1", "SubProId", "1", "ActId", "4", "PngDesc", "Purchases" };
+
+            LoginBrowser oBrowser = new LoginBrowser();
+            oBrowser.Get(Portal + "Containers/cntActivityDocumentation.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf, aActivity));
+            Assert.Null(oBrowser.Location);
+            Assert.Contains("Check the amount", oBrowser.Body);
+
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, 'Approvers')", szPrf);
+            oBrowser.Get(Portal + "Containers/cntActivityProfilesUsers.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf, aActivity));
+            Assert.Null(oBrowser.Location);
+            Assert.Contains(">" + szPrf + " [Approvers]</a>", oBrowser.Body);
         }
     }
 }
