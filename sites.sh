@@ -7,10 +7,16 @@ set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
 export MONO_IOMAP=all MONO_MESSAGING_PROVIDER=rabbitmq
+# ASP.NET watches every folder it compiles pages in, an inotify instance each (Linux allows 128 a user): the sites
+# together pass that, so their file watchers are off (a changed site is started again by this script).
+export MONO_MANAGED_WATCHER=disabled
+# The Forms sites' DeployBC loads and builds projects with Microsoft.Build: its toolset (080's build output).
+export MSBUILD_EXE_PATH=$root/080_JalrevikFormsBackEndBC/bin/MSBuild/MSBuild.exe
 
 # name | path the code names | site root (markup, Web.config, bin/) | port
 table="
 Login /Login/ 048_FrontEnd/src 80
+DigitalGate /DigitalGate60/ 078_JalrevikDigitalGateWebUI/src 80
 CoreServices /JalrevikCoreServices/ 152_JalrevikCoreServices/src 80
 DG /DG/ 076_JalrevikDG/src 80
 FormsSVC /JalrevikFormsSVC/ 083_JalrevikFormsBackEndSVC/src 80
@@ -23,8 +29,10 @@ start_site() {
   local name=$1 vpath=$2 dir=$root/$3 port=$4
   local sock=/tmp/jalrevik-site-$name.sock conf=/etc/nginx/jalrevik.d/$port
   mkdir -p "$conf"
-  [ -f "/etc/nginx/sites-enabled/jalrevik-$port" ] ||
-    echo "server { listen 127.0.0.1:$port; client_max_body_size 64m; include $conf/*.conf; }" > "/etc/nginx/sites-enabled/jalrevik-$port"
+  # also on the IPv6 loopback: the portal calls the core services there, the host its session tokens are made for
+  # (server_name: Mono's HttpRequest.Url takes the host from it, and cannot parse "[::1]")
+  echo "server { listen 127.0.0.1:$port; client_max_body_size 64m; include $conf/*.conf; }
+server { listen [::1]:$port; server_name 127.0.0.1; client_max_body_size 64m; include $conf/*.conf; }" > "/etc/nginx/sites-enabled/jalrevik-$port"
   cat > "$conf/$name.conf" <<CONF
 location = ${vpath%/} { return 301 ${vpath}; }
 location $vpath {

@@ -405,7 +405,8 @@ namespace Jalrevik.Forms.BackEnd.BC
                 {
                     if (file.Split('.')[file.Split('.').Length - 1].ToLower().Equals("cs"))
                     {
-                        descendants.Add(file.Replace(pszProjectFolderPath + pszProjectName.Split('\\')[0] + "\\" + pszProjectName.Split('\\')[1] + "\\" + pszProjectName.Split('\\')[2] + @"\", ""));
+                        // The path within the project, from the file's name (under Mono the files found end in "/name").
+                        descendants.Add((!string.IsNullOrEmpty(pszClassesFolder) ? pszClassesFolder + @"\" : string.Empty) + Path.GetFileName(file));
                     }
                 }
 
@@ -425,6 +426,8 @@ namespace Jalrevik.Forms.BackEnd.BC
                 }
                 proj.Save();
                 ProjectCollection.GlobalProjectCollection.UnloadProject(proj);
+                // Its XML leaves the collection's cache too: the next load reads the file (a template copied over it keeps an older time).
+                ProjectCollection.GlobalProjectCollection.UnloadProject(proj.Xml);
             }
         }
 
@@ -450,7 +453,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Models")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Models\", "");
+                            oldPath = Path.GetFileName(file); // the file's name (under Mono the files found end in "/name")
 
                             if (lszContenidoProyecto.IndexOf(@"Models\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -460,7 +463,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Controllers")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Controllers\", "");
+                            oldPath = Path.GetFileName(file);
 
                             if (lszContenidoProyecto.IndexOf(@"Controllers\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -474,13 +477,13 @@ namespace Jalrevik.Forms.BackEnd.BC
                         {
                             foreach (var dir in dirs)
                             {
-                                string viewFolderName = dir.Replace(pszProjectFolderPath + @"\Views\", "");
+                                string viewFolderName = Path.GetFileName(dir);
 
                                 if (viewFolderName.Trim().ToUpper() != "SHARED")
                                 {
                                     foreach (string file in Directory.GetFiles(dir))
                                     {
-                                        oldPath = file.Replace(pszProjectFolderPath + @"\Views\" + viewFolderName + @"\", "");
+                                        oldPath = Path.GetFileName(file);
 
                                         if (lszContenidoProyecto.IndexOf(@"Views\" + viewFolderName + @"\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                                         {
@@ -552,7 +555,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                     foreach (string file in Directory.GetFiles(Path.Combine(pszProjectPath, pszFilesFolder)))
                     {
-                        string filePath = Path.Combine(pszFilesFolder,Path.GetFileName(file));
+                        string filePath = pszFilesFolder + @"\" + Path.GetFileName(file); // as the template lists them (Mono's Path.Combine joins with "/")
 
                         var projectItems = proj.GetItemsByEvaluatedInclude(filePath);
 
@@ -563,6 +566,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                     }
                     proj.Save();
                     ProjectCollection.GlobalProjectCollection.UnloadProject(proj);
+                    ProjectCollection.GlobalProjectCollection.UnloadProject(proj.Xml);
                 }
             }
         }
@@ -588,7 +592,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
                         foreach (string file in Directory.GetFiles(Path.Combine(pszProjectFolderPath, "Controllers")))
                         {
-                            oldPath = file.Replace(pszProjectFolderPath + @"\Controllers\", "");
+                            oldPath = Path.GetFileName(file);
 
                             if (lszContenidoProyecto.IndexOf(@"Controllers\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                             {
@@ -604,7 +608,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                             
                             foreach (var dir in dirs)
                             {
-                                string viewFolderName = dir.Replace(pszProjectFolderPath + @"\Views\", "");
+                                string viewFolderName = Path.GetFileName(dir);
 
                                 if (viewFolderName.Trim().ToUpper() != "SHARED"
                                     && viewFolderName.Trim().ToUpper() != "DEFAULT"
@@ -613,7 +617,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                                 {
                                     foreach (string file in Directory.GetFiles(dir))
                                     {
-                                        oldPath = file.Replace(pszProjectFolderPath + @"\Views\" + viewFolderName + @"\", "");
+                                        oldPath = Path.GetFileName(file);
 
                                         if (lszContenidoProyecto.IndexOf(@"Views\" + viewFolderName + @"\" + oldPath) == -1) // Valida si el archivo ya esta incluido anteriormente
                                         {

@@ -49,11 +49,6 @@ namespace Enterprise.Tests.Forms
             ProyectoBE added = NewProyecto(svc, "Repetido");
 
             Exception ex = Record.Exception(() => svc.AddNewProyecto(new AddNewProyectoRequest { Proyecto = new ProyectoBE { Nombre = added.Nombre, Estado = "iniciado", EsApp = true } }));
-            // Under Mono 6.8 the WCF host keeps the transaction that SqlClient's error aborted inside
-            // AddNewProyecto's TransactionScope as that thread's ambient one for its next request:
-            // the service is restarted for the other tests.
-            FormsSite.Restart("FormsSVC");
-
             // The designer (087) shows the fault's Code: the procedure's message.
             var fault = Assert.IsType<System.ServiceModel.FaultException<Jalrevik.Forms.BackEnd.SVC.Faults.ServiceException>>(ex);
             Assert.Contains(added.Nombre, fault.Detail.Code);
@@ -117,13 +112,11 @@ namespace Enterprise.Tests.Forms
             ISingleService svc = FormsSite.Client();
             ProyectoBE proyecto = NewProyecto(svc, "Origen");
             ProcesoBE proceso = NewProceso(svc, proyecto);
-            // A fresh service: under Mono 6.8 a request after earlier TransactionScope requests may find
-            // an ambient transaction left on its thread, into which the target database's connections
-            // (no Enlist=false) would enlist and ask the stand-in for a distributed transaction.
-            FormsSite.Restart("FormsSVC");
             var origen = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa" };
 
-            Assert.Contains("formsdestino", svc.GetBasesDeDatos(new GetBasesDeDatosRequest { OrigenDeDatos = origen }).BasesDeDatos);
+            // Each of the host's threads (Web.config: none keeps a transaction scope of the host's own) lists the databases.
+            for (int i = 0; i < 20; i++)
+                Assert.Contains("formsdestino", svc.GetBasesDeDatos(new GetBasesDeDatosRequest { OrigenDeDatos = origen }).BasesDeDatos);
 
             origen.NombreBaseDeDatos = "FormsDestino";
             svc.AddNewOrigenDeDatos(new AddNewOrigenDeDatosRequest { OrigenDeDatos = origen, IdProceso = proceso.IdProceso.Value, NombreProyecto = "Origen" });
@@ -140,6 +133,10 @@ namespace Enterprise.Tests.Forms
             {
                 Assert.Contains("public int idcliente { get; set; }", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "clienteBE.cs")));
                 Assert.True(File.Exists(Path.Combine(folder, "BackEnd", "DAC", "vclientesDAC.cs")));
+                // The template's projects (Microsoft.Build) list the generated classes.
+                Assert.Contains("<Compile Include=\"clienteBE.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "BE.csproj")));
+                Assert.Contains("<Compile Include=\"vclientesDAC.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "DAC", "DAC.csproj")));
+                Assert.Contains("<Compile Include=\"Controllers\\clienteController.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "API", "API.csproj")));
                 Assert.Equal(FormsSite.Pbp, File.ReadAllText(Path.Combine(folder, "Process", "Compras.pbp")));
             }
             finally
@@ -170,6 +167,70 @@ namespace Enterprise.Tests.Forms
             string preview = svc.GetUrlPreviewForm(new GetUrlPreviewFormRequest { Formulario = def, Proyecto = proyecto }).urlPreview;
             Assert.Contains("Alta de cliente", preview);
             Assert.Contains("txtNombre", preview);
+        }
+
+        [Fact]
+        public void TheDeployRegeneratesTheProjectWithItsInstructivoConnectorsAndFormsDatabase()
+        {
+            FormsSite.TargetDatabase();
+            ISingleService svc = FormsSite.Client();
+            ProyectoBE proyecto = NewProyecto(svc, "Deploy");
+            ProcesoBE proceso = NewProceso(svc, proyecto);
+            svc.AddNewOrigenDeDatos(new AddNewOrigenDeDatosRequest { OrigenDeDatos = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa", NombreBaseDeDatos = "FormsDestino" }, IdProceso = proceso.IdProceso.Value, NombreProyecto = proyecto.Nombre });
+            var actividades = svc.GetActividadByParam(new GetActividadByParamRequest { Actividad = new ActividadBE { IdProceso = proceso.IdProceso } }).Actividades;
+            var ids = new List<int>();
+            foreach (var (actividad, mobile) in new[] { (actividades[0], false), (actividades[1], true) })
+            {
+                var formulario = new FormularioDef
+                {
+                    Nombre = "Form " + actividad.DescripcionActividadJalrevik, Titulo = "Alta", Adjunto = "False", CompatibilidadMobile = mobile,
+                    Secciones = new List<Seccion> { new Seccion { Nombre = "Datos", Key = Guid.NewGuid(), Columnas = new List<Columna> { new Columna { Nombre = "C1", AnchoPorcentaje = 100, Controles = new List<Control> { new Label { Nombre = "Titulo", Descripcion = "Datos del cliente", Key = Guid.NewGuid() } } } } } }
+                };
+                // The form goes on the activity, which keeps its process and its id in the process.
+                ids.Add(svc.SaveFormulario(new SaveFormularioRequest { Formulario = formulario, IdProyecto = proyecto.IdProyecto, IdActividad = actividad.IdActividad, IdFormulario = 0, EsNuevoFormulario = true, EsReutilizarFormulario = false, Finalizado = true }).Formulario.IdFormulario.Value);
+            }
+
+            string folder = Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
+            try
+            {
+                // The API's build stops the zip here: the template's API project lacks what the generated controllers use (issue 29).
+                try { svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = 0, BufferSize = 2097152 }); }
+                catch (System.ServiceModel.FaultException) { }
+
+                // The back end's projects list its classes once (the data source's job loaded them before).
+                Assert.Contains("<Compile Include=\"clienteBE.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "BE.csproj")));
+                string api = File.ReadAllText(Path.Combine(folder, "BackEnd", "API", "API.csproj"));
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(api, "clienteController"));
+                Assert.Contains("<Compile Include=\"Controllers\\FormSolicitud" + ids[0] + "Controller.cs\" />", api);
+                // The template's front end and PWA projects list each form's files; the PWA's service worker caches its views.
+                string frontEnd = File.ReadAllText(Path.Combine(folder, "FrontEnd", "JalrevikForms.WebApplication.csproj"));
+                Assert.Contains("<Compile Include=\"Controllers\\FormSolicitud" + ids[0] + "Controller.cs\" />", frontEnd);
+                Assert.Contains("<Content Include=\"Views\\FormAprobacion" + ids[1] + "\\Index.cshtml\" />", frontEnd);
+                Assert.Contains("<Compile Include=\"Controllers\\FormAprobacion" + ids[1] + "Controller.cs\" />", File.ReadAllText(Path.Combine(folder, "PWA", "JalrevikForms.PWA.csproj")));
+                string serviceWorker = File.ReadAllText(Path.Combine(folder, "PWA", "service-worker.js"));
+                Assert.Contains("['FormAprobacion" + ids[1] + "',]", serviceWorker);
+                Assert.Contains("'" + proyecto.Nombre + "_PWA_v", serviceWorker);
+                // The front end is built and published with the forms' views.
+                Assert.True(File.Exists(Path.Combine(folder, "Publish", "bin", "Jalrevik.Forms.App.WebApplication.dll")));
+                Assert.True(File.Exists(Path.Combine(folder, "Publish", "Views", "FormSolicitud" + ids[0], "Index.cshtml")));
+                string instructivo;
+                using (var docx = System.IO.Compression.ZipFile.OpenRead(Path.Combine(folder, "Instructivo Despliegue - JALREVIK Forms.docx")))
+                using (var reader = new StreamReader(docx.GetEntry("word/document.xml").Open()))
+                    instructivo = reader.ReadToEnd();
+                Assert.Contains("Compras.pbp", instructivo);
+                Assert.Contains(">FormAprobacion" + ids[1] + "</w:t>", instructivo);
+                Assert.Equal(3, Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(Path.Combine(folder, "Deploy Tool", "Connectors.json"))).Count);
+                using (var db = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(folder, "BackEnd", "API", "db", "forms.sqlite3")))
+                {
+                    db.Open();
+                    Assert.Equal("Form Solicitud|1,Form Aprobacion|2", (string)new System.Data.SQLite.SQLiteCommand("SELECT group_concat(Nombre || '|' || ActId) FROM Formulario", db).ExecuteScalar());
+                    Assert.Equal(2L, new System.Data.SQLite.SQLiteCommand("SELECT count(*) FROM Control", db).ExecuteScalar());
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
