@@ -294,7 +294,7 @@ public partial class OperationalUnits_OperationalUnits : Jalrevik.Common.WebCont
             t.Rows[0].Cells[0].Controls.Add(new LiteralControl(strRowsCount));
             t.Rows[0].Cells[0].Controls.Add(ltrUo);
             t.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
-            foreach (Control c in e.Row.Cells[0].Controls)
+            foreach (Control c in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 t.Rows[0].Cells[1].Controls.Add(c);
             }

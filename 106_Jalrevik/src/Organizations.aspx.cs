@@ -361,7 +361,7 @@ public partial class Organizations : ObneDex
 
                 oTable.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-                foreach (System.Web.UI.Control oControl in (e.Row.Cells[0].Controls))
+                foreach (System.Web.UI.Control oControl in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
                 {
                     oTable.Rows[0].Cells[1].Controls.Add(oControl);
                 }

@@ -462,7 +462,7 @@ public class Users_Users : ObneDex
             t.Rows[0].Cells[0].Controls.Add(ltrUsr);
             t.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control c in e.Row.Cells[0].Controls)
+            foreach (Control c in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 t.Rows[0].Cells[1].Controls.Add(c);
             }

@@ -19,7 +19,7 @@
 <asp:TextBox ID="txtUsrEMail" runat="server" />
 <span id="spanGenero" runat="server"></span>
 <asp:DropDownList ID="cboUsrGenero" runat="server"><asp:ListItem Value="ALL" /><asp:ListItem Value="F" /><asp:ListItem Value="M" /></asp:DropDownList>
-<asp:GridView ID="gridUsr" runat="server" AutoGenerateColumns="false" DataSourceID="objDataSource" OnDataBound="gridUsr_DataBound" OnRowCreated="gridUsr_RowCreated"><Columns><asp:BoundField DataField="UsrLastName" /><asp:BoundField DataField="UsrFirstName" /><asp:BoundField DataField="UsrId" /><asp:BoundField DataField="UsrGender" /><asp:BoundField DataField="UsrEMail" /><asp:TemplateField><ItemTemplate><asp:Button ID="btnDeleteUsr" runat="server" OnClick="btnDeleteUsr_Click" /><asp:Button ID="btnEditUsr" runat="server" OnClick="btnEditUsr_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridUsr" runat="server" AllowPaging="true" AutoGenerateColumns="false" DataSourceID="objDataSource" OnDataBound="gridUsr_DataBound" OnRowCreated="gridUsr_RowCreated"><Columns><asp:BoundField DataField="UsrLastName" /><asp:BoundField DataField="UsrFirstName" /><asp:BoundField DataField="UsrId" /><asp:BoundField DataField="UsrGender" /><asp:BoundField DataField="UsrEMail" /><asp:TemplateField><ItemTemplate><asp:Button ID="btnDeleteUsr" runat="server" OnClick="btnDeleteUsr_Click" /><asp:Button ID="btnEditUsr" runat="server" OnClick="btnEditUsr_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <div id="divPaging" runat="server"></div>
 <span id="spanInformation" runat="server"></span>
 <span id="spanPageOnetoOne" runat="server"></span>

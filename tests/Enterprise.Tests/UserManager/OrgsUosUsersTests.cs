@@ -443,5 +443,20 @@ namespace Enterprise.Tests.UserManager
             Assert.EndsWith("&UsrId=" + szUsrId + "&ModeEdit=USER", oAnswer.Item2);
             Assert.Equal(200, UserManagerSiteTests.Get(oAnswer.Item2.Substring(1)).Item1);
         }
+
+        [Fact]
+        public void The_languages_tab_stores_the_ticked_languages_and_the_default_in_the_definition()
+        {
+            string szUsrId = NewUser();
+            string szPath = "Users/User/Languages/Start.aspx" + Query() + "&UsrId=" + szUsrId;
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Match oRow = Regex.Match(oAnswer.Item3, " Spanish</td><td><span[^>]*><input [^>]*name=\"([^\"]+)\"[^>]*/></span></td><td><input [^>]*name=\"([^\"]+)\"");
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { oRow.Groups[1].Value, "on" }, { oRow.Groups[2].Value, "optDefault" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains("<Languages><Language><Description><![CDATA[Spanish]]></Description><Default><![CDATA[1]]></Default></Language></Languages>", Definition(szUsrId));
+        }
     }
 }
