@@ -432,16 +432,28 @@ namespace Enterprise.Tests.UserManager
         }
 
         [Fact]
-        public void The_extended_properties_tab_opens_the_properties_page_for_the_user()
+        public void The_extended_properties_tab_opens_the_properties_page_for_the_user_and_stores_the_values()
         {
             string szUsrId = NewUser();
+            string szGrpId = NewId("GRT");
+            Scalar("INSERT INTO ExtGroups (GrpId, GrpDescription) VALUES (@p0, 'g'); INSERT INTO ExtItems (GrpId, ItemId, ItemDescription, ItemDefault) VALUES (@p0, 'ITEM1', 'i', 'def')", szGrpId);
 
             Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get("Users/User/AddProps/Start.aspx" + Query() + "&UsrId=" + szUsrId);
 
             Assert.Equal(302, oAnswer.Item1);
             Assert.StartsWith("/Profiles/Profile/ProfAddProps/ProfAddProps.aspx?GUID=", oAnswer.Item2);
             Assert.EndsWith("&UsrId=" + szUsrId + "&ModeEdit=USER", oAnswer.Item2);
-            Assert.Equal(200, UserManagerSiteTests.Get(oAnswer.Item2.Substring(1)).Item1);
+            string szPath = oAnswer.Item2.Substring(1);
+            oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Match oBox = Regex.Match(oAnswer.Item3, ">" + szGrpId + "</span>.*?>ITEM1</span></td><td><input type=\"text\" value=\"def\" name=\"([^\"]+)\"", RegexOptions.Singleline);
+            Assert.True(oBox.Success, oAnswer.Item3);
+
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { oBox.Groups[1].Value, "blue" }, { "btnOK", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Equal("blue", Scalar("SELECT ItemValue FROM UsrAddProps WHERE UsrId = @p0 AND GrpId = @p1 AND ItemId = 'ITEM1'", szUsrId, szGrpId));
+            Assert.Contains("value=\"blue\"", UserManagerSiteTests.Get(szPath).Item3);
+            Scalar("DELETE FROM ExtItems WHERE GrpId = @p0; DELETE FROM ExtGroups WHERE GrpId = @p0", szGrpId);
         }
 
         [Fact]

@@ -5,7 +5,14 @@
 <form id="form1" runat="server">
 <asp:Button ID="btnOK" runat="server" OnClick="btnOK_Click" />
 <span id="spanExtPropTitle" runat="server"></span>
-<asp:Repeater ID="rptAddProps" runat="server"><ItemTemplate><asp:GridView ID="grdItem" runat="server" AutoGenerateColumns="false" OnRowCreated="grdItem_RowCreated"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><asp:Label ID="lblGroupDescription" runat="server" /><asp:Label ID="lblGroupId" runat="server" /><asp:Label ID="lblItemDescription" runat="server" /><asp:Label ID="lblItemId" runat="server" /><asp:TextBox ID="txtItemValue" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView><asp:Label ID="lblGroupDescription" runat="server" /><asp:Label ID="lblGroupId" runat="server" /><asp:Label ID="lblItemDescription" runat="server" /><asp:Label ID="lblItemId" runat="server" /><asp:TextBox ID="txtItemValue" runat="server" /></ItemTemplate></asp:Repeater>
+<asp:Repeater ID="rptAddProps" runat="server"><ItemTemplate>
+<asp:Label ID="lblGroupDescription" runat="server" Text='<%# Eval("GrpDescription") %>' /> <asp:Label ID="lblGroupId" runat="server" Text='<%# Eval("GrpId") %>' />
+<asp:GridView ID="grdItem" runat="server" AutoGenerateColumns="false" OnRowCreated="grdItem_RowCreated" DataSource='<%# Eval("ItemCollection") %>'><Columns>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblItemDescription" runat="server" Text='<%# Eval("ItemDescription") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:Label ID="lblItemId" runat="server" Text='<%# Eval("ItemId") %>' /></ItemTemplate></asp:TemplateField>
+<asp:TemplateField><ItemTemplate><asp:TextBox ID="txtItemValue" runat="server" Text='<%# Eval("ItemValue") %>' /></ItemTemplate></asp:TemplateField>
+</Columns></asp:GridView>
+</ItemTemplate></asp:Repeater>
 <asp:Button ID="btnCancel" runat="server" />
 </form>
 </body>
