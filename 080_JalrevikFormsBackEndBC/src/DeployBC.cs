@@ -1435,9 +1435,9 @@ namespace Jalrevik.Forms.BackEnd.BC
         private static bool IsInsideDeployFolder(string pszFilePath)
         {
             string szBasePath = Path.GetFullPath(GetDeployFolderPath());
-            if (!szBasePath.EndsWith(@"\"))
+            if (!szBasePath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                szBasePath = szBasePath + @"\";
+                szBasePath = szBasePath + Path.DirectorySeparatorChar;
             }
 
             string szFullPath = Path.GetFullPath(pszFilePath);

@@ -142,6 +142,7 @@ namespace Enterprise.Tests.Forms
             finally
             {
                 Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
             }
         }
 
@@ -193,9 +194,30 @@ namespace Enterprise.Tests.Forms
             string folder = Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
             try
             {
-                // The API's build stops the zip here: the template's API project lacks what the generated controllers use (issue 29).
-                try { svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = 0, BufferSize = 2097152 }); }
-                catch (System.ServiceModel.FaultException) { }
+                // The chunks from Offset 0 join into the project's zip.
+                var first = svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = 0, BufferSize = 2097152 });
+                var joined = new MemoryStream();
+                joined.Write(first.Chunk, 0, first.Chunk.Length);
+                while (joined.Length < first.FileSize)
+                {
+                    byte[] chunk = svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = joined.Length, BufferSize = 2097152 }).Chunk;
+                    joined.Write(chunk, 0, chunk.Length);
+                }
+                Assert.Equal(new FileInfo(folder + ".zip").Length, first.FileSize);
+                Assert.Equal(File.ReadAllBytes(folder + ".zip"), joined.ToArray());
+                using (var zip = new System.IO.Compression.ZipArchive(joined))
+                {
+                    var entries = zip.Entries.Select(e => e.FullName.Substring(e.FullName.IndexOf('/') + 1)).ToList();
+                    Assert.Contains("BackEnd/API/Controllers/FormSolicitud" + ids[0] + "Controller.cs", entries);
+                    Assert.Contains("BackEnd/DAC/clienteDAC.cs", entries);
+                    Assert.Contains("PWA/Views/FormAprobacion" + ids[1] + "/Index.cshtml", entries);
+                    Assert.Contains("Publish/bin/Jalrevik.Forms.App.WebApplication.dll", entries);
+                    Assert.Contains("PublishAPI/bin/JalrevikForms.WebApplication.BackEnd.API.dll", entries);
+                    Assert.Contains("PublishAPI/db/forms.sqlite3", entries);
+                    Assert.Contains("PublishPWA/bin/Jalrevik.Forms.App.PWA.dll", entries);
+                    Assert.Contains("Instructivo Despliegue - JALREVIK Forms.docx", entries);
+                    Assert.Contains("Deploy Tool/Connectors.json", entries);
+                }
 
                 // The back end's projects list its classes once (the data source's job loaded them before).
                 Assert.Contains("<Compile Include=\"clienteBE.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "BE.csproj")));
@@ -230,6 +252,7 @@ namespace Enterprise.Tests.Forms
             finally
             {
                 Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
             }
         }
 
