@@ -170,16 +170,14 @@ namespace Enterprise.Tests.Forms
             Assert.Contains("txtNombre", preview);
         }
 
-        [Fact]
-        public void TheDeployRegeneratesTheProjectWithItsInstructivoConnectorsAndFormsDatabase()
+        /// <summary>A project the deploy can build: a process, the data source with a table and a view, two finished forms (the second mobile); its deploy folder.</summary>
+        private static string DeployableProject(ISingleService svc, out ProyectoBE proyecto, List<int> ids)
         {
             FormsSite.TargetDatabase();
-            ISingleService svc = FormsSite.Client();
-            ProyectoBE proyecto = NewProyecto(svc, "Deploy");
+            proyecto = NewProyecto(svc, "Deploy");
             ProcesoBE proceso = NewProceso(svc, proyecto);
             svc.AddNewOrigenDeDatos(new AddNewOrigenDeDatosRequest { OrigenDeDatos = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa", NombreBaseDeDatos = "FormsDestino" }, IdProceso = proceso.IdProceso.Value, NombreProyecto = proyecto.Nombre });
             var actividades = svc.GetActividadByParam(new GetActividadByParamRequest { Actividad = new ActividadBE { IdProceso = proceso.IdProceso } }).Actividades;
-            var ids = new List<int>();
             foreach (var (actividad, mobile) in new[] { (actividades[0], false), (actividades[1], true) })
             {
                 var formulario = new FormularioDef
@@ -191,7 +189,15 @@ namespace Enterprise.Tests.Forms
                 ids.Add(svc.SaveFormulario(new SaveFormularioRequest { Formulario = formulario, IdProyecto = proyecto.IdProyecto, IdActividad = actividad.IdActividad, IdFormulario = 0, EsNuevoFormulario = true, EsReutilizarFormulario = false, Finalizado = true }).Formulario.IdFormulario.Value);
             }
 
-            string folder = Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
+            return Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
+        }
+
+        [Fact]
+        public void TheDeployRegeneratesTheProjectWithItsInstructivoConnectorsAndFormsDatabase()
+        {
+            ISingleService svc = FormsSite.Client();
+            var ids = new List<int>();
+            string folder = DeployableProject(svc, out ProyectoBE proyecto, ids);
             try
             {
                 // The chunks from Offset 0 join into the project's zip.
@@ -248,6 +254,31 @@ namespace Enterprise.Tests.Forms
                     Assert.Equal("Form Solicitud|1,Form Aprobacion|2", (string)new System.Data.SQLite.SQLiteCommand("SELECT group_concat(Nombre || '|' || ActId) FROM Formulario", db).ExecuteScalar());
                     Assert.Equal(2L, new System.Data.SQLite.SQLiteCommand("SELECT count(*) FROM Control", db).ExecuteScalar());
                 }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
+            }
+        }
+
+        [Fact]
+        public void The086DescargarAplicacionGeneratesTheFormsAndDownloadDeployReturnsTheRebuiltZip()
+        {
+            ISingleService svc = FormsSite.Client();
+            string folder = DeployableProject(svc, out ProyectoBE proyecto, new List<int>());
+            try
+            {
+                using (var http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromMinutes(3) })
+                {
+                    byte[] aplicacion = http.GetByteArrayAsync(FormsSite.V2Url + "api/FileUpload/DescargarAplicacion?sidproyecto=" + proyecto.IdProyecto + "&proyectname=" + Uri.EscapeDataString(proyecto.Nombre)).Result;
+                    Assert.Equal(File.ReadAllBytes(folder + ".zip"), aplicacion);
+                    using (var zip = new System.IO.Compression.ZipArchive(new MemoryStream(aplicacion)))
+                        Assert.Contains(zip.Entries, e => e.FullName.EndsWith("PublishAPI/bin/JalrevikForms.WebApplication.BackEnd.API.dll"));
+                }
+                // DownloadDeploy rebuilds the generated project into the zip it returns.
+                byte[] deploy = svc.DownloadDeploy(new DownloadDeployRequest { Proyecto = proyecto }).Deploy;
+                Assert.Equal(File.ReadAllBytes(folder + ".zip"), deploy);
             }
             finally
             {
