@@ -288,6 +288,43 @@ namespace Enterprise.Tests.Forms
         }
 
         [Fact]
+        public void DownloadFrontEndChunkGeneratesOneFormIntoTheZipAndDownloadFrontEndReturnsIt()
+        {
+            ISingleService svc = FormsSite.Client();
+            var ids = new List<int>();
+            string folder = DeployableProject(svc, out ProyectoBE proyecto, ids);
+            try
+            {
+                FormularioDef def = svc.GetFormularioDefinitionByIdFormulario(new GetFormularioDefinitionByIdFormularioRequest { IdFormulario = ids[1] }).DefinicionFormulario;
+                def.IdFormulario = ids[1];
+                var first = svc.DownloadFrontEndChunk(new DownloadFrontEndChunkRequest { Proyecto = proyecto, Formulario = def, Offset = 0, BufferSize = 2097152 });
+                var joined = new MemoryStream();
+                joined.Write(first.Chunk, 0, first.Chunk.Length);
+                while (joined.Length < first.FileSize)
+                {
+                    byte[] chunk = svc.DownloadFrontEndChunk(new DownloadFrontEndChunkRequest { Proyecto = proyecto, Formulario = def, Offset = joined.Length, BufferSize = 2097152 }).Chunk;
+                    joined.Write(chunk, 0, chunk.Length);
+                }
+                Assert.Equal(File.ReadAllBytes(folder + ".zip"), joined.ToArray());
+                using (var zip = new System.IO.Compression.ZipArchive(joined))
+                {
+                    var entries = zip.Entries.Select(e => e.FullName.Substring(e.FullName.IndexOf('/') + 1)).ToList();
+                    Assert.Contains("Publish/Views/FormAprobacion" + ids[1] + "/Index.cshtml", entries);
+                    Assert.Contains("PublishPWA/Views/FormAprobacion" + ids[1] + "/Index.cshtml", entries);
+                    Assert.DoesNotContain("Publish/Views/FormSolicitud" + ids[0] + "/Index.cshtml", entries);
+                }
+
+                byte[] frontEnd = svc.DownloadFrontEnd(new DownloadFrontEndRequest { Proyecto = proyecto, Formulario = def }).Deploy;
+                Assert.Equal(File.ReadAllBytes(folder + ".zip"), frontEnd);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
+            }
+        }
+
+        [Fact]
         public void AReportedExceptionIsWrittenToTheLogFile()
         {
             FormsSite.Client().ReportException(new ReportExceptionRequest { Message = "Fallo del disenador", StackTrace = "en Pantalla.Cargar", Source = "087" });
