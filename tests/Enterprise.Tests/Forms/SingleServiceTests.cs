@@ -142,6 +142,7 @@ namespace Enterprise.Tests.Forms
             finally
             {
                 Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
             }
         }
 
@@ -169,16 +170,14 @@ namespace Enterprise.Tests.Forms
             Assert.Contains("txtNombre", preview);
         }
 
-        [Fact]
-        public void TheDeployRegeneratesTheProjectWithItsInstructivoConnectorsAndFormsDatabase()
+        /// <summary>A project the deploy can build: a process, the data source with a table and a view, two finished forms (the second mobile); its deploy folder.</summary>
+        private static string DeployableProject(ISingleService svc, out ProyectoBE proyecto, List<int> ids)
         {
             FormsSite.TargetDatabase();
-            ISingleService svc = FormsSite.Client();
-            ProyectoBE proyecto = NewProyecto(svc, "Deploy");
+            proyecto = NewProyecto(svc, "Deploy");
             ProcesoBE proceso = NewProceso(svc, proyecto);
             svc.AddNewOrigenDeDatos(new AddNewOrigenDeDatosRequest { OrigenDeDatos = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa", NombreBaseDeDatos = "FormsDestino" }, IdProceso = proceso.IdProceso.Value, NombreProyecto = proyecto.Nombre });
             var actividades = svc.GetActividadByParam(new GetActividadByParamRequest { Actividad = new ActividadBE { IdProceso = proceso.IdProceso } }).Actividades;
-            var ids = new List<int>();
             foreach (var (actividad, mobile) in new[] { (actividades[0], false), (actividades[1], true) })
             {
                 var formulario = new FormularioDef
@@ -190,12 +189,41 @@ namespace Enterprise.Tests.Forms
                 ids.Add(svc.SaveFormulario(new SaveFormularioRequest { Formulario = formulario, IdProyecto = proyecto.IdProyecto, IdActividad = actividad.IdActividad, IdFormulario = 0, EsNuevoFormulario = true, EsReutilizarFormulario = false, Finalizado = true }).Formulario.IdFormulario.Value);
             }
 
-            string folder = Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
+            return Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
+        }
+
+        [Fact]
+        public void TheDeployRegeneratesTheProjectWithItsInstructivoConnectorsAndFormsDatabase()
+        {
+            ISingleService svc = FormsSite.Client();
+            var ids = new List<int>();
+            string folder = DeployableProject(svc, out ProyectoBE proyecto, ids);
             try
             {
-                // The API's build stops the zip here: the template's API project lacks what the generated controllers use (issue 29).
-                try { svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = 0, BufferSize = 2097152 }); }
-                catch (System.ServiceModel.FaultException) { }
+                // The chunks from Offset 0 join into the project's zip.
+                var first = svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = 0, BufferSize = 2097152 });
+                var joined = new MemoryStream();
+                joined.Write(first.Chunk, 0, first.Chunk.Length);
+                while (joined.Length < first.FileSize)
+                {
+                    byte[] chunk = svc.DownloadDeployChunk(new DownloadDeployChunkRequest { Proyecto = proyecto, Offset = joined.Length, BufferSize = 2097152 }).Chunk;
+                    joined.Write(chunk, 0, chunk.Length);
+                }
+                Assert.Equal(new FileInfo(folder + ".zip").Length, first.FileSize);
+                Assert.Equal(File.ReadAllBytes(folder + ".zip"), joined.ToArray());
+                using (var zip = new System.IO.Compression.ZipArchive(joined))
+                {
+                    var entries = zip.Entries.Select(e => e.FullName.Substring(e.FullName.IndexOf('/') + 1)).ToList();
+                    Assert.Contains("BackEnd/API/Controllers/FormSolicitud" + ids[0] + "Controller.cs", entries);
+                    Assert.Contains("BackEnd/DAC/clienteDAC.cs", entries);
+                    Assert.Contains("PWA/Views/FormAprobacion" + ids[1] + "/Index.cshtml", entries);
+                    Assert.Contains("Publish/bin/Jalrevik.Forms.App.WebApplication.dll", entries);
+                    Assert.Contains("PublishAPI/bin/JalrevikForms.WebApplication.BackEnd.API.dll", entries);
+                    Assert.Contains("PublishAPI/db/forms.sqlite3", entries);
+                    Assert.Contains("PublishPWA/bin/Jalrevik.Forms.App.PWA.dll", entries);
+                    Assert.Contains("Instructivo Despliegue - JALREVIK Forms.docx", entries);
+                    Assert.Contains("Deploy Tool/Connectors.json", entries);
+                }
 
                 // The back end's projects list its classes once (the data source's job loaded them before).
                 Assert.Contains("<Compile Include=\"clienteBE.cs\" />", File.ReadAllText(Path.Combine(folder, "BackEnd", "BE", "BE.csproj")));
@@ -230,6 +258,69 @@ namespace Enterprise.Tests.Forms
             finally
             {
                 Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
+            }
+        }
+
+        [Fact]
+        public void The086DescargarAplicacionGeneratesTheFormsAndDownloadDeployReturnsTheRebuiltZip()
+        {
+            ISingleService svc = FormsSite.Client();
+            string folder = DeployableProject(svc, out ProyectoBE proyecto, new List<int>());
+            try
+            {
+                using (var http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromMinutes(3) })
+                {
+                    byte[] aplicacion = http.GetByteArrayAsync(FormsSite.V2Url + "api/FileUpload/DescargarAplicacion?sidproyecto=" + proyecto.IdProyecto + "&proyectname=" + Uri.EscapeDataString(proyecto.Nombre)).Result;
+                    Assert.Equal(File.ReadAllBytes(folder + ".zip"), aplicacion);
+                    using (var zip = new System.IO.Compression.ZipArchive(new MemoryStream(aplicacion)))
+                        Assert.Contains(zip.Entries, e => e.FullName.EndsWith("PublishAPI/bin/JalrevikForms.WebApplication.BackEnd.API.dll"));
+                }
+                // DownloadDeploy rebuilds the generated project into the zip it returns.
+                byte[] deploy = svc.DownloadDeploy(new DownloadDeployRequest { Proyecto = proyecto }).Deploy;
+                Assert.Equal(File.ReadAllBytes(folder + ".zip"), deploy);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
+            }
+        }
+
+        [Fact]
+        public void DownloadFrontEndChunkGeneratesOneFormIntoTheZipAndDownloadFrontEndReturnsIt()
+        {
+            ISingleService svc = FormsSite.Client();
+            var ids = new List<int>();
+            string folder = DeployableProject(svc, out ProyectoBE proyecto, ids);
+            try
+            {
+                FormularioDef def = svc.GetFormularioDefinitionByIdFormulario(new GetFormularioDefinitionByIdFormularioRequest { IdFormulario = ids[1] }).DefinicionFormulario;
+                def.IdFormulario = ids[1];
+                var first = svc.DownloadFrontEndChunk(new DownloadFrontEndChunkRequest { Proyecto = proyecto, Formulario = def, Offset = 0, BufferSize = 2097152 });
+                var joined = new MemoryStream();
+                joined.Write(first.Chunk, 0, first.Chunk.Length);
+                while (joined.Length < first.FileSize)
+                {
+                    byte[] chunk = svc.DownloadFrontEndChunk(new DownloadFrontEndChunkRequest { Proyecto = proyecto, Formulario = def, Offset = joined.Length, BufferSize = 2097152 }).Chunk;
+                    joined.Write(chunk, 0, chunk.Length);
+                }
+                Assert.Equal(File.ReadAllBytes(folder + ".zip"), joined.ToArray());
+                using (var zip = new System.IO.Compression.ZipArchive(joined))
+                {
+                    var entries = zip.Entries.Select(e => e.FullName.Substring(e.FullName.IndexOf('/') + 1)).ToList();
+                    Assert.Contains("Publish/Views/FormAprobacion" + ids[1] + "/Index.cshtml", entries);
+                    Assert.Contains("PublishPWA/Views/FormAprobacion" + ids[1] + "/Index.cshtml", entries);
+                    Assert.DoesNotContain("Publish/Views/FormSolicitud" + ids[0] + "/Index.cshtml", entries);
+                }
+
+                byte[] frontEnd = svc.DownloadFrontEnd(new DownloadFrontEndRequest { Proyecto = proyecto, Formulario = def }).Deploy;
+                Assert.Equal(File.ReadAllBytes(folder + ".zip"), frontEnd);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+                File.Delete(folder + ".zip");
             }
         }
 
