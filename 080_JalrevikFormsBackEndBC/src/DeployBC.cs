@@ -300,6 +300,8 @@ namespace Jalrevik.Forms.BackEnd.BC
             ReplaceNamespaces(szProyectoFolderPath, "AdjuntosBE.cs", "[NAMESPACE]", szNamespaceBackEndBE);
             ReplaceNamespaces(szProyectoFolderPath, "AdjuntosDAC.cs", "[NAMESPACE_BE]", szNamespaceBackEndBE, "[NAMESPACE]", szNamespaceBackEndDAC);
             ReplaceNamespaces(szProyectoFolderPath, "RouteConfig.cs", "[NAMESPACE]", szNamespaceFrontEnd);
+            ReplaceNamespaces(szProyectoFolderPath, "GlobalFiltersConfig.cs", "[NAMESPACE]", szNamespaceFrontEnd);
+            ReplaceNamespaces(szProyectoFolderPath, "XFrameOptionsAllowFromConfigFilter.cs", "[NAMESPACE]", szNamespaceFrontEnd);
             ReplaceNamespaces(szProyectoFolderPath, "_AttachmentsController.cs", "[NAMESPACE_BE]", szNamespaceBackEndBE, "[NAMESPACE_DAC]", szNamespaceBackEndDAC, "[NAMESPACE]", szNamespaceFrontEnd);
             ReplaceNamespaces(szProyectoFolderPath, "_BaseController.cs", "[NAMESPACE]", szNamespaceFrontEnd);
             ReplaceNamespaces(szProyectoFolderPath, "TorvaTraHelper.cs", "[NAMESPACE]", szNamespaceFrontEnd, "[NAMESPACE_SERVICEREFERENCE]", szNamespaceServiceReference);

@@ -223,6 +223,8 @@ namespace Enterprise.Tests.Forms
                     Assert.Contains("PublishPWA/bin/Jalrevik.Forms.App.PWA.dll", entries);
                     Assert.Contains("Instructivo Despliegue - JALREVIK Forms.docx", entries);
                     Assert.Contains("Deploy Tool/Connectors.json", entries);
+                    using (var reader = new StreamReader(zip.Entries.Single(e => e.FullName.EndsWith("/Publish/Global.asax")).Open()))
+                        Assert.Contains("Inherits=\"Jalrevik.Forms.App.WebApplication.MvcApplication\"", reader.ReadToEnd());
                 }
 
                 // The back end's projects list its classes once (the data source's job loaded them before).

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="[NAMESPACE].MvcApplication" Language="C#" %>
