@@ -1,5 +1,6 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="Jalrevik.DigitalGate.Web.UI.WebParts.inboxJalrevikForTodayPart, Jalrevik.DigitalGate.Web.UI" %>
 <%@ Register Assembly="AjaxControlToolkit" Namespace="AjaxControlToolkit" TagPrefix="ajax" %>
+<%@ Register TagPrefix="uc" TagName="previewPart" Src="~/WebParts/previewPart.ascx" %>
 <asp:Panel ID="pnlGeneralContent" runat="server" />
 <asp:Panel ID="pnlFilterView" runat="server" />
 <asp:Panel ID="pnlFilterView_Header" runat="server" />
@@ -26,7 +27,13 @@
 <asp:TextBox ID="txtInstanceID" runat="server" />
 <ajax:CollapsiblePanelExtender ID="cpeFilter" runat="server" />
 <asp:Label ID="lblNoRows" runat="server" />
-<asp:Repeater ID="rptInbox" runat="server" OnItemCreated="rptInbox_ItemCreated" />
+<asp:Repeater ID="rptInbox" runat="server" OnItemCreated="rptInbox_ItemCreated"><ItemTemplate>
+<span><%# Eval("BusinessProcessDescription") %> - <%# Eval("ActivityDescription") %></span>
+<asp:Button ID="btnDocumentation" runat="server" OnPreRender="btnDocumentation_PreRender" businessProcessID='<%# Eval("BusinessProcessID") %>' versionID='<%# Eval("VersionID") %>' businessProcessDescription='<%# Eval("BusinessProcessDescription") %>' subProID='<%# Eval("SubProID") %>' activityID='<%# Eval("ActivityID") %>' activityDescription='<%# Eval("ActivityDescription") %>' />
+<asp:Button ID="btnProfilesUsers" runat="server" OnPreRender="btnProfilesUsers_PreRender" businessProcessID='<%# Eval("BusinessProcessID") %>' versionID='<%# Eval("VersionID") %>' businessProcessDescription='<%# Eval("BusinessProcessDescription") %>' subProID='<%# Eval("SubProID") %>' activityID='<%# Eval("ActivityID") %>' activityDescription='<%# Eval("ActivityDescription") %>' />
+<asp:GridView ID="gridInstances" runat="server" AutoGenerateColumns="true" DataSource='<%# Eval("Instances") %>' OnRowCreated="gridInstances_RowCreated" OnRowDataBound="gridInstances_RowDataBound" OrgId='<%# Eval("OrgId") %>' UoId='<%# Eval("UoId") %>' ProfId='<%# Eval("ProfId") %>' activityDescription='<%# Eval("ActivityDescription") %>' businessProcessDescription='<%# Eval("BusinessProcessDescription") %>' businessProcessID='<%# Eval("BusinessProcessID") %>' versionID='<%# Eval("VersionID") %>' activityID='<%# Eval("ActivityID") %>' />
+<uc:previewPart ID="ctrPreviewPart" runat="server" Visible="false" />
+</ItemTemplate></asp:Repeater>
 <asp:Button ID="btnExecuteFunctionHidden" runat="server" OnClick="btnExecuteFunctionHidden_Click" />
 <asp:HiddenField ID="hidPngInsID" runat="server" />
 <asp:HiddenField ID="hidOrganizationID" runat="server" />

@@ -286,6 +286,27 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Equal("0", Scalar("SELECT ISPALock" + Row, iPngId, iPngId + 1));
         }
 
+        // Job 3: the toolbar's "Jalrevik for today" opens the inbox of every node of the profile's tree
+        // (BPService GetInboxAll, JalrevikParaHoy): the node's instances its filter selects, under the process and activity.
+        [Fact]
+        public void JalrevikForTodayListsTheInstancesOfTheProfilesNodes()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iPngId = ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(Portal + "default.aspx" + szEntry);
+
+            string szToday = Submit(oBrowser, Portal + "default.aspx" + szEntry, "ctl00$btn004", "x");
+            Assert.StartsWith(Portal + "Containers/cntInboxJalrevikForToday.aspx?", szToday);
+            oBrowser.Get(szToday);
+            Assert.Null(oBrowser.Location);
+            Assert.Contains("Purchases - Approve", oBrowser.Body);
+            Assert.Contains(">" + (iPngId + 1).ToString("00000000") + "<", oBrowser.Body);
+            Assert.Contains(">" + (iPngId + 3).ToString("00000000") + "<", oBrowser.Body);
+            Assert.DoesNotContain(">" + (iPngId + 2).ToString("00000000") + "<", oBrowser.Body);
+        }
+
         // Job 4: the preview's connector opens the launch page in the inbox's frame; it stores the package
         // and sends to the connector's launch page under DGBPConnectorsRoot with the transaction id.
         [Fact]
