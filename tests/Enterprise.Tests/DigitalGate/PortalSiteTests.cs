@@ -127,9 +127,11 @@ namespace Enterprise.Tests.DigitalGate
             return poBrowser.Post(pszUrl, pszNamesValues);
         }
 
-        private static string Scalar(string pszSql, params object[] poValues)
+        private static string Scalar(string pszSql, params object[] poValues) { return ScalarIn("Jalrevik", pszSql, poValues); }
+
+        private static string ScalarIn(string pszDatabase, string pszSql, params object[] poValues)
         {
-            using (SqlConnection oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;"))
+            using (SqlConnection oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=" + pszDatabase + ";User ID=sa;Password=sa;"))
             using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
             {
                 for (int i = 0; i < poValues.Length; i++)
@@ -305,6 +307,35 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Contains(">" + (iPngId + 1).ToString("00000000") + "<", oBrowser.Body);
             Assert.Contains(">" + (iPngId + 3).ToString("00000000") + "<", oBrowser.Body);
             Assert.DoesNotContain(">" + (iPngId + 2).ToString("00000000") + "<", oBrowser.Body);
+        }
+
+        // Job 9: the services panel lists the services of 067 (eOperativosJW) with their state, a service's
+        // methods, and a method's switch turns it off there.
+        [Fact]
+        public void TheServicesPanelListsAServicesMethodsAndSwitchesOneOff()
+        {
+            string szSvc = "Tst " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Services.PdgsService.Exec("eOperativosJW", "INSERT INTO SvcServices (IDService, Name, Alias, URL) SELECT MAX(IDService) + 1, @p0, 'Tst', 'http://127.0.0.1/tst' FROM SvcServices", szSvc);
+            Services.PdgsService.Exec("eOperativosJW", "INSERT INTO SvcMethods (IDService, Name) SELECT IDService, 'Ping' FROM SvcServices WHERE Name = @p0", szSvc);
+            try
+            {
+                LoginBrowser oBrowser = new LoginBrowser();
+                string szPanel = Portal + "Containers/cntServicesPanel.aspx" + PortalSite.Entry("tstportal", "pwd1", "TSTPORTAL", "TSTPORTAL", "TSTPORTAL");
+                oBrowser.Get(szPanel);
+                Match oRow = Regex.Match(oBrowser.Body, "<td>" + szSvc + "</td>.*?href=\"http://127.0.0.1/tst\".*?name=\"(ctl00\\$cphMainView\\$ServicesPanelPart\\$gridServices\\$ctl\\d+\\$)imgState\"", RegexOptions.Singleline);
+                Assert.True(oRow.Success, oBrowser.Body);
+
+                Submit(oBrowser, szPanel, oRow.Groups[1].Value + "btnShowMethods", "...");
+                Match oMethod = Regex.Match(oBrowser.Body, "<td>Ping</td>.*?name=\"(ctl00\\$cphMainView\\$ServicesPanelPart\\$gridMethods\\$ctl\\d+\\$imgMethodState)\"", RegexOptions.Singleline);
+                Assert.True(oMethod.Success, oBrowser.Body);
+                Submit(oBrowser, szPanel, oMethod.Groups[1].Value + ".x", "1", oMethod.Groups[1].Value + ".y", "1");
+                Assert.Equal("False", ScalarIn("eOperativosJW", "SELECT m.IsActive FROM SvcMethods m JOIN SvcServices s ON s.IDService = m.IDService WHERE s.Name = @p0 AND m.Name = 'Ping'", szSvc), StringComparer.OrdinalIgnoreCase);
+            }
+            finally
+            {
+                Services.PdgsService.Exec("eOperativosJW", "DELETE FROM SvcMethods WHERE IDService = (SELECT IDService FROM SvcServices WHERE Name = @p0)", szSvc);
+                Services.PdgsService.Exec("eOperativosJW", "DELETE FROM SvcServices WHERE Name = @p0", szSvc);
+            }
         }
 
         // Job 4: the preview's connector opens the launch page in the inbox's frame; it stores the package
