@@ -106,6 +106,17 @@ namespace Enterprise.Tests.DigitalGate
             "Containers/cntServicesPanel.aspx", "Containers/cntTextTrace.aspx", "Containers/cntTextTraceWrapper.aspx",
         };
 
+        /// <summary>
+        /// The pages that stop, entered with a token only, for the user without rows: Tracer without its connector's
+        /// parameters, Jalrevik for today without the toolbar's FilterMode, the language page at PDGS for the user's languages.
+        /// </summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string> Stops = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "Tracer.aspx", "Value cannot be null." },
+            { "Containers/cntInboxJalrevikForToday.aspx", "Value cannot be null." },
+            { "Containers/cntLanguage.aspx", "The server was unable to process the request due to an internal error." },
+        };
+
         /// <summary>Status line and body of a GET of the portal (plain HTTP/1.0, no redirect followed).</summary>
         internal static string Raw(string pszPath)
         {
@@ -150,7 +161,8 @@ namespace Enterprise.Tests.DigitalGate
                 // The wrappers are entries from outside: they make their own token for the user named.
                 string szAnswer = Raw(Portal + szPage + (szPage.Contains("Wrapper") ? "?UserID=tstportal"
                     : PortalSite.Entry("tstportal", "pwd1", "TSTPORTAL", "TSTPORTAL", "TSTPORTAL")));
-                Assert.True(Regex.IsMatch(szAnswer, "^HTTP/1.1 (200|302|500) ") && !Regex.IsMatch(szAnswer, "ParseException|Parser Error|Compilation|Could not load|TypeLoad|MissingManifestResource")
+                string szStop;
+                Assert.True((Stops.TryGetValue(szPage, out szStop) ? szAnswer.StartsWith("HTTP/1.1 500 ") && szAnswer.Contains(szStop) : Regex.IsMatch(szAnswer, "^HTTP/1.1 (200|302) ")) && !Regex.IsMatch(szAnswer, "ParseException|Parser Error|Compilation|Could not load|TypeLoad|MissingManifestResource")
                     && !szAnswer.Contains("Location: http://127.0.0.1/Login/"), szPage + ": " + szAnswer);
             }
             Assert.Contains("Location: http://127.0.0.1/Login/?ToolId=DG\r\n", Raw(Portal + "default.aspx?GUID=" + Guid.NewGuid()));
@@ -471,6 +483,7 @@ namespace Enterprise.Tests.DigitalGate
         // Job 10, the viewers outside the suite: the news page sends to DGNews' ReadRss.asp, the sensor page frames
         // DGSensorsShow's GraphicShow.asp, each with the block.
         [Theory]
+        [InlineData("bamDefault.aspx", "src=\"http://127.0.0.1/JalrevikKPI/BAM_Loading.aspx?XMLQueryString=")]
         [InlineData("Containers/cntNews.aspx", "Location: http://127.0.0.1/DigitalGate/News/ReadRss.asp?XMLQueryString=")]
         [InlineData("Containers/cntSensorShow.aspx", "src=\"http://127.0.0.1/DigitalGate/Sensors/GraphicShow.asp?XMLQueryString=")]
         public void AViewerPageSendsToItsAddressWithTheBlock(string pszPage, string pszAddress)
