@@ -481,8 +481,9 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         // Job 10, the viewers outside the suite: the news page sends to DGNews' ReadRss.asp, the sensor page frames
-        // DGSensorsShow's GraphicShow.asp, each with the block.
+        // DGSensorsShow's GraphicShow.asp, the cube page DGCube's Cube.asp, the BAM page JalrevikKPI's BAM_Loading.aspx, each with the block.
         [Theory]
+        [InlineData("Containers/cntCubeShowPart.aspx", "srcFrom=\"http://127.0.0.1/DigitalGate/Cube/Cube.asp?XMLQueryString=")]
         [InlineData("bamDefault.aspx", "src=\"http://127.0.0.1/JalrevikKPI/BAM_Loading.aspx?XMLQueryString=")]
         [InlineData("Containers/cntNews.aspx", "Location: http://127.0.0.1/DigitalGate/News/ReadRss.asp?XMLQueryString=")]
         [InlineData("Containers/cntSensorShow.aspx", "src=\"http://127.0.0.1/DigitalGate/Sensors/GraphicShow.asp?XMLQueryString=")]
