@@ -108,7 +108,7 @@ namespace Enterprise.Tests.DigitalGate
 
         /// <summary>
         /// The pages that stop, entered with a token only, for the user without rows: Tracer without its connector's
-        /// parameters, Jalrevik for today without the toolbar's FilterMode, the language page at PDGS for the user's languages.
+        /// parameters, Jalrevik for today without the toolbar's FilterMode, the language page at PDGS, whose 093 LngGetAllByProfId reads the profile's row (none here).
         /// </summary>
         private static readonly System.Collections.Generic.Dictionary<string, string> Stops = new System.Collections.Generic.Dictionary<string, string>
         {
