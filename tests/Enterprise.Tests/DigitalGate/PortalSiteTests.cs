@@ -106,6 +106,17 @@ namespace Enterprise.Tests.DigitalGate
             "Containers/cntServicesPanel.aspx", "Containers/cntTextTrace.aspx", "Containers/cntTextTraceWrapper.aspx",
         };
 
+        /// <summary>
+        /// The pages that stop, entered with a token only, for the user without rows: Tracer without its connector's
+        /// parameters, Jalrevik for today without the toolbar's FilterMode, the language page at PDGS, whose 093 LngGetAllByProfId reads the profile's row (none here).
+        /// </summary>
+        private static readonly System.Collections.Generic.Dictionary<string, string> Stops = new System.Collections.Generic.Dictionary<string, string>
+        {
+            { "Tracer.aspx", "Value cannot be null." },
+            { "Containers/cntInboxJalrevikForToday.aspx", "Value cannot be null." },
+            { "Containers/cntLanguage.aspx", "The server was unable to process the request due to an internal error." },
+        };
+
         /// <summary>Status line and body of a GET of the portal (plain HTTP/1.0, no redirect followed).</summary>
         internal static string Raw(string pszPath)
         {
@@ -127,9 +138,11 @@ namespace Enterprise.Tests.DigitalGate
             return poBrowser.Post(pszUrl, pszNamesValues);
         }
 
-        private static string Scalar(string pszSql, params object[] poValues)
+        private static string Scalar(string pszSql, params object[] poValues) { return ScalarIn("Jalrevik", pszSql, poValues); }
+
+        private static string ScalarIn(string pszDatabase, string pszSql, params object[] poValues)
         {
-            using (SqlConnection oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;"))
+            using (SqlConnection oCnn = new SqlConnection("Data Source=127.0.0.1;Initial Catalog=" + pszDatabase + ";User ID=sa;Password=sa;"))
             using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
             {
                 for (int i = 0; i < poValues.Length; i++)
@@ -148,7 +161,8 @@ namespace Enterprise.Tests.DigitalGate
                 // The wrappers are entries from outside: they make their own token for the user named.
                 string szAnswer = Raw(Portal + szPage + (szPage.Contains("Wrapper") ? "?UserID=tstportal"
                     : PortalSite.Entry("tstportal", "pwd1", "TSTPORTAL", "TSTPORTAL", "TSTPORTAL")));
-                Assert.True(Regex.IsMatch(szAnswer, "^HTTP/1.1 (200|302|500) ") && !Regex.IsMatch(szAnswer, "ParseException|Parser Error|Compilation|Could not load|TypeLoad|MissingManifestResource")
+                string szStop;
+                Assert.True((Stops.TryGetValue(szPage, out szStop) ? szAnswer.StartsWith("HTTP/1.1 500 ") && szAnswer.Contains(szStop) : Regex.IsMatch(szAnswer, "^HTTP/1.1 (200|302) ")) && !Regex.IsMatch(szAnswer, "ParseException|Parser Error|Compilation|Could not load|TypeLoad|MissingManifestResource")
                     && !szAnswer.Contains("Location: http://127.0.0.1/Login/"), szPage + ": " + szAnswer);
             }
             Assert.Contains("Location: http://127.0.0.1/Login/?ToolId=DG\r\n", Raw(Portal + "default.aspx?GUID=" + Guid.NewGuid()));
@@ -286,6 +300,56 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Equal("0", Scalar("SELECT ISPALock" + Row, iPngId, iPngId + 1));
         }
 
+        // Job 3: the toolbar's "Jalrevik for today" opens the inbox of every node of the profile's tree
+        // (BPService GetInboxAll, JalrevikParaHoy): the node's instances its filter selects, under the process and activity.
+        [Fact]
+        public void JalrevikForTodayListsTheInstancesOfTheProfilesNodes()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iPngId = ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(Portal + "default.aspx" + szEntry);
+
+            string szToday = Submit(oBrowser, Portal + "default.aspx" + szEntry, "ctl00$btn004", "x");
+            Assert.StartsWith(Portal + "Containers/cntInboxJalrevikForToday.aspx?", szToday);
+            oBrowser.Get(szToday);
+            Assert.Null(oBrowser.Location);
+            Assert.Contains("Purchases - Approve", oBrowser.Body);
+            Assert.Contains(">" + (iPngId + 1).ToString("00000000") + "<", oBrowser.Body);
+            Assert.Contains(">" + (iPngId + 3).ToString("00000000") + "<", oBrowser.Body);
+            Assert.DoesNotContain(">" + (iPngId + 2).ToString("00000000") + "<", oBrowser.Body);
+        }
+
+        // Job 9: the services panel lists the services of 067 (eOperativosJW) with their state, a service's
+        // methods, and a method's switch turns it off there.
+        [Fact]
+        public void TheServicesPanelListsAServicesMethodsAndSwitchesOneOff()
+        {
+            string szSvc = "Tst " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Services.PdgsService.Exec("eOperativosJW", "INSERT INTO SvcServices (IDService, Name, Alias, URL) SELECT MAX(IDService) + 1, @p0, 'Tst', 'http://127.0.0.1/tst' FROM SvcServices", szSvc);
+            Services.PdgsService.Exec("eOperativosJW", "INSERT INTO SvcMethods (IDService, Name) SELECT IDService, 'Ping' FROM SvcServices WHERE Name = @p0", szSvc);
+            try
+            {
+                LoginBrowser oBrowser = new LoginBrowser();
+                string szPanel = Portal + "Containers/cntServicesPanel.aspx" + PortalSite.Entry("tstportal", "pwd1", "TSTPORTAL", "TSTPORTAL", "TSTPORTAL");
+                oBrowser.Get(szPanel);
+                Match oRow = Regex.Match(oBrowser.Body, "<td>" + szSvc + "</td>.*?href=\"http://127.0.0.1/tst\".*?name=\"(ctl00\\$cphMainView\\$ServicesPanelPart\\$gridServices\\$ctl\\d+\\$)imgState\"", RegexOptions.Singleline);
+                Assert.True(oRow.Success, oBrowser.Body);
+
+                Submit(oBrowser, szPanel, oRow.Groups[1].Value + "btnShowMethods", "...");
+                Match oMethod = Regex.Match(oBrowser.Body, "<td>Ping</td>.*?name=\"(ctl00\\$cphMainView\\$ServicesPanelPart\\$gridMethods\\$ctl\\d+\\$imgMethodState)\"", RegexOptions.Singleline);
+                Assert.True(oMethod.Success, oBrowser.Body);
+                Submit(oBrowser, szPanel, oMethod.Groups[1].Value + ".x", "1", oMethod.Groups[1].Value + ".y", "1");
+                Assert.Equal("False", ScalarIn("eOperativosJW", "SELECT m.IsActive FROM SvcMethods m JOIN SvcServices s ON s.IDService = m.IDService WHERE s.Name = @p0 AND m.Name = 'Ping'", szSvc), StringComparer.OrdinalIgnoreCase);
+            }
+            finally
+            {
+                Services.PdgsService.Exec("eOperativosJW", "DELETE FROM SvcMethods WHERE IDService = (SELECT IDService FROM SvcServices WHERE Name = @p0)", szSvc);
+                Services.PdgsService.Exec("eOperativosJW", "DELETE FROM SvcServices WHERE Name = @p0", szSvc);
+            }
+        }
+
         // Job 4: the preview's connector opens the launch page in the inbox's frame; it stores the package
         // and sends to the connector's launch page under DGBPConnectorsRoot with the transaction id.
         [Fact]
@@ -417,8 +481,10 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         // Job 10, the viewers outside the suite: the news page sends to DGNews' ReadRss.asp, the sensor page frames
-        // DGSensorsShow's GraphicShow.asp, each with the block.
+        // DGSensorsShow's GraphicShow.asp, the cube page DGCube's Cube.asp, the BAM page JalrevikKPI's BAM_Loading.aspx, each with the block.
         [Theory]
+        [InlineData("Containers/cntCubeShowPart.aspx", "srcFrom=\"http://127.0.0.1/DigitalGate/Cube/Cube.asp?XMLQueryString=")]
+        [InlineData("bamDefault.aspx", "src=\"http://127.0.0.1/JalrevikKPI/BAM_Loading.aspx?XMLQueryString=")]
         [InlineData("Containers/cntNews.aspx", "Location: http://127.0.0.1/DigitalGate/News/ReadRss.asp?XMLQueryString=")]
         [InlineData("Containers/cntSensorShow.aspx", "src=\"http://127.0.0.1/DigitalGate/Sensors/GraphicShow.asp?XMLQueryString=")]
         public void AViewerPageSendsToItsAddressWithTheBlock(string pszPage, string pszAddress)
