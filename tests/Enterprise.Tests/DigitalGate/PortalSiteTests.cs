@@ -21,38 +21,23 @@ namespace Enterprise.Tests.DigitalGate
     public class PortalSite : IDisposable
     {
         private static readonly string RepoRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../.."));
-        private readonly Process m_oPdgs;
+        private readonly Enterprise.Tests.Services.PdgsService m_oPdgs = new Enterprise.Tests.Services.PdgsService();
         private readonly System.Collections.Generic.List<int> m_lstSites = new System.Collections.Generic.List<int>();
-        private readonly string m_szLock = "/tmp/pdgs-portal-" + Guid.NewGuid().ToString("N") + ".lock";
 
         public PortalSite()
         {
-            if (!Listens(8059))
-            {
-                ProcessStartInfo oStart = new ProcessStartInfo("mono-service", "--no-daemon -l:" + m_szLock + " -d:" + Path.Combine(RepoRoot, "059_JALREVIKBPMSuiteServicesTalraNor/bin/Debug/net48")
-                    + " JALREVIK.BPMSuite.Services.TalraNor.exe") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-                oStart.EnvironmentVariables["MONO_MESSAGING_PROVIDER"] = "rabbitmq";
-                m_oPdgs = Process.Start(oStart);
-            }
             using (Process oSites = Process.Start(new ProcessStartInfo("bash", "sites.sh DigitalGate CoreServices") { WorkingDirectory = RepoRoot, UseShellExecute = false }))
                 oSites.WaitForExit();
             // the servers this fixture started (another checkout's sites.sh may restart a site and rewrite its pid file)
             foreach (string szSite in new[] { "DigitalGate", "CoreServices" })
                 m_lstSites.Add(int.Parse(File.ReadAllText("/tmp/jalrevik-site-" + szSite + ".pid").Trim()));
-            for (int i = 0; i < 60 && !Listens(8059); i++)
-                Thread.Sleep(250);
-        }
-
-        private static bool Listens(int piPort)
-        {
-            try { using (new TcpClient("127.0.0.1", piPort)) return true; } catch (SocketException) { return false; }
         }
 
         public void Dispose()
         {
             foreach (int iPid in m_lstSites)
                 try { Process.GetProcessById(iPid).Kill(); } catch { }
-            if (m_oPdgs != null) { try { m_oPdgs.Kill(); } catch { } File.Delete(m_szLock); }
+            m_oPdgs.Dispose();
         }
 
         /// <summary>
