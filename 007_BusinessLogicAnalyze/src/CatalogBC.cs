@@ -20,7 +20,7 @@ namespace BusinessLogic.Analyze
 
         /// <summary>
         ///     The catalog tree as the portal reads it (141 Helper.FillSSRTree): Catalogs/Catalog (CatId,
-        ///     Description, MenuItems/MenuItem with Key, Description and nested MenuItems).
+        ///     Description, Properties with the organization, unit and profile asked for, MenuItems/MenuItem with Key, Description and nested MenuItems).
         /// </summary>
         public XmlDocument CatalogsTreeViewGetDomNode(string pstrOrgId, string pstrUoId, string pstrPrfId, string pstrUsrId, string pstrCatType, string pstrLanguageId)
         {
@@ -31,6 +31,10 @@ namespace BusinessLogic.Analyze
                 XmlNode oCatalog = oCatalogs.AppendChild(oDom.CreateElement("Catalog"));
                 oCatalog.AppendChild(oDom.CreateElement("CatId")).InnerText = objCatalog.CatId.ToString();
                 oCatalog.AppendChild(oDom.CreateElement("Description")).InnerText = objCatalog.Description;
+                XmlNode oProperties = oCatalog.AppendChild(oDom.CreateElement("Properties"));
+                oProperties.AppendChild(oDom.CreateElement("OrgId")).InnerText = pstrOrgId;
+                oProperties.AppendChild(oDom.CreateElement("UoId")).InnerText = pstrUoId;
+                oProperties.AppendChild(oDom.CreateElement("PrfId")).InnerText = pstrPrfId;
                 MenuItemsAddNode(oCatalog.AppendChild(oDom.CreateElement("MenuItems")), objCatalog.MenuItems);
             }
             return oDom;

@@ -11,7 +11,13 @@
 <asp:Label ID="lblCatalogDescriptionInfo" runat="server" />
 <ajax:CollapsiblePanelExtender ID="cpeCatalogInfo" runat="server" />
 <asp:Panel ID="pnlCubes" runat="server" />
-<asp:GridView ID="gridCubes" runat="server" />
+<asp:GridView ID="gridCubes" runat="server" AutoGenerateColumns="false">
+  <Columns>
+    <asp:TemplateField><ItemTemplate><asp:Button ID="btnExecute" runat="server" Text="..." OnClick="btnExecute_Click" /></ItemTemplate></asp:TemplateField>
+    <asp:BoundField DataField="Description" HeaderText="Cube" />
+    <asp:BoundField DataField="ID" HeaderText="ID" />
+  </Columns>
+</asp:GridView>
 <asp:Panel ID="pnlPaging" runat="server" />
 <asp:Label ID="lblQuantity" runat="server" />
 <asp:Label ID="lblTotalCount" runat="server" />

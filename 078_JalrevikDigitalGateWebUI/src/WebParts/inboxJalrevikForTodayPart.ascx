@@ -9,7 +9,7 @@
 <asp:DropDownList ID="ddlFilterMode" runat="server" />
 <asp:Button ID="btnFilterView" runat="server" OnPreRender="btnFilterView_PreRender" OnClick="btnFilterView_Click" />
 <asp:Panel ID="pnlFilterView_Content" runat="server" />
-<table id="tblFilterView" runat="server"><tr><td></td></tr></table>
+<table id="tblFilterView" runat="server"></table>
 <ajax:CollapsiblePanelExtender ID="cpeFilterView" runat="server" />
 <asp:Panel ID="pnlFilter" runat="server" />
 <asp:Panel ID="pnlFilter_Header" runat="server" />

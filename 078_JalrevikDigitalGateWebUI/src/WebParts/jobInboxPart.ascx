@@ -12,7 +12,16 @@
 <asp:Label ID="lblCatalogDescriptionInfo" runat="server" />
 <ajax:CollapsiblePanelExtender ID="cpeCatalogInfo" runat="server" />
 <asp:Panel ID="pnlJobs" runat="server" />
-<asp:GridView ID="gridJobs" runat="server" />
+<asp:GridView ID="gridJobs" runat="server" AutoGenerateColumns="false">
+  <Columns>
+    <asp:TemplateField><ItemTemplate><asp:Image ID="imgType" runat="server" ImageUrl='<%# Eval("ImageTypeUrl") %>' /><asp:Image ID="imgState" runat="server" ImageUrl='<%# Eval("ImageUrl") %>' /></ItemTemplate></asp:TemplateField>
+    <asp:BoundField DataField="Description" HeaderText="Job" />
+    <asp:BoundField DataField="Information" HeaderText="Information" />
+    <asp:BoundField DataField="Type" HeaderText="Type" />
+    <asp:BoundField DataField="ID" HeaderText="ID" />
+    <asp:TemplateField><ItemTemplate><asp:Button ID="btnExecute" runat="server" Text="..." OnClick="btnExecute_Click" /></ItemTemplate></asp:TemplateField>
+  </Columns>
+</asp:GridView>
 <asp:Panel ID="pnlPaging" runat="server" />
 <asp:Label ID="lblQuantity" runat="server" />
 <asp:Label ID="lblTotalCount" runat="server" />

@@ -12,7 +12,16 @@
 <asp:Label ID="lblCatalogDescriptionInfo" runat="server" />
 <ajax:CollapsiblePanelExtender ID="cpeCatalogInfo" runat="server" />
 <asp:Panel ID="pnlSensors" runat="server" />
-<asp:GridView ID="gridSensors" runat="server" />
+<asp:GridView ID="gridSensors" runat="server" AutoGenerateColumns="false">
+  <Columns>
+    <asp:TemplateField><ItemTemplate><asp:Image ID="imgState" runat="server" ImageUrl='<%# Eval("ImageUrl") %>' /></ItemTemplate></asp:TemplateField>
+    <asp:BoundField DataField="Description" HeaderText="Sensor" />
+    <asp:BoundField DataField="SsrId" HeaderText="ID" />
+    <asp:BoundField DataField="SsrValueExt" HeaderText="Value" />
+    <asp:BoundField DataField="SsrValueDate" HeaderText="Date" />
+    <asp:TemplateField><ItemTemplate><asp:Button ID="btnExecute" runat="server" Text="..." OnClick="btnExecute_Click" /></ItemTemplate></asp:TemplateField>
+  </Columns>
+</asp:GridView>
 <asp:Panel ID="pnlPaging" runat="server" />
 <asp:Label ID="lblQuantity" runat="server" />
 <asp:Label ID="lblTotalCount" runat="server" />

@@ -155,6 +155,8 @@ namespace Enterprise.Tests.DigitalGate
 
         private static byte[] Utf16(string pszText) { return Encoding.Unicode.GetBytes(pszText); }
 
+        private static string Languages(string pszText) { return "<Languages><Language><LanguageId>English</LanguageId><Description>" + pszText + "</Description></Language></Languages>"; }
+
         /// <summary>
         /// A user of its own (the profile's name in lower case, password "pwd1") in organization and unit TSTPORTAL;
         /// a process (Compras, shown "Purchases") whose menu for the profile holds activity 4 (the node "Pending",
@@ -169,16 +171,15 @@ namespace Enterprise.Tests.DigitalGate
                 szUsr, JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData("pwd1"), Utf16("<UsrDefinition><Account><ChangeNextLogon>0</ChangeNextLogon><DaysToExpire>0</DaysToExpire>"
                 + "<InvalidsAttemps>0</InvalidsAttemps><InvalidsAttempsCount>0</InvalidsAttempsCount><PwdLength>12</PwdLength><PwdLengthMin>4</PwdLengthMin><Locked>0</Locked><ExpireDate></ExpireDate></Account>"
                 + "<Languages><Language><Description>English</Description><Default>1</Default></Language><Language><Description>Spanish</Description><Default>0</Default></Language></Languages><UsrPwds /></UsrDefinition>"));
-            Func<string, string> fnLanguages = t => "<Languages><Language><LanguageId>English</LanguageId><Description>" + t + "</Description></Language></Languages>";
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", pszPrf, szUsr);
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprBusinessProcess (PngId, VersionId, PngDescription, PngDefinition, PngAttributes, PngExtendedDescription, VersionActive) VALUES (@p0, 1, 'Compras', @p1, @p2, @p3, 1)",
                 iPngId, Utf16("<BPDefinition><JalrevikBPEngine><BusinessProcess><Profiles><Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><Type>Activity</Type>"
                     + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId></BusinessProcessProperties></MenuItem></MenuItems></Profile></Profiles></BusinessProcess></JalrevikBPEngine></BPDefinition>"),
                 Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue></Attribute></Attributes>"),
-                Utf16("<Description>" + fnLanguages("Purchases") + "</Description>"));
+                Utf16("<Description>" + Languages("Purchases") + "</Description>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 4, 1, 'Aprobar', @p1)",
-                iPngId, Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + fnLanguages("Approve")
-                    + "</Description><Documentation>" + fnLanguages("Check the amount") + "</Documentation><InsAttributes /><InsDescription>" + fnLanguages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
+                iPngId, Utf16("<Activity><SubProId>1</SubProId><ActId>4</ActId><Type>N</Type><ExecutionType>M</ExecutionType><Description>" + Languages("Approve")
+                    + "</Description><Documentation>" + Languages("Check the amount") + "</Documentation><InsAttributes /><InsDescription>" + Languages("Order from DataRiver(\"Region\")") + "</InsDescription><Attributes /><InBoxConfig><Items><Item><From>true</From><Started>true</Started><Instance>true</Instance></Item></Items></InBoxConfig></Activity>"));
             Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprProfiles (OrgId, UoId, PngId, PrfId, VersionId, PrfDefinition) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 1, @p2)", iPngId, pszPrf,
                 Utf16("<Profile><PrfId>" + pszPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N1</Key><Type>Activity</Type><Description>Pending</Description>"
                 + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Filters><Filter><FilterId>1</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType></Filter></Filters>"
@@ -239,6 +240,32 @@ namespace Enterprise.Tests.DigitalGate
             Assert.DoesNotContain(">Purchases<", oBrowser.Body);
         }
 
+        // Job 1, the marquee: the master lists the sensors of the profile's catalogs (SensorsSensorOrgProfGetAllNode)
+        // with their value, each opening its sensor page, and the chart link where the profile holds that right.
+        [Fact]
+        public void TheMarqueeListsTheProfilesSensorsWithTheirValues()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iCat = ProcessRows(szPrf) % 1000000 + 1, iSsr = iCat + 1;
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, 'SENSOR', @p1)", iCat, Utf16(Languages("Stock")));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId) VALUES (@p0, 'TSTPORTAL', 'TSTPORTAL', @p1)", iCat, szPrf);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatJobs (JobId, CatId, JobDescription) VALUES (@p0, @p1, 'Stock level')", iSsr, iCat);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO SsrValues (SsrId, SsrValue, SsrValueAverage, SsrValueMax, SsrCount, SsrValueExt, SsrState) VALUES (@p0, 40, 35.5, 50, 4, '40', 1)", iSsr);
+            foreach (string szItem in new[] { "MarqueeShowQuickInfoChart", "MarqueeShowReportGraphic" })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES (@p0, 'JOW', @p1, '1')", szPrf, szItem);
+            LoginBrowser oBrowser = new LoginBrowser();
+            oBrowser.Get(Portal + "default.aspx" + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf));
+
+            Match oMarquee = Regex.Match(oBrowser.Body, "<marquee id=\"ctl00_mqMain\">(.*?)</marquee>", RegexOptions.Singleline);
+            Assert.True(oMarquee.Success, oBrowser.Body);
+            Assert.Contains("anlWarning_16.gif", oMarquee.Groups[1].Value);
+            Match oSensor = Regex.Match(oMarquee.Groups[1].Value, "onclick=\"window.location='Containers/(cntSensorShow.aspx\\?[^']+)'[^>]*>\\W*Stock level \\(40\\)</span>");
+            Assert.True(oSensor.Success, oMarquee.Groups[1].Value);
+            Assert.Contains("OpenWindowEx('http://127.0.0.1/DigitalGate/Sensors/Footer/PreviewShow.asp?XMLQueryString=", oMarquee.Groups[1].Value);
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(System.Web.HttpUtility.HtmlDecode(oSensor.Groups[1].Value).Split('?')[1]);
+            Assert.Equal(iSsr.ToString(), QueryStringHelperTests.InRequest(() => new QueryStringHelper(oUrl).GetParam("SsrId")));
+        }
+
         /// <summary>Enters the portal on new rows, opens the node's inbox and the preview of its first instance.</summary>
         private static LoginBrowser OpenPreview(out string pszInbox, out int piPngId, out string pszUsr)
         {
@@ -283,6 +310,30 @@ namespace Enterprise.Tests.DigitalGate
             Submit(oBrowser, szInbox, Preview + "btnUnlockPreview", "x");
             Assert.Contains("La instancia fue desbloqueada.", oBrowser.Body);
             Assert.Equal("0", Scalar("SELECT ISPALock" + Row, iPngId, iPngId + 1));
+        }
+
+        // Job 2, the inbox's filter view: it lists the process's attributes shown for filtering
+        // (BusinessProcessBusinessProcessFilterAttributesGet); the filter applied narrows the node's instances.
+        [Fact]
+        public void TheInboxFilterViewFiltersTheNodesInstancesOnAnAttribute()
+        {
+            string szInbox, szUsr;
+            int iPngId;
+            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
+            Services.PdgsService.Exec("Jalrevik", "UPDATE BprBusinessProcess SET PngAttributes = @p1 WHERE PngId = @p0", iPngId,
+                Utf16("<Attributes><Attribute><AtrId>Priority</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue><Description>"
+                + Languages("Priority of the order") + "</Description><VisibleFilterInbox>1</VisibleFilterInbox></Attribute></Attributes>"));
+            for (int k = 1; k <= 3; k++)
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Priority', @p1, @p2)", iPngId + k, k == 3 ? "Low" : "High", iPngId);
+
+            Submit(oBrowser, szInbox, "__EVENTTARGET", Inbox + "ddlFilterMode", Inbox + "ddlFilterMode", "Filter");
+            Assert.Contains(">Priority of the order:</td>", oBrowser.Body);
+            Assert.Contains("name=\"" + Inbox + "txtFilterAttributePriority\"", oBrowser.Body);
+
+            Submit(oBrowser, szInbox, Inbox + "ddlFilterMode", "Filter", Inbox + "ddlComparePriority", "=", Inbox + "txtFilterAttributePriority", "High", Inbox + "btnFilterView", "x");
+            Assert.Contains(">" + (iPngId + 1) + "<", oBrowser.Body);
+            Assert.DoesNotContain(">" + (iPngId + 2) + "<", oBrowser.Body);
+            Assert.DoesNotContain(">" + (iPngId + 3) + "<", oBrowser.Body);
         }
 
         // Job 3: the toolbar's "Jalrevik for today" opens the inbox of every node of the profile's tree
@@ -478,6 +529,42 @@ namespace Enterprise.Tests.DigitalGate
             ProcessRows(szPrf);
             string szAnswer = Raw(Portal + pszPage + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf));
             Assert.Contains(pszAddress, szAnswer);
+        }
+
+        // Job 10, the job lists: the service's catalog tree (Analyze, Sensors, Deep View) opens the node's jobs
+        // (CatalogsJobsGetAllByKey, each job's description, value or active view); a row's button goes to the cube page,
+        // or frames DGSensorsShow's GraphicShow.asp or DGDeepView's Start.asp, each with the job in the block.
+        [Theory]
+        [InlineData("analyzeDefault.aspx", "ANALYZE", "/DigitalGate60/Containers/cntCubeShowPart.aspx?XMLQueryString=", "AnlId", "{0}")]
+        [InlineData("sensorsDefault.aspx", "SENSOR", "http://127.0.0.1/DigitalGate/Sensors/GraphicShow.asp?XMLQueryString=", "SsrId", "{0}")]
+        [InlineData("jobsDefault.aspx", "GENERICJOB", "http://127.0.0.1/DigitalGate/DeepView/Start.asp?XMLQueryString=", "DpvId|DpvSubType", "{0}|GRID")]
+        public void TheCatalogNodeListsItsJobsAndTheRowOpensTheJobsViewer(string pszService, string pszCatType, string pszViewer, string pszParams, string pszValues)
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iCat = ProcessRows(szPrf) % 1000000 + 1, iJob = iCat + 1;
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogs (CatId, CatType, CatExtendedDescription) VALUES (@p0, @p1, @p2)", iCat, pszCatType, Utf16(Languages("Stores")));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatCatalogProfiles (CatId, OrgId, UoId, PrfId, PrfDefinition) VALUES (@p0, 'TSTPORTAL', 'TSTPORTAL', @p1, @p2)", iCat, szPrf,
+                Utf16("<Profile><MenuItems><MenuItem><Type>MenuJob</Type><Key>K1</Key><Description>" + Languages("Stock") + "</Description><JobsCatalog><Job><JobId>" + iJob
+                + "</JobId><JobCatalogId>" + iCat + "</JobCatalogId><Description>" + Languages("Stock by store") + "</Description></Job></JobsCatalog></MenuItem></MenuItems></Profile>"));
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO CatJobs (JobId, CatId, JobDescription, JobType) VALUES (@p0, @p1, 'Stock view', @p2)", iJob, iCat, pszCatType == "GENERICJOB" ? "DEEPVIEW" : pszCatType);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO DpvValues (DpvId, DpvDate, DpvState, DpvSubType, DpvActive) VALUES (@p0, @p1, 1, 'GRID', true)", iJob, DateTime.Now);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO SsrValues (SsrId, SsrValue, SsrValueExt, SsrState) VALUES (@p0, 40, '40', 1)", iJob);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = Portal + pszService + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szEntry);
+            Match oNode = Regex.Match(oBrowser.Body, "__doPostBack\\('ctl00\\$treeView','([^']+)'\\)\"[^>]*>Stock</a>");
+            Assert.True(oNode.Success, oBrowser.Body);
+
+            string szJobs = Submit(oBrowser, szEntry, "__EVENTTARGET", "ctl00$treeView", "__EVENTARGUMENT", oNode.Groups[1].Value);
+            oBrowser.Get(szJobs);
+            Match oRow = Regex.Match(oBrowser.Body, "<tr>(?:(?!</tr>).)*<td>" + iJob + "</td>(?:(?!</tr>).)*</tr>", RegexOptions.Singleline);
+            Assert.True(oRow.Success, oBrowser.Body);
+
+            Submit(oBrowser, szJobs, Regex.Match(oRow.Value, "name=\"([^\"]+btnExecute)\"").Groups[1].Value, "...");
+            string szViewer = oBrowser.Location ?? System.Web.HttpUtility.HtmlDecode(Regex.Match(oBrowser.Body, "<iframe id=\"[^\"]*iFrameShow\\w+\"[^>]*src=\"([^\"]+)\"").Groups[1].Value);
+            Assert.StartsWith(pszViewer, szViewer);
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szViewer.Split('?')[1]);
+            Assert.Equal(string.Format(pszValues, iJob), QueryStringHelperTests.InRequest(() => string.Join("|", Array.ConvertAll(pszParams.Split('|'), new QueryStringHelper(oUrl).GetParam))));
         }
 
         // Job 5, the text trace: the preview opens the instance's trace (TraceTextGetByInsId), its activity with the
