@@ -155,6 +155,13 @@ namespace Enterprise.Tests.DigitalGate
 
         private static byte[] Utf16(string pszText) { return Encoding.Unicode.GetBytes(pszText); }
 
+        /// <summary>The named parameters of the block a portal address carries (XMLQueryString under its GUID), joined by "|".</summary>
+        private static string BlockParams(string pszUrl, params string[] pszNames)
+        {
+            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(pszUrl.Substring(pszUrl.IndexOf('?') + 1));
+            return QueryStringHelperTests.InRequest(() => string.Join("|", Array.ConvertAll(pszNames, new QueryStringHelper(oUrl).GetParam)));
+        }
+
         private static string Languages(string pszText) { return "<Languages><Language><LanguageId>English</LanguageId><Description>" + pszText + "</Description></Language></Languages>"; }
 
         /// <summary>
@@ -262,8 +269,7 @@ namespace Enterprise.Tests.DigitalGate
             Match oSensor = Regex.Match(oMarquee.Groups[1].Value, "onclick=\"window.location='Containers/(cntSensorShow.aspx\\?[^']+)'[^>]*>\\W*Stock level \\(40\\)</span>");
             Assert.True(oSensor.Success, oMarquee.Groups[1].Value);
             Assert.Contains("OpenWindowEx('http://127.0.0.1/DigitalGate/Sensors/Footer/PreviewShow.asp?XMLQueryString=", oMarquee.Groups[1].Value);
-            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(System.Web.HttpUtility.HtmlDecode(oSensor.Groups[1].Value).Split('?')[1]);
-            Assert.Equal(iSsr.ToString(), QueryStringHelperTests.InRequest(() => new QueryStringHelper(oUrl).GetParam("SsrId")));
+            Assert.Equal(iSsr.ToString(), BlockParams(System.Web.HttpUtility.HtmlDecode(oSensor.Groups[1].Value), "SsrId"));
         }
 
         /// <summary>Enters the portal on new rows, opens the node's inbox and the preview of its first instance.</summary>
@@ -401,8 +407,7 @@ namespace Enterprise.Tests.DigitalGate
             string szConnector = oBrowser.Get(Portal + "Containers/" + oFrame.Groups[1].Value);
             Assert.StartsWith("http://127.0.0.1/JalrevikConnectors/Aprobar.aspx?XMLQueryString=", szConnector);
 
-            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szConnector.Substring(szConnector.IndexOf('?') + 1));
-            string szTrxId = QueryStringHelperTests.InRequest(() => new QueryStringHelper(oUrl).GetParam("TrxId"));
+            string szTrxId = BlockParams(szConnector, "TrxId");
             Assert.Equal(szUsr, Scalar("SELECT UsrId FROM BprPackageRepository WHERE TrxId = @p0", int.Parse(szTrxId)));
             string szPackage = Scalar("SELECT InstDefinition FROM BprPackageRepository WHERE TrxId = @p0", int.Parse(szTrxId));
             Assert.Contains("<AtrId>Region</AtrId><AtrValue><![CDATA[North]]></AtrValue>", szPackage);
@@ -423,8 +428,7 @@ namespace Enterprise.Tests.DigitalGate
             const string Part = "ctl00$cphMainView$ContrasenaPart$";
             string szBack = Submit(oBrowser, szPage, Part + "txtCurrentPassword", "pwd1", Part + "txtNewPassword", "pwd2new", Part + "txtConfirmNewPassword", "pwd2new", Part + "btnAcept", "Aceptar");
             Assert.StartsWith(Portal + "default.aspx?XMLQueryString=", szBack);
-            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szBack.Substring(szBack.IndexOf('?') + 1));
-            Assert.Equal("pwd2new", QueryStringHelperTests.InRequest(() => new QueryStringHelper(oUrl).GetParam("UPwd")));
+            Assert.Equal("pwd2new", BlockParams(szBack, "UPwd"));
             Assert.Equal("pwd2new", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(Scalar("SELECT UsrPwd FROM UsrDefinition WHERE UsrId = @p0", szUsr)));
         }
 
@@ -439,13 +443,9 @@ namespace Enterprise.Tests.DigitalGate
             string szTrace = new LoginBrowser().Get(Portal + "Containers/" + pszWrapper + "?UserID=" + szUsr + "&InstanceID=77&BusinessProcessID=5&ActivityID=4");
 
             Assert.StartsWith(pszTarget, szTrace);
-            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szTrace.Substring(szTrace.IndexOf('?') + 1));
-            Assert.Equal(szUsr + "|0", Scalar("SELECT UsrId || '|' || CAST(Status AS varchar) FROM UsrSessions WHERE GUID = @p0", oUrl["GUID"]));
-            Assert.Equal(szUsr + "|77|5|4", QueryStringHelperTests.InRequest(() =>
-            {
-                QueryStringHelper oBlock = new QueryStringHelper(oUrl);
-                return oBlock.GetParam("UId") + "|" + oBlock.GetParam("InsId") + "|" + oBlock.GetParam("PngId") + "|" + oBlock.GetParam("ActId");
-            }));
+            Assert.Equal(szUsr + "|0", Scalar("SELECT UsrId || '|' || CAST(Status AS varchar) FROM UsrSessions WHERE GUID = @p0",
+                System.Web.HttpUtility.ParseQueryString(szTrace.Substring(szTrace.IndexOf('?') + 1))["GUID"]));
+            Assert.Equal(szUsr + "|77|5|4", BlockParams(szTrace, "UId", "InsId", "PngId", "ActId"));
         }
 
         // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
@@ -511,9 +511,10 @@ namespace Enterprise.Tests.DigitalGate
             Match oFrame = Regex.Match(oBrowser.Body, "<iframe id=\"ifInbox\" [^>]*src=\"([^\"]+)\"");
             Assert.True(oFrame.Success, oBrowser.Body);
             Assert.StartsWith("http://127.0.0.1/DigitalGate/BusinessProcess/ActivityInbox.asp?XMLQueryString=", oFrame.Groups[1].Value);
-            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(oFrame.Groups[1].Value.Substring(oFrame.Groups[1].Value.IndexOf('?') + 1));
-            Assert.Equal("<Filters><Filter><FilterId>0</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType><AtrConvert></AtrConvert></Filter></Filters>", oUrl["InboxFilter"]);
-            Assert.Equal("0|7", QueryStringHelperTests.InRequest(() => { QueryStringHelper oBlock = new QueryStringHelper(oUrl); return oBlock.GetParam("ActId") + "|" + oBlock.GetParam("ShowFilter"); }));
+            string szInbox = oFrame.Groups[1].Value;
+            Assert.Equal("<Filters><Filter><FilterId>0</FilterId><AtrId>Region</AtrId><AtrValue>North</AtrValue><EvalType>=</EvalType><AtrConvert></AtrConvert></Filter></Filters>",
+                System.Web.HttpUtility.ParseQueryString(szInbox.Substring(szInbox.IndexOf('?') + 1))["InboxFilter"]);
+            Assert.Equal("0|7", BlockParams(szInbox, "ActId", "ShowFilter"));
         }
 
         // Job 10, the viewers outside the suite: the news page sends to DGNews' ReadRss.asp, the sensor page frames
@@ -563,8 +564,7 @@ namespace Enterprise.Tests.DigitalGate
             Submit(oBrowser, szJobs, Regex.Match(oRow.Value, "name=\"([^\"]+btnExecute)\"").Groups[1].Value, "...");
             string szViewer = oBrowser.Location ?? System.Web.HttpUtility.HtmlDecode(Regex.Match(oBrowser.Body, "<iframe id=\"[^\"]*iFrameShow\\w+\"[^>]*src=\"([^\"]+)\"").Groups[1].Value);
             Assert.StartsWith(pszViewer, szViewer);
-            NameValueCollection oUrl = System.Web.HttpUtility.ParseQueryString(szViewer.Split('?')[1]);
-            Assert.Equal(string.Format(pszValues, iJob), QueryStringHelperTests.InRequest(() => string.Join("|", Array.ConvertAll(pszParams.Split('|'), new QueryStringHelper(oUrl).GetParam))));
+            Assert.Equal(string.Format(pszValues, iJob), BlockParams(szViewer, pszParams.Split('|')));
         }
 
         // Job 5, the text trace: the preview opens the instance's trace (TraceTextGetByInsId), its activity with the
