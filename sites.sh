@@ -55,11 +55,16 @@ CONF
 }
 
 rm -f /etc/nginx/sites-enabled/default
-found=""
+found="" urls=""
 while read -r name vpath dir port; do
   [ -n "$name" ] || continue
-  if [ $# -eq 0 ] || [[ " $* " == *" $name "* ]]; then start_site "$name" "$vpath" "$dir" "$port"; found="$found $name"; fi
+  if [ $# -eq 0 ] || [[ " $* " == *" $name "* ]]; then start_site "$name" "$vpath" "$dir" "$port"; found="$found $name"; urls="$urls http://127.0.0.1:$port$vpath"; fi
 done <<< "$table"
 for want in "$@"; do [[ " $found " == *" $want "* ]] || { echo "sites.sh: no site $want" >&2; exit 2; }; done
 nginx -t -q
 if [ -f /run/nginx.pid ] && kill -0 "$(cat /run/nginx.pid)" 2>/dev/null; then nginx -s reload; else nginx; fi
+# a reload returns before nginx's new workers hold the locations just written: wait while a site's path still
+# gets nginx's own page (its 404 before the location, its 502 before the server accepts), not the site's answer
+for url in $urls; do
+  for _ in $(seq 150); do [[ "$(curl -s -m 300 "$url" || true)" == *'<center>nginx</center>'* ]] || break; sleep 0.2; done
+done

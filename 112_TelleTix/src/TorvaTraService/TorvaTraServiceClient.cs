@@ -100,10 +100,10 @@ namespace TelleTix.TorvaTraService
         [MessageBodyMember(Order = 0)] public List<DocumentDetails> DocumentsDetails { get; set; }
     }
 
-    [MessageContract]
+    // 130 serves GetSites() without parameters: its request body is the operation's empty wrapper
+    [MessageContract(WrapperName = "GetSites")]
     internal class GetSitesRequest
     {
-        [MessageBodyMember(Order = 0)] public string LanguageId { get; set; }
     }
 
     [MessageContract]

@@ -88,6 +88,14 @@ namespace Enterprise.Tests.CoreServices
             Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT COUNT(*) FROM BprInstances WHERE InsId = @p0", iInsId)));
         }
 
+        /// <summary>GetSites sends the operation's request as 130 serves it, and so ends in the service's fault
+        /// (the licence: 138 reads no password back), as GetDocuments does.</summary>
+        [Fact]
+        public void Sites_are_asked_of_the_service_which_answers_its_fault()
+        {
+            Assert.Equal("ServiceManagerNotConfigured", Assert.ThrowsAny<System.ServiceModel.FaultException>(() => Engine().GetSites()).Code.Name);
+        }
+
         [Fact]
         public void Registry_gives_the_transaction_and_soap_url_a_launch_leaves()
         {

@@ -948,6 +948,10 @@ namespace Enterprise.Tests.UserManager
             string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
             CookieContainer oCookies = new CookieContainer();
             Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+            // a catalogue group with an item, which the second grid lists (removed after)
+            string szGroup = "RG" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO UsrRgtGroups (GrpId, GrpDescription) VALUES (@p0, 'Catalogue')", szGroup);
+            Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDefValue, ItemType) VALUES (@p0, 'Item', '1', '0')", szGroup);
             // ProfSetUserRights writes every catalogue group listed back (type 0, the posting user): the test puts the shared rows back after.
             const string szCatalogue = "SELECT string_agg(GrpId || '|' || ItemId || '|' || COALESCE(ItemDefValue, '') || '|' || COALESCE(ItemType, '') || '|' || COALESCE(ItemUsrId, ''), ';') FROM UsrRgtItems";
             string szBefore = Scalar(szCatalogue).ToString();
@@ -980,6 +984,8 @@ namespace Enterprise.Tests.UserManager
                     Execute("UPDATE UsrRgtItems SET ItemDefValue = NULLIF(@p2, ''), ItemType = NULLIF(@p3, ''), ItemUsrId = NULLIF(@p4, '') WHERE GrpId = @p0 AND ItemId = @p1",
                         aRow[0], aRow[1], aRow[2], aRow[3], aRow[4]);
                 }
+                Execute("DELETE FROM UsrRgtItems WHERE GrpId = @p0", szGroup);
+                Execute("DELETE FROM UsrRgtGroups WHERE GrpId = @p0", szGroup);
             }
         }
     }
