@@ -792,6 +792,8 @@ public partial class Profiles_Profile_AssignedUos_AssignedUos : ObneDex
                         if (childControl.GetType() == typeof(HtmlInputRadioButton))
                         {
                             HtmlInputRadioButton RadioButtonTemp = childControl as HtmlInputRadioButton;
+                            // Mono renders a radio without Name as name="", which a browser does not post back
+                            RadioButtonTemp.Name = RadioButtonTemp.UniqueID;
 
                             GridViewRow grvOrgUo = (((GridView)sender).Parent.Parent) as GridViewRow;
 

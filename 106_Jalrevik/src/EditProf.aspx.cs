@@ -76,7 +76,7 @@ public partial class Profiles_Profile_EditProf : ObneDex
                 objMenuItem.Value = oNode.SelectSingleNode("Caption").InnerText.Trim().ToUpper();
                 objMenuItem.ToolTip = CultureHelper.GetCustomString(m_eCulture, oNode.SelectSingleNode("Caption").InnerText + "ToolTip", this);
                 objMenuItem.NavigateUrl = oNode.SelectSingleNode("LaunchPage").InnerText;                
-                objMenuItem.NavigateUrl = objMenuItem.NavigateUrl + "?" + Request.QueryString?.ToString(); 
+                objMenuItem.NavigateUrl = objMenuItem.NavigateUrl + "?" + Request["QUERY_STRING"];
                 mnuProf.Items.Add(objMenuItem);
 
                 objMenuItem = null;

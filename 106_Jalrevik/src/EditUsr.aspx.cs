@@ -78,7 +78,7 @@ public partial class Users_User_EditUsr : Jalrevik.Common.WebControls.ObneDex
                 oMnuItem.ToolTip = CultureHelper.GetCustomString(m_eCulture, nodeTab.SelectSingleNode("Caption").InnerText + "ToolTip", this);
 
                 oMnuItem.NavigateUrl = nodeTab.SelectSingleNode("LaunchPage").InnerText;
-                oMnuItem.NavigateUrl = oMnuItem.NavigateUrl + "?" + this.Request.QueryString.ToString();
+                oMnuItem.NavigateUrl = oMnuItem.NavigateUrl + "?" + this.Request["QUERY_STRING"];
 
                 mnuUsr.Items.Add(oMnuItem);
                 oMnuItem = null;

@@ -142,7 +142,7 @@ public partial class Organizations : ObneDex
 
     protected void btnAgregar_Click(object sender, EventArgs e)
     {
-        Response.Redirect("Organization/AddOrg.aspx?" + Request.QueryString.ToString());
+        Response.Redirect("Organization/AddOrg.aspx?" + Request["QUERY_STRING"]);
     }
 
     protected void btnEditOrg_Click(object sender, EventArgs e)

@@ -109,13 +109,13 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         /// <summary>Logs in from the login page; gives where the site sends the user.</summary>
-        public string LogIn(string pszUser, string pszPassword, bool pbRemember = false)
+        public string LogIn(string pszUser, string pszPassword, bool pbRemember = false, string pszToolId = "DG")
         {
-            Get("Default.aspx?ToolId=DG");
+            Get("Default.aspx?ToolId=" + pszToolId);
             List<string> lstForm = new List<string> { "txtUsername", pszUser, "txtPassword", pszPassword, "btnLogin.x", "1", "btnLogin.y", "1" };
             if (pbRemember)
                 lstForm.AddRange(new[] { "chkRemember", "on" });
-            return Post("Default.aspx?ToolId=DG", lstForm.ToArray());
+            return Post("Default.aspx?ToolId=" + pszToolId, lstForm.ToArray());
         }
     }
 
@@ -189,6 +189,44 @@ namespace Enterprise.Tests.DigitalGate
             Match oGuid = Regex.Match(szTool, "^/DigitalGate60/default.aspx\\?XMLQueryString=.+&GUID=([0-9a-fA-F-]+)&ToolId=DG$");
             Assert.True(oGuid.Success, szTool);
             Assert.Equal(0, LoginRows.SessionStatus(oGuid.Groups[1].Value));
+        }
+
+        /// <summary>
+        /// A user who passes, logging in to the user manager (ToolId=USR), lands on its users list with the block (issue 39,
+        /// point 5: JalrevikTools.xml). The user has no vertical rows to check, its profile the tool's Login right.
+        /// </summary>
+        [Fact]
+        public void AUserManagerLoginLandsOnTheUsersList()
+        {
+            Run("INSERT INTO UsrDefinition (UsrId, UsrPwd, UsrFirstName, UsrLastName, UsrDefinition) SELECT 'tstlogin_usr', UsrPwd, UsrFirstName, UsrLastName, UsrDefinition FROM UsrDefinition WHERE UsrId = 'tstlogin_ok';"
+                + " INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) SELECT 'TSTLOGIN_USR', ProfDescription, ProfDefinition FROM UsrProfDefinition WHERE ProfId = 'TSTLOGIN_PRF';"
+                + " INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES ('TSTLOGIN_USR', 'USR', 'Login', '1');"
+                + " INSERT INTO UsrLoginDefault (UsrId, OrgId, UoId, ProfId) VALUES ('tstlogin_usr', 'TSTLOGIN', 'TSTLOGIN', 'TSTLOGIN_USR')");
+            try
+            {
+                string szTool = new LoginBrowser().LogIn("tstlogin_usr", LoginRows.Password, false, "USR");
+                Assert.Matches("^http://127.0.0.1:8106/Users/Users.aspx\\?XMLQueryString=%23CRY%23.+&GUID=[0-9a-fA-F-]+&ToolId=USR$", szTool);
+                using (new Enterprise.Tests.UserManager.UserManagerSiteFixture())
+                {
+                    Tuple<int, string, string> oAnswer = Enterprise.Tests.UserManager.UserManagerSiteTests.Get(szTool.Substring(Enterprise.Tests.UserManager.UserManagerSiteFixture.Site.Length));
+                    Assert.True(oAnswer.Item1 == 200 && oAnswer.Item3.Contains("name=\"txtUsrId\""), oAnswer.Item1 + " " + oAnswer.Item2 + " " + oAnswer.Item3);
+                }
+            }
+            finally
+            {
+                Run("DELETE FROM UsrLoginDefault WHERE UsrId = 'tstlogin_usr'; DELETE FROM UsrPrfRgtItems WHERE PrfId = 'TSTLOGIN_USR';"
+                    + " DELETE FROM UsrProfDefinition WHERE ProfId = 'TSTLOGIN_USR'; DELETE FROM UsrDefinition WHERE UsrId = 'tstlogin_usr'");
+            }
+        }
+
+        private static void Run(string pszSql)
+        {
+            using (System.Data.SqlClient.SqlConnection oCnn = new System.Data.SqlClient.SqlConnection("Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;"))
+            using (System.Data.SqlClient.SqlCommand oCmd = new System.Data.SqlClient.SqlCommand(pszSql, oCnn))
+            {
+                oCnn.Open();
+                oCmd.ExecuteNonQuery();
+            }
         }
     }
 }

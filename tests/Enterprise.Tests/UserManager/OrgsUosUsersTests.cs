@@ -470,5 +470,33 @@ namespace Enterprise.Tests.UserManager
             Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
             Assert.Contains("<Languages><Language><Description><![CDATA[Spanish]]></Description><Default><![CDATA[1]]></Default></Language></Languages>", Definition(szUsrId));
         }
+
+        /// <summary>
+        /// The tab hosts' first tab and Organizations' Add carry on the login's encrypted block as it came (issue 39, point 1):
+        /// the address, which a browser ends at a raw '#', opens the tab, not the login.
+        /// </summary>
+        [Theory]
+        [InlineData("Users/User/EditUsr.aspx", "UsrId")]
+        [InlineData("Organizations/Organization/EditOrg.aspx", "OrgId")]
+        [InlineData("Organizations/Organizations.aspx", null)]
+        public void The_encrypted_block_of_the_login_opens_the_first_tab_and_AddOrg(string pszPage, string pszId)
+        {
+            string szUsrId = NewUser(), szOrgId = NewId("ORB");
+            Scalar("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'Block')", szOrgId);
+            string szPath = pszPage + Enterprise.Tests.DigitalGate.PortalSite.Entry("usmblock", "pwd1", "NONE", "NONE", "SUPERADMIN", pszId ?? "OrgId", pszId == "UsrId" ? szUsrId : szOrgId);
+            try
+            {
+                Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+                Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+                string szTab = pszId != null ? WebUtility.HtmlDecode(Regex.Match(oAnswer.Item3, "<iframe id=\"ContentArea\" src=\"([^\"]+)\"").Groups[1].Value)
+                    : PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "btnAgregar", "" } }).Item2;
+
+                // A browser leaves out what follows '#' (a fragment).
+                Uri oTab = new Uri(new Uri(UserManagerSiteFixture.Site + pszPage), szTab);
+                oAnswer = UserManagerSiteTests.Get(oTab.PathAndQuery.Substring(1));
+                Assert.True(oAnswer.Item1 == 200, szTab + ": " + oAnswer.Item1 + " " + oAnswer.Item2 + " " + oAnswer.Item3);
+            }
+            finally { Scalar("DELETE FROM UsrDefinition WHERE UsrId = @p0; DELETE FROM UsrOrgDefinition WHERE OrgId = @p1", szUsrId, szOrgId); }
+        }
     }
 }

@@ -636,6 +636,42 @@ namespace Enterprise.Tests.UserManager
             // The session's language (Session["Lng"]) now translates the other pages.
             Assert.Contains("Sitio web", Send(szTools, null, oCookies));
         }
+
+        /// <summary>
+        /// NewGroup's captions and its refusal's alert come from its language files (070): English by default,
+        /// Spanish once Languages.aspx made Spanish the session's language.
+        /// </summary>
+        [Fact]
+        public void NewGroup_shows_its_captions_and_refusal_in_English_then_in_Spanish_once_chosen()
+        {
+            string szProfId = "PFC" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Captions",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages>"
+                    + "<Language><Description>Spanish</Description><Default>1</Default></Language></Languages></ProfDefinition>"));
+            string szQuery = "?GUID=" + NewToken() + "&PId=" + szProfId + "&ToolId=USR&UId=usmadmin";
+            string szPath = "Tools/AddProps/Groups/NewGroup.aspx" + szQuery + "&UsrGroupId=usmadmin&GroupItemAction=groupnew";
+            CookieContainer oCookies = new CookieContainer();
+            try
+            {
+                string szPage = Send(szPath, null, oCookies);
+                Assert.Contains(">Group id</span>", szPage);
+                Assert.Contains("name=\"btnOk\" value=\"OK\"", szPage);
+                // An id of digits is refused as a used one is: no row written.
+                Assert.Contains("alert(\"The group id is invalid or in use, or the description is empty !!\");",
+                    Send(szPath, Form(szPage, "txtGroupId", "1", "txtGroupDes", "x", "btnOk", "x"), oCookies));
+
+                string szLanguages = "Languages/Languages.aspx" + szQuery;
+                string szList = Send(szLanguages, null, oCookies);
+                Send(szLanguages, Form(szList, Regex.Match(szList, "<td>Spanish</td><td><input type=\"submit\" name=\"([^\"]+)\"").Groups[1].Value, ""), oCookies, 302);
+
+                szPage = Send(szPath, null, oCookies);
+                Assert.Contains(">Id del grupo</span>", szPage);
+                Assert.Contains("name=\"btnOk\" value=\"Aceptar\"", szPage);
+                Assert.Contains("alert(\"El id del grupo no es válido o ya existe, o la descripción está vacía !!\");",
+                    Send(szPath, Form(szPage, "txtGroupId", "1", "txtGroupDes", "x", "btnOk", "x"), oCookies));
+            }
+            finally { Execute("DELETE FROM UsrProfDefinition WHERE ProfId = @p0", szProfId); }
+        }
     
         /// <summary>A service window of the test in the catalogue, with its definition as UsrSettings.xml gives the default.</summary>
         private static int NewServiceWindow(string pszDescription)
@@ -820,6 +856,49 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains("at Profiles_Profile_AssignedUos_AssignedUos.btnOk_Click", szPage);
             Assert.Equal(szUoA + ":False," + szUoB + ":True", Scalar("SELECT string_agg(UoId || ':' || CASE WHEN Activo THEN 'True' ELSE 'False' END, ',' ORDER BY UoId) FROM UsrOrgUoProf WHERE ProfId = @p0", szProfId));
             Assert.Equal(false, Scalar("SELECT Activo FROM jalrevikanalyze.Users WHERE PrfId = @p0", szProfId));
+        }
+
+        /// <summary>
+        /// The Org/UO tab shows the profile's pairs ticked (issue 39, point 4): entered with the login's encrypted block and
+        /// posted unchanged, as a browser sends it, it leaves the profile's rows as they were, then stops at the licence file.
+        /// </summary>
+        [Fact]
+        public void The_Org_UO_tab_posted_unchanged_leaves_the_profiles_pairs_as_they_were()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szProfId = "PFK" + szTag, szOrg = "OK" + szTag, szUoA = "KA" + szTag, szUoB = "KB" + szTag;
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, 'Unchanged', @p1)", szProfId,
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages /></ProfDefinition>"));
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, 'Org')", szOrg);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, 'Unit A'), (@p1, 'Unit B')", szUoA, szUoB);
+            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1), (@p0, @p2)", szOrg, szUoA, szUoB);
+            Execute("INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId, OrgDefault, Activo) VALUES (@p0, @p1, @p3, 1, true), (@p0, @p2, @p3, 0, true)", szOrg, szUoA, szUoB, szProfId);
+            const string szRows = "SELECT string_agg(UoId || ':' || OrgDefault || ':' || Activo, ',' ORDER BY UoId) FROM UsrOrgUoProf WHERE ProfId = @p0";
+            object oBefore = Scalar(szRows, szProfId);
+            string szQuery = Enterprise.Tests.DigitalGate.PortalSite.Entry("usmadmin", "pwd1", "NONE", "NONE", "SUPERADMIN", "ProfId", szProfId);
+            CookieContainer oCookies = new CookieContainer();
+            try
+            {
+                Send("Profiles/Profile/EditProf.aspx" + szQuery, null, oCookies, 500);
+                string szPath = "Profiles/Profile/AssignedUos/AssignedUos.aspx" + szQuery;
+                string szPage = Send(szPath, null, oCookies);
+
+                // What a browser posts: the named ticked boxes and radio buttons, and the button pressed.
+                List<string> lstPost = new List<string>();
+                foreach (Match oTicked in Regex.Matches(szPage, "<input [^>]*name=\"([^\"]+)\"[^>]*checked=\"checked\"[^>]*>"))
+                {
+                    Match oValue = Regex.Match(oTicked.Value, "value=\"([^\"]*)\"");
+                    lstPost.AddRange(new[] { oTicked.Groups[1].Value, oValue.Success ? oValue.Groups[1].Value : "on" });
+                }
+                lstPost.AddRange(new[] { "btnOk1", "x" });
+                Assert.Contains("SRV4500", Send(szPath, Form(szPage, lstPost.ToArray()), oCookies, 500));
+                Assert.Equal(oBefore, Scalar(szRows, szProfId));
+            }
+            finally
+            {
+                Execute("DELETE FROM UsrOrgUoProf WHERE ProfId = @p0; DELETE FROM UsrOrgUos WHERE OrgId = @p1; DELETE FROM UsrUoDefinition WHERE UoId IN (@p2, @p3);"
+                    + " DELETE FROM UsrOrgDefinition WHERE OrgId = @p1; DELETE FROM UsrProfDefinition WHERE ProfId = @p0", szProfId, szOrg, szUoA, szUoB);
+            }
         }
 
         /// <summary>A profile holding unit 1 of organizations A and B (FA/FB + tag), not unit 2; EditProf has put it in the session.</summary>

@@ -31,8 +31,6 @@
 <asp:TextBox ID="txtUsrEMail" runat="server" />
 <span id="spanGenero" runat="server"></span>
 <asp:DropDownList ID="cboUsrGenero" runat="server"><asp:ListItem Value="ALL" /><asp:ListItem Value="F" /><asp:ListItem Value="M" /></asp:DropDownList>
-<asp:GridView ID="gridUsers" runat="server" EnableViewState="false" AutoGenerateColumns="false" OnDataBound="gridUsers_DataBound" OnRowCreated="gridUsers_RowCreated" OnRowDataBound="gridUsers_RowDataBound" DataSourceID="objDataSourceUsers"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><input type="checkbox" id="chkGridUser" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
-<asp:ObjectDataSource ID="objDataSourceUsers" runat="server" />
 <div id="divPaging" runat="server"></div>
 <span id="spanInformation" runat="server"></span>
 <span id="spanPageOnetoOne" runat="server"></span>
@@ -40,6 +38,8 @@
 <span id="spanUsers" runat="server"></span>
 <asp:Button ID="btnOk2" runat="server" OnClick="btnOk_Click" />
 <asp:Button ID="btnCancel2" runat="server" />
+<asp:GridView ID="gridUsers" runat="server" EnableViewState="false" AutoGenerateColumns="false" OnDataBound="gridUsers_DataBound" OnRowCreated="gridUsers_RowCreated" OnRowDataBound="gridUsers_RowDataBound" DataSourceID="objDataSourceUsers"><Columns><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField /><asp:TemplateField><ItemTemplate><input type="checkbox" id="chkGridUser" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:ObjectDataSource ID="objDataSourceUsers" runat="server" />
 </form>
 </body>
 </html>

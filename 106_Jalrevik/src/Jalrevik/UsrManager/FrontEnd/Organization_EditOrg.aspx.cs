@@ -64,7 +64,7 @@ namespace Jalrevik.UsrManager.FrontEnd
                     item.NavigateUrl = nodeTab.SelectSingleNode("LaunchPage").InnerText;
                     if (item.Value == "ORGPROPERTIES")
                     {
-                        item.NavigateUrl = item.NavigateUrl + "?" + Request.QueryString?.ToString();
+                        item.NavigateUrl = item.NavigateUrl + "?" + Request["QUERY_STRING"];
                     }
 
                     this.mnuOrg.Items.Add(item);

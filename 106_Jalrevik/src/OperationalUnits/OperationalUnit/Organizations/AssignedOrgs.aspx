@@ -20,13 +20,11 @@
 <asp:TextBox ID="txtOrgIdUnAssigned" runat="server" />
 <span id="spanDescriptionUnAssigned" runat="server"></span>
 <asp:TextBox ID="txtOrgDescriptionUnAssigned" runat="server" />
-<asp:GridView ID="gridUnAssignedOrg" runat="server" AutoGenerateColumns="false" OnDataBound="gridUnAssignedOrg_DataBound" OnRowCreated="gridUnAssignedOrg_RowCreated" DataSourceID="objDataSourceUnAssigned"><Columns><asp:BoundField DataField="OrgDescription" /><asp:BoundField DataField="OrgId" /><asp:TemplateField><ItemTemplate><asp:TextBox ID="txtUnAssignedOrgUoDescription" runat="server" /></ItemTemplate></asp:TemplateField><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkGridUnAssignedOrg" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <div id="divPagingUnAssigned" runat="server"></div>
 <span id="spanInformation" runat="server"></span>
 <span id="spanPageOnetoOne" runat="server"></span>
 <span id="spanCount" runat="server"></span>
 <span id="spanOrgs" runat="server"></span>
-<asp:ObjectDataSource ID="objDataSourceUnAssigned" runat="server" />
 <asp:Button ID="btnOk1" runat="server" OnClick="btnOk_Click" />
 <asp:Button ID="btnCancel1" runat="server" />
 <asp:Image ID="img9" runat="server" />
@@ -42,15 +40,17 @@
 <asp:TextBox ID="txtOrgIdAssigned" runat="server" />
 <span id="spanDescriptionAssigned" runat="server"></span>
 <asp:TextBox ID="txtOrgDescriptionAssigned" runat="server" />
-<asp:GridView ID="gridAssignedOrg" runat="server" AutoGenerateColumns="false" OnRowCreated="gridAssignedOrg_RowCreated" OnDataBound="gridAssingedOrg_DataBound" DataSourceID="objDataSourceAssigned"><Columns><asp:BoundField DataField="OrgDescription" /><asp:BoundField DataField="OrgId" /><asp:TemplateField><ItemTemplate><asp:TextBox ID="txtAssignedOrgUoDescription" runat="server" Text='<%# Eval("OrgUoDescription") %>' /></ItemTemplate></asp:TemplateField><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkGridAssignedOrg" runat="server" Checked="true" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <div id="divPagingAssinged" runat="server"></div>
 <span id="spanInformation2" runat="server"></span>
 <span id="spanPageOneToOne2" runat="server"></span>
 <span id="spanCount2" runat="server"></span>
 <span id="spanOrgs2" runat="server"></span>
-<asp:ObjectDataSource ID="objDataSourceAssigned" runat="server" />
 <asp:Button ID="btnOk2" runat="server" OnClick="btnOk_Click" />
 <asp:Button ID="btnCancel2" runat="server" />
+<asp:GridView ID="gridUnAssignedOrg" runat="server" AutoGenerateColumns="false" OnDataBound="gridUnAssignedOrg_DataBound" OnRowCreated="gridUnAssignedOrg_RowCreated" DataSourceID="objDataSourceUnAssigned"><Columns><asp:BoundField DataField="OrgDescription" /><asp:BoundField DataField="OrgId" /><asp:TemplateField><ItemTemplate><asp:TextBox ID="txtUnAssignedOrgUoDescription" runat="server" /></ItemTemplate></asp:TemplateField><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkGridUnAssignedOrg" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:ObjectDataSource ID="objDataSourceUnAssigned" runat="server" />
+<asp:GridView ID="gridAssignedOrg" runat="server" AutoGenerateColumns="false" OnRowCreated="gridAssignedOrg_RowCreated" OnDataBound="gridAssingedOrg_DataBound" DataSourceID="objDataSourceAssigned"><Columns><asp:BoundField DataField="OrgDescription" /><asp:BoundField DataField="OrgId" /><asp:TemplateField><ItemTemplate><asp:TextBox ID="txtAssignedOrgUoDescription" runat="server" Text='<%# Eval("OrgUoDescription") %>' /></ItemTemplate></asp:TemplateField><asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkGridAssignedOrg" runat="server" Checked="true" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:ObjectDataSource ID="objDataSourceAssigned" runat="server" />
 </form>
 </body>
 </html>

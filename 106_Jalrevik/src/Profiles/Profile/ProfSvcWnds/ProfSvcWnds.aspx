@@ -18,11 +18,11 @@
 <asp:Button ID="btnRefrescar" runat="server" OnClick="btnRefrescar_Click" />
 <span id="spanOrgId" runat="server"></span>
 <asp:TextBox ID="txtOrgId" runat="server" />
-<asp:GridView ID="gridSvcs" runat="server" AutoGenerateColumns="false" OnDataBound="gridSvcs_DataBound" OnRowCreated="gridSvcs_RowCreated" DataSourceID="objDataSource"><Columns><asp:TemplateField><ItemTemplate><asp:HiddenField ID="hidId" runat="server" EnableViewState="false" Value='<%# Eval("SvcWndId") %>' /><asp:HiddenField ID="hidType" runat="server" EnableViewState="false" Value='<%# Eval("SvcWndType") %>' /><asp:Literal ID="ltrDescription" runat="server" EnableViewState="false" Text='<%# Eval("SvcWndDescription") %>' /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
-<asp:ObjectDataSource ID="objDataSource" runat="server" />
 <asp:Button ID="btnOk" runat="server" OnClick="btnOk_Click" />
 <asp:Button ID="btnCancel" runat="server" />
 <asp:PlaceHolder ID="phCtl" runat="server" />
+<asp:GridView ID="gridSvcs" runat="server" AutoGenerateColumns="false" OnDataBound="gridSvcs_DataBound" OnRowCreated="gridSvcs_RowCreated" DataSourceID="objDataSource"><Columns><asp:TemplateField><ItemTemplate><asp:HiddenField ID="hidId" runat="server" EnableViewState="false" Value='<%# Eval("SvcWndId") %>' /><asp:HiddenField ID="hidType" runat="server" EnableViewState="false" Value='<%# Eval("SvcWndType") %>' /><asp:Literal ID="ltrDescription" runat="server" EnableViewState="false" Text='<%# Eval("SvcWndDescription") %>' /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:ObjectDataSource ID="objDataSource" runat="server" />
 </form>
 </body>
 </html>
