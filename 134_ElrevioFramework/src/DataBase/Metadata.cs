@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using Elrevio.Framework.DataBase.DataEntities;
@@ -41,7 +42,10 @@ namespace Elrevio.Framework.DataBase
             pTable.Columns.Clear();
             using (SqlConnection cnn = new SqlConnection(mszConnectionString))
             using (SqlCommand cmd = new SqlCommand(
-                "SELECT COLUMN_NAME, DATA_TYPE, IS_NULLABLE FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = @TableName ORDER BY ORDINAL_POSITION", cnn))
+                "SELECT c.COLUMN_NAME, c.DATA_TYPE, c.IS_NULLABLE, COLUMNPROPERTY(OBJECT_ID(c.TABLE_SCHEMA + '.' + c.TABLE_NAME), c.COLUMN_NAME, 'IsIdentity'), " +
+                "(SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS tc JOIN INFORMATION_SCHEMA.KEY_COLUMN_USAGE k ON k.CONSTRAINT_NAME = tc.CONSTRAINT_NAME AND k.TABLE_NAME = tc.TABLE_NAME " +
+                "WHERE tc.CONSTRAINT_TYPE = 'PRIMARY KEY' AND tc.TABLE_NAME = c.TABLE_NAME AND k.COLUMN_NAME = c.COLUMN_NAME) " +
+                "FROM INFORMATION_SCHEMA.COLUMNS c WHERE c.TABLE_NAME = @TableName ORDER BY c.ORDINAL_POSITION", cnn))
             {
                 cmd.Parameters.AddWithValue("@TableName", pTable.Name);
                 cnn.Open();
@@ -52,7 +56,9 @@ namespace Elrevio.Framework.DataBase
                         {
                             Name = reader.GetString(0),
                             DataType = reader.GetString(1),
-                            IsNullable = reader.GetString(2) == "YES"
+                            IsNullable = reader.GetString(2) == "YES",
+                            IsIdentity = !reader.IsDBNull(3) && Convert.ToInt32(reader.GetValue(3)) == 1,
+                            IsPrimaryKey = Convert.ToInt32(reader.GetValue(4)) > 0
                         });
                 }
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using Enterprise.Tests.BPEngine;
 using Jalrevik.Forms.BackEnd.BE.FormDefinicion;
 using Jalrevik.Forms.BackEnd.BE;
 using Jalrevik.Forms.BackEnd.SVC.MessageContracts;
@@ -11,9 +12,16 @@ using Xunit;
 
 namespace Enterprise.Tests.Forms
 {
-    /// <summary>083 SingleService served as SingleService.svc, called over basicHttpBinding.</summary>
-    public class SingleServiceTests
+    /// <summary>083 SingleService served as SingleService.svc, called over basicHttpBinding; the deployed forms' API reaches the engine (the BP engine tests' PESI).</summary>
+    public class SingleServiceTests : IClassFixture<BPServiceFixture>
     {
+        private readonly BPServiceFixture m_oFx;
+
+        public SingleServiceTests(BPServiceFixture fixture)
+        {
+            m_oFx = fixture;
+        }
+
         private static ProyectoBE NewProyecto(ISingleService svc, string name)
         {
             return svc.AddNewProyecto(new AddNewProyectoRequest
@@ -170,20 +178,33 @@ namespace Enterprise.Tests.Forms
             Assert.Contains("txtNombre", preview);
         }
 
-        /// <summary>A project the deploy can build: a process, the data source with a table and a view, two finished forms (the second mobile); its deploy folder.</summary>
+        /// <summary>
+        /// A project the deploy can build: a process, the data source with a table and a view, two finished forms (the second
+        /// mobile; the first saves without ending the activity, a text box bound to the table's nombre, the table's key related
+        /// to the process attribute NroCliente); its deploy folder.
+        /// </summary>
         private static string DeployableProject(ISingleService svc, out ProyectoBE proyecto, List<int> ids)
         {
             FormsSite.TargetDatabase();
             proyecto = NewProyecto(svc, "Deploy");
             ProcesoBE proceso = NewProceso(svc, proyecto);
             svc.AddNewOrigenDeDatos(new AddNewOrigenDeDatosRequest { OrigenDeDatos = new OrigenDeDatosBE { IdProyecto = proyecto.IdProyecto, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa", NombreBaseDeDatos = "FormsDestino" }, IdProceso = proceso.IdProceso.Value, NombreProyecto = proyecto.Nombre });
+            var columnas = svc.GetAtributoByParam(new GetAtributoByParamRequest { Atributo = new AtributoBE { IdProceso = proceso.IdProceso, TipoAtributo = "Database" } }).Atributos.Where(c => c.IdOrigenDeDatosTabla != null).ToList();
+            AtributoBE clave = columnas.Single(c => c.Nombre == "idcliente"), nombre = columnas.Single(c => c.Nombre == "nombre");
+            clave.IdAtributoRelacionado = svc.GetAtributoByParam(new GetAtributoByParamRequest { Atributo = new AtributoBE { IdProceso = proceso.IdProceso, TipoAtributo = "Jalrevik" } }).Atributos.Single().IdAtributo;
+            var diccionario = new AtributoList();
+            diccionario.Add(clave);
+            svc.UpdateBatchAtributo(new UpdateBatchAtributoRequest { Atributos = diccionario });
             var actividades = svc.GetActividadByParam(new GetActividadByParamRequest { Actividad = new ActividadBE { IdProceso = proceso.IdProceso } }).Actividades;
             foreach (var (actividad, mobile) in new[] { (actividades[0], false), (actividades[1], true) })
             {
+                var controles = new List<Control> { new Label { Nombre = "Titulo", Descripcion = "Datos del cliente", Key = Guid.NewGuid() } };
+                if (!mobile)
+                    controles.Add(new TextBox { Nombre = "txtNombre", Descripcion = "Nombre", Key = Guid.NewGuid(), OrigenDatos = new OrigenDeDatos { IdOrigenDatos = nombre.IdOrigenDeDatosTabla, OrigenDatos = "cliente", IdAtributoCampo = nombre.IdAtributo.Value, AtributoCampo = "nombre", TipoDato = nombre.TipoDeDato } });
                 var formulario = new FormularioDef
                 {
-                    Nombre = "Form " + actividad.DescripcionActividadJalrevik, Titulo = "Alta", Adjunto = "False", CompatibilidadMobile = mobile,
-                    Secciones = new List<Seccion> { new Seccion { Nombre = "Datos", Key = Guid.NewGuid(), Columnas = new List<Columna> { new Columna { Nombre = "C1", AnchoPorcentaje = 100, Controles = new List<Control> { new Label { Nombre = "Titulo", Descripcion = "Datos del cliente", Key = Guid.NewGuid() } } } } } }
+                    Nombre = "Form " + actividad.DescripcionActividadJalrevik, Titulo = "Alta", Adjunto = "False", CompatibilidadMobile = mobile, EvitaHacerActivityEnd = !mobile,
+                    Secciones = new List<Seccion> { new Seccion { Nombre = "Datos", Key = Guid.NewGuid(), Columnas = new List<Columna> { new Columna { Nombre = "C1", AnchoPorcentaje = 100, Controles = controles } } } }
                 };
                 // The form goes on the activity, which keeps its process and its id in the process.
                 ids.Add(svc.SaveFormulario(new SaveFormularioRequest { Formulario = formulario, IdProyecto = proyecto.IdProyecto, IdActividad = actividad.IdActividad, IdFormulario = 0, EsNuevoFormulario = true, EsReutilizarFormulario = false, Finalizado = true }).Formulario.IdFormulario.Value);
@@ -192,12 +213,35 @@ namespace Enterprise.Tests.Forms
             return Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
         }
 
+        /// <summary>
+        /// The published API's form controller, posted to as the form's front end posts (the view model as JSON; the form avoids
+        /// the activity end: PostWithoutActivityEnd), configured as the deploy tool configures the API: the data source's
+        /// connection string encrypted under ConnectionStringKey (Enlist=false, as the README says of connections closed
+        /// inside a TransactionScope under Mono), the engine's PESI.
+        /// </summary>
+        private static void PostAsTheFrontEnd(string folder, string form, object viewModel)
+        {
+            string config = Path.Combine(folder, "PublishAPI", "Web.config");
+            string cnn = Jalrevik.Forms.Utils.Encrypter.CnnStringProvider.EncryptCnnString("Data Source=127.0.0.1;Initial Catalog=FormsDestino;User ID=sa;Password=sa;Enlist=false;", "clave-api", config, out string key);
+            File.WriteAllText(config, "<configuration><connectionStrings><add name=\"ConnectionStringKey\" connectionString=\"" + cnn + "\" providerName=\"System.Data.SqlClient\" /></connectionStrings>" +
+                "<appSettings><add key=\"CnnKeyEncripted\" value=\"" + key + "\" /></appSettings><system.serviceModel><client>" +
+                "<endpoint address=\"http://127.0.0.1:8060/PESI\" binding=\"basicHttpBinding\" contract=\"TorvaTraReference.IPESI\" /></client></system.serviceModel></configuration>");
+            ConfiguredDomain.Call(a =>
+            {
+                Type controller = System.Reflection.Assembly.LoadFrom(a[0]).GetType("JalrevikForms.WebApplication.BackEnd.API.Controllers." + a[1] + "Controller");
+                object model = Newtonsoft.Json.JsonConvert.DeserializeObject(a[2], controller.GetNestedType(a[1] + "ModelWithTrxId"));
+                controller.GetMethod("PostWithoutActivityEnd").Invoke(Activator.CreateInstance(controller), new[] { model });
+                return 0;
+            }, new[] { Path.Combine(folder, "PublishAPI", "bin", "JalrevikForms.WebApplication.BackEnd.API.dll"), form, Newtonsoft.Json.JsonConvert.SerializeObject(viewModel) }, config);
+        }
+
         [Fact]
         public void TheDeployRegeneratesTheProjectWithItsInstructivoConnectorsAndFormsDatabase()
         {
             ISingleService svc = FormsSite.Client();
             var ids = new List<int>();
             string folder = DeployableProject(svc, out ProyectoBE proyecto, ids);
+            string nombre = "Deploy " + Guid.NewGuid().ToString("N").Substring(0, 8);
             try
             {
                 // The chunks from Offset 0 join into the project's zip.
@@ -254,11 +298,36 @@ namespace Enterprise.Tests.Forms
                 {
                     db.Open();
                     Assert.Equal("Form Solicitud|1,Form Aprobacion|2", (string)new System.Data.SQLite.SQLiteCommand("SELECT group_concat(Nombre || '|' || ActId) FROM Formulario", db).ExecuteScalar());
-                    Assert.Equal(2L, new System.Data.SQLite.SQLiteCommand("SELECT count(*) FROM Control", db).ExecuteScalar());
+                    Assert.Equal(3L, new System.Data.SQLite.SQLiteCommand("SELECT count(*) FROM Control", db).ExecuteScalar());
                 }
+
+                // The form bound to the table inserts the row for a TrxId whose NroCliente is empty, and updates it for one holding its key
+                // (saving without the activity end deletes the TrxId's package and keeps none of the attributes it set: the key comes in a new one).
+                PostAsTheFrontEnd(folder, "FormSolicitud" + ids[0], new { TrxId = m_oFx.Package(BPServiceFixture.PngId, 0, 1, "0", "NroCliente", "").ToString(), cliente = new { nombre } });
+                string id = Postgres.Scalar("FormsDestino", "SELECT IdCliente FROM Cliente WHERE Nombre = @p0", nombre);
+                Assert.NotEqual("", id);
+                PostAsTheFrontEnd(folder, "FormSolicitud" + ids[0], new { TrxId = m_oFx.Package(BPServiceFixture.PngId, 0, 1, "0", "NroCliente", id).ToString(), cliente = new { nombre = nombre + " bis" } });
+                Assert.Equal(nombre + " bis", Postgres.Scalar("FormsDestino", "SELECT Nombre FROM Cliente WHERE IdCliente = @p0", int.Parse(id)));
+
+                // What the controllers' grids and lists call on the table's data access class: Insert sets the new row's identity
+                // on it (read right after it), Delete removes the row of that key, DeleteByParam the rows its columns match.
+                int nuevo = ConfiguredDomain.Call(a =>
+                {
+                    Type dac = System.Reflection.Assembly.LoadFrom(a[0]).GetType("JalrevikForms.WebApplication.BackEnd.DataAccessComponents.clienteDAC");
+                    Type be = dac.GetMethod("Insert").GetParameters()[0].ParameterType;
+                    object row = Activator.CreateInstance(be);
+                    be.GetProperty("nombre").SetValue(row, a[1] + " dac");
+                    dac.GetMethod("Insert").Invoke(null, new[] { row });
+                    dac.GetMethod("Delete").Invoke(null, new[] { be.GetProperty("idcliente").GetValue(row) });
+                    dac.GetMethod("DeleteByParam").Invoke(null, new object[] { new Dictionary<string, object> { { "nombre", a[1] + " bis" } } });
+                    return (int)be.GetProperty("idcliente").GetValue(row);
+                }, new[] { Path.Combine(folder, "PublishAPI", "bin", "Jalrevik.Forms.App.BackEnd.DataAccessComponents.dll"), nombre }, Path.Combine(folder, "PublishAPI", "Web.config"));
+                Assert.InRange(nuevo, int.Parse(id) + 1, int.MaxValue);
+                Assert.Equal("0", Postgres.Scalar("FormsDestino", "SELECT COUNT(*) FROM Cliente WHERE Nombre LIKE @p0", nombre + "%"));
             }
             finally
             {
+                Postgres.Run("formsdestino", "DELETE FROM Cliente WHERE Nombre LIKE '" + nombre + "%';");
                 Directory.Delete(folder, true);
                 File.Delete(folder + ".zip");
             }

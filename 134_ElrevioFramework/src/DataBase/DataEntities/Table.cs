@@ -23,5 +23,7 @@ namespace Elrevio.Framework.DataBase.DataEntities
         public string Name { get; set; }
         public string DataType { get; set; }
         public bool IsNullable { get; set; }
+        public bool IsIdentity { get; set; }
+        public bool IsPrimaryKey { get; set; }
     }
 }
