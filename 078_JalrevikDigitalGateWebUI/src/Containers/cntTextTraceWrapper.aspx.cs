@@ -22,7 +22,7 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
         protected void Page_Load(object sender, EventArgs e)
         {
             string sToken;
-            SessionManager theSesionManager = new SessionManager();
+            SessionManager theSesionManager = new SessionManager(System.Net.Sockets.Socket.OSSupportsIPv6 ? System.Net.IPAddress.IPv6Loopback.ToString() : System.Net.IPAddress.Loopback.ToString());
             
             sToken = string.Empty;
             if ((Request.QueryString["UserID"] != null) && (theSesionManager.CreateNewToken(Request.QueryString["UserID"])))

@@ -21,7 +21,15 @@
 <asp:Label ID="lblActivityDescriptionInfo" runat="server" />
 <ajax:CollapsiblePanelExtender ID="cpeProcessInfo" runat="server" />
 <asp:Panel ID="pnlConnectors" runat="server" />
-<asp:GridView ID="gridConnectors" runat="server" OnRowDataBound="gridConnectors_RowDataBound" />
+<asp:GridView ID="gridConnectors" runat="server" AutoGenerateColumns="false" OnRowDataBound="gridConnectors_RowDataBound">
+  <Columns>
+    <asp:BoundField DataField="Description" HeaderText="Connector" />
+    <asp:BoundField DataField="Version" HeaderText="Version" />
+    <asp:BoundField DataField="Category" HeaderText="Category" />
+    <asp:BoundField DataField="ID" HeaderText="ID" />
+    <asp:BoundField DataField="Default" HeaderText="Default" />
+  </Columns>
+</asp:GridView>
 <asp:Button ID="btnExecuteFunctionHidden" runat="server" OnClick="btnExecuteFunctionHidden_Click" />
 <asp:HiddenField ID="hidConnectorID" runat="server" />
 <iframe id="iFrameShowFunction" runat="server"></iframe>

@@ -26,7 +26,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
             string pszUrlSensor = Application["DGSensorsShow"].ToString() + "GraphicShow.asp?";
 
-            pszUrlSensor += Request.QueryString.ToString();
+            pszUrlSensor += Request["QUERY_STRING"];
 
             iFrameShowSensor.Attributes.Add("src", pszUrlSensor);
 

@@ -414,6 +414,37 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Contains("<AtrId>InsId</AtrId><AtrValue><![CDATA[" + (iPngId + 1) + "]]></AtrValue>", szPackage);
         }
 
+        // Job 4, a new instance: the process's initial-activity node lists its connectors (BusinessProcess|GetAllByKey),
+        // the default one in bold; a row opens the launch page in the frame, which sends to the connector's launch page.
+        [Fact]
+        public void TheInitialActivityNodeListsItsConnectorsAndARowLaunchesOne()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iPngId = ProcessRows(szPrf);
+            string szFunctions = "";
+            foreach (int iFnc in new[] { iPngId + 1, iPngId })
+                szFunctions += "<Function><Properties><Id>" + iFnc + "</Id><Description>" + (iFnc == iPngId ? "Aprobar" : "Consultar") + "</Description><TypeId>Asp</TypeId><Version>1</Version><Category>C</Category><Default>"
+                    + (iFnc == iPngId ? 1 : 0) + "</Default></Properties></Function>";
+            Services.PdgsService.Exec("Jalrevik", "UPDATE BprProfiles SET PrfDefinition = @p2 WHERE PngId = @p0 AND PrfId = @p1", iPngId, szPrf,
+                Utf16("<Profile><PrfId>" + szPrf + "</PrfId><MenuItems><MenuItem><MenuItemId>1</MenuItemId><Key>N0</Key><Type>Initial_Activity</Type><Description>New</Description>"
+                + "<BusinessProcessProperties><ActId>4</ActId><SubProId>1</SubProId><Functions>" + szFunctions + "</Functions></BusinessProcessProperties></MenuItem></MenuItems></Profile>"));
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = Portal + "default.aspx" + PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szEntry);
+
+            string szNode = Submit(oBrowser, szEntry, "__EVENTTARGET", "ctl00$treeView", "__EVENTARGUMENT", "sel|0_0");
+            Assert.StartsWith(Portal + "Containers/cntFunctionShow.aspx?", szNode);
+            oBrowser.Get(szNode);
+            Assert.Matches("value = " + (iPngId + 1) + "; [^\"]*\">\\s*<td>Consultar</td>", oBrowser.Body);
+            Assert.Matches("value = " + iPngId + "; [^\"]*\" style=\"font-weight:bold;\">\\s*<td>Aprobar</td>", oBrowser.Body);
+
+            const string Part = "ctl00$cphMainView$FunctionShowPart$";
+            Submit(oBrowser, szNode, Part + "hidConnectorID", iPngId.ToString(), "__EVENTTARGET", Part + "btnExecuteFunctionHidden");
+            Match oFrame = Regex.Match(oBrowser.Body, "id=\"ctl00_cphMainView_FunctionShowPart_iFrameShowFunction\"[^>]* src=\"(cntLaunch.aspx[^\"]+)\"");
+            Assert.True(oFrame.Success, oBrowser.Body);
+            Assert.StartsWith("http://127.0.0.1/JalrevikConnectors/Aprobar.aspx?XMLQueryString=", oBrowser.Get(Portal + "Containers/" + oFrame.Groups[1].Value));
+        }
+
         // Job 7: the password page changes the user's password (UserChangePassword through 105) and goes back to
         // the portal with the new password in the block.
         [Fact]
@@ -433,19 +464,32 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         // Job 5, the trace wrappers (entries from outside): each makes a token for the user named and sends the
-        // instance on, the graphic trace to DGGraphicTrace's Start.asp, the text trace to cntTextTrace.aspx.
+        // instance on, the graphic trace to DGGraphicTrace's Start.asp, the text trace to cntTextTrace.aspx, which shows the instance's trace.
         [Theory]
         [InlineData("cntGraphicTraceWrapper.aspx", "http://127.0.0.1/DigitalGate/GraphicTrace/Start.asp?XMLQueryString=")]
         [InlineData("cntTextTraceWrapper.aspx", "/DigitalGate60/Containers/cntTextTrace.aspx?XMLQueryString=")]
         public void ATraceWrapperSendsTheInstanceOnWithANewToken(string pszWrapper, string pszTarget)
         {
-            string szUsr = "tw" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            string szTrace = new LoginBrowser().Get(Portal + "Containers/" + pszWrapper + "?UserID=" + szUsr + "&InstanceID=77&BusinessProcessID=5&ActivityID=4");
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            int iPngId = ProcessRows(szPrf);
+            foreach (int iAction in new[] { 1, 0 })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 1, 4, 1, @p2, @p2, @p3, @p4, @p5)",
+                    szUsr, iPngId, iPngId + 1, iAction, new DateTime(2026, 3, 2, 18 - iAction, 0, 0), Utf16("<Attributes />"));
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szTrace = oBrowser.Get(Portal + "Containers/" + pszWrapper + "?UserID=" + szUsr + "&OrganizationID=TSTPORTAL&OperationalUnitID=TSTPORTAL&ProfileID=" + szPrf
+                + "&InstanceID=" + (iPngId + 1) + "&BusinessProcessID=" + iPngId + "&VersionID=1&ActivityID=4&LanguageID=English");
 
             Assert.StartsWith(pszTarget, szTrace);
             Assert.Equal(szUsr + "|0", Scalar("SELECT UsrId || '|' || CAST(Status AS varchar) FROM UsrSessions WHERE GUID = @p0",
                 System.Web.HttpUtility.ParseQueryString(szTrace.Substring(szTrace.IndexOf('?') + 1))["GUID"]));
-            Assert.Equal(szUsr + "|77|5|4", BlockParams(szTrace, "UId", "InsId", "PngId", "ActId"));
+            Assert.Equal(szUsr + "|" + (iPngId + 1) + "|" + iPngId + "|4", BlockParams(szTrace, "UId", "InsId", "PngId", "ActId"));
+            if (szTrace.StartsWith(Portal))
+            {
+                oBrowser.Get(szTrace);
+                Assert.Null(oBrowser.Location);
+                Assert.Contains(">Approve<", oBrowser.Body);
+                Assert.Contains(">Rey, Ana<", oBrowser.Body);
+            }
         }
 
         // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
@@ -523,7 +567,7 @@ namespace Enterprise.Tests.DigitalGate
         [InlineData("Containers/cntCubeShowPart.aspx", "srcFrom=\"http://127.0.0.1/DigitalGate/Cube/Cube.asp?XMLQueryString=")]
         [InlineData("bamDefault.aspx", "src=\"http://127.0.0.1/JalrevikKPI/BAM_Loading.aspx?XMLQueryString=")]
         [InlineData("Containers/cntNews.aspx", "Location: http://127.0.0.1/DigitalGate/News/ReadRss.asp?XMLQueryString=")]
-        [InlineData("Containers/cntSensorShow.aspx", "src=\"http://127.0.0.1/DigitalGate/Sensors/GraphicShow.asp?XMLQueryString=")]
+        [InlineData("Containers/cntSensorShow.aspx", "src=\"http://127.0.0.1/DigitalGate/Sensors/GraphicShow.asp?XMLQueryString=%23CRY%23")]
         public void AViewerPageSendsToItsAddressWithTheBlock(string pszPage, string pszAddress)
         {
             string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
