@@ -62,9 +62,12 @@ while read -r name vpath dir port; do
 done <<< "$table"
 for want in "$@"; do [[ " $found " == *" $want "* ]] || { echo "sites.sh: no site $want" >&2; exit 2; }; done
 nginx -t -q
-if [ -f /run/nginx.pid ] && kill -0 "$(cat /run/nginx.pid)" 2>/dev/null; then nginx -s reload; else nginx; fi
-# a reload returns before nginx's new workers hold the locations just written: wait while a site's path still
-# gets nginx's own page (its 404 before the location, its 502 before the server accepts), not the site's answer
+old_workers=""
+if [ -f /run/nginx.pid ] && kill -0 "$(cat /run/nginx.pid)" 2>/dev/null; then old_workers=$(pgrep -P "$(cat /run/nginx.pid)" || true); nginx -s reload; else nginx; fi
+# a reload returns before nginx's new workers hold the locations just written, and the old workers serve until they
+# quit: wait for those to end, then while a site's path still gets nginx's own page (its 404 before the location, its
+# 502 before the server accepts), not the site's answer
+for pid in $old_workers; do for _ in $(seq 150); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done; done
 for url in $urls; do
-  for _ in $(seq 150); do [[ "$(curl -s -m 300 "$url" || true)" == *'<center>nginx</center>'* ]] || break; sleep 0.2; done
+  for _ in $(seq 150); do [[ "$(curl -s -m 300 "$url" || true)" == *'<center>nginx/'* ]] || break; sleep 0.2; done
 done
