@@ -22,6 +22,13 @@ namespace Jalrevik.Forms.BackEnd.BC.BackCodeGenerator.Templates
             this.model = pModel;
         }
 
+        /// <summary>The generated lines that build szSqlWhere ("[col] = @pN AND ...") and its parameters from pConditionValues.</summary>
+        private const string SqlWhereFromConditions =
+            "            // Set Sql Where\r\n            foreach (KeyValuePair<string, object> oKeyValuePair in pConditionValues)\r\n            {\r\n" +
+            "                if (string.IsNullOrWhiteSpace(szSqlWhere) == false)\r\n                    szSqlWhere += \" AND \";\r\n\r\n" +
+            "                szSqlWhere = string.Format(\"{0} [{1}] = @p{2}\", szSqlWhere, oKeyValuePair.Key.Replace(\"]\", \"]]\"), nParamIndex);\r\n" +
+            "                oParameters.Add(\"p\" + nParamIndex, oKeyValuePair.Value);\r\n                nParamIndex++;\r\n            }\r\n\r\n";
+
         public virtual string TransformText()
         {
             string[] aszColumns = model.Table.Columns.Where(c => !c.IsIdentity).Select(c => c.Name).ToArray();
@@ -87,12 +94,9 @@ namespace Jalrevik.Forms.BackEnd.BC.BackCodeGenerator.Templates
                     "Set Sql Set\r\n            foreach (KeyValuePair<string, object> oKeyValuePair in pUpdateValues)\r\n            {\r\n" +
                     "                if (string.IsNullOrWhiteSpace(szSqlSet) == false)\r\n                    szSqlSet += \", \";\r\n\r\n" +
                     "                szSqlSet = string.Format(\"{0}[{1}] = @p{2}\", szSqlSet, oKeyValuePair.Key.Replace(\"]\", \"]]\"), nParamIndex);\r\n" +
-                    "                oParameters.Add(\"p\" + nParamIndex, oKeyValuePair.Value);\r\n                nParamIndex++;\r\n            }\r\n\r\n" +
-                    "            // Set Sql Where\r\n            foreach (KeyValuePair<string, object> oKeyValuePair in pConditionValues)\r\n            {\r\n" +
-                    "                if (string.IsNullOrWhiteSpace(szSqlWhere) == false)\r\n                    szSqlWhere += \" AND \";\r\n\r\n" +
-                    "                szSqlWhere = string.Format(\"{0} [{1}] = @p{2}\", szSqlWhere, oKeyValuePair.Key.Replace(\"]\", \"]]\"), nParamIndex);\r\n" +
-                    "                oParameters.Add(\"p\" + nParamIndex, oKeyValuePair.Value);\r\n                nParamIndex++;\r\n            }\r\n\r\n" +
-                    "            // Update values\r\n            using (IDbConnection db = new SqlConnection(szCnnString))\r\n            {\r\n" +
+                    "                oParameters.Add(\"p\" + nParamIndex, oKeyValuePair.Value);\r\n                nParamIndex++;\r\n            }\r\n\r\n");
+            this.Write(SqlWhereFromConditions);
+            this.Write("            // Update values\r\n            using (IDbConnection db = new SqlConnection(szCnnString))\r\n            {\r\n" +
                     "                // UPDATE [Table] SET [FieldA] = @p0 WHERE [FieldB] = @p1\r\n                db.Execute(\"UPDATE [");
             this.Write(this.ToStringHelper.ToStringWithCulture(model.Table.Name));
             this.Write("] SET \" + szSqlSet + \" WHERE \" + szSqlWhere, oParameters);\r\n            }\r\n        }\r\n");
@@ -110,12 +114,9 @@ namespace Jalrevik.Forms.BackEnd.BC.BackCodeGenerator.Templates
             this.Write("\r\n        public static void DeleteByParam(Dictionary<string, object> pConditionValues)\r\n        {\r\n" +
                     "            string szSqlWhere = string.Empty;\r\n            DynamicParameters oParameters = new DynamicParameters();\r\n" +
                     "            int nParamIndex = 0;\r\n\r\n            // Get ConnectionString\r\n" +
-                    "            string szCnnString = CnnStringProvider.GetDecryptedCnnStringByCnnKey(\"ConnectionStringKey\");\r\n\r\n" +
-                    "            // Set Sql Where\r\n            foreach (KeyValuePair<string, object> oKeyValuePair in pConditionValues)\r\n            {\r\n" +
-                    "                if (string.IsNullOrWhiteSpace(szSqlWhere) == false)\r\n                    szSqlWhere += \" AND \";\r\n\r\n" +
-                    "                szSqlWhere = string.Format(\"{0} [{1}] = @p{2}\", szSqlWhere, oKeyValuePair.Key.Replace(\"]\", \"]]\"), nParamIndex);\r\n" +
-                    "                oParameters.Add(\"p\" + nParamIndex, oKeyValuePair.Value);\r\n                nParamIndex++;\r\n            }\r\n\r\n" +
-                    "            // Delete values\r\n            using (IDbConnection db = new SqlConnection(szCnnString))\r\n            {\r\n" +
+                    "            string szCnnString = CnnStringProvider.GetDecryptedCnnStringByCnnKey(\"ConnectionStringKey\");\r\n\r\n");
+            this.Write(SqlWhereFromConditions);
+            this.Write("            // Delete values\r\n            using (IDbConnection db = new SqlConnection(szCnnString))\r\n            {\r\n" +
                     "                // DELETE FROM [Table] WHERE [FieldA] = @p0\r\n                db.Execute(\"DELETE FROM [");
             this.Write(this.ToStringHelper.ToStringWithCulture(model.Table.Name));
             this.Write("] WHERE \" + szSqlWhere, oParameters);\r\n            }\r\n        }\r\n    }\r\n}");
