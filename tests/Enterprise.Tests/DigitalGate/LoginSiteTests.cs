@@ -198,7 +198,7 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void AUserManagerLoginLandsOnTheUsersList()
         {
-            Run("INSERT INTO UsrDefinition (UsrId, UsrPwd, UsrFirstName, UsrLastName, UsrDefinition) SELECT 'tstlogin_usr', UsrPwd, UsrFirstName, UsrLastName, UsrDefinition FROM UsrDefinition WHERE UsrId = 'tstlogin_ok';"
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrDefinition (UsrId, UsrPwd, UsrFirstName, UsrLastName, UsrDefinition) SELECT 'tstlogin_usr', UsrPwd, UsrFirstName, UsrLastName, UsrDefinition FROM UsrDefinition WHERE UsrId = 'tstlogin_ok';"
                 + " INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) SELECT 'TSTLOGIN_USR', ProfDescription, ProfDefinition FROM UsrProfDefinition WHERE ProfId = 'TSTLOGIN_PRF';"
                 + " INSERT INTO UsrPrfRgtItems (PrfId, GrpId, ItemId, ItemDefValue) VALUES ('TSTLOGIN_USR', 'USR', 'Login', '1');"
                 + " INSERT INTO UsrLoginDefault (UsrId, OrgId, UoId, ProfId) VALUES ('tstlogin_usr', 'TSTLOGIN', 'TSTLOGIN', 'TSTLOGIN_USR')");
@@ -214,18 +214,8 @@ namespace Enterprise.Tests.DigitalGate
             }
             finally
             {
-                Run("DELETE FROM UsrLoginDefault WHERE UsrId = 'tstlogin_usr'; DELETE FROM UsrPrfRgtItems WHERE PrfId = 'TSTLOGIN_USR';"
+                Services.PdgsService.Exec("Jalrevik", "DELETE FROM UsrLoginDefault WHERE UsrId = 'tstlogin_usr'; DELETE FROM UsrPrfRgtItems WHERE PrfId = 'TSTLOGIN_USR';"
                     + " DELETE FROM UsrProfDefinition WHERE ProfId = 'TSTLOGIN_USR'; DELETE FROM UsrDefinition WHERE UsrId = 'tstlogin_usr'");
-            }
-        }
-
-        private static void Run(string pszSql)
-        {
-            using (System.Data.SqlClient.SqlConnection oCnn = new System.Data.SqlClient.SqlConnection("Data Source=127.0.0.1;Initial Catalog=Jalrevik;User ID=sa;Password=sa;"))
-            using (System.Data.SqlClient.SqlCommand oCmd = new System.Data.SqlClient.SqlCommand(pszSql, oCnn))
-            {
-                oCnn.Open();
-                oCmd.ExecuteNonQuery();
             }
         }
     }
