@@ -327,7 +327,7 @@ namespace Enterprise.Tests.Forms
             }
             finally
             {
-                Postgres.Run("formsdestino", "DELETE FROM Cliente WHERE Nombre LIKE '" + nombre + "%';");
+                Postgres.Scalar("FormsDestino", "DELETE FROM Cliente WHERE Nombre LIKE @p0", nombre + "%");
                 Directory.Delete(folder, true);
                 File.Delete(folder + ".zip");
             }
