@@ -27,7 +27,9 @@ UserManager / 106_Jalrevik/src 8106
 
 start_site() {
   local name=$1 vpath=$2 dir=$root/$3 port=$4
-  local sock=/tmp/jalrevik-site-$name.sock conf=/etc/nginx/jalrevik.d/$port
+  local sock=/tmp/jalrevik-site-$name.sock conf=/etc/nginx/jalrevik.d/$port index="fastcgi_index Default.aspx;"
+  # the MVC site's root goes to its routes (Home/Dashboard): none matches the index page nginx would add
+  [ "$name" != DG ] || index=""
   mkdir -p "$conf"
   # also on the IPv6 loopback: the portal calls the core services there, the host its session tokens are made for
   # (server_name: Mono's HttpRequest.Url takes the host from it, and cannot parse "[::1]")
@@ -40,7 +42,7 @@ location $vpath {
   include /etc/nginx/fastcgi_params;
   fastcgi_param PATH_INFO "";
   fastcgi_param SCRIPT_FILENAME $dir\$fastcgi_script_name;
-  fastcgi_index Default.aspx;
+  $index
   fastcgi_read_timeout 300;
 }
 CONF

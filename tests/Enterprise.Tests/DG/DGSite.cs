@@ -64,11 +64,14 @@ namespace Enterprise.Tests.DG
                 }
             }
 
-            /// <summary>Signs in through Account/Login with the user's password.</summary>
-            public void SignIn(string pszUsr, string pszPwd)
+            /// <summary>Signs in through Account/Login with the user's password; the address it sends the user to.</summary>
+            public string SignIn(string pszUsr, string pszPwd)
             {
                 using (var oRes = Send("Account/Login", new Dictionary<string, string> { ["UsrId"] = pszUsr, ["Password"] = pszPwd }))
+                {
                     Assert.True(oRes.StatusCode == HttpStatusCode.Found, new StreamReader(oRes.GetResponseStream()).ReadToEnd());
+                    return oRes.Headers["Location"];
+                }
             }
         }
 

@@ -39,13 +39,14 @@ namespace Enterprise.Tests.DG
         }
     
         [Fact]
-        public void Dashboard_shows_the_users_organization_unit_and_profile()
+        public void Sign_in_lands_on_the_dashboard_of_the_users_organization_unit_and_profile()
         {
             string szUsr = GDServiceTests.NewUser();
             var oBrowser = new DGSite.Browser();
-            oBrowser.SignIn(szUsr, "pwd1");
+            string szLanding = oBrowser.SignIn(szUsr, "pwd1");
 
-            string szPage = oBrowser.Text("Home/Dashboard");
+            Assert.Equal("/DG/", szLanding);
+            string szPage = oBrowser.Text("");
             Assert.Contains("Ana", szPage);
             Assert.Contains("<option value=\"0,0,0\">Org / Unit / Prof</option>", szPage);
             Assert.Contains("\"Id\":\"P" + szUsr + "\"", szPage);
