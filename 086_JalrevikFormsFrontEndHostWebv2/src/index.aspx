@@ -2,6 +2,7 @@
 <!DOCTYPE html>
 <html>
 <head runat="server">
+    <meta charset="utf-8" />
     <title>Jalrevik Forms - Proyectos</title>
 </head>
 <body>
@@ -12,8 +13,9 @@
         <input type="text" id="txtProyectoId" runat="server" style="display:none" />
         <input type="text" id="txtProcesoId" runat="server" style="display:none" />
         <h1>Proyectos</h1>
-        <button type="button" id="Button2" runat="server">Nuevo proyecto</button>
+        <button type="button" id="Button2" runat="server" onclick="return nuevoProyecto();">Nuevo proyecto</button>
         <table id="tblProyectos"></table>
     </form>
+    <script type="text/javascript" src="index.js"></script>
 </body>
 </html>
