@@ -281,10 +281,19 @@ function descargarLog(archivo) {
     return false;
 }
 
-// btnGenerarApp: the application generated and downloaded (api/FileUpload/DescargarAplicacion); the last zip's box again.
+// The boxes of the last zip and logs.
+function obtenerUltimosGenerados() {
+    obtenerZip();
+    obtenerLog(1, 'txtUltimologForm');
+    obtenerLog(2, 'txtUltimologFrontEnd');
+    obtenerLog(3, 'txtUltimologAPI');
+    obtenerLog(4, 'txtUltimologPWA');
+}
+
+// btnGenerarApp: the application generated and downloaded (api/FileUpload/DescargarAplicacion); the last zip's and logs' boxes again.
 function generarApp() {
     descargar('api/FileUpload/DescargarAplicacion?sidproyecto=' + encodeURIComponent(valor('txtProyectoId')) + '&proyectname=' + encodeURIComponent(valor('txtProyectoName')),
-        obtenerZip);
+        obtenerUltimosGenerados);
     return false;
 }
 
@@ -315,11 +324,7 @@ function inicializar() {
     }
     mostrarDiccionario();
     mostrarActividades();
-    obtenerZip();
-    obtenerLog(1, 'txtUltimologForm');
-    obtenerLog(2, 'txtUltimologFrontEnd');
-    obtenerLog(3, 'txtUltimologAPI');
-    obtenerLog(4, 'txtUltimologPWA');
+    obtenerUltimosGenerados();
 }
 
 window.addEventListener('load', inicializar);

@@ -183,7 +183,7 @@ namespace Enterprise.Tests.Forms
         /// mobile; the first saves without ending the activity, a text box bound to the table's nombre, the table's key related
         /// to the process attribute NroCliente); its deploy folder.
         /// </summary>
-        private static string DeployableProject(ISingleService svc, out ProyectoBE proyecto, List<int> ids)
+        internal static string DeployableProject(ISingleService svc, out ProyectoBE proyecto, List<int> ids)
         {
             FormsSite.TargetDatabase();
             proyecto = NewProyecto(svc, "Deploy");
