@@ -16,16 +16,16 @@
         <input type="text" id="txtSQLUserId" runat="server" />
         <input type="password" id="txtSQLUserPassword" runat="server" />
         <input type="hidden" id="hdnSQLUserPassword" runat="server" />
-        <input type="text" id="txtTrxId" runat="server" />
-        <input type="text" id="txtUsId" runat="server" />
-        <input type="text" id="txtProyectoId" runat="server" />
-        <input type="text" id="txtProcesoId" runat="server" />
-        <input type="text" id="txtOrigenDeDatosId" runat="server" />
-        <input type="text" id="txtOrigenDeDatos" runat="server" />
-        <input type="text" id="txtAtributosDeTablas" runat="server" />
-        <input type="text" id="txtAtributosDeJalrevik" runat="server" />
-        <input type="text" id="txtActividades" runat="server" />
-        <input type="text" id="DatosCambiados" runat="server" />
+        <input type="text" id="txtTrxId" runat="server" style="display:none" />
+        <input type="text" id="txtUsId" runat="server" style="display:none" />
+        <input type="text" id="txtProyectoId" runat="server" style="display:none" />
+        <input type="text" id="txtProcesoId" runat="server" style="display:none" />
+        <input type="text" id="txtOrigenDeDatosId" runat="server" style="display:none" />
+        <input type="text" id="txtOrigenDeDatos" runat="server" style="display:none" />
+        <input type="text" id="txtAtributosDeTablas" runat="server" style="display:none" />
+        <input type="text" id="txtAtributosDeJalrevik" runat="server" style="display:none" />
+        <input type="text" id="txtActividades" runat="server" style="display:none" />
+        <input type="text" id="DatosCambiados" runat="server" style="display:none" />
         <input type="text" id="txtProyectoName" runat="server" />
         <button type="button" id="btnCrearProyecto" runat="server" onclick="return crearProyecto();">Crear proyecto</button>
         <input type="text" id="lblFileUploadName" runat="server" />
