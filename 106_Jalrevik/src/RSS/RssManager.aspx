@@ -1,11 +1,11 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="RssManager, Jalrevik.UsrManager.FrontEnd" %>
 <html>
-<head id="Head1" runat="server"><title></title></head>
+<head id="Head1" runat="server"><title></title><script type="text/javascript" src="../Includes/CollapsablePanels.js"></script></head>
 <body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="oScrMan" runat="server" />
 <asp:UpdateProgress ID="updateProgress" runat="server"><ProgressTemplate></ProgressTemplate></asp:UpdateProgress>
-<asp:Menu ID="mnuMain" runat="server" OnMenuItemClick="mnuMain_MenuItemClick"><Items><asp:MenuItem Text="Local" Value="0" /><asp:MenuItem Text="Externos" Value="1" /></Items></asp:Menu>
+<asp:Menu ID="mnuMain" runat="server" RenderingMode="Table" OnMenuItemClick="mnuMain_MenuItemClick"><Items><asp:MenuItem Text="Local" Value="0" /><asp:MenuItem Text="Externos" Value="1" /></Items></asp:Menu>
 <div id="divLoggedUser" runat="server"></div>
 <asp:Label ID="lblLoggedUser" runat="server" />
 <asp:UpdatePanel ID="updContent" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>

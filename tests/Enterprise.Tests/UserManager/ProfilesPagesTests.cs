@@ -62,7 +62,7 @@ namespace Enterprise.Tests.UserManager
             return oSession.Token;
         }
 
-        private static void Execute(string pszSql, params object[] aValues)
+        internal static void Execute(string pszSql, params object[] aValues)
         {
             using (SqlConnection oCnn = new SqlConnection(Cnn))
             using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))
@@ -73,7 +73,7 @@ namespace Enterprise.Tests.UserManager
             }
         }
 
-        private static object Scalar(string pszSql, params object[] aValues)
+        internal static object Scalar(string pszSql, params object[] aValues)
         {
             using (SqlConnection oCnn = new SqlConnection(Cnn))
             using (SqlCommand oCmd = new SqlCommand(pszSql, oCnn))

@@ -84,7 +84,7 @@ namespace Enterprise.Tests.UserManager
             "Profiles/Profile/ProfOrgChartImage.aspx", "Profiles/ValidateIsAssigned.aspx", "Users/User/Image/Show.aspx",
         };
 
-        private static readonly string[] SessionPages =
+        internal static readonly string[] SessionPages =
         {
             "AccessDenied/AccessDenied.aspx", "Languages/Languages.aspx", "OperationalUnits/OperationalUnit/AddUo.aspx", "OperationalUnits/OperationalUnit/EditUo.aspx",
             "OperationalUnits/OperationalUnit/Organizations/AssignedOrgs.aspx", "OperationalUnits/OperationalUnit/UoAssignedUsers/UoAssignedUsers.aspx",

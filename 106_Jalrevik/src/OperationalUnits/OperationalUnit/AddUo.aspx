@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="Jalrevik.UsrManager.FrontEnd.OperationalUnits_OperationalUnit_AddUo, Jalrevik.UsrManager.FrontEnd" %>
 <html>
-<head id="Head1" runat="server"><title></title></head>
+<head id="Head1" runat="server"><title></title><script type="text/javascript" src="../../Includes/CollapsablePanels.js"></script></head>
 <body>
 <form id="form1" runat="server">
 <span id="spanUo" runat="server"></span>
@@ -16,7 +16,7 @@
 <asp:Button ID="btnUnCheckAllOrgs" runat="server" />
 <asp:Button ID="btnCheckAllOrgs" runat="server" />
 <asp:Button ID="btnReverseOrgs" runat="server" />
-<asp:GridView ID="gridOrganizaciones" runat="server" EnableViewState="false" AutoGenerateColumns="false" OnRowCreated="gridOrg_RowCreated" OnRowDataBound="gridOrganizaciones_RowDataBound"><Columns><asp:BoundField DataField="OrgId" /><asp:BoundField DataField="OrgDescription" /><asp:TemplateField><ItemTemplate><input type="checkbox" id="chkSelOrg" runat="server" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridOrganizaciones" runat="server" EnableViewState="false" AutoGenerateColumns="false" OnRowCreated="gridOrg_RowCreated" OnRowDataBound="gridOrganizaciones_RowDataBound"><Columns><asp:BoundField DataField="OrgId" /><asp:BoundField DataField="OrgDescription" /><asp:TemplateField><ItemTemplate><input type="checkbox" id="chkSelOrg" runat="server" category="Organization" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <div id="divPaging" runat="server"></div>
 <span id="spanInformation" runat="server"></span>
 <span id="spanPageOnetoOne" runat="server"></span>

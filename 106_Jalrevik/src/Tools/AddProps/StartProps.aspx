@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="ToolsExtProp, Jalrevik.UsrManager.FrontEnd" %>
 <html>
-<head id="Head1" runat="server"><title></title></head>
+<head id="Head1" runat="server"><title></title><script type="text/javascript" src="../../Includes/CollapsablePanels.js"></script></head>
 <body>
 <form id="form1" runat="server">
 <asp:ScriptManager ID="ScripMan1" runat="server" />
