@@ -72,13 +72,18 @@ function CheckUnCheckAllSvcWnds(poHeader, pszOrgId, pszUoId) {
     return true;
 }
 
+// The control's own id in a grid row's client id (gridX_ctl02_optDefault_0: optDefault).
+function ControlIdOf(pszClientId) {
+    var szId = pszClientId.replace(/_\d+$/, '');
+    return szId.substring(szId.lastIndexOf('_') + 1);
+}
+
 // One default in the grid (its rows' radios are not grouped): the others are cleared, and the row's
 // box, when given, is ticked.
 function ChangeStatusRadioButton(poOption, poBox) {
-    var szName = poOption.id.substring(poOption.id.lastIndexOf('_'));
     var oInputs = document.getElementsByTagName('input');
     for (var i = 0; i < oInputs.length; i++)
-        if (oInputs[i].type == 'radio' && oInputs[i] != poOption && oInputs[i].id.substring(oInputs[i].id.lastIndexOf('_')) == szName)
+        if (oInputs[i].type == 'radio' && oInputs[i] != poOption && ControlIdOf(oInputs[i].id) == ControlIdOf(poOption.id))
             oInputs[i].checked = false;
     poOption.checked = true;
     if (poBox)

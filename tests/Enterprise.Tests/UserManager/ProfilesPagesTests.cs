@@ -1016,6 +1016,22 @@ namespace Enterprise.Tests.UserManager
             }
         }
     
+        /// <summary>The rights catalogue's items, which the rights tab's OK writes back.</summary>
+        internal static string Catalogue()
+        {
+            return Scalar("SELECT string_agg(GrpId || '|' || ItemId || '|' || COALESCE(ItemDefValue, '') || '|' || COALESCE(ItemType, '') || '|' || COALESCE(ItemUsrId, ''), ';') FROM UsrRgtItems").ToString();
+        }
+
+        internal static void PutCatalogueBack(string pszCatalogue)
+        {
+            foreach (string szRow in pszCatalogue.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string[] aRow = szRow.Split('|');
+                Execute("UPDATE UsrRgtItems SET ItemDefValue = NULLIF(@p2, ''), ItemType = NULLIF(@p3, ''), ItemUsrId = NULLIF(@p4, '') WHERE GrpId = @p0 AND ItemId = @p1",
+                    aRow[0], aRow[1], aRow[2], aRow[3], aRow[4]);
+            }
+        }
+
         [Fact]
         public void The_rights_tab_stores_the_ticked_product_rights_for_the_profile_and_writes_the_catalogue_back()
         {
@@ -1032,8 +1048,7 @@ namespace Enterprise.Tests.UserManager
             Execute("INSERT INTO UsrRgtGroups (GrpId, GrpDescription) VALUES (@p0, 'Catalogue')", szGroup);
             Execute("INSERT INTO UsrRgtItems (GrpId, ItemId, ItemDefValue, ItemType) VALUES (@p0, 'Item', '1', '0')", szGroup);
             // ProfSetUserRights writes every catalogue group listed back (type 0, the posting user): the test puts the shared rows back after.
-            const string szCatalogue = "SELECT string_agg(GrpId || '|' || ItemId || '|' || COALESCE(ItemDefValue, '') || '|' || COALESCE(ItemType, '') || '|' || COALESCE(ItemUsrId, ''), ';') FROM UsrRgtItems";
-            string szBefore = Scalar(szCatalogue).ToString();
+            string szBefore = Catalogue();
             try
             {
                 // The product's rights (UsrSettings.xml), the profile's stored one ticked; the catalogue (109) below them.
@@ -1057,12 +1072,7 @@ namespace Enterprise.Tests.UserManager
             }
             finally
             {
-                foreach (string szRow in szBefore.Split(';'))
-                {
-                    string[] aRow = szRow.Split('|');
-                    Execute("UPDATE UsrRgtItems SET ItemDefValue = NULLIF(@p2, ''), ItemType = NULLIF(@p3, ''), ItemUsrId = NULLIF(@p4, '') WHERE GrpId = @p0 AND ItemId = @p1",
-                        aRow[0], aRow[1], aRow[2], aRow[3], aRow[4]);
-                }
+                PutCatalogueBack(szBefore);
                 Execute("DELETE FROM UsrRgtItems WHERE GrpId = @p0", szGroup);
                 Execute("DELETE FROM UsrRgtGroups WHERE GrpId = @p0", szGroup);
             }
