@@ -337,7 +337,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
                 imgDescription = null;
 
                 //stablesc els atributs bàsics de cada checkbox
-                foreach (System.Web.UI.Control thisControl in row.Cells[2].Controls)
+                foreach (System.Web.UI.Control thisControl in row.Cells[3].Controls)
                 {
                     if (thisControl.GetType() == typeof(System.Web.UI.WebControls.CheckBox))
                     {
