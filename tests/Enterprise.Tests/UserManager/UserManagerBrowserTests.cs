@@ -18,6 +18,11 @@ namespace Enterprise.Tests.UserManager
             return Enterprise.Tests.DigitalGate.PortalSite.Entry("usmadmin", "pwd1", "NONE", "NONE", "SUPERADMIN", pszMore);
         }
 
+        private static string Site(string pszPage)
+        {
+            return UserManagerSiteFixture.Site + pszPage;
+        }
+
         /// <summary>A profile of the test (its definition with the languages given); EditProf puts it in the browser's session.</summary>
         private static string OpenProfile(Chromium oBrowser, string pszPrefix, string pszLanguages = "")
         {
@@ -25,13 +30,8 @@ namespace Enterprise.Tests.UserManager
             ProfilesPagesTests.Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Browser",
                 Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId></Properties><Languages>" + pszLanguages
                     + "</Languages><Rights><Groups /></Rights></ProfDefinition>"));
-            oBrowser.Go(UserManagerFixtureSite("Profiles/Profile/EditProf.aspx") + Entry("ProfId", szProfId));
+            oBrowser.Go(Site("Profiles/Profile/EditProf.aspx") + Entry("ProfId", szProfId));
             return szProfId;
-        }
-
-        private static string UserManagerFixtureSite(string pszPage)
-        {
-            return UserManagerSiteFixture.Site + pszPage;
         }
 
         /// <summary>Clicks the button (an OnClientClick answering false) and tells whether the page stayed.</summary>
@@ -57,7 +57,7 @@ namespace Enterprise.Tests.UserManager
                 {
                     // The rights tab: every product right ticked, ADSI unticked by hand, then reversed: ADSI alone.
                     string szProfId = OpenProfile(oBrowser, "PBR");
-                    oBrowser.Go(UserManagerFixtureSite("Profiles/Profile/ProfRights/ProfRights.aspx") + Entry());
+                    oBrowser.Go(Site("Profiles/Profile/ProfRights/ProfRights.aspx") + Entry());
                     const string szRights = "input[name$='chkJalrevikRights']";
                     const string szAdsi = "Array.prototype.filter.call(document.querySelectorAll(\"" + szRights + "\"), function(b){ return b.parentNode.parentNode.parentNode.cells[0].textContent.trim() == 'ADSI'; })[0]";
                     Assert.True(Stays(oBrowser, "btnUnCheckAllPR"));
@@ -81,7 +81,7 @@ namespace Enterprise.Tests.UserManager
                     ProfilesPagesTests.Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, 'Unit A'), (@p1, 'Unit B')", "UA" + szTag, "UB" + szTag);
                     ProfilesPagesTests.Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1), (@p0, @p2)", "OB" + szTag, "UA" + szTag, "UB" + szTag);
                     ProfilesPagesTests.Execute("INSERT INTO UsrOrgUoProf (OrgId, UoId, ProfId, OrgDefault, Activo) VALUES (@p0, @p1, @p2, 1, true)", "OB" + szTag, "UA" + szTag, szProfId);
-                    oBrowser.Go(UserManagerFixtureSite("Profiles/Profile/AssignedUos/AssignedUos.aspx") + Entry());
+                    oBrowser.Go(Site("Profiles/Profile/AssignedUos/AssignedUos.aspx") + Entry());
                     oBrowser.Eval("document.getElementById('txtOrgIdUnAssigned').value = 'OB" + szTag + "'");
                     oBrowser.Loading(() => oBrowser.Click("document.getElementById('btnAplicarFiltroUnAssigned')"));
                     string szUnAssigned = "#gridUnAssignedOrg input[type=checkbox][orgIdUoId]";
@@ -106,7 +106,7 @@ namespace Enterprise.Tests.UserManager
             {
                 string szProfId = "PBD" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
                 ProfilesPagesTests.Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, 'Deleted')", szProfId);
-                oBrowser.Go(UserManagerFixtureSite("Profiles/Profiles.aspx") + Entry());
+                oBrowser.Go(Site("Profiles/Profiles.aspx") + Entry());
                 oBrowser.Eval("document.getElementById('txtProfId').value = '" + szProfId + "'");
                 oBrowser.Loading(() => oBrowser.Click("document.getElementById('btnAplicarFiltro')"));
                 const string szDelete = "document.querySelector(\"input[name$='btnDeleteProf']\")";
@@ -128,7 +128,7 @@ namespace Enterprise.Tests.UserManager
         {
             using (Chromium oBrowser = new Chromium())
             {
-                oBrowser.Go(UserManagerFixtureSite("OperationalUnits/OperationalUnit/AddUo.aspx") + Entry());
+                oBrowser.Go(Site("OperationalUnits/OperationalUnit/AddUo.aspx") + Entry());
 
                 Assert.True(Stays(oBrowser, "document.getElementById('btnOk')"));
                 Assert.Equal(new[] { "Enter the operational unit id." }, oBrowser.Dialogs);
@@ -141,7 +141,7 @@ namespace Enterprise.Tests.UserManager
             using (Chromium oBrowser = new Chromium())
             {
                 string szProfId = OpenProfile(oBrowser, "PBL", "<Language><Description>English</Description><Default>0</Default></Language>");
-                oBrowser.Go(UserManagerFixtureSite("Profiles/Profile/ProfLanguages/ProfLanguages.aspx") + Entry());
+                oBrowser.Go(Site("Profiles/Profile/ProfLanguages/ProfLanguages.aspx") + Entry());
                 string szStored = Encoding.Unicode.GetString((byte[])ProfilesPagesTests.Scalar("SELECT ProfDefinition FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
 
                 Assert.True(Stays(oBrowser, "document.getElementById('btnOk')"));
@@ -157,7 +157,7 @@ namespace Enterprise.Tests.UserManager
             using (Chromium oBrowser = new Chromium())
                 foreach (string szPage in UserManagerSiteTests.SessionPages)
                 {
-                    oBrowser.Go(UserManagerFixtureSite(szPage) + szQuery);
+                    oBrowser.Go(Site(szPage) + szQuery);
                     lock (oBrowser.Errors)
                         Assert.True(oBrowser.Errors.Count == 0, szPage + ": " + string.Join("\n", oBrowser.Errors));
                 }
