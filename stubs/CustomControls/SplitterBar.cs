@@ -1,6 +1,6 @@
 // Stand-in for the third-party SplitterBar web control (namespace CustomControls) of the
-// DigitalGate master page (078), whose client script Includes/VwdCmsSplitterBar.js resizes the
-// tree view. No registry serves it: this renders the bar element that script drags.
+// DigitalGate master page (078), which resizes the tree view. No registry serves it: this renders
+// the bar element only; its maker's client script is not held (see the README).
 using System.Web.UI;
 using System.Web.UI.WebControls;
 

@@ -4,7 +4,7 @@
 <head id="Head1" runat="server"><title></title></head>
 <body>
 <form id="form1" runat="server">
-<asp:ScriptManager ID="scrManager" runat="server" />
+<asp:ScriptManager ID="scrManager" runat="server"><Scripts><asp:ScriptReference Path="../Includes/web20Common.js" /></Scripts></asp:ScriptManager>
 <asp:UpdatePanel ID="udpInbox" runat="server"><ContentTemplate>
 <uc:textTracePart ID="TextTracePart" runat="server" />
 </ContentTemplate></asp:UpdatePanel>

@@ -75,8 +75,7 @@
 <asp:Literal ID="ltrTotalCount" runat="server" />
 <asp:Label ID="lblInstances" runat="server" />
 <asp:Label ID="lblInstancesByPage" runat="server" />
-<asp:Panel ID="pnlNumericUpDownContainer" runat="server" />
-<jwc:NumericUpDown ID="nudInstancesByPage" runat="server" />
+<asp:Panel ID="pnlNumericUpDownContainer" runat="server"><jwc:NumericUpDown ID="nudInstancesByPage" runat="server" /></asp:Panel>
 <asp:Image ID="imgRefreshInbox" runat="server" />
 <asp:Image ID="imgFirstPage" runat="server" />
 <asp:Image ID="imgBackPage" runat="server" />

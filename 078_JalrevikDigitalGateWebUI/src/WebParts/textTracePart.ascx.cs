@@ -701,7 +701,9 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             oPanel.Controls.Add(oTable);
             oPanel.Controls.Add(oPanelInfoTable);
             
-            oPanel.Controls.Add(AddActivityAttributes());
+            HtmlTable oTableAttributes = AddActivityAttributes();
+            if (oTableAttributes != null)
+                oPanel.Controls.Add(oTableAttributes);
             if (m_bDue)
             {
                 oPanel.Controls.Add(AddActivityDueInfo());
