@@ -65,7 +65,7 @@ namespace Enterprise.Tests.DigitalGate
                     Encoding.Unicode.GetBytes("<Attributes><Attribute><AtrId>Region</AtrId><AtrValue>North</AtrValue></Attribute></Attributes>"));
         }
 
-        // The master's startup block runs to its end (Sys.Application initialized) on the tree and on the inbox, with no script error.
+        // The master's startup block runs to its end (Sys.Application initialized) on the tree, the inbox and Jalrevik for today, with no script error.
         [Fact]
         public void ThePortalsPagesOpenWithNoScriptError()
         {
@@ -75,6 +75,10 @@ namespace Enterprise.Tests.DigitalGate
             {
                 Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), Errors(oBrowser));
                 ClickPending(oBrowser);
+                Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), Errors(oBrowser));
+                // the toolbar's "Jalrevik for today", whose startup script applies the quick filter
+                oBrowser.Loading(() => oBrowser.Click("document.getElementById('ctl00_btn004')"));
+                Assert.Contains("Containers/cntInboxJalrevikForToday.aspx?", (string)oBrowser.Eval("location.href"));
                 Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), Errors(oBrowser));
                 Assert.Equal("", Errors(oBrowser));
             }
