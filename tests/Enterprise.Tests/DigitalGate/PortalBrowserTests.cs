@@ -19,14 +19,13 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         /// <summary>The rows of PortalSiteTests.ProcessRows for a new profile; the browser on the portal's process tree.</summary>
-        private static Chromium OpenPortal(out int piPngId, out string pszUsr)
+        private static int OpenPortal(Chromium poBrowser, out string pszUsr)
         {
             string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
-            piPngId = PortalSiteTests.ProcessRows(szPrf);
+            int iPngId = PortalSiteTests.ProcessRows(szPrf);
             pszUsr = szPrf.ToLower();
-            Chromium oBrowser = new Chromium();
-            oBrowser.Go(Portal + "default.aspx" + PortalSite.Entry(pszUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf));
-            return oBrowser;
+            poBrowser.Go(Portal + "default.aspx" + PortalSite.Entry(pszUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf));
+            return iPngId;
         }
 
         /// <summary>The process expanded in the tree and its node "Pending" clicked.</summary>
@@ -38,12 +37,12 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         /// <summary>The node "Pending" clicked in the tree: the node's inbox.</summary>
-        private static Chromium OpenInbox(out int piPngId, out string pszUsr)
+        private static int OpenInbox(Chromium poBrowser, out string pszUsr)
         {
-            Chromium oBrowser = OpenPortal(out piPngId, out pszUsr);
-            ClickPending(oBrowser);
-            Assert.Contains("Containers/cntInbox.aspx?", (string)oBrowser.Eval("location.href"));
-            return oBrowser;
+            int iPngId = OpenPortal(poBrowser, out pszUsr);
+            ClickPending(poBrowser);
+            Assert.Contains("Containers/cntInbox.aspx?", (string)poBrowser.Eval("location.href"));
+            return iPngId;
         }
 
         private static string Row(int piInsId) { return "document.querySelector(\"tr[insID='" + piInsId + "'] td:last-child\")"; }
@@ -69,10 +68,10 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void ThePortalsPagesOpenWithNoScriptError()
         {
-            int iPngId;
             string szUsr;
-            using (Chromium oBrowser = OpenPortal(out iPngId, out szUsr))
+            using (Chromium oBrowser = new Chromium())
             {
+                OpenPortal(oBrowser, out szUsr);
                 Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), Errors(oBrowser));
                 ClickPending(oBrowser);
                 Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), Errors(oBrowser));
@@ -88,10 +87,10 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void AnInboxInstanceOpensItsPreviewOnAClickAndItsConnectorOnADoubleClick()
         {
-            int iPngId;
             string szUsr;
-            using (Chromium oBrowser = OpenInbox(out iPngId, out szUsr))
+            using (Chromium oBrowser = new Chromium())
             {
+                int iPngId = OpenInbox(oBrowser, out szUsr);
                 // the inbox and the preview are in the page's UpdatePanel: their postbacks are partial
                 oBrowser.Click(Row(iPngId + 1));
                 Assert.True(oBrowser.Wait("document.getElementById('ctl00_cphMainView_PreviewPart_ddlConnectors').textContent.indexOf('Aprobar') >= 0", 20000), Errors(oBrowser));
@@ -105,10 +104,10 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void TheInboxFilterHidesTheRowsThatDoNotMatchAndShowsThemWhenEmptied()
         {
-            int iPngId;
             string szUsr;
-            using (Chromium oBrowser = OpenInbox(out iPngId, out szUsr))
+            using (Chromium oBrowser = new Chromium())
             {
+                int iPngId = OpenInbox(oBrowser, out szUsr);
                 oBrowser.Eval("window.stillThisPage = true");
                 oBrowser.Click("document.getElementById('ctl00_cphMainView_InboxPart_txtInstanceID')");
                 oBrowser.Type((iPngId + 3).ToString());
@@ -125,10 +124,10 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void EnterInThePageSizeBoxRefreshesTheGrid()
         {
-            int iPngId;
             string szUsr;
-            using (Chromium oBrowser = OpenInbox(out iPngId, out szUsr))
+            using (Chromium oBrowser = new Chromium())
             {
+                int iPngId = OpenInbox(oBrowser, out szUsr);
                 Assert.Equal(2, Convert.ToInt32(oBrowser.Eval("document.querySelectorAll('tr[insID]').length")));
                 oBrowser.Eval("document.getElementById('ctl00_cphMainView_InboxPart_nudInstancesByPage').select()");
                 oBrowser.Type("1", true);
@@ -140,10 +139,10 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void TheTextTracesExpanderShowsTheActivitysAttributes()
         {
-            int iPngId;
             string szUsr;
-            using (Chromium oBrowser = OpenPortal(out iPngId, out szUsr))
+            using (Chromium oBrowser = new Chromium())
             {
+                int iPngId = OpenPortal(oBrowser, out szUsr);
                 LogActivity(szUsr, iPngId, true);
                 oBrowser.Go(TextTrace(szUsr, iPngId));
                 oBrowser.Click("document.querySelector(\"img[onclick*='ShowHideObjectPlus']\")");
@@ -156,10 +155,10 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void ThePreviewsTraceButtonOpensTheTraceWindow()
         {
-            int iPngId;
             string szUsr;
-            using (Chromium oBrowser = OpenInbox(out iPngId, out szUsr))
+            using (Chromium oBrowser = new Chromium())
             {
+                int iPngId = OpenInbox(oBrowser, out szUsr);
                 oBrowser.Click(Row(iPngId + 1));
                 Assert.True(oBrowser.Wait("document.getElementById('ctl00_cphMainView_PreviewPart_btnTextTracePreview')", 20000), Errors(oBrowser));
                 oBrowser.Click("document.getElementById('ctl00_cphMainView_PreviewPart_btnTextTracePreview')");
@@ -173,10 +172,10 @@ namespace Enterprise.Tests.DigitalGate
         [Fact]
         public void TheTextTraceOfAnInstanceAtItsFirstUnfinishedActivityOpens()
         {
-            int iPngId;
             string szUsr;
-            using (Chromium oBrowser = OpenPortal(out iPngId, out szUsr))
+            using (Chromium oBrowser = new Chromium())
             {
+                int iPngId = OpenPortal(oBrowser, out szUsr);
                 LogActivity(szUsr, iPngId, false);
                 oBrowser.Go(TextTrace(szUsr, iPngId));
                 Assert.Contains("Containers/cntTextTrace.aspx?", (string)oBrowser.Eval("location.href"));
