@@ -35,6 +35,5 @@ function OpenModalWindow(url, flag) {
 
 // Opens the address in a window of its own (the marquee's sensor chart).
 function OpenWindowEx(url) {
-    window.open(url, '', 'scrollbars=yes, status=no, resizable=yes, height=600, width=800');
-    return false;
+    return OpenModalWindow(url);
 }

@@ -207,12 +207,8 @@ function validateDataBaseIsModificated() {
 
 // With verticals, at least one must be ticked.
 function ValidateMsvCreation(pbAnyVertical, pszMessage) {
-    var aBoxes = BoxesOf('chkSelVertical');
-    if (!pbAnyVertical)
+    if (!pbAnyVertical || AnyChecked('chkSelVertical'))
         return true;
-    for (var i = 0; i < aBoxes.length; i++)
-        if (aBoxes[i].checked)
-            return true;
     alert(pszMessage);
     return false;
 }

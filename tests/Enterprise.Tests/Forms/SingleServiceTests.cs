@@ -22,7 +22,7 @@ namespace Enterprise.Tests.Forms
             m_oFx = fixture;
         }
 
-        private static ProyectoBE NewProyecto(ISingleService svc, string name)
+        internal static ProyectoBE NewProyecto(ISingleService svc, string name)
         {
             return svc.AddNewProyecto(new AddNewProyectoRequest
             {
@@ -210,6 +210,12 @@ namespace Enterprise.Tests.Forms
                 ids.Add(svc.SaveFormulario(new SaveFormularioRequest { Formulario = formulario, IdProyecto = proyecto.IdProyecto, IdActividad = actividad.IdActividad, IdFormulario = 0, EsNuevoFormulario = true, EsReutilizarFormulario = false, Finalizado = true }).Formulario.IdFormulario.Value);
             }
 
+            return DeployFolder(proyecto);
+        }
+
+        /// <summary>The project's deploy folder (083's Deploy).</summary>
+        internal static string DeployFolder(ProyectoBE proyecto)
+        {
             return Path.Combine(FormsSite.RepoRoot(), "083_JalrevikFormsBackEndSVC", "Deploy", proyecto.IdProyecto + " - " + proyecto.Nombre);
         }
 
