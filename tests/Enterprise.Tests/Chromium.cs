@@ -38,7 +38,7 @@ namespace Enterprise.Tests
             m_oProcess = Process.Start(new ProcessStartInfo("chromium", "--headless --no-sandbox --disable-gpu --disable-quic --no-first-run " +
                 "--disable-background-networking --disable-component-update --disable-sync --no-proxy-server --remote-allow-origins=* --disable-popup-blocking " +
                 "--window-size=1280,1024 --remote-debugging-port=0 --user-data-dir=" + m_szProfile + " about:blank")
-            { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
+            { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true, EnvironmentVariables = { ["TMPDIR"] = m_szProfile } });
             m_oProcess.BeginErrorReadLine();
             m_oProcess.BeginOutputReadLine();
             string szPortFile = Path.Combine(m_szProfile, "DevToolsActivePort");
@@ -218,7 +218,9 @@ namespace Enterprise.Tests
 
         public void Dispose()
         {
-            try { m_oProcess.Kill(); m_oProcess.WaitForExit(10000); } catch (InvalidOperationException) { }
+            // Closed as a user closes it, its processes end before its profile (also its TMPDIR) is removed.
+            try { Post(new Dictionary<string, object> { { "id", Interlocked.Increment(ref m_iLastId) }, { "method", "Browser.close" } }); } catch (AggregateException) { }
+            try { if (!m_oProcess.WaitForExit(10000)) { m_oProcess.Kill(); m_oProcess.WaitForExit(10000); } } catch (InvalidOperationException) { }
             try { Directory.Delete(m_szProfile, true); } catch (IOException) { }
         }
     }

@@ -65,7 +65,10 @@ sleep 1; kill $p 2>/dev/null
             File.WriteAllText(script, Answer);
 
             // setsid: the program, its display and the wrapper form one process group, ended together.
-            using (Process process = Process.Start(new ProcessStartInfo("setsid", "xvfb-run -a bash \"" + script + "\" \"" + config + "\" \"" + Path.Combine(folder, "probar.txt") + "\"") { UseShellExecute = false, WorkingDirectory = Exe }))
+            // Mono's Open dialog starts on the Desktop and refuses any file while $HOME/Desktop does not exist: the run gets a home of its own that has one.
+            ProcessStartInfo start = new ProcessStartInfo("setsid", "xvfb-run -a bash \"" + script + "\" \"" + config + "\" \"" + Path.Combine(folder, "probar.txt") + "\"") { UseShellExecute = false, WorkingDirectory = Exe };
+            start.EnvironmentVariables["HOME"] = Directory.CreateDirectory(Path.Combine(folder, "home", "Desktop")).Parent.FullName;
+            using (Process process = Process.Start(start))
             {
                 if (!process.WaitForExit(90000))
                     using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
