@@ -27,6 +27,11 @@ namespace Enterprise.Tests
 
         /// <summary>Uncaught exceptions of the page's scripts (any frame).</summary>
         public readonly List<string> Errors = new List<string>();
+        /// <summary>Those errors so far, joined for a test's message ("" when none).</summary>
+        public string ErrorText()
+        {
+            lock (Errors) return string.Join(" | ", Errors);
+        }
         /// <summary>The texts of the alert, confirm and prompt dialogs the page opened.</summary>
         public readonly List<string> Dialogs = new List<string>();
         /// <summary>How the next dialogs are answered: OK (true) or Cancel.</summary>

@@ -13,11 +13,6 @@ namespace Enterprise.Tests.DigitalGate
     {
         private const string Portal = "http://127.0.0.1/DigitalGate60/";
 
-        private static string Errors(Chromium poBrowser)
-        {
-            lock (poBrowser.Errors) return string.Join(" | ", poBrowser.Errors);
-        }
-
         /// <summary>The rows of PortalSiteTests.ProcessRows for a new profile; the browser on the portal's process tree.</summary>
         private static int OpenPortal(Chromium poBrowser, out string pszUsr)
         {
@@ -32,7 +27,7 @@ namespace Enterprise.Tests.DigitalGate
         private static void ClickPending(Chromium poBrowser)
         {
             poBrowser.Click("document.getElementById('ctl00_treeView_0_img')");
-            Assert.True(poBrowser.Wait("document.getElementById('ctl00_treeView_0_0_txt').offsetHeight > 0", 5000), Errors(poBrowser));
+            Assert.True(poBrowser.Wait("document.getElementById('ctl00_treeView_0_0_txt').offsetHeight > 0", 5000), poBrowser.ErrorText());
             poBrowser.Loading(() => poBrowser.Click("document.getElementById('ctl00_treeView_0_0_txt')"));
         }
 
@@ -72,14 +67,14 @@ namespace Enterprise.Tests.DigitalGate
             using (Chromium oBrowser = new Chromium())
             {
                 OpenPortal(oBrowser, out szUsr);
-                Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), oBrowser.ErrorText());
                 ClickPending(oBrowser);
-                Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), oBrowser.ErrorText());
                 // the toolbar's "Jalrevik for today", whose startup script applies the quick filter
                 oBrowser.Loading(() => oBrowser.Click("document.getElementById('ctl00_btn004')"));
                 Assert.Contains("Containers/cntInboxJalrevikForToday.aspx?", (string)oBrowser.Eval("location.href"));
-                Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), Errors(oBrowser));
-                Assert.Equal("", Errors(oBrowser));
+                Assert.True(oBrowser.Wait("Sys.Application.get_isInitialized()", 10000), oBrowser.ErrorText());
+                Assert.Equal("", oBrowser.ErrorText());
             }
         }
 
@@ -93,10 +88,10 @@ namespace Enterprise.Tests.DigitalGate
                 int iPngId = OpenInbox(oBrowser, out szUsr);
                 // the inbox and the preview are in the page's UpdatePanel: their postbacks are partial
                 oBrowser.Click(Row(iPngId + 1));
-                Assert.True(oBrowser.Wait("document.getElementById('ctl00_cphMainView_PreviewPart_ddlConnectors').textContent.indexOf('Aprobar') >= 0", 20000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("document.getElementById('ctl00_cphMainView_PreviewPart_ddlConnectors').textContent.indexOf('Aprobar') >= 0", 20000), oBrowser.ErrorText());
 
                 oBrowser.Click(Row(iPngId + 1), 2);
-                Assert.True(oBrowser.Wait("document.getElementById('ctl00_cphMainView_InboxPart_iFrameShowFunction').contentWindow.location.href.indexOf('http://127.0.0.1/JalrevikConnectors/Aprobar.aspx?XMLQueryString=') == 0", 20000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("document.getElementById('ctl00_cphMainView_InboxPart_iFrameShowFunction').contentWindow.location.href.indexOf('http://127.0.0.1/JalrevikConnectors/Aprobar.aspx?XMLQueryString=') == 0", 20000), oBrowser.ErrorText());
             }
         }
 
@@ -112,11 +107,11 @@ namespace Enterprise.Tests.DigitalGate
                 oBrowser.Click("document.getElementById('ctl00_cphMainView_InboxPart_txtInstanceID')");
                 oBrowser.Type((iPngId + 3).ToString());
                 oBrowser.Click("document.getElementById('ctl00_cphMainView_InboxPart_btnFilter')");
-                Assert.True(oBrowser.Wait("window.stillThisPage && !(" + Shown(iPngId + 1) + ") && " + Shown(iPngId + 3), 5000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("window.stillThisPage && !(" + Shown(iPngId + 1) + ") && " + Shown(iPngId + 3), 5000), oBrowser.ErrorText());
 
                 oBrowser.Eval("document.getElementById('ctl00_cphMainView_InboxPart_txtInstanceID').value = ''");
                 oBrowser.Click("document.getElementById('ctl00_cphMainView_InboxPart_btnFilter')");
-                Assert.True(oBrowser.Wait("window.stillThisPage && " + Shown(iPngId + 1) + " && " + Shown(iPngId + 3), 5000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("window.stillThisPage && " + Shown(iPngId + 1) + " && " + Shown(iPngId + 3), 5000), oBrowser.ErrorText());
             }
         }
 
@@ -131,7 +126,7 @@ namespace Enterprise.Tests.DigitalGate
                 Assert.Equal(2, Convert.ToInt32(oBrowser.Eval("document.querySelectorAll('tr[insID]').length")));
                 oBrowser.Eval("document.getElementById('ctl00_cphMainView_InboxPart_nudInstancesByPage').select()");
                 oBrowser.Type("1", true);
-                Assert.True(oBrowser.Wait("document.querySelectorAll('tr[insID]').length == 1 && location.href.indexOf('Containers/cntInbox.aspx?') > 0", 20000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("document.querySelectorAll('tr[insID]').length == 1 && location.href.indexOf('Containers/cntInbox.aspx?') > 0", 20000), oBrowser.ErrorText());
             }
         }
 
@@ -147,7 +142,7 @@ namespace Enterprise.Tests.DigitalGate
                 oBrowser.Go(TextTrace(szUsr, iPngId));
                 oBrowser.Click("document.querySelector(\"img[onclick*='ShowHideObjectPlus']\")");
                 oBrowser.Click("document.querySelector(\"input[onclick*='ShowHideObject(']\")");
-                Assert.True(oBrowser.Wait("Array.prototype.some.call(document.querySelectorAll(\"table[id$='tblAttributes_1']\"), t => t.offsetHeight > 0 && t.textContent.indexOf('Region') >= 0)", 5000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("Array.prototype.some.call(document.querySelectorAll(\"table[id$='tblAttributes_1']\"), t => t.offsetHeight > 0 && t.textContent.indexOf('Region') >= 0)", 5000), oBrowser.ErrorText());
             }
         }
 
@@ -160,11 +155,11 @@ namespace Enterprise.Tests.DigitalGate
             {
                 int iPngId = OpenInbox(oBrowser, out szUsr);
                 oBrowser.Click(Row(iPngId + 1));
-                Assert.True(oBrowser.Wait("document.getElementById('ctl00_cphMainView_PreviewPart_btnTextTracePreview')", 20000), Errors(oBrowser));
+                Assert.True(oBrowser.Wait("document.getElementById('ctl00_cphMainView_PreviewPart_btnTextTracePreview')", 20000), oBrowser.ErrorText());
                 oBrowser.Click("document.getElementById('ctl00_cphMainView_PreviewPart_btnTextTracePreview')");
                 for (int i = 0; i < 50 && !oBrowser.Windows().Exists(u => u.Contains("/DigitalGate60/Containers/cntTextTrace.aspx?XMLQueryString=")); i++)
                     System.Threading.Thread.Sleep(200);
-                Assert.True(oBrowser.Windows().Exists(u => u.Contains("/DigitalGate60/Containers/cntTextTrace.aspx?XMLQueryString=")), string.Join(" ", oBrowser.Windows()) + " " + Errors(oBrowser));
+                Assert.True(oBrowser.Windows().Exists(u => u.Contains("/DigitalGate60/Containers/cntTextTrace.aspx?XMLQueryString=")), string.Join(" ", oBrowser.Windows()) + " " + oBrowser.ErrorText());
             }
         }
 

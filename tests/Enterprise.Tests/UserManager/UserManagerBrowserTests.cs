@@ -158,8 +158,7 @@ namespace Enterprise.Tests.UserManager
                 foreach (string szPage in UserManagerSiteTests.SessionPages)
                 {
                     oBrowser.Go(Site(szPage) + szQuery);
-                    lock (oBrowser.Errors)
-                        Assert.True(oBrowser.Errors.Count == 0, szPage + ": " + string.Join("\n", oBrowser.Errors));
+                    Assert.True(oBrowser.Errors.Count == 0, szPage + ": " + oBrowser.ErrorText());
                 }
         }
     }
