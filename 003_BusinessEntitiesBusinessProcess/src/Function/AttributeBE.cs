@@ -37,7 +37,7 @@ namespace BusinessEntities.BusinessProcess.Function
         /// <summary>
         /// The XML element name must match the root name of AttributeExtendedValueBE.
         /// </summary>
-        [XmlElement(ElementName = "AttributeExtendedValue", IsNullable = false, Type = typeof(byte[]))]
+        [XmlElement(ElementName = "AttributeExtendedValue", IsNullable = false, Type = typeof(AttributeExtendedValueBE))]
         public AttributeExtendedValueBE AtrExtValue
         {
             get { return m_AtrExtValue; }
