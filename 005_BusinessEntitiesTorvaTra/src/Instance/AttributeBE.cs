@@ -47,10 +47,10 @@ namespace BusinessEntities.TorvaTra.Instance
         }
 
         /// <summary>
-        /// The declared Type is byte[] while the property type is AttributeExtendedValueBE, so
-        /// XmlSerializer may reject this mapping when the serializer is built.
+        /// The declared Type matches the property type AttributeExtendedValueBE, so
+        /// XmlSerializer can build this mapping.
         /// </summary>
-        [System.Xml.Serialization.XmlElement(ElementName = "AttributeExtendedValue", IsNullable = false, Type = typeof(byte[]))]
+        [System.Xml.Serialization.XmlElement(ElementName = "AttributeExtendedValue", IsNullable = false, Type = typeof(AttributeExtendedValueBE))]
         public AttributeExtendedValueBE AtrExtValue
         {
             get { return m_AtrExtValue; }
