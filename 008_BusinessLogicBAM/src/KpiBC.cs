@@ -52,8 +52,8 @@ namespace BusinessLogic.BAM
 
                     lWoDefinition.Add(woKpi);
                 }
-                // Close runs only on the success path; if deserialization throws, the reader is
-                // left open and the finally block just drops the reference.
+                // Close runs here on the success path; if deserialization throws, the finally
+                // block closes the reader.
                 odrObjeto.Close();
                 return lWoDefinition;
             }
@@ -63,6 +63,10 @@ namespace BusinessLogic.BAM
             }
             finally
             {
+                if (odrObjeto != null && !odrObjeto.IsClosed)
+                {
+                    odrObjeto.Close();
+                }
                 odrObjeto = null;
             }
         }
@@ -189,8 +193,8 @@ namespace BusinessLogic.BAM
                 woKpi.Schedule = KpiSchedule;
                 woKpi.Values = lValues;
 
-                // The reader is closed only after the schedule is built; an exception before this
-                // point leaves it open.
+                // The reader is closed here after the schedule is built; an exception before this
+                // point is handled by the finally block, which closes it.
                 Opagina.Close();
                 return woKpi;
 
@@ -201,6 +205,10 @@ namespace BusinessLogic.BAM
             }
             finally
             {
+                if (Opagina != null && !Opagina.IsClosed)
+                {
+                    Opagina.Close();
+                }
                 Opagina = null;
             }
         }
@@ -269,11 +277,17 @@ namespace BusinessLogic.BAM
             // Both dates are DateTime.Now; with a count of 1, the date arguments appear to play no
             // part in selecting the row.
             Opagina = KpiDAC.GetAllValuesKPIs(piId_KPI, 1, DateTime.Now, DateTime.Now);
-            while (Opagina.Read())
+            try
             {
-                dFecha = DateTime.Parse(((IDataRecord)Opagina)["ValueDate"].ToString());
+                while (Opagina.Read())
+                {
+                    dFecha = DateTime.Parse(((IDataRecord)Opagina)["ValueDate"].ToString());
+                }
             }
-            Opagina.Close();
+            finally
+            {
+                Opagina.Close();
+            }
 
             return dFecha;
         }
