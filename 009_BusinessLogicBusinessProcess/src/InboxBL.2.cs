@@ -608,13 +608,13 @@ namespace BusinessLogic.BusinessProcess
             if (poAdvancedFilters != null && poAdvancedFilters.Count > 0)
             {
                 pbHayFiltros = true;
-                _sqlAdvanced = "(SELECT pnginsid From BprInstAttributes WITH(NOLOCK) WHERE";
+                _sqlAdvanced = "(SELECT pnginsid From BprInstAttributes WITH(NOLOCK) WHERE (";
                 foreach (InstanceFilterBE _item in poAdvancedFilters)
                 {
                     _sqlAdvanced = _sqlAdvanced + " (AtrId = '" + SqlLiteralEscape(_item.AttributeId) + "' AND AtrValue LIKE '%" + SqlLiteralEscape(_item.AttributeValue) + "%') OR";
                 }
 
-                _sqlAdvanced = _sqlAdvanced.Substring(0, _sqlAdvanced.Length - 3);
+                _sqlAdvanced = _sqlAdvanced.Substring(0, _sqlAdvanced.Length - 3) + ")";
 
                 if (piPngId > 0)
                 {
@@ -667,7 +667,7 @@ namespace BusinessLogic.BusinessProcess
             }
             else
             {
-                _sqlPart = "(SELECT pnginsid From BprInstAttributes WITH(NOLOCK) WHERE" + " ((AtrId='" + SqlLiteralEscape(atrIdFilters[0].AttributeId) + "' AND " + _sqlPartAux + ")";
+                _sqlPart = "(SELECT pnginsid From BprInstAttributes WITH(NOLOCK) WHERE" + " (((AtrId='" + SqlLiteralEscape(atrIdFilters[0].AttributeId) + "' AND " + _sqlPartAux + ")";
                 for (int i = 1; i < atrIdFilters.Count; i++)
                 {
                     if (string.IsNullOrEmpty(atrIdFilters[i].Separator))
@@ -681,7 +681,7 @@ namespace BusinessLogic.BusinessProcess
                     _sqlPart += atrIdFilters[i].guid == atrIdFilters[i - 1].guid ? " AND " : ") OR (";
                     _sqlPart = _sqlPart + "(AtrId='" + SqlLiteralEscape(atrIdFilters[i].AttributeId) + "' AND " + _sqlPartAux + ")";
                 }
-                _sqlPart = _sqlPart + ")";
+                _sqlPart = _sqlPart + "))";
             }
             if (piPngId > 0)
             {
