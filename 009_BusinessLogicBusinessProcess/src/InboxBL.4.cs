@@ -50,8 +50,8 @@ namespace BusinessLogic.BusinessProcess
                             object[] foo = x.Values.ToArray();
                             lstAtrSelectValues.Add(new BusinessProcessAtrSelectValue()
                             {
-                                Value = foo[0].ToString(),
-                                Text = foo[1].ToString(),
+                                Value = foo[0] != null ? foo[0].ToString() : null,
+                                Text = foo[1] != null ? foo[1].ToString() : null,
                                 SelfJoin = foo[2] != null ? foo[2].ToString() : null
                             });
                         }
