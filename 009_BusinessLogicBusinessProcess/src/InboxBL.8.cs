@@ -33,12 +33,14 @@ namespace BusinessLogic.BusinessProcess
                         // Recurses into the parent before appending it, so ancestors appear
                         // earlier in the list than their children. A row whose parent equals the
                         // instance itself is not followed, which stops that one-step loop.
-                        szPngInsIdToReturn += this.InstanceHistoryPngInsIdGet(pCnn, pTran, loPng.PngInsId, pszDelimeter) + pszDelimeter;
+                        string szParentHistory = this.InstanceHistoryPngInsIdGet(pCnn, pTran, loPng.PngInsId, pszDelimeter);
+                        if (szParentHistory != string.Empty)
+                            szPngInsIdToReturn += szParentHistory + pszDelimeter;
                     }
 
                     // This substring check keeps a parent id from being added again after the
                     // recursive call has already listed it.
-                    if (szPngInsIdToReturn.IndexOf(loPng.PngInsId + pszDelimeter) == -1)
+                    if (loPng.PngInsId != null && (pszDelimeter + szPngInsIdToReturn).IndexOf(pszDelimeter + loPng.PngInsId + pszDelimeter) == -1)
                     {
                         szPngInsIdToReturn += loPng.PngInsId + pszDelimeter;
                     }
