@@ -392,10 +392,14 @@ namespace BusinessLogic.BusinessProcess
             if (_ActivityBE != null && _ActivityBE.Description != null)
                 _oInbox.Properties.ActDescription = GetActivityDescription(_ActivityBE.Description, LanguageId);
 
-            _oInbox.Properties.ActExecutionType = _ActivityBE.ExecutionType;
-            _oInbox.Properties.ActType = _ActivityBE.Type;
+            if (_ActivityBE != null)
+            {
+                _oInbox.Properties.ActExecutionType = _ActivityBE.ExecutionType;
+                _oInbox.Properties.ActType = _ActivityBE.Type;
+            }
             _oInbox.Properties.Config = new InboxConfigBE();
-            _oInbox.Properties.Config = _ActivityBE.InboxConfig;
+            if (_ActivityBE != null)
+                _oInbox.Properties.Config = _ActivityBE.InboxConfig;
             _oInbox.Properties.OrgId = _pszOrgId;
             _oInbox.Properties.Pages = new InboxPagesInfoBE();
             _oInbox.Properties.Pages.CurrentPage = piPaginateCurrentPage + 1;
@@ -434,7 +438,7 @@ namespace BusinessLogic.BusinessProcess
                 }
                 // Descripción                    
                 string actDescription = string.Empty;
-                if (_ActivityBE.InsDescription != null && _ActivityBE.InsDescription.Count > 0)
+                if (_ActivityBE != null && _ActivityBE.InsDescription != null && _ActivityBE.InsDescription.Count > 0)
                 {
                     actDescription = GetActivityDescription(_ActivityBE.InsDescription, LanguageId);
                 }
