@@ -280,7 +280,10 @@ namespace BusinessLogic.BusinessProcess
             {
                 instDefinition = dsPackage.Tables[0].Rows[0]["InstDefinition"] as byte[];
 
-                return Encoding.Unicode.GetString(instDefinition);
+                if (instDefinition != null)
+                {
+                    return Encoding.Unicode.GetString(instDefinition);
+                }
             }
 
             return result;
