@@ -213,10 +213,9 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators {
             // OLE date 0 stands for no due date when the DueLog has no DueTime.
             DateTime dtDue = DateTime.FromOADate(0);
             if (poDueLog.SelectSingleNode("DueLog/DueTime") != null) {
-                // These absolute "//" paths search the whole owner document, not just poDueLog, so
-                // with several due logs the first match in the document wins.
-                dtDue = Conversor.MergeDateTime(poDueLog.SelectSingleNode("//DueTime/DateValue").InnerText, 
-                    poDueLog.SelectSingleNode("//DueTime/TimeValue").InnerText);
+                // These paths are relative to poDueLog, so each due log reads its own DueTime.
+                dtDue = Conversor.MergeDateTime(poDueLog.SelectSingleNode("DueLog/DueTime/DateValue").InnerText, 
+                    poDueLog.SelectSingleNode("DueLog/DueTime/TimeValue").InnerText);
             }
 
             return dtDue;
