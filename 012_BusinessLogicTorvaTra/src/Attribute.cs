@@ -45,7 +45,7 @@ namespace BusinessLogic.TorvaTra
                     switch (pExtValDataType)
                     {
                         case BusinessEntities.TorvaTra.Instance.AttributeExtValDataType.String:
-                            retorno = UTF8Encoding.ASCII.GetString(dato);
+                            retorno = Encoding.UTF8.GetString(dato);
                             break;
                         case BusinessEntities.TorvaTra.Instance.AttributeExtValDataType.Long:
                             retorno = Convert.ToInt64(UTF8Encoding.ASCII.GetString(dato));
