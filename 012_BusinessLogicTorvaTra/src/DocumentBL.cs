@@ -239,19 +239,20 @@ namespace BusinessLogic.TorvaTra
         {
             DocumentBE oDocumentBE;
 
-            IDataReader idr = DocumentDAC.PCS_GD_DocumentsGetOne(pszIdDocument, plVersionId);
-
-            int oUrlIndex = idr.GetOrdinal("DocumentUrl");
-            int oNombreIndex = idr.GetOrdinal("DocumentName");
-            int oDocGuidIndex = idr.GetOrdinal("DocumentGuid");
-
-            oDocumentBE = null;
-            while (idr.Read())
+            using (IDataReader idr = DocumentDAC.PCS_GD_DocumentsGetOne(pszIdDocument, plVersionId))
             {
-                oDocumentBE = new DocumentBE();
-                oDocumentBE.Id = idr.GetValue(oDocGuidIndex).ToString();
-                oDocumentBE.Nombre = idr.GetValue(oNombreIndex).ToString();
-                oDocumentBE.Path = idr.GetValue(oUrlIndex).ToString();
+                int oUrlIndex = idr.GetOrdinal("DocumentUrl");
+                int oNombreIndex = idr.GetOrdinal("DocumentName");
+                int oDocGuidIndex = idr.GetOrdinal("DocumentGuid");
+
+                oDocumentBE = null;
+                while (idr.Read())
+                {
+                    oDocumentBE = new DocumentBE();
+                    oDocumentBE.Id = idr.GetValue(oDocGuidIndex).ToString();
+                    oDocumentBE.Nombre = idr.GetValue(oNombreIndex).ToString();
+                    oDocumentBE.Path = idr.GetValue(oUrlIndex).ToString();
+                }
             }
             return oDocumentBE;
         }
