@@ -3,7 +3,7 @@ using BusinessLogic.Common.Exceptions;
 namespace BusinessLogic.UsrManager.Exceptions
 {
     /// <summary>
-    /// Code returns the same string as InvalidOrgException, so the two cannot be told apart by Code
+    /// Code returns the name of this exception, so it can be told apart from InvalidOrgException by Code
     /// alone.
     /// </summary>
     public class UserAlreadyExistsException: BaseException
@@ -15,7 +15,7 @@ namespace BusinessLogic.UsrManager.Exceptions
 
         public override string Code
         {
-            get { return "InvalidOrgException"; }
+            get { return "UserAlreadyExistsException"; }
         }
 
     }
