@@ -389,9 +389,9 @@ namespace PriroTra
 
                 if (xnCnnKeyEncriptada == null)
                 {
-                    // With no CnnKeyEncripted entry, the first add entry in appSettings is reused,
-                    // and its key and value are both overwritten.
-                    xnCnnKeyEncriptada = xmlConfigurationFile.SelectSingleNode("//appSettings/add");
+                    // With no CnnKeyEncripted entry, an add entry in appSettings that has no key is
+                    // reused, and its key and value are both set.
+                    xnCnnKeyEncriptada = xmlConfigurationFile.SelectSingleNode("//appSettings/add[not(@key)]");
 
                     if (xnCnnKeyEncriptada == null)
                         xnCnnKeyEncriptada = xnAppSettings.AppendChild(xmlConfigurationFile.CreateNode(XmlNodeType.Element, "add", ""));
@@ -530,10 +530,17 @@ namespace PriroTra
 
                     // A throwaway key is passed here, so routing leaves m_szCnnStringKey
                     // unchanged. It only picks the decrypt page or the new-string page.
-                    if (ContieneCadenaConexion(txtPath.Text, ref szCnnStringKey, ref szCnnString))
-                        tabWizard.SelectedIndex = (int)swWizardTabs.tabDecrypt;
-                    else
-                        tabWizard.SelectedIndex = (int)swWizardTabs.tabConnectionString;
+                    try
+                    {
+                        if (ContieneCadenaConexion(txtPath.Text, ref szCnnStringKey, ref szCnnString))
+                            tabWizard.SelectedIndex = (int)swWizardTabs.tabDecrypt;
+                        else
+                            tabWizard.SelectedIndex = (int)swWizardTabs.tabConnectionString;
+                    }
+                    catch (Exception exc)
+                    {
+                        MessageBox.Show(string.Format("{0}\r\n\r\nError:\r\n{1}", Jalrevik.Forms.Utils.Encrypter.Wizard.Properties.Resources.OpenFileError, exc.Message), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    }
 
                     break;
             }
