@@ -716,8 +716,8 @@ namespace Deployer.BC
                 XmlNode vApiUrlXmlNode = vWebConfigXml.SelectSingleNode("//appSettings/add[@key='ApiUrl']");
                 if (vApiUrlXmlNode == null)
                 {
-                    // The fallback takes over the first appSettings entry, so on a file without
-                    // ApiUrl, PngId or VersionId, successive fallbacks can land on the same entry.
+                    // The fallback takes over the first appSettings entry; the PngId and VersionId
+                    // fallbacks below pass over the entries this method writes.
                     vApiUrlXmlNode = vWebConfigXml.SelectSingleNode("//appSettings/add");
                     if (vApiUrlXmlNode == null)
                     {
@@ -750,7 +750,7 @@ namespace Deployer.BC
                 XmlNode vPngIdXmlNode = vWebConfigXml.SelectSingleNode("//appSettings/add[@key='PngId']");
                 if (vPngIdXmlNode == null)
                 {
-                    vPngIdXmlNode = vWebConfigXml.SelectSingleNode("//appSettings/add");
+                    vPngIdXmlNode = vWebConfigXml.SelectSingleNode("//appSettings/add[not(@key='ApiUrl')]");
                     if (vPngIdXmlNode == null)
                     {
                         vPngIdXmlNode = vAppSettingsXmlNode.AppendChild(vWebConfigXml.CreateNode(XmlNodeType.Element, "add", string.Empty));
@@ -777,7 +777,7 @@ namespace Deployer.BC
                 XmlNode vVersionIdXmlNode = vWebConfigXml.SelectSingleNode("//appSettings/add[@key='VersionId']");
                 if (vVersionIdXmlNode == null)
                 {
-                    vVersionIdXmlNode = vWebConfigXml.SelectSingleNode("//appSettings/add");
+                    vVersionIdXmlNode = vWebConfigXml.SelectSingleNode("//appSettings/add[not(@key='ApiUrl') and not(@key='PngId')]");
                     if (vVersionIdXmlNode == null)
                     {
                         vVersionIdXmlNode = vAppSettingsXmlNode.AppendChild(vWebConfigXml.CreateNode(XmlNodeType.Element, "add", string.Empty));
