@@ -48,10 +48,9 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
                 param = args.FirstOrDefault(s => s.StartsWith("/JalrevikWebServer:"));
                 if (param != null)
                 {
-                    // Split on every ':' keeps only the text between the first and second colon. A
-                    // value such as "/JalrevikSqlServer:host:1433" yields "host", and anything
-                    // after a further colon is lost.
-                    string[] parts = param.Split(new[] { ':' });
+                    // Split at the first ':' only, so the server and password values keep any
+                    // further colon: "/JalrevikWebServer:host:8080" yields "host:8080".
+                    string[] parts = param.Split(new[] { ':' }, 2);
                     if (parts.Length > 1)
                     {
                         m_WebServerName = parts[1];
@@ -63,7 +62,7 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
                 param = args.FirstOrDefault(s => s.StartsWith("/FormsWebServer:"));
                 if (param != null)
                 {
-                    string[] parts = param.Split(new[] { ':' });
+                    string[] parts = param.Split(new[] { ':' }, 2);
                     if (parts.Length > 1)
                     {
                         m_FormsWebServerName = parts[1];
@@ -76,7 +75,7 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
                 param = args.FirstOrDefault(s => s.StartsWith("/JalrevikSqlServer:"));
                 if (param != null) 
                 {
-                    string[] parts = param.Split(new[] { ':' });
+                    string[] parts = param.Split(new[] { ':' }, 2);
                     if (parts.Length > 1)
                     {
                         m_SQLServerName = parts[1];
@@ -119,7 +118,7 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
                 param = args.FirstOrDefault(s => s.StartsWith("/P:"));
                 if (param != null)
                 {
-                    string[] parts = param.Split(new[] { ':' });
+                    string[] parts = param.Split(new[] { ':' }, 2);
                     if (parts.Length > 1)
                     {
                         m_ServerPwd = parts[1];
