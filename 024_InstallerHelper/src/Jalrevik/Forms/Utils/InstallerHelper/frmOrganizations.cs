@@ -78,8 +78,8 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
         // OK button click event
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // MultiSelect is off, so at most one row is selected.
-            if (grid.SelectedRows.Count == 0)
+            // The current row is the one holding the focused cell, whichever cell was clicked.
+            if (grid.CurrentRow == null)
             {
                 MessageBox.Show(m_oRes.GetString("szSelectOne"), "JALREVIK Technology®", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -87,9 +87,9 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
 
             // The choice goes straight into Program's static fields, which UpdateSyncInfo reads
             // when building the organization entry.
-            Program.m_OrgId = grid.SelectedRows[0].Cells["OrgId"].Value.ToString();
-            Program.m_OrgUoId = grid.SelectedRows[0].Cells["OrgUoId"].Value.ToString();
-            Program.m_OrgDescription = grid.SelectedRows[0].Cells["OrgDescription"].Value.ToString();
+            Program.m_OrgId = grid.CurrentRow.Cells["OrgId"].Value.ToString();
+            Program.m_OrgUoId = grid.CurrentRow.Cells["OrgUoId"].Value.ToString();
+            Program.m_OrgDescription = grid.CurrentRow.Cells["OrgDescription"].Value.ToString();
             m_bClose = true;
             Close();
         }
