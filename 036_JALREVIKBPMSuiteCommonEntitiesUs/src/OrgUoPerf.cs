@@ -45,9 +45,12 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerOrgUoPerf
 		{
 			get
 			{
-				// Count is a derived value and has no setter; with no organizations it reports
+				// Count is a derived value and its setter ignores any value; with no organizations it reports
 				// zero after lazily creating the empty collection.
 				return OrganizationsCollection.Count;
+			}
+			private set
+			{
 			}
 		}
 
