@@ -204,9 +204,21 @@ namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex.Components
             {
                 oResult = oResult.ToString();
             }
-            else if (oResult.GetType() == typeof(XmlNode) || oResult.GetType() == typeof(XmlNodeList) || oResult.GetType() == typeof(XmlDocument))
+            else if (oResult is XmlNode || oResult is XmlNodeList)
             {
-                oResult = oResult.GetType().GetProperty("OuterXml").GetValue(oResult, null).ToString();
+                if (oResult is XmlNodeList)
+                {
+                    System.Text.StringBuilder sbNodes = new System.Text.StringBuilder();
+                    foreach (XmlNode xNode in (XmlNodeList)oResult)
+                    {
+                        sbNodes.Append(xNode.OuterXml);
+                    }
+                    oResult = sbNodes.ToString();
+                }
+                else
+                {
+                    oResult = oResult.GetType().GetProperty("OuterXml").GetValue(oResult, null).ToString();
+                }
             }
             else
             {
