@@ -144,7 +144,7 @@ namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex
         /// <param name="pxdParamValue">Valor del parametro.</param>
         public void Add(string pszParamName, XmlDocument pxdParamValue)
         {
-            Add(pszParamName, pxdParamValue.FirstChild, typeof(XmlDocument));
+            Add(pszParamName, pxdParamValue.DocumentElement, typeof(XmlDocument));
         }
 
         /// <summary>
