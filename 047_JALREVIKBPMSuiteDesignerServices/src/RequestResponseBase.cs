@@ -25,7 +25,7 @@ namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex
 
         public object this[string propId]
         {
-            get { return GetType().GetProperty(propId).GetValue(this, null); }
+            get { var prop = GetType().GetProperty(propId); return prop == null ? null : prop.GetValue(this, null); }
         }
     }
 }
