@@ -62,9 +62,10 @@ namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex.Services
                         }
                         else
                         {
-                            if (oInfo.Invoke(null, new object[] { ParamList.GetParamList(request["ParamList"].ToString()) }) != null)
+                            oTemp = oInfo.Invoke(null, new object[] { ParamList.GetParamList(request["ParamList"].ToString()) });
+                            if (oTemp != null)
                             {
-                                szTemp = oInfo.Invoke(null, new object[] { ParamList.GetParamList(request["ParamList"].ToString()) }).ToString();
+                                szTemp = oTemp.ToString();
                             }
                         }
                     }
@@ -76,16 +77,17 @@ namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex.Services
                         }
                         else
                         {
-                            if (oInfo.Invoke(null, null) != null)
+                            oTemp = oInfo.Invoke(null, null);
+                            if (oTemp != null)
                             {
-                                szTemp = oInfo.Invoke(null, null).ToString();
+                                szTemp = oTemp.ToString();
                             }
                         }
                     }
                 }
                 else
                 {
-                    szTemp = Components.BPRESI.Reflect(request.MethodName, ParamList.GetParamList(request["ParamList"].ToString()));
+                    szTemp = Components.BPRESI.Reflect(request.MethodName, request["ParamList"] == null ? new ParamList() : ParamList.GetParamList(request["ParamList"].ToString()));
                 }
                 oResponse = new InvokeResponse();
                 oResponse.MethodName = request.MethodName;
