@@ -145,7 +145,8 @@ public partial class _Default : JALREVIK.BPMSuite.Login.FrontEnd.PageBase
         }
         else
         {
-            ValidateCookie();
+            if (!IsPostBack)
+                ValidateCookie();
         }
 
     }
