@@ -397,7 +397,7 @@ namespace JALREVIK.BPMSuite.Login
 					this.m_iValidateResult = (int)LoginState.UnasignedProfile;
 				}
 
-				if (!LoginHelper.UserCanUseTool(this.m_tUsrInfo.PrfId, pszToolId) && this.m_iValidateResult == (int)LoginState.LoggedOk)
+				if (!LoginHelper.UserCanUseTool(this.m_tUsrInfo.PrfId, pszToolId) && (this.m_iValidateResult == (int)LoginState.LoggedOk || this.m_iValidateResult == (int)LoginState.PasswordExpired))
 				{
 					this.m_iValidateResult = (int)LoginState.AccessDenied;
 				}
