@@ -182,7 +182,7 @@ namespace JALREVIK.BPMSuite.Login
 
 				oDoc = new XmlDocument();
 				oDoc.Load(szXmlpath);
-				oUser = oDoc.SelectSingleNode("//User[Id='" + pszUsername.ToLower() + "']");
+				oUser = oDoc.SelectSingleNode("//User[Id=" + XPathLiteral(pszUsername.ToLower()) + "]");
 
 				if (oUser != null)
 				{
@@ -231,6 +231,15 @@ namespace JALREVIK.BPMSuite.Login
 				oDoc = null;
 				GC.Collect();
 			}
+		}
+
+		private static string XPathLiteral(string value)
+		{
+			if (!value.Contains("'"))
+			{ return "'" + value + "'"; }
+			if (!value.Contains("\""))
+			{ return "\"" + value + "\""; }
+			return "concat('" + value.Replace("'", "',\"'\",'") + "')";
 		}
 
 		/// <summary>
