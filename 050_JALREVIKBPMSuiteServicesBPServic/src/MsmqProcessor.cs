@@ -76,8 +76,8 @@ namespace JALREVIK.BPMSuite.Services.BPService
         {
             try
             {
-                // Only a thread in the Running state is aborted.
-                if (m_oThreadProc.ThreadState == ThreadState.Running)
+                // Only a thread that is still alive is aborted.
+                if (m_oThreadProc.IsAlive)
                 {
                     m_oThreadProc.Abort();
                 }
