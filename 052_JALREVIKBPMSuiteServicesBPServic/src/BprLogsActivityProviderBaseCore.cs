@@ -363,7 +363,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 				(
 				DataRepository.Provider.EnableEntityTracking &&
 				DataRepository.Provider.CurrentLoadPolicy == LoadPolicy.DiscardChanges &&
-				(c.EntityState == EntityState.Unchanged || c.EntityState == EntityState.Deleted)
+				(c.EntityState == EntityState.Unchanged || c.EntityState == EntityState.Changed || c.EntityState == EntityState.Deleted)
 				)
 				)
 				{
