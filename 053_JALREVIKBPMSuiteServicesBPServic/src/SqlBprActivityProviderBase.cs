@@ -625,7 +625,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 				
 				// If the write throws, the loop below never runs and the entities stay Added, so
 				// they can be retried.
-				bulkCopy.WriteToServer(dt);
+				try
+				{
+					bulkCopy.WriteToServer(dt);
+				}
+				finally
+				{
+					bulkCopy.Close();
+				}
 				
 				// This filter must match the one above, so that only rows that were written have
 				// their state reset.
