@@ -661,7 +661,14 @@ foreach (string s in paramArray)
 
 			// All rows are written in one call. If it throws, the loop below never runs, and the
 			// entities keep their Added state.
-			bulkCopy.WriteToServer(dataTable);
+			try
+			{
+				bulkCopy.WriteToServer(dataTable);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 
 			// State is accepted only after the server write succeeds. This prevents the same
 			// entities from being copied again by a later bulk insert.
