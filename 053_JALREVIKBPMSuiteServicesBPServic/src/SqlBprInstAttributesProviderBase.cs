@@ -855,7 +855,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			}
 
 			// write the data in the dataTable
-			bulkCopy.WriteToServer(dataTable);
+			try
+			{
+				bulkCopy.WriteToServer(dataTable);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 			
 			// Call AcceptChanges for each added entity after a successfull insert
 			foreach (BprInstAttributes entity in entities)
