@@ -153,6 +153,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 		{
 			count = -1;
 			
+			if (whereClause == null)
+				whereClause = String.Empty;
+			
 			// Check whereClause to make sure we are to call a Static Procedure
 			if(whereClause.IndexOf(";") > -1)
 				// return a empty list
@@ -183,7 +186,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			
 			
 			whereClause = whereClause.Replace(" AND ", "|").Replace(" OR ", "|");
-			string[] items = whereClause.ToLower().Split(new char[] {'|'});
+			string[] items = whereClause.Length == 0 ? new string[0] : whereClause.ToLower().Split(new char[] {'|'});
 			
 			char[] delimiterEqual = { '=' };
 			char[] delimiterQuote = { '\'' };
