@@ -639,7 +639,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 
 			// Runs even with no rows to copy; if it throws, entity states stay unchanged, so the
 			// batch can be retried.
-			bulkCopy.WriteToServer(dataTable);
+			try
+			{
+				bulkCopy.WriteToServer(dataTable);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 			
 			
 			// reset the state of Entity after insert is completed
