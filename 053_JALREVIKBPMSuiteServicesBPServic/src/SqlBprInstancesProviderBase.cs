@@ -753,7 +753,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 				}
 			}
 			
-			bulkCopy.WriteToServer(dt);
+			try
+			{
+				bulkCopy.WriteToServer(dt);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 			
 			foreach(BprInstances entity in entities)
 			{
