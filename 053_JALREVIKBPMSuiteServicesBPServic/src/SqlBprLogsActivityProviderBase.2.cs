@@ -784,7 +784,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			}
 			
 			// The whole table goes to the server in one call. An empty table is still sent.
-			bulkCopy.WriteToServer(table);
+			try
+			{
+				bulkCopy.WriteToServer(table);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 			
 			// Entities are marked unchanged only after WriteToServer returns. A failed copy leaves
 			// them in the Added state. LogId is not read back, so each entity keeps the value it
