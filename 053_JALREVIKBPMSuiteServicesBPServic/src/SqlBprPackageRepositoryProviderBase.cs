@@ -662,7 +662,14 @@ database.AddInParameter(cmd, "@TrxDate", DbType.DateTime, System.DBNull.Value);
                     dataTable.Rows.Add(row);
                 }
 
-            bulkCopy.WriteToServer(dataTable);
+            try
+            {
+                bulkCopy.WriteToServer(dataTable);
+            }
+            finally
+            {
+                bulkCopy.Close();
+            }
 
             foreach (BprPackageRepository entity in entities)
 
