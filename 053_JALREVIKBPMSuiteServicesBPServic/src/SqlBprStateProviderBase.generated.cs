@@ -648,7 +648,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			}
 			
 			// If the copy throws, no entity is accepted, so callers can retry the same list.
-			bulkCopy.WriteToServer(dataTable);
+			try
+			{
+				bulkCopy.WriteToServer(dataTable);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 
 			foreach (BprState entity in entities)
 			{
