@@ -609,7 +609,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 				dt.Rows.Add(dr);
 			}
 
-			bulkCopy.WriteToServer(dt);
+			try
+			{
+				bulkCopy.WriteToServer(dt);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 		
 			foreach(BprSubProcess entity in entities)
 			{
