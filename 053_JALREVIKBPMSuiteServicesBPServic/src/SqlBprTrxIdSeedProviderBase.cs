@@ -499,7 +499,14 @@ foreach (BprTrxIdSeed entity in entities)
 	}
 }
 
-bulkCopy.WriteToServer(dataTable);
+try
+{
+	bulkCopy.WriteToServer(dataTable);
+}
+finally
+{
+	bulkCopy.Close();
+}
 				
 				foreach (BprTrxIdSeed entity in entities)
 				{
