@@ -521,7 +521,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			
 			// Entity states are only accepted after the copy returns, so a failed copy leaves them
 			// in the Added state and they can be retried.
-			bulkCopy.WriteToServer(dataTable);
+			try
+			{
+				bulkCopy.WriteToServer(dataTable);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 
 			foreach (JalrevikCqFaileds entity in entities)
 			{
