@@ -785,7 +785,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override void CancelChanges()
 		{
 			((IEditableObject)this).CancelEdit();
-			entityData = null;
 			
 			if ( this._originalData != null )
 			{
@@ -891,8 +890,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 				 ^ this.ProId.GetHashCode()				 
 				 ^ this.ActId.GetHashCode()				 
 				 ^ this.VersionId.GetHashCode()				 
-				 ^ this.ActDescription.GetHashCode()				 
-				 ^ this.ActDefinition.GetHashCode()				 
+				 ^ ((this.ActDescription == null) ? string.Empty : this.ActDescription).GetHashCode()				 
+				 ^ ((this.ActDefinition == null) ? 0 : this.ActDefinition.GetHashCode())				 
 				 ^ ((NetId == null) ? string.Empty : NetId.ToString()).GetHashCode()
 				 ^ ((EndType == null) ? string.Empty : EndType.ToString()).GetHashCode()
 				 ;
