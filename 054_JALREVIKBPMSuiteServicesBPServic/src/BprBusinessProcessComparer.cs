@@ -30,6 +30,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// </summary>
 		public BprBusinessProcessComparer()
 		{
+			this.whichComparison = (BprBusinessProcessColumn)Enum.GetValues(typeof(BprBusinessProcessColumn)).GetValue(0);
 		}
 		
 		/// <summary>
