@@ -233,7 +233,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
                 if (null == key && null == value)
                     return i;
 
-                if (value is string)
+                if (value is string && null != key)
                 {
                     switch (findAllByType)
                     {
@@ -246,7 +246,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
                                 return i;
                             break;
                         case FindAllByType.Contains:
-                            if (value.ToString().Contains(key.ToString()))
+                            if (value.ToString().IndexOf(key.ToString(), ignoreCase ? StringComparison.CurrentCultureIgnoreCase : StringComparison.CurrentCulture) >= 0)
                                 return i;
                             break;
                     }
