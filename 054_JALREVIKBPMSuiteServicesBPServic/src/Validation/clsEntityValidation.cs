@@ -117,7 +117,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities.Validation
             {
                 // A null or empty name selects every rule; otherwise the match is exact and
                 // case-sensitive.
-                if (string.IsNullOrEmpty(propertyName) || rule.Property.Equals(propertyName))
+                if (string.IsNullOrEmpty(propertyName) || string.Equals(rule.Property, propertyName))
                 {
                     // Descriptions are joined by Environment.NewLine with none trailing; for
                     // example, "A" and "B" give "A", newline, "B".
