@@ -59,8 +59,9 @@ namespace JALREVIK.BPMSuite.Services.EvdGenerator
                 }
                 return true;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Trace.TraceError("EvdCnn_Process (" + pstrDispatcherType + ", TrxId " + plngTrxId + "): " + ex.ToString());
                 return false;
             }
         }
