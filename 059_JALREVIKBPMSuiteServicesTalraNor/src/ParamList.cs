@@ -97,7 +97,7 @@ namespace JALREVIK.BPMSuite.Services.TalraNor
         }
         public void Add(string pszParamName, XmlDocument pxdParamValue)
         {
-            Add(pszParamName, pxdParamValue.FirstChild, typeof(XmlDocument));
+            Add(pszParamName, (XmlNode)pxdParamValue, typeof(XmlDocument));
         }
         public void Add(string pszParamName, string pszParamValue)
         {
