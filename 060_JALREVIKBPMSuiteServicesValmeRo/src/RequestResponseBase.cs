@@ -7,6 +7,7 @@ namespace JALREVIK.BPMSuite.Services.ValmeRo
     [System.Runtime.Serialization.DataContract]
     // The service contract's known types (IPESI), also here: Mono's WCF reads them only from the type.
     [System.Runtime.Serialization.KnownType(typeof(InvokeRequest)), System.Runtime.Serialization.KnownType(typeof(InvokeResponse)), System.Runtime.Serialization.KnownType(typeof(InvokeSimpleRequest)), System.Runtime.Serialization.KnownType(typeof(InvokeSimpleResponse))]
+    [System.Xml.Serialization.XmlInclude(typeof(InvokeRequest)), System.Xml.Serialization.XmlInclude(typeof(InvokeResponse)), System.Xml.Serialization.XmlInclude(typeof(InvokeSimpleRequest)), System.Xml.Serialization.XmlInclude(typeof(InvokeSimpleResponse))]
     public class RequestResponseBase
     {
         private Services.PESI.InvokeMethodName m_eMethodName = 0;

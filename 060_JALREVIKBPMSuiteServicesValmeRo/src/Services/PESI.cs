@@ -46,7 +46,7 @@ namespace JALREVIK.BPMSuite.Services.ValmeRo.Services
                 msOut = new MemoryStream();
                 oOutput = Invoke(oInput);
                 xs.Serialize(msOut, oOutput);
-                resultado = UnicodeEncoding.Unicode.GetString(msOut.ToArray());
+                resultado = Encoding.UTF8.GetString(msOut.ToArray());
                 msOut.Close();
             }
             catch (Exception ex)
