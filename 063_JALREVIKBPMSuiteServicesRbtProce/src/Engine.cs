@@ -220,6 +220,8 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 			int invalidAttemps = 0;
 			bool executed = true;
 
+			try
+			{
 			// The queued row is removed before the first attempt, so retries here never come back
 			// through the database attempt count.
 			DataBase.RemoveCommand(executeScriptObject.CmdId, executeScriptObject.CnnString);
@@ -267,11 +269,18 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 				// Add failed command
 				DataBase.AddCommandFailed(executeScriptObject.CmdId, executeScriptObject.CmdDefinition, executeScriptObject.CnnString);
 			}
-
+			}
+			catch (Exception ex)
+			{
+				pLog.Error(ex.Message, ex);
+			}
+			finally
+			{
 			// Always runs, so the CmdId is freed for the next poll whatever the outcome.
 			lock (locker)
 			{
 				runningTasks.Remove(executeScriptObject.CmdId);
+			}
 			}
 		}
 
