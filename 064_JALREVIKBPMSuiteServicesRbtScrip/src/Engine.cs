@@ -54,22 +54,22 @@ namespace JALREVIK.BPMSuite.Services.RbtScriptEngine
                 // parts, which run before the globals below are assigned.
                 if (!string.IsNullOrWhiteSpace(pSourceCode))
                 {
-                    sbScriptSource.Append(pSourceCode);
+                    sbScriptSource.AppendLine(pSourceCode);
                 }
 
                 if (!string.IsNullOrWhiteSpace(pSourceCodeBefore))
                 {
-                    sbScriptSource.Append(pSourceCodeBefore);
+                    sbScriptSource.AppendLine(pSourceCodeBefore);
                 }
 
                 if (!string.IsNullOrWhiteSpace(pSourceCodeAfter))
                 {
-                    sbScriptSource.Append(pSourceCodeAfter);
+                    sbScriptSource.AppendLine(pSourceCodeAfter);
                 }
 
                 if (!string.IsNullOrWhiteSpace(pSourceCodeOnError))
                 {
-                    sbScriptSource.Append(pSourceCodeOnError);
+                    sbScriptSource.AppendLine(pSourceCodeOnError);
                 }
 
                 if (!string.IsNullOrWhiteSpace(pSourceCodeAddFncs))
