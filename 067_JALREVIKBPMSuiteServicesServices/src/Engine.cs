@@ -274,10 +274,14 @@ namespace JALREVIK.BPMSuite.Services.ServicesControlPanelInterface
             {   
                 // The name is not trimmed here, unlike the other string methods, so surrounding
                 // spaces reach the procedure.
-                string sEntity = DataService.GetAllMethodsByService(pszServiceName).GetXml().Trim();
+                DataSet oDataSet = DataService.GetAllMethodsByService(pszServiceName);
 
                 //change this value to another one
-                sEntity = sEntity.Replace(CONST_NEWDATASET, "Methods").Replace(CONST_TABLE, "Method");
+                if (oDataSet.DataSetName == CONST_NEWDATASET) oDataSet.DataSetName = "Methods";
+                foreach (DataTable oTable in oDataSet.Tables)
+                    if (oTable.TableName == CONST_TABLE) oTable.TableName = "Method";
+
+                string sEntity = oDataSet.GetXml().Trim();
 
                 mySerializer = new XmlSerializer(typeof(EntitiesMethods.Methods));
                 //define the reader
@@ -329,10 +333,14 @@ namespace JALREVIK.BPMSuite.Services.ServicesControlPanelInterface
             try
             {
                 // true asks for active methods, false for inactive ones.
-                string sEntity = DataService.GetAllMethodsByState(pszServiceName.Trim(), Convert.ToInt16(pbReturnActiveMethods)).GetXml().Trim();
+                DataSet oDataSet = DataService.GetAllMethodsByState(pszServiceName.Trim(), Convert.ToInt16(pbReturnActiveMethods));
 
                 //change this value to another one
-                sEntity = sEntity.Replace(CONST_NEWDATASET, "Methods").Replace(CONST_TABLE, "Method");
+                if (oDataSet.DataSetName == CONST_NEWDATASET) oDataSet.DataSetName = "Methods";
+                foreach (DataTable oTable in oDataSet.Tables)
+                    if (oTable.TableName == CONST_TABLE) oTable.TableName = "Method";
+
+                string sEntity = oDataSet.GetXml().Trim();
 
                 mySerializer = new XmlSerializer(typeof(EntitiesMethods.Methods));
                 //define the reader
