@@ -128,6 +128,7 @@ namespace JALREVIK.BPMSuite.Services.WF {
             var stream = new MemoryStream();
 
             var reader = (SqlDataReader) (object) WFData.GetBprFunction(fncId);
+            try {
 
             // With no matching row the returned object keeps its default WFType and WFTimeOut.
             if (reader.Read()) {
@@ -177,6 +178,12 @@ namespace JALREVIK.BPMSuite.Services.WF {
 
                 XmlNode timeout = doc.SelectSingleNode(@"Function/Definition/timeout");
                 wfFunction.WFTimeOut = Convert.ToDouble(timeout.InnerText);
+            }
+            }
+            finally {
+                if (reader != null) {
+                    reader.Close();
+                }
             }
 
             return wfFunction;
