@@ -20,12 +20,14 @@ namespace JALREVIK.BPMSuite.Utils.Culture
     }
 
 	/// <summary>
-	/// Everything here shares the static m_szFileName and m_oDom, so two requests running at once
-	/// in the same AppDomain can overwrite each other's document or path.
+	/// m_szFileName and m_oDom are kept per thread, so two requests running at once in the same
+	/// AppDomain do not overwrite each other's document or path.
 	/// </summary>
 	public static class CultureHelper
 	{
+	    [ThreadStatic]
 	    private static string m_szFileName;
+        [ThreadStatic]
         private static XmlDocument m_oDom;
 
         /// <summary>
@@ -528,8 +530,7 @@ namespace JALREVIK.BPMSuite.Utils.Culture
             finally
             {
                 node = null;
-                // m_oDom is cleared even on success, so a document loaded by another method on the
-                // shared field can be lost.
+                // m_oDom is cleared even on success.
                 m_oDom = null;
                 GC.Collect();
             }
