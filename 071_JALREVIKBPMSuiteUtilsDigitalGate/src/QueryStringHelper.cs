@@ -66,7 +66,7 @@ namespace JALREVIK.BPMSuite.Utils.DigitalGate
             }
             else if (!m_szQS.Contains("?"))
             {
-                m_szQS += "?";
+                m_szQS = "?" + m_szQS;
             }
             m_szQS = m_szQS + pszParamId + "=" + pszParamValue;
             return m_szQS;
