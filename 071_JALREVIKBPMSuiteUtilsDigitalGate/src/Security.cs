@@ -8,8 +8,6 @@ namespace JALREVIK.BPMSuite.Utils.DigitalGate
     [Obsolete("Utilice el espacio de nombres 'Jalrevik.Utils.Sessions' para utilizar validaciones de seguridad en DigitalGate.", false)]
     public static class Security
     {
-        private static SessionManager m_oMngr;
-
         /// <summary>
         /// Kept only for older callers; the attribute's message points to the Sessions namespace.
         /// </summary>
@@ -24,22 +22,17 @@ namespace JALREVIK.BPMSuite.Utils.DigitalGate
         {
             try
             {
-                // A static field shared by every request, so concurrent calls can overwrite or
-                // clear another call's manager.
-                m_oMngr = new SessionManager();
+                // A manager local to this call, so concurrent calls do not share it.
+                SessionManager oMngr = new SessionManager();
 
                 // The token is the "GUID" query-string value, which is null when absent.
-                return m_oMngr.CheckToken(pszQueryString["GUID"]);
+                return oMngr.CheckToken(pszQueryString["GUID"]);
             }
             catch (Exception ex)
             {
                 // Rethrows as a plain Exception with message and stack trace joined, so the
                 // original exception type is lost.
                 throw new Exception(ex.Message + ex.StackTrace);
-            }
-            finally
-            {
-                m_oMngr = null;
             }
         }
     }
