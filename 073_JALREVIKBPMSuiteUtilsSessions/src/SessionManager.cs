@@ -257,8 +257,8 @@ namespace JALREVIK.BPMSuite.Utils.Sessions
             string szUser = string.Empty;
             try
             {
-                // Unlike CheckToken, this neither checks status nor due date, nor extends the
-                // expiry. It only reports the owner.
+                // Unlike CheckToken, this neither checks status nor extends the expiry. It reports
+                // the owner and marks a session past its due minute with error type 3.
                 using (IDataReader myReader = DataHelper.SPExecuteDataReader("USR_SSN_GetLastNewOneConnected", new object[] { pszGuid, this.m_szRemoteHost }))
                 {
                     if (myReader.Read())
@@ -267,6 +267,10 @@ namespace JALREVIK.BPMSuite.Utils.Sessions
                         DateTime dueDate = (DateTime)myReader["DueDate"];
                         this.m_szToken = myReader["GUID"].ToString();
                         szUser = myReader["UsrId"].ToString();
+                        DateTime now = DateTime.Now;
+                        now = now.AddTicks(0 - (now.Ticks % 600000000L));
+                        dueDate = dueDate.AddTicks(0 - (dueDate.Ticks % 600000000L));
+                        this.m_iErrorType = now > dueDate ? 3 : 0;
                     }
                     else
                     {
