@@ -48,7 +48,7 @@ namespace Jalrevik.DG.ActionFilters
                             try
                             {
                                 FormsAuthenticationTicket oTicket = FormsAuthentication.Decrypt(oCookieToken.Value);
-                                if (oTicket != null && oTicket.UserData != null)
+                                if (oTicket != null && !oTicket.Expired && oTicket.UserData != null)
                                 {
                                     pFilterContext.Controller.ViewBag.LoggedUsr = Newtonsoft.Json.JsonConvert.DeserializeObject<LoginViewModel>(oTicket.UserData);
                                     //Se establece la cultura de la sesión
@@ -70,8 +70,8 @@ namespace Jalrevik.DG.ActionFilters
                             }
                         }
                         #endregion
-                        // Reached when there was no cookie, it could not be read, or it carried no
-                        // user data; a new session token is requested from the service.
+                        // Reached when there was no cookie, it could not be read, it had expired or
+                        // it carried no user data; a new session token is requested from the service.
                         if (pFilterContext.Controller.ViewBag.LoggedUsr == null)
                         {
                             //Generacion del token de session
