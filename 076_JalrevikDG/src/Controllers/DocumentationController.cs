@@ -416,6 +416,11 @@ namespace Jalrevik.DG.Controllers
             staThread.Start(threadData);
             staThread.Join();
 
+            if (threadData.Error != null)
+            {
+                throw threadData.Error;
+            }
+
             return threadData.HtmlText;
         }
 
@@ -424,7 +429,14 @@ namespace Jalrevik.DG.Controllers
             // The argument is always the ConvertRtfThreadData built in ConvertRtfToHtml, so the
             // cast relies on that caller.
             ConvertRtfThreadData threadData = rtf as ConvertRtfThreadData;
-            threadData.HtmlText = markupConverter.ConvertRtfToHtml(threadData.RtfText);
+            try
+            {
+                threadData.HtmlText = markupConverter.ConvertRtfToHtml(threadData.RtfText);
+            }
+            catch (Exception ex)
+            {
+                threadData.Error = ex;
+            }
         }
 
         /// <summary>
@@ -439,6 +451,7 @@ namespace Jalrevik.DG.Controllers
         {
             public string RtfText { get; set; }
             public string HtmlText { get; set; }
+            public Exception Error { get; set; }
         }
         #endregion
         #endregion Actions
