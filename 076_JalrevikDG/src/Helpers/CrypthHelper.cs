@@ -44,9 +44,9 @@ namespace Jalrevik.DG.Helpers
                 Encoding encoding = Encoding.UTF8;
                 return encoding.GetString(ms.ToArray());
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                return e.Message;
+                return null;
             }
         }
 
