@@ -8,9 +8,13 @@ namespace Jalrevik.DigitalGate.CnnManager.Business
 {
     public class General
     {
+        [ThreadStatic]
         private static object m_oResult;
+        [ThreadStatic]
         private static XmlDocument m_oDom;
+        [ThreadStatic]
         private static ComApplication m_oCFInterface;
+        [ThreadStatic]
         private static List<FncAttribute> m_lstFnc;
 
         #region Methods
