@@ -1604,7 +1604,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
 
                         oLabel.Attributes.Add("onclick",
                             "window.location='" + szStructPath + "cntSensorShow.aspx" + this.objQueryStringHelper.GetEncryptedQueryString() +
-                            "&GUID=" + this.Request["GUID"] + "&ToolId=DG'");
+                            "&GUID=" + HttpUtility.JavaScriptStringEncode(this.Request["GUID"]) + "&ToolId=DG'");
 
                         imgStatus.Style.Add(System.Web.UI.HtmlTextWriterStyle.Cursor, "pointer");
                         imgStatus.Attributes.Add("onclick", oLabel.Attributes["onclick"]);
@@ -1621,7 +1621,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
                             imgShowGraphic.ToolTip = this.GetGlobalResourceObject(strResource, "zShowGraphic").ToString();
                             imgShowGraphic.ImageUrl = string.Format("{0}App_Themes/{1}/Images/anlicons/chartBar.png", Helper.GetApplicationPath(), this.Page.Theme);
                             imgShowGraphic.Attributes.Add("onclick", "javascrip:OpenWindowEx('" + this.Application["DGSensorsShow"].ToString() + "Footer/PreviewShow.asp"
-                            + this.objQueryStringHelper.GetEncryptedQueryString() + "&GUID="+this.Request["GUID"]+ "&ToolId=DG');");
+                            + this.objQueryStringHelper.GetEncryptedQueryString() + "&GUID="+HttpUtility.JavaScriptStringEncode(this.Request["GUID"])+ "&ToolId=DG');");
                         }
 
                         this.mqMain.Controls.Add(imgStatus);
