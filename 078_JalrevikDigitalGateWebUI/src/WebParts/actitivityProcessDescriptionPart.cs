@@ -61,11 +61,11 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 			}
 			if (oQueryStringHelper.GetParam("PngDesc")!=null)
 			{
-				lblProcessDescriptionInfo.Text = oQueryStringHelper.GetParam("PngDesc");
+				lblProcessDescriptionInfo.Text = HttpUtility.HtmlEncode(oQueryStringHelper.GetParam("PngDesc"));
 			}
 			if (oQueryStringHelper.GetParam("SubProId")!=null)
 			{
-				lblSubProcessInfo.Text = oQueryStringHelper.GetParam("SubProId");
+				lblSubProcessInfo.Text = HttpUtility.HtmlEncode(oQueryStringHelper.GetParam("SubProId"));
 			}
 			if (oQueryStringHelper.GetParam("ActId")!=null)
 			{
@@ -74,7 +74,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 			}
 			if (oQueryStringHelper.GetParam("ActDesc")!=null)
 			{
-				lblActivityDescriptionInfo.Text = oQueryStringHelper.GetParam("ActDesc");
+				lblActivityDescriptionInfo.Text = HttpUtility.HtmlEncode(oQueryStringHelper.GetParam("ActDesc"));
 			}
 			if (oQueryStringHelper.GetParam("Lng")!=null)
 			{
