@@ -47,7 +47,10 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
             m_oQuery = Session["Query"] as Query;
             m_iMaxLength = 0;
-            GetUserDefinitionAndRights();
+            if (m_oQuery != null)
+            {
+                GetUserDefinitionAndRights();
+            }
             if (!m_bShowPage)
             {
                 Response.Redirect("cntAccessDenied.aspx?" + Request["QUERY_STRING"]);
