@@ -36,6 +36,10 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
                 ShowSensorInfo((objQueryString.GetParam("CatId")));
             }
+            else
+            {
+                m_szCatalogDescription = lblCatalogDescriptionInfo.Text;
+            }
             PupulateSensors((objQueryString.GetParam("CatId")));
 
             HeaderText = GetLocalResourceObject("zHeader").ToString();
@@ -55,7 +59,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 objQueryString.GetParam("Lng"));
             objQueryString.GetEncryptedQueryString();
 
-            btnDocumentation.OnClientClick = "javascript:window.open('cntJobDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
+            btnDocumentation.OnClientClick = "javascript:window.open('cntJobDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + System.Web.HttpUtility.JavaScriptStringEncode(System.Web.HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
 
         }
 
@@ -184,7 +188,10 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             catch
             { }
 
-            m_oClient.Close();
+            if (m_oClient.State == System.ServiceModel.CommunicationState.Faulted)
+                m_oClient.Abort();
+            else
+                m_oClient.Close();
             m_oClient = null;
             m_oSimpleRequest = null;
 
