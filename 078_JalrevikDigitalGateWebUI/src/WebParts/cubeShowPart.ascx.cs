@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -108,7 +109,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
             objQueryString.AddParam("CubeID", m_lAnalyzeID.ToString());
             objQueryString.AddParam("CubeDescription", m_szAnalyzeDescription);
-            btnDocumentation.OnClientClick = "javascript:window.open('cntCubeDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + sGUID + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
+            btnDocumentation.OnClientClick = "javascript:window.open('cntCubeDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(sGUID)) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
         }
 
         /// <summary>
