@@ -240,8 +240,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 this.ShowActivityData();
                 this.ShowConnectors();
 
-                this.btnDocumentation.OnClientClick = "javascript:window.open('cntActivityDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', " + "'scrollbars=yes, status=no, height=600, width=800');" + "return false;";
-                this.btnProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', " + "'scrollbars=yes, status=no, height=600, width=800');" + "return false;";
+                this.btnDocumentation.OnClientClick = "javascript:window.open('cntActivityDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', " + "'scrollbars=yes, status=no, height=600, width=800');" + "return false;";
+                this.btnProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', " + "'scrollbars=yes, status=no, height=600, width=800');" + "return false;";
 
                 this.HeaderText = GetLocalResourceObject("zConnectors").ToString();
             }
