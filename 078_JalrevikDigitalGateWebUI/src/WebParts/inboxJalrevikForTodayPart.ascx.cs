@@ -288,7 +288,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                     #region Seteo de descripcion en grilla                        
                     if (iDescriptionIndex > -1)
                     {
-                        e.Row.Cells[iDescriptionIndex].Text = Server.HtmlDecode(e.Row.Cells[iDescriptionIndex].Text);
+                        e.Row.Cells[iDescriptionIndex].Text = Server.HtmlEncode(Server.HtmlDecode(e.Row.Cells[iDescriptionIndex].Text));
                     }
                     #endregion
 
@@ -332,8 +332,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                             + "; document.getElementById('" + hidProfileID.ClientID + "').value" + " = '" + gridInstances.Attributes["ProfId"] + "'"
                             + "; document.getElementById('" + hidUserID.ClientID + "').value" + " = '" + this.m_oQuery.UserID + "'"
                             + "; document.getElementById('" + hidLanguageID.ClientID + "').value" + " = '" + this.m_oQuery.LanguageID + "'"
-                            + "; document.getElementById('" + hidActivityDescription.ClientID + "').value" + " = '" + gridInstances.Attributes["activityDescription"] + "'"
-                            + "; document.getElementById('" + hidPngDescription.ClientID + "').value" + " = '" + gridInstances.Attributes["businessProcessDescription"] + "'"
+                            + "; document.getElementById('" + hidActivityDescription.ClientID + "').value" + " = '" + HttpUtility.JavaScriptStringEncode(gridInstances.Attributes["activityDescription"]) + "'"
+                            + "; document.getElementById('" + hidPngDescription.ClientID + "').value" + " = '" + HttpUtility.JavaScriptStringEncode(gridInstances.Attributes["businessProcessDescription"]) + "'"
                             + "; document.getElementById('" + hidPngID.ClientID + "').value" + " = " + long.Parse(gridInstances.Attributes["businessProcessID"]).ToString()
                             + "; document.getElementById('" + hidVersionID.ClientID + "').value" + " = " + long.Parse(gridInstances.Attributes["versionID"]).ToString()
                             + "; document.getElementById('" + hidActivityID.ClientID + "').value" + " = " + long.Parse(gridInstances.Attributes["activityID"]).ToString()
@@ -530,8 +530,20 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 oInvokeMessage = new InvokeSimpleRequest();
                 oInvokeMessage.MethodName = "ProfileGetRight";
 
+                // The posted profile counts only where an inbox of this request holds it for the row's activity.
+                string szProfileID = string.Empty;
+                foreach (RepeaterItem oItem in rptInbox.Items)
+                {
+                    GridView oGrid = oItem.FindControl("gridInstances") as GridView;
+                    if (oGrid != null && oGrid.Attributes["ProfId"] == hidProfileID.Value && oGrid.Attributes["businessProcessID"] == hidPngID.Value
+                        && oGrid.Attributes["versionID"] == hidVersionID.Value && oGrid.Attributes["activityID"] == hidActivityID.Value)
+                    {
+                        szProfileID = hidProfileID.Value;
+                    }
+                }
+
                 oParamList = new ParamList();
-                oParamList.Add("ProfileID", hidProfileID.Value);
+                oParamList.Add("ProfileID", szProfileID);
                 oParamList.Add("GroupID", "BPW");
                 oParamList.Add("ItemID", "EjecFnc");
                 oInvokeMessage.ParamList = oParamList.ToString();
