@@ -245,6 +245,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 if (ddlFilterMode.SelectedValue == m_FILTERVIEW)
                 {
                     ShowFilters();
+                    m_bIsFilterViewDefault = true;
+                    m_lstFilters = BuildFilters();
                 }
                 if (IsPreviewVisible())
                 {
@@ -350,7 +352,10 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                                 imgSort.Dispose();
                             }
                         }
-                        lb.Dispose();
+                        if (lb != null)
+                        {
+                            lb.Dispose();
+                        }
                     }
                 }
             }
