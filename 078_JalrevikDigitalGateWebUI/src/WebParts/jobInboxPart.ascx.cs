@@ -3,6 +3,7 @@ using System.Xml;
 using System.Data;
 using System.Collections.Generic;
 
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Jalrevik.DigitalGate.Web.UI.WebParts.Base;
@@ -54,7 +55,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 Session["ListJobs"] = lstJobs;
             }
             btnDocumentation.OnClientClick = "javascript:window.open('cntJobDocumentation.aspx" + objQueryString.GetEncryptedQueryString()
-                + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
+                + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
         }
 
         #endregion Events
@@ -343,10 +344,16 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                     gridJobs.DataSource = dtblJobs;
                     gridJobs.DataBind();
                 }
-                catch{}
+                catch (Exception ex)
+                {
+                    JALREVIK.BPMSuite.Utils.LogManager.Engine.SendToMessageQueue(JALREVIK.BPMSuite.Common.Entities.LogEntity.LogEntityHelper.Fill(ex, "Digital Gate Service"));
+                }
                 
             }
-            catch{}
+            catch (Exception ex)
+            {
+                JALREVIK.BPMSuite.Utils.LogManager.Engine.SendToMessageQueue(JALREVIK.BPMSuite.Common.Entities.LogEntity.LogEntityHelper.Fill(ex, "Digital Gate Service"));
+            }
 
             m_oClient.Close();
             m_oClient = null;
