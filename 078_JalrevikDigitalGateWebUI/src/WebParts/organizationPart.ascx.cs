@@ -32,8 +32,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
         {
             m_oQuery = new Query();
             // The Query from session replaces the new instance; if the session holds none,
-            // m_oQuery is null and SetRights fails on m_oQuery.ProfileID.
-            m_oQuery = Session["Query"] as Query;
+            // the new instance is kept.
+            m_oQuery = Session["Query"] as Query ?? m_oQuery;
 
             SetRights();
 
