@@ -50,12 +50,12 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             objQueryStringHelper.AddParam("CatId", objQueryStringHelper.GetParam("CatId"));
             objQueryStringHelper.AddParam("CatDescription", objQueryStringHelper.GetParam("CatDescription"));
 
+            // Create the List of Jobs
+            lstJobs         = new List<SensorInfo>();
+
             if ( IsPostBack == false )
             {
                 ShowSensorInfo(objQueryStringHelper.GetParam("CatId"));
-
-                // Create the List of Jobs
-                lstJobs         = new List<SensorInfo>();
 
                 Session["ListJobs"] = lstJobs;
             }
