@@ -21,8 +21,11 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             cldFrom.Format              = "dddd, MMMM dd, yyyy";
             cldTo.Format                = "dddd, MMMM dd, yyyy";
 
-            cldFrom.SelectedDate        = DateTime.Now.Date.AddDays(-1);
-            cldTo.SelectedDate          = DateTime.Now.Date;
+            if (!IsPostBack)
+            {
+                cldFrom.SelectedDate    = DateTime.Now.Date.AddDays(-1);
+                cldTo.SelectedDate      = DateTime.Now.Date;
+            }
         }
     }
 }
