@@ -19,6 +19,13 @@ namespace Jalrevik.DigitalGate.Web.UI
 	
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
+			if (!Request.IsLocal)
+			{
+				Response.StatusCode = 403;
+				Response.End();
+				return;
+			}
+
 			string sSessionToken = string.Empty;
 
 			SessionManager oSessionManager = new SessionManager();
