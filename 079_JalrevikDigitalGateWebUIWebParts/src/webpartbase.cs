@@ -55,9 +55,9 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts.Base
 
       protected override void OnLoad(EventArgs e)
       {
-         // This check runs only on the first display of the page. The launch container page is
+         // This check runs on every request to the page, postbacks included. The launch container page is
          // left out because it is matched by its generated class name.
-         if(!IsPostBack && !this.ToString().ToUpper().Contains("CONTAINERS_CNTLAUNCH_ASPX"))
+         if(!this.ToString().ToUpper().Contains("CONTAINERS_CNTLAUNCH_ASPX"))
          {
             JALREVIK.BPMSuite.Utils.Sessions.SessionManager m_objSessionManager;
             string m_szGUID, m_szToolId;
