@@ -45,9 +45,9 @@ namespace Jalrevik.Forms.BackEnd.BC
                     string strNombreViejo = Regex.Replace(formularioBD.Nombre, rgxPattern, "");
                     string path = DeployBC.GetFrontEndProjectFolderPath((int)pProyectoBE.IdProyecto, pProyectoBE.Nombre) + "\\";
 
-                    if (formularioBD.Nombre.Length > 30)
+                    if (strNombreViejo.Length > 30)
                     {
-                        strNombreViejo = Regex.Replace(formularioBD.Nombre, rgxPattern, "").Substring(30);
+                        strNombreViejo = Regex.Replace(formularioBD.Nombre, rgxPattern, "").Substring(0, 30);
                     }
                     else
                     {
