@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using Elrevio.Framework.Bases.BackEnd;
 using Jalrevik.Forms.BackEnd.BE;
@@ -37,13 +38,43 @@ namespace Jalrevik.Forms.BackEnd.BC
 
         public static void InsertBatch(OrigenDeDatosList pOrigenDeDatosList)
         {
+            var clearPasswords = new List<KeyValuePair<OrigenDeDatosBE, string>>();
+            if (pOrigenDeDatosList != null)
+            {
+                foreach (OrigenDeDatosBE item in pOrigenDeDatosList)
+                {
+                    if (item != null && item.Password != null)
+                    {
+                        clearPasswords.Add(new KeyValuePair<OrigenDeDatosBE, string>(item, item.Password));
+                        item.Password = CnnStringProvider.EncryptString(item.Password);
+                    }
+                }
+            }
+
             OrigenDeDatosDAC.InsertBatch(pOrigenDeDatosList);
+
+            foreach (var entry in clearPasswords)
+            {
+                entry.Key.Password = entry.Value;
+            }
         }
 
 
         public static void Update(OrigenDeDatosBE pOrigenDeDatosBE)
         {
+            string clearPassword = null;
+            if (pOrigenDeDatosBE != null && pOrigenDeDatosBE.Password != null)
+            {
+                clearPassword = pOrigenDeDatosBE.Password;
+                pOrigenDeDatosBE.Password = CnnStringProvider.EncryptString(pOrigenDeDatosBE.Password);
+            }
+
             OrigenDeDatosDAC.Update(pOrigenDeDatosBE);
+
+            if (clearPassword != null)
+            {
+                pOrigenDeDatosBE.Password = clearPassword;
+            }
         }
 
 
