@@ -12,9 +12,10 @@ namespace Jalrevik.Forms.BackEnd.BC
     public class TorvaTraBC
     {
         /// <summary>
-        /// One shared static client for the whole process. Concurrent callers overwrite and close
-        /// each other's instance, because nothing here synchronizes access to it.
+        /// One static client per thread, so concurrent callers each open, use and close their own
+        /// instance.
         /// </summary>
+        [System.ThreadStatic]
         private static PESIClient m_oOBPIClient;
 
         /// <summary>
