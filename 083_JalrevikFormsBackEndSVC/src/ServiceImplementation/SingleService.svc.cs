@@ -1476,6 +1476,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                     catch (Exception ex)
                     {
                         LogException(ex);
+                        throw;
                     }
 
                     try
@@ -1848,7 +1849,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                 File.Create(pszLogFilename).Dispose();
             }
 
-            File.WriteAllText(pszLogFilename, oMessage);
+            File.AppendAllText(pszLogFilename, oMessage);
 
 
             LogFunctions.WriteLog(oMessage,
