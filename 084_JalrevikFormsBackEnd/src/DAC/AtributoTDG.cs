@@ -41,6 +41,8 @@ namespace Jalrevik.Forms.BackEnd.DAC
         public static void InsertBatch(AtributoList pAtributoList)
         {
             System.Text.StringBuilder strAtributo = new System.Text.StringBuilder();
+            // View data source ids, bound as @IdOrigenDeDatosVista0, @IdOrigenDeDatosVista1, ...
+            var vistas = new System.Collections.Generic.List<int>();
             Database database = null;
             database = new SqlDatabase(CnnStringProvider.GetDecryptedCnnStringByCnnKey("DefaultConnectionString"));
 
@@ -51,6 +53,17 @@ namespace Jalrevik.Forms.BackEnd.DAC
                     strAtributo.Append("NULL");
                 else
                     strAtributo.Append(pAtributoBE.IdAtributo);
+
+                strAtributo.Append(",");
+                strAtributo.Append("@IdOrigenDeDatosVista = ");
+
+                if (pAtributoBE.IdOrigenDeDatosVista.HasValue)
+                {
+                    strAtributo.Append("@IdOrigenDeDatosVista" + vistas.Count);
+                    vistas.Add(pAtributoBE.IdOrigenDeDatosVista.Value);
+                }
+                else
+                    strAtributo.Append("NULL");
                 
                 strAtributo.Append(",");
                 strAtributo.Append("@IdProceso = ");
@@ -143,11 +156,14 @@ namespace Jalrevik.Forms.BackEnd.DAC
 
             DbCommand dbCmd = database.GetSqlStringCommand(strAtributo.ToString());
             dbCmd.CommandType = CommandType.Text;
+            for (int i = 0; i < vistas.Count; i++)
+                database.AddInParameter(dbCmd, "IdOrigenDeDatosVista" + i, DbType.Int32, vistas[i]);
             if (strAtributo.Length > 0)
             {
                 database.ExecuteNonQuery(dbCmd);
             }
-            dbCmd.Connection.Close();
+            if (dbCmd.Connection != null)
+                dbCmd.Connection.Close();
         }
 
         public static void DeleteByIdTabla(int idOrigenDeDatosTabla)
@@ -296,7 +312,8 @@ namespace Jalrevik.Forms.BackEnd.DAC
             {
                 database.ExecuteNonQuery(dbCmd);
             }
-            dbCmd.Connection.Close();
+            if (dbCmd.Connection != null)
+                dbCmd.Connection.Close();
         }
 
         public static void Delete(int pIdAtributo)
