@@ -52,10 +52,10 @@ namespace Jalrevik.Forms.BackEnd.TDG
             dtb = new SqlDatabase(CnnStringProvider.GetDecryptedCnnStringByCnnKey("DefaultConnectionString"));
             foreach (Jalrevik.Forms.BackEnd.BE.ActividadBE obj in pActividadList)
             {
-                sb.Append(" Exec Actividad_i ");
-		        if (obj.IdActividad < 0) { sb.Append(("NULL")); } else
+                sb.Append(" Exec Actividad_i @IdActividad = ");
+		        if (obj.IdActividad == null || obj.IdActividad < 0) { sb.Append(("NULL")); } else
 	            {sb.Append((obj.IdActividad));}
-		        sb.Append(("@IdProceso = "));
+		        sb.Append((",@IdProceso = "));
 		        if (obj.IdProceso != null) { sb.Append((obj.IdProceso)); } else
 	            {sb.Append(("NULL"));}
 		        sb.Append(",");
@@ -70,7 +70,7 @@ namespace Jalrevik.Forms.BackEnd.TDG
 		        sb.Append(("@DescripcionActividadJalrevik = "));
 		        if (obj.DescripcionActividadJalrevik != null) { sb.Append(("'" + obj.DescripcionActividadJalrevik.ToString().Replace("'", "") + "'")); } else
 	            {sb.Append(("NULL"));}
-		        sb.Append(",");
+		        sb.Append(";");
             } 
 
             DbCommand cmd = dtb.GetSqlStringCommand(sb.ToString());
@@ -111,10 +111,10 @@ namespace Jalrevik.Forms.BackEnd.TDG
             dtb = new SqlDatabase(CnnStringProvider.GetDecryptedCnnStringByCnnKey("DefaultConnectionString"));
             foreach (Jalrevik.Forms.BackEnd.BE.ActividadBE obj in pActividadList)
             {
-                sb.Append(" Exec Actividad_u ");
-		        if (obj.IdActividad < 0) { sb.Append(("NULL")); } else
+                sb.Append(" Exec Actividad_u @IdActividad = ");
+		        if (obj.IdActividad == null || obj.IdActividad < 0) { sb.Append(("NULL")); } else
 	            {sb.Append((obj.IdActividad));}
-		        sb.Append(("@IdProceso = "));
+		        sb.Append((",@IdProceso = "));
 		        if (obj.IdProceso != null) { sb.Append((obj.IdProceso)); } else
 	            {sb.Append(("NULL"));}
 		        sb.Append(",");
@@ -129,7 +129,7 @@ namespace Jalrevik.Forms.BackEnd.TDG
 		        sb.Append(("@DescripcionActividadJalrevik = "));
 		        if (obj.DescripcionActividadJalrevik != null) { sb.Append(("'" + obj.DescripcionActividadJalrevik.ToString().Replace("'", "") + "'")); } else
 	            {sb.Append(("NULL"));}
-		        sb.Append(",");
+		        sb.Append(";");
             } 
 
             DbCommand cmd = dtb.GetSqlStringCommand(sb.ToString());
