@@ -44,16 +44,30 @@ namespace Jalrevik.Forms.BackEnd.TDG
         public static void InsertBatch(Jalrevik.Forms.BackEnd.BE.FormularioList pFormularioList)
         {
             StringBuilder sb = new StringBuilder();
+            // Title and definition are bound as parameters @p0, @p1, ... in the order they appear.
+            var parametros = new System.Collections.Generic.List<string>();
             Database dtb = null;
             dtb = new SqlDatabase(CnnStringProvider.GetDecryptedCnnStringByCnnKey("DefaultConnectionString"));
             foreach (Jalrevik.Forms.BackEnd.BE.FormularioBE obj in pFormularioList)
             {
                 sb.Append(" Exec Formulario_i ");
-                if (obj.IdFormulario < 0) { sb.Append(("NULL")); }
+                sb.Append(("@IdFormulario = "));
+                if (obj.IdFormulario == null || obj.IdFormulario < 0) { sb.Append(("NULL")); }
                 else
                 { sb.Append((obj.IdFormulario)); }
+                sb.Append(",");
                 sb.Append(("@Nombre = "));
                 if (obj.Nombre != null) { sb.Append(("'" + obj.Nombre.ToString().Replace("'", "") + "'")); }
+                else
+                { sb.Append(("NULL")); }
+                sb.Append(",");
+                sb.Append(("@Titulo = "));
+                if (obj.Titulo != null) { sb.Append(("@p" + parametros.Count)); parametros.Add(obj.Titulo.ToString()); }
+                else
+                { sb.Append(("NULL")); }
+                sb.Append(",");
+                sb.Append(("@Definicion = "));
+                if (obj.Definicion != null) { sb.Append(("@p" + parametros.Count)); parametros.Add(obj.Definicion.ToString()); }
                 else
                 { sb.Append(("NULL")); }
                 sb.Append(",");
@@ -67,6 +81,8 @@ namespace Jalrevik.Forms.BackEnd.TDG
             using (DbCommand cmd = dtb.GetSqlStringCommand(sb.ToString()))
             {
                 cmd.CommandType = CommandType.Text;
+                for (int i = 0; i < parametros.Count; i++)
+                    dtb.AddInParameter(cmd, "p" + i, DbType.String, parametros[i]);
                 if (sb.Length > 0) dtb.ExecuteNonQuery(cmd);
                 if (cmd.Connection != null) cmd.Connection.Close();
             }
@@ -100,16 +116,30 @@ namespace Jalrevik.Forms.BackEnd.TDG
         public static void UpdateBatch(Jalrevik.Forms.BackEnd.BE.FormularioList pFormularioList)
         {
             StringBuilder sb = new StringBuilder();
+            // Title and definition are bound as parameters @p0, @p1, ... in the order they appear.
+            var parametros = new System.Collections.Generic.List<string>();
             Database dtb = null;
             dtb = new SqlDatabase(CnnStringProvider.GetDecryptedCnnStringByCnnKey("DefaultConnectionString"));
             foreach (Jalrevik.Forms.BackEnd.BE.FormularioBE obj in pFormularioList)
             {
                 sb.Append(" Exec Formulario_u ");
-                if (obj.IdFormulario < 0) { sb.Append(("NULL")); }
+                sb.Append(("@IdFormulario = "));
+                if (obj.IdFormulario == null || obj.IdFormulario < 0) { sb.Append(("NULL")); }
                 else
                 { sb.Append((obj.IdFormulario)); }
+                sb.Append(",");
                 sb.Append(("@Nombre = "));
                 if (obj.Nombre != null) { sb.Append(("'" + obj.Nombre.ToString().Replace("'", "") + "'")); }
+                else
+                { sb.Append(("NULL")); }
+                sb.Append(",");
+                sb.Append(("@Titulo = "));
+                if (obj.Titulo != null) { sb.Append(("@p" + parametros.Count)); parametros.Add(obj.Titulo.ToString()); }
+                else
+                { sb.Append(("NULL")); }
+                sb.Append(",");
+                sb.Append(("@Definicion = "));
+                if (obj.Definicion != null) { sb.Append(("@p" + parametros.Count)); parametros.Add(obj.Definicion.ToString()); }
                 else
                 { sb.Append(("NULL")); }
                 sb.Append(",");
@@ -123,6 +153,8 @@ namespace Jalrevik.Forms.BackEnd.TDG
             using (DbCommand cmd = dtb.GetSqlStringCommand(sb.ToString()))
             {
                 cmd.CommandType = CommandType.Text;
+                for (int i = 0; i < parametros.Count; i++)
+                    dtb.AddInParameter(cmd, "p" + i, DbType.String, parametros[i]);
                 if (sb.Length > 0) dtb.ExecuteNonQuery(cmd);
                 if (cmd.Connection != null) cmd.Connection.Close();
             }
