@@ -73,11 +73,12 @@ namespace Jalrevik.Forms.BackEnd.TDG
             {
 
                 queryString.Append(" Exec Proceso_i ");
-                // A negative id is treated as "not yet assigned" and written as SQL NULL.
-                if (oProcesoBE.IdProceso < 0)
+                // A null or negative id is treated as "not yet assigned" and written as SQL NULL.
+                if (oProcesoBE.IdProceso == null || oProcesoBE.IdProceso < 0)
                     queryString.Append("NULL");
                 else
                     queryString.Append(oProcesoBE.IdProceso);
+                queryString.Append(",");
                 queryString.Append("@IdProyecto = ");
                 // The project id is a number, so it is written straight into the text instead of
                 // being bound as a parameter.
@@ -105,7 +106,7 @@ namespace Jalrevik.Forms.BackEnd.TDG
                     AppendParameter(queryString, parameters, "NombreArchivo", index, oProcesoBE.NombreArchivo.ToString());
                 else
                     queryString.Append("NULL");
-                queryString.Append(",");
+                queryString.Append(";");
                 // The index is advanced only after every field of this row has been appended, so
                 // all of one row's parameters share the same suffix.
                 index++;
@@ -122,7 +123,8 @@ namespace Jalrevik.Forms.BackEnd.TDG
             // An empty list leaves the builder empty, so nothing is executed.
             if (queryString.Length > 0)
                 _db.ExecuteNonQuery(cmdQuery);
-            cmdQuery.Connection.Close();
+            if (cmdQuery.Connection != null)
+                cmdQuery.Connection.Close();
         }
         /// <summary>
         /// Update a transient database object in persistent table "Proceso"
@@ -167,12 +169,13 @@ namespace Jalrevik.Forms.BackEnd.TDG
             {
 
                 queryString.Append(" Exec Proceso_u ");
-                // A negative id is written as NULL, following the same convention as the insert
+                // A null or negative id is written as NULL, following the same convention as the insert
                 // batch.
-                if (oProcesoBE.IdProceso < 0)
+                if (oProcesoBE.IdProceso == null || oProcesoBE.IdProceso < 0)
                     queryString.Append("NULL");
                 else
                     queryString.Append(oProcesoBE.IdProceso);
+                queryString.Append(",");
                 queryString.Append("@IdProyecto = ");
                 if (oProcesoBE.IdProyecto != null)
                     queryString.Append(oProcesoBE.IdProyecto);
@@ -196,7 +199,7 @@ namespace Jalrevik.Forms.BackEnd.TDG
                     AppendParameter(queryString, parameters, "NombreArchivo", index, oProcesoBE.NombreArchivo.ToString());
                 else
                     queryString.Append("NULL");
-                queryString.Append(",");
+                queryString.Append(";");
                 // Advanced once per row, after all of that row's fields, so the parameter names
                 // stay unique across rows.
                 index++;
@@ -209,7 +212,8 @@ namespace Jalrevik.Forms.BackEnd.TDG
             // When the list is empty nothing is sent to the server.
             if (queryString.Length > 0)
                 _db.ExecuteNonQuery(cmdQuery);
-            cmdQuery.Connection.Close();
+            if (cmdQuery.Connection != null)
+                cmdQuery.Connection.Close();
         }
         private static void AppendParameter(StringBuilder queryString, List<KeyValuePair<string, string>> parameters, string name, int index, string value)
         {
