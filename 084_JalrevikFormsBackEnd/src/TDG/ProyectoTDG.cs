@@ -72,12 +72,12 @@ namespace Jalrevik.Forms.BackEnd.TDG
             {
 
                 queryString.Append(" Exec Proyecto_i ");
-                // A negative id means "not assigned" and is sent as NULL.
-                if (oProyectoBE.IdProyecto < 0)
+                // A null or negative id means "not assigned" and is sent as NULL.
+                if (oProyectoBE.IdProyecto == null || oProyectoBE.IdProyecto < 0)
                     queryString.Append("NULL");
                 else
                     queryString.Append(oProyectoBE.IdProyecto);
-                queryString.Append("@Nombre = ");
+                queryString.Append(",@Nombre = ");
                 if (oProyectoBE.Nombre != null)
                     AppendParameter(queryString, parameters, "Nombre", index, oProyectoBE.Nombre.ToString());
                 else
@@ -117,7 +117,7 @@ namespace Jalrevik.Forms.BackEnd.TDG
                     AppendParameter(queryString, parameters, "Estado", index, oProyectoBE.Estado.ToString());
                 else
                     queryString.Append("NULL");
-                queryString.Append(",");
+                queryString.Append(";");
                 // Incremented once per project so that every parameter name in the combined
                 // command is unique.
                 index++;
@@ -131,7 +131,7 @@ namespace Jalrevik.Forms.BackEnd.TDG
             // An empty list produces empty text, so execution is skipped.
             if (queryString.Length > 0)
                 _db.ExecuteNonQuery(cmdQuery);
-            cmdQuery.Connection.Close();
+            if (cmdQuery.Connection != null) cmdQuery.Connection.Close();
         }
         /// <summary>
         /// Update a transient database object in persistent table "Proyecto"
@@ -199,11 +199,11 @@ namespace Jalrevik.Forms.BackEnd.TDG
             {
 
                 queryString.Append(" Exec Proyecto_u ");
-                if (oProyectoBE.IdProyecto < 0)
+                if (oProyectoBE.IdProyecto == null || oProyectoBE.IdProyecto < 0)
                     queryString.Append("NULL");
                 else
                     queryString.Append(oProyectoBE.IdProyecto);
-                queryString.Append("@Nombre = ");
+                queryString.Append(",@Nombre = ");
                 if (oProyectoBE.Nombre != null)
                     AppendParameter(queryString, parameters, "Nombre", index, oProyectoBE.Nombre.ToString());
                 else
@@ -240,7 +240,7 @@ namespace Jalrevik.Forms.BackEnd.TDG
                     AppendParameter(queryString, parameters, "Estado", index, oProyectoBE.Estado.ToString());
                 else
                     queryString.Append("NULL");
-                queryString.Append(",");
+                queryString.Append(";");
                 // Advanced after the row's last field. Moving it earlier would give a row's fields
                 // different suffixes.
                 index++;
@@ -253,7 +253,7 @@ namespace Jalrevik.Forms.BackEnd.TDG
             // Nothing runs for an empty list.
             if (queryString.Length > 0)
                 _db.ExecuteNonQuery(cmdQuery);
-            cmdQuery.Connection.Close();
+            if (cmdQuery.Connection != null) cmdQuery.Connection.Close();
         }
         private static void AppendParameter(StringBuilder queryString, List<KeyValuePair<string, string>> parameters, string name, int index, string value)
         {
