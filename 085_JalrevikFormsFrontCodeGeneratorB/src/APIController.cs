@@ -772,9 +772,9 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                                                 this.Write("DAC.Insert(p);\r\n\t\t\t\t\t\t\t}\r\n\t\t\t\t\t\t\telse\r\n\t\t\t\t\t\t\t{\r\n\t\t\t\t\t\t\t\tDicti" +
                                                         "onary<string, object> pConditionValues = new Dictionary<string, object>();\r\n" +
                                                         "\t\t\t\t\t\t\t\tpConditionValues.Add(\"");
-                                                this.Write(this.ToStringHelper.ToStringWithCulture(grilla.DestTableCampoKey));
+                                                this.Write(this.ToStringHelper.ToStringWithCulture(gr1.DestTableCampoKey));
                                                 this.Write("\", item1.");
-                                                this.Write(this.ToStringHelper.ToStringWithCulture(grilla.DestTableCampoKey));
+                                                this.Write(this.ToStringHelper.ToStringWithCulture(gr1.DestTableCampoKey));
                                                 this.Write(");\r\n\t\t\t\t    \t\t\tDictionary<string, object> pUpdateValues = new Dictionary<strin" +
                                                         "g, object>();\r\n\t");
                                                 foreach (var secGr1 in gr1.Secciones)
@@ -783,7 +783,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                                                     {
                                                         foreach (var conGr1 in colGr1.Controles)
                                                         {
-                                                            if (conGr1.OrigenDatos != null && conGr1.OrigenDatos.OrigenDatos == grilla.DestTableName
+                                                            if (conGr1.OrigenDatos != null && conGr1.OrigenDatos.OrigenDatos == gr1.DestTableName
                                                                    && !string.IsNullOrEmpty(conGr1.OrigenDatos.AtributoCampo))
                                                             {
                                                                 this.Write("                            pUpdateValues.Add(\"");
