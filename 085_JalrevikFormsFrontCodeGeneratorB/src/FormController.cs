@@ -1520,11 +1520,11 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates {
                     "tpContext.Current.Request.UserLanguages[0];\r\n                jsonSetting =" +
                     " new JsonSerializerSettings { Culture = new CultureInfo(culture) };\r\n       " +
                     "     }\r\n            ");
-            this.Write(this.ToStringHelper.ToStringWithCulture(current.DestTableName));
+            this.Write(this.ToStringHelper.ToStringWithCulture(current.Tabla));
             this.Write("BE o");
-            this.Write(this.ToStringHelper.ToStringWithCulture(current.DestTableName));
+            this.Write(this.ToStringHelper.ToStringWithCulture(current.Tabla));
             this.Write(" = JsonConvert.DeserializeObject<");
-            this.Write(this.ToStringHelper.ToStringWithCulture(current.DestTableName));
+            this.Write(this.ToStringHelper.ToStringWithCulture(current.Tabla));
             this.Write("BE>(");
             this.Write(this.ToStringHelper.ToStringWithCulture(current.DestTableName));
             this.Write(", jsonSetting);\r\n\r\n\t\t    KeyValuePair<String, ");
