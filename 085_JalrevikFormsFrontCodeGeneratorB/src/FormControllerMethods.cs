@@ -1302,15 +1302,15 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 
                 this.Write(", string Key, string ParentKey)\r\n\t\t{\r\n            JsonSerializerSettings jsonSetting = new JsonSerializerSettings { Culture = CultureInfo.InvariantCulture };\r\n            if (HttpContext.Current != null && HttpContext.Current.Request.UserLanguages != null)\r\n            {\r\n                string culture = HttpContext.Current.Request.UserLanguages[0];\r\n                jsonSetting = new JsonSerializerSettings { Culture = new CultureInfo(culture) };\r\n            }\r\n            ");
 
-                this.Write(this.ToStringHelper.ToStringWithCulture(grillaCurrent.DestTableName));
+                this.Write(this.ToStringHelper.ToStringWithCulture(grillaCurrent.Tabla));
 
                 this.Write("BE o");
 
-                this.Write(this.ToStringHelper.ToStringWithCulture(grillaCurrent.DestTableName));
+                this.Write(this.ToStringHelper.ToStringWithCulture(grillaCurrent.Tabla));
 
                 this.Write(" = JsonConvert.DeserializeObject<");
 
-                this.Write(this.ToStringHelper.ToStringWithCulture(grillaCurrent.DestTableName));
+                this.Write(this.ToStringHelper.ToStringWithCulture(grillaCurrent.Tabla));
 
                 this.Write("BE>(");
 
