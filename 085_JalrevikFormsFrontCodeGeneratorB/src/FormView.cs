@@ -1084,7 +1084,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                         }
                         else if (vType == typeof(ValidacionExpresionRegular))
                         {
-                            sbIndividualRules.Append(" regex: \"" + ctrl.Validacion.expresionRegular + "\",");
+                            sbIndividualRules.Append(" regex: \"" + (ctrl.Validacion.expresionRegular ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",");
                             bFormExpReg = true;//Este flag se utiliza para evitar validaciones por numeros y fechas de la propiedad en el modelo si ya se está validando por regex.
                         }
                     }
@@ -1123,7 +1123,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                     {
                         string sBusq = string.Empty;
                         if (ctrlType == typeof(Busqueda))
-                            sBusq = ctrl.Source.InsideGrid ? ctrl.Id : ((Busqueda)ctrl.Source).Tabla + "." + ((Busqueda)ctrl.Source).CampoMostrar;
+                            sBusq = ctrl.Id;
                         else if (ctrlType == typeof(ComboMultiSelect))
                         {
                             if (((ComboMultiSelect)ctrl.Source).DestinoDatos != null && !string.IsNullOrEmpty(((ComboMultiSelect)ctrl.Source).DestinoDatos.OrigenDatos))
