@@ -1266,6 +1266,11 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             {
                 if (!String.IsNullOrWhiteSpace(dateSel.DefaultValue) && dateSel.DefaultValue.Trim().ToUpper() == "HOY")
                 {
+                    this.Write("        if (!$(\"#");
+                    this.Write(this.ToStringHelper.ToStringWithCulture(pId));
+                    this.Write("\").val() || $(\"#");
+                    this.Write(this.ToStringHelper.ToStringWithCulture(pId));
+                    this.Write("\").val() === '1/1/0001') {\r\n");
                     this.Write("        var dtNow");
                     this.Write(this.ToStringHelper.ToStringWithCulture(pId));
                     this.Write(" = new Date();\r\n        $(\"#");
@@ -1276,7 +1281,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                     this.Write(this.ToStringHelper.ToStringWithCulture(pId));
                     this.Write(".getMonth() + 1).toLocaleString('en-US', { minimumIntegerDigits: 2 }) + \"/\" + dtNow");
                     this.Write(this.ToStringHelper.ToStringWithCulture(pId));
-                    this.Write(".getFullYear());\r\n");
+                    this.Write(".getFullYear());\r\n        }\r\n");
                 }
             }
         }
