@@ -693,7 +693,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                                 "                                if (oDate.getFullYear() != 1) {\r\n" +
                                 "                                    ");
                         this.Write(this.ToStringHelper.ToStringWithCulture(control.Id));
-                        this.Write(".val(oDate.toISOString().substr(0, 10));\r\n                                    ");
+                        this.Write(".val(new Date(oDate.getTime() - oDate.getTimezoneOffset() * 60000).toISOString().substr(0, 10));\r\n                                    ");
                         this.Write(this.ToStringHelper.ToStringWithCulture(control.Id));
                         this.Write(".change();\r\n" +
                                 "                                }\r\n" +
