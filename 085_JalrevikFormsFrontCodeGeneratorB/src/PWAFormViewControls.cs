@@ -203,7 +203,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                 if (t == typeof(Combo))
                 {
                     Combo cmb = (Combo)c.Source;
-                    if (cmb.ConfiguracionLista == null || cmb.ConfiguracionLista.ListaDinamica == null || cmb.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty)
+                    if (cmb.ConfiguracionLista != null && (cmb.ConfiguracionLista.ListaDinamica != null ? cmb.ConfiguracionLista.ListaDinamica.ParentComboKey == Guid.Empty : cmb.ConfiguracionLista.ListaFija != null))
                     {
             
             
