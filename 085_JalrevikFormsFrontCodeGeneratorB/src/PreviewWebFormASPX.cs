@@ -237,7 +237,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             this.Write(this.ToStringHelper.ToStringWithCulture(pId));
             this.Write("\" type=\"text\"  class=\"form-control dateForms\" ");
             this.Write(this.ToStringHelper.ToStringWithCulture(dt.SoloLectura ? "readonly=\"true\" tabindex=\"-1\"" : ""));
-            this.Write(" ></asp:TextBox>\r\n\t\t</div>\t\t\r\n");
+            this.Write(" ></input>\r\n\t\t</div>\t\t\r\n");
             
 		}
 		
