@@ -160,7 +160,7 @@ namespace Jalrevik.Forms.FrontEnd.Host.Web.v2
                 {
                     this.txtSQLAutenticacion_userpass.Checked = true;
                     this.txtSQLUserId.Value = oOrigenDatos.OrigenesDeDatos[0].Usuario;
-                    this.hdnSQLUserPassword.Value = oOrigenDatos.OrigenesDeDatos[0].Password; 
+                    this.hdnSQLUserPassword.Value = string.Empty; 
                 }
                 return true;
             }
@@ -339,6 +339,23 @@ namespace Jalrevik.Forms.FrontEnd.Host.Web.v2
             return oResponse;
         }
 
+        private static string ObtenerPasswordGuardado(SingleService oClient, int idproyecto, string dbuseintegrated, string dbuserpassword)
+        {
+            if (!string.IsNullOrEmpty(dbuserpassword) || dbuseintegrated == "1" || idproyecto <= 0)
+            {
+                return dbuserpassword;
+            }
+            GetOrigenDeDatosByParamResponse oResponse = oClient.GetOrigenDeDatosByParam(new GetOrigenDeDatosByParamRequest()
+            {
+                OrigenDeDatos = new OrigenDeDatosBE() { IdProyecto = idproyecto }
+            });
+            if (oResponse != null && oResponse.OrigenesDeDatos != null && oResponse.OrigenesDeDatos.Count > 0)
+            {
+                return oResponse.OrigenesDeDatos[0].Password;
+            }
+            return dbuserpassword;
+        }
+
         private static OrigenDeDatosTablaList GetBasesDeDatosTablas(SingleService oClient, int IdOrigenDeDatos)
         {
             return oClient.GetOrigenTablas(IdOrigenDeDatos);
@@ -456,6 +473,7 @@ namespace Jalrevik.Forms.FrontEnd.Host.Web.v2
                 SingleService oClient = new SingleService();
                 int idproyecto;
                 int.TryParse(sidproyecto, out idproyecto);
+                dbuserpassword = ObtenerPasswordGuardado(oClient, idproyecto, dbuseintegrated, dbuserpassword);
                 var oBD = GetBasesDeDatos(oClient, idproyecto, dbserver, dbname, dbuseintegrated, dbuserid, dbuserpassword);
 
                 return new JavaScriptSerializer().Serialize(oBD);
@@ -556,6 +574,7 @@ namespace Jalrevik.Forms.FrontEnd.Host.Web.v2
                 int idproceso;
                 int.TryParse(sidproceso, out idproceso);
 
+                dbuserpassword = ObtenerPasswordGuardado(oClient, idproyecto, dbuseintegrated, dbuserpassword);
                 int idorigendedatos = 0;
                 if (!string.IsNullOrEmpty(sorigendedatosid))
                 {
