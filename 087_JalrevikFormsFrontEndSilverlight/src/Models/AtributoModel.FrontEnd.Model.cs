@@ -12,13 +12,12 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
         private static ObservableCollection<AtributoBE> _atributosCache;
 
         /// <summary>
-        /// Clearing empties the shared collection but keeps it non-null, so later calls still serve
-        /// from it and get an empty filtered list.
+        /// Clearing drops the shared collection, so later calls request the attributes again.
         /// </summary>
         public void ClearAtributosCache()
         {
             if (_atributosCache != null)
-                _atributosCache.Clear();
+                _atributosCache = null;
         }
 
 
@@ -44,10 +43,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
         /// No espera que el IdOrigenDeDatos sea null, dependiendo del tipo de origen de datos a filtra.</param>
         public void GetAllAtributesByProcesoByOrigenDatosTabla(AtributoBE pAtributoBE)
         {
-            // A non-null cache is served without a service call and without checking which process
-            // it was filled for. The cache is static, so it is shared by every AtributoModel
-            // instance.
-            if (_atributosCache != null)
+            // A cache holding attributes of the requested process, or any cache when no process
+            // is named, is served without a service call. The cache is static, so it is shared by
+            // every AtributoModel instance.
+            if (_atributosCache != null && (pAtributoBE.mi_IdProceso == null || _atributosCache.Any(p => p.mi_IdProceso == pAtributoBE.mi_IdProceso)))
             {
                 GetAtributoByParamResponse oResponse = new GetAtributoByParamResponse
                 {
@@ -82,14 +81,23 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
                 }
             };
 
-            oClient.GetAtributoByParamCompleted += new EventHandler<GetAtributoByParamCompletedEventArgs>(oClient_GetAtributoByParamCompleted);
+            oClient.GetAtributoByParamCompleted += (s, e) =>
+            {
+                if (e.Error == null)
+                {
+                    _atributosCache = e.Result.Atributos;
+                    e.Result.Atributos = FiltrarAtributosPorIdTabla(pAtributoBE);
+                }
+                if (GetAtributoByParamCompleted != null)
+                    GetAtributoByParamCompleted(s, e);
+            };
             oClient.GetAtributoByParamAsync(oRequest);
         }
 
 
         public void GetAllAtributesByProcesoByOrigenDatosVista(AtributoBE pAtributoBE)
         {
-            if (_atributosCache != null)
+            if (_atributosCache != null && (pAtributoBE.mi_IdProceso == null || _atributosCache.Any(p => p.mi_IdProceso == pAtributoBE.mi_IdProceso)))
             {
                 GetAtributoByParamResponse oResponse = new GetAtributoByParamResponse
                 {
@@ -117,7 +125,16 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
                 }
             };
 
-            oClient.GetAtributoByParamCompleted += new EventHandler<GetAtributoByParamCompletedEventArgs>(oClient_GetAtributoByParamCompleted);
+            oClient.GetAtributoByParamCompleted += (s, e) =>
+            {
+                if (e.Error == null)
+                {
+                    _atributosCache = e.Result.Atributos;
+                    e.Result.Atributos = FiltrarAtributosPorIdVista(pAtributoBE);
+                }
+                if (GetAtributoByParamCompleted != null)
+                    GetAtributoByParamCompleted(s, e);
+            };
             oClient.GetAtributoByParamAsync(oRequest);
         }
 
@@ -127,8 +144,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
             if (e.Error == null)
             {
                 // The whole unfiltered list from the service replaces the cache. The event below
-                // still passes the service result as is, so the table or view filter is applied
-                // only when the cache is served.
+                // still passes the service result as is; table and view lookups apply their
+                // filter in their own completion handlers.
                 _atributosCache = e.Result.Atributos;
             }
 
