@@ -13,14 +13,15 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
     public class OrigenDeDatosTablaModel
     {
         private static ObservableCollection<OrigenDeDatosTablaBE> _tablasCache;
+        private static OrigenDeDatosTablaBE _tablasCacheParam;
 
         public event EventHandler<GetOrigenDeDatosTablaByParamCompletedEventArgs> GetOrigenDeDatosTablaByParamCompleted;
 
         public void GetOrigenDeDatosTablaByParam(OrigenDeDatosTablaBE pOrigenDeDatosTablaBE)
         {
-            // The cache ignores the request parameter, so any lookup after the first returns the
-            // tables from the first successful call.
-            if (_tablasCache != null)
+            // The cache is used only when the request parameter matches the one of the last
+            // successful call.
+            if (_tablasCache != null && MismosParametros(_tablasCacheParam, pOrigenDeDatosTablaBE))
             {
                 GetOrigenDeDatosTablaByParamResponse newResult = new GetOrigenDeDatosTablaByParamResponse();
                 newResult.OrigenDeDatosTablas = new ObservableCollection<ServiceDispatcher.OrigenDeDatosTablaBE>();
@@ -55,6 +56,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
             //Se llena los valores en las propiedades necesarias
             oRequest.OrigenDeDatosTabla = pOrigenDeDatosTablaBE;
 
+            OrigenDeDatosTablaBE oParam = CopiarParametro(pOrigenDeDatosTablaBE);
+            oClient.GetOrigenDeDatosTablaByParamCompleted += (s, ev) => { if (ev.Error == null) _tablasCacheParam = oParam; };
             oClient.GetOrigenDeDatosTablaByParamCompleted += new EventHandler<GetOrigenDeDatosTablaByParamCompletedEventArgs>(oClient_GetOrigenDeDatosTablaByParamCompleted);
             oClient.GetOrigenDeDatosTablaByParamAsync(oRequest);
         }
@@ -77,6 +80,24 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
                 }
             }
             if (GetOrigenDeDatosTablaByParamCompleted != null) GetOrigenDeDatosTablaByParamCompleted(this, e);
+        }
+
+        private static OrigenDeDatosTablaBE CopiarParametro(OrigenDeDatosTablaBE p)
+        {
+            if (p == null) return null;
+            OrigenDeDatosTablaBE copia = new OrigenDeDatosTablaBE();
+            copia.mi_IdOrigenDeDatos = p.mi_IdOrigenDeDatos;
+            copia.mi_IdOrigenDeDatosTabla = p.mi_IdOrigenDeDatosTabla;
+            copia.msz_NombreTabla = p.msz_NombreTabla;
+            return copia;
+        }
+
+        private static bool MismosParametros(OrigenDeDatosTablaBE a, OrigenDeDatosTablaBE b)
+        {
+            if (a == null || b == null) return a == b;
+            return Equals(a.mi_IdOrigenDeDatos, b.mi_IdOrigenDeDatos)
+                && Equals(a.mi_IdOrigenDeDatosTabla, b.mi_IdOrigenDeDatosTabla)
+                && Equals(a.msz_NombreTabla, b.msz_NombreTabla);
         }
     }
 }
