@@ -80,7 +80,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
             SingleServiceClient oClient = new SingleServiceClient(true);
             GetProyectoByParamRequest oRequest = new GetProyectoByParamRequest();
             ProyectoBE pProyectoBE = new ProyectoBE();
-            oClient.GetProyectoByParamCompleted += new EventHandler<GetProyectoByParamCompletedEventArgs>(woClient_GetProyectoByParamCompleted);
+            oClient.GetProyectoByParamCompleted += new EventHandler<GetProyectoByParamCompletedEventArgs>(woClient_GetProyectosCompleted);
             //Se llena los valores en las propiedades necesarias
             oRequest.TrxId = 0;
             pProyectoBE.msz_Estado = EstadoProyecto.Iniciado.ToString();
@@ -88,6 +88,17 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
             oRequest.Proyecto = pProyectoBE;
 
             oClient.GetProyectoByParamAsync(oRequest);
+        }
+
+        private void woClient_GetProyectosCompleted(object sender, GetProyectoByParamCompletedEventArgs e)
+        {
+            if (e.Error == null)
+            {
+                if (!e.Cancelled && e.Result != null && e.Result.Proyectos != null)
+                    this.GetProyectosByParamCompleted(null, new RoutedPropertyChangedEventArgs<ObservableCollection<ProyectoBE>>(null, e.Result.Proyectos));
+            }
+            else
+                throw new Exception("Se produjo un error al obtener los proyectos");
         }
 
         public void AddNewProyectos(ProyectoBE poProyecto)
@@ -268,6 +279,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
             else if (e.Error is FaultException<ServiceException>)
             {
                 AddNewProyectoNotCompleted(null, new RoutedPropertyChangedEventArgs<string>(null, ((FaultException<ServiceException>)e.Error).Detail.Code));
+            }
+            else
+            {
+                AddNewProyectoNotCompleted(null, new RoutedPropertyChangedEventArgs<string>(null, "SERVERERROR"));
             }
         }
 
