@@ -180,17 +180,12 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
 
 
         /// <summary>
-        /// Acts only while a text box exists. CargarCombo calls this and the load handler calls it
-        /// again, but the switch to the combo happens once.
+        /// The current selection is always restored; the rest acts only while a text box exists.
+        /// CargarCombo calls this and the load handler calls it again, but the switch to the combo
+        /// happens once.
         /// </summary>
         private void ShowComboBox()
         {
-            if (txt == null)
-                return;
-
-            cbo.Visibility = System.Windows.Visibility.Visible;
-            cbo.IsDropDownOpen = true;
-            cbo.Focus();
             // Detached so that restoring the current selection neither writes the value back nor
             // raises OnPropertyChange.
             cbo.SelectionChanged -= new SelectionChangedEventHandler(cbo_SelectionChanged);
@@ -206,6 +201,12 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
                 }
             }
             cbo.SelectionChanged += new SelectionChangedEventHandler(cbo_SelectionChanged);
+            if (txt == null)
+                return;
+
+            cbo.Visibility = System.Windows.Visibility.Visible;
+            cbo.IsDropDownOpen = true;
+            cbo.Focus();
             txt.Visibility = Visibility.Collapsed;           
             // Removed and dropped; ShowTextBox builds a new one next time.
             pnl.Children.Remove(txt);
@@ -319,7 +320,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
             if (cbo.IsDropDownOpen)
                 return;
 
-            currentValue = (AtributoBE)cbo.SelectedItem;
+            if (cbo.SelectedItem != null)
+                currentValue = (AtributoBE)cbo.SelectedItem;
             ShowTextBox();
         }
     }
