@@ -407,7 +407,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
 
                 case "UC_Comentarios":
                     ComentarioEntity comEntity = this.currentValue as ComentarioEntity;
-                    ((UC_Comentarios)_frChildWindow).Comentario = comEntity.Comentario == null ? string.Empty : comEntity.Comentario;
+                    ((UC_Comentarios)_frChildWindow).Comentario = (comEntity == null || comEntity.Comentario == null) ? string.Empty : comEntity.Comentario;
                     break;
 
                 case "UC_DestinoDeDatos":
@@ -552,7 +552,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
                         break;
 
                     case "UC_Comentarios":
-                        ComentarioEntity comentario = this.currentValue as ComentarioEntity;
+                        ComentarioEntity comentario = (this.currentValue as ComentarioEntity) ?? new ComentarioEntity();
                         comentario.Comentario = ((UC_Comentarios)_frChildWindow).Comentario;
                         if (comentario == null || string.IsNullOrEmpty(comentario.Comentario))
                         {
@@ -562,6 +562,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
                         {
                             this.txt.Text = _strDesComments;
                         }
+                        this.currentValue = comentario;
                         this.Property.Value = this.currentValue;
                         break;
 
@@ -575,8 +576,11 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
                         break;
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message,
+                Helper.StringLibraryHelper.GetString("glMensajesGenericos|TituloVentanaEmergenteError"),
+                MessageBoxButton.OK);
             }
         }
 
