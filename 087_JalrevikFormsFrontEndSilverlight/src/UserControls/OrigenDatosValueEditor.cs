@@ -117,7 +117,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls {
             for (int i = 0; i < cbo.Items.Count; i++) {
                 OrigenDeDatosTablaBE v = cbo.Items[i] as OrigenDeDatosTablaBE;
                 // Matches by equality or, failing that, by table name.
-                if (v.Equals(currentValue) || v.msz_NombreTabla == currentValue.msz_NombreTabla) {
+                if (v.Equals(currentValue) || (currentValue != null && v.msz_NombreTabla == currentValue.msz_NombreTabla)) {
                     cbo.SelectedIndex = i;
                     break;
                 }
@@ -184,7 +184,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls {
                 }
                 for (int i = 0; i < cbo.Items.Count; i++) {
                     OrigenDeDatosTablaBE v = cbo.Items[i] as OrigenDeDatosTablaBE;
-                    if (v.Equals(currentValue) || v.msz_NombreTabla == currentValue.msz_NombreTabla) {
+                    if (v.Equals(currentValue) || (currentValue != null && v.msz_NombreTabla == currentValue.msz_NombreTabla)) {
                         cbo.SelectedIndex = i;
                         break;
                     }
@@ -241,7 +241,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls {
         /// </summary>
         public override void RefreshControls() {
             if (txt != null) {
-                if (currentValue.msz_NombreTabla == null) {
+                if (currentValue == null || currentValue.msz_NombreTabla == null) {
                     txt.Text = "Ninguno";
                 } else {
                     txt.Text = currentValue.msz_NombreTabla;
