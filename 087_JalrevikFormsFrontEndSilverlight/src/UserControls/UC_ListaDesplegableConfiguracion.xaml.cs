@@ -195,9 +195,9 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
 
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            // The row is removed through the grid's SelectedItem, not the button's own data item.
-            // The Eliminar click therefore acts on whichever row is selected.
-            _viewModel.ConfigListaFija.Remove((ListaValoresFijos)dgListaFija.SelectedItem);
+            // The row is removed through the button's own data item, not the grid's SelectedItem.
+            // The Eliminar click therefore acts on the row whose button was clicked.
+            _viewModel.ConfigListaFija.Remove(((FrameworkElement)sender).DataContext as ListaValoresFijos);
         }
 
         private void rbtListaFija_Checked(object sender, RoutedEventArgs e)
@@ -495,7 +495,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
             _viewModel.SeccionSelected = seccionSelected;
 
             ControlesViewModel.ComboBoxesDef comboBoxesSelected = new ControlesViewModel.ComboBoxesDef();
-            // The saved ParentComboKey is compared with IdComboBox here, while OKButton_Click
+            // The saved ParentComboKey is compared with KeyComboBox here, matching how OKButton_Click
             // writes ParentComboKey from KeyComboBox.
             comboBoxesSelected.IdComboBox = _configuracionComboResultante.ListaDinamica.ParentComboKey;
 
@@ -503,8 +503,9 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
             {
                 ControlesViewModel.ComboBoxesDef comboBoxData = cmbComboBoxes.Items[i] as ControlesViewModel.ComboBoxesDef;
 
-                if (comboBoxData.IdComboBox == comboBoxesSelected.IdComboBox)
+                if (comboBoxData.KeyComboBox == _configuracionComboResultante.ListaDinamica.ParentComboKey)
                 {
+                    comboBoxesSelected.IdComboBox = comboBoxData.IdComboBox;
                     comboBoxesSelected.NombreComboBox = comboBoxData.NombreComboBox;
                     cmbComboBoxes.SelectedIndex = i;
                     break;
