@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -335,8 +336,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
                 atri.mi_IdAtributo = _validacionRangoSelected.IdAtributoCampoMinimo;
                 atri.msz_Nombre = _validacionRangoSelected.AtributoCampoMinimo;
                 // This matches by attribute name against whatever items the combo holds at this
-                // moment. If there are none, no index is set, and the saved attribute reaches the
-                // view model only through the assignment below.
+                // moment. If none matches, the match is tried again as the attribute items arrive.
                 for (int i = 0; i < cmbAtributoCampoMin.Items.Count; i++)
                 {
                     if((cmbAtributoCampoMin.Items[i] as AtributoBE).msz_Nombre==atri.msz_Nombre)
@@ -346,6 +346,9 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
                     }
                     
                 }
+
+                if (cmbAtributoCampoMin.SelectedIndex < 0)
+                    SeleccionarAtributoAlCargar(cmbAtributoCampoMin, atri.msz_Nombre);
 
                 //Agregando AtributoSelected
                 _viewModel.AtributocampoMinimoSelected = atri;
@@ -397,9 +400,32 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
                 }
 
             }
+            if (cmbAtributoCampoMax.SelectedIndex < 0)
+                SeleccionarAtributoAlCargar(cmbAtributoCampoMax, atriMax.msz_Nombre);
             //Agregando AtributoSelected
             _viewModel.AtributocampoMaximoSelected = atriMax;
 
+        }
+
+        private void SeleccionarAtributoAlCargar(ComboBox combo, string nombre)
+        {
+            INotifyCollectionChanged items = combo.Items as INotifyCollectionChanged;
+            if (items == null)
+                return;
+            NotifyCollectionChangedEventHandler handler = null;
+            handler = (s, args) =>
+            {
+                for (int i = 0; i < combo.Items.Count; i++)
+                {
+                    if ((combo.Items[i] as AtributoBE).msz_Nombre == nombre)
+                    {
+                        items.CollectionChanged -= handler;
+                        combo.SelectedIndex = i;
+                        break;
+                    }
+                }
+            };
+            items.CollectionChanged += handler;
         }
 
         #endregion
