@@ -232,9 +232,9 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
 
             for (int i = 0; i < cmbComboBoxes.Items.Count; i++)
             {
-                // Comparison is by IdComboBox, while GetVisibilidadSelected reads KeyComboBox from
+                // Comparison is by KeyComboBox, the same field GetVisibilidadSelected reads from
                 // the selected item.
-                if ((cmbComboBoxes.Items[i] as VisibilidadCondicionadaViewModel.ComboBoxesDef).IdComboBox == cbboxs.IdComboBox)
+                if ((cmbComboBoxes.Items[i] as VisibilidadCondicionadaViewModel.ComboBoxesDef).KeyComboBox == _visibilidadConfigSelected.keyListaDesplegablePadre)
                 {
                     cmbComboBoxes.SelectedIndex = i;
                     break;
