@@ -230,7 +230,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         }
 
         /// <summary>
-        /// Returns null when no table, display field or value field is selected. Every attribute is
+        /// Returns null when no table, display field, value field or filter field is selected. Every attribute is
         /// copied into the result, including those with neither flag set.
         /// </summary>
         public Busqueda GetConfigBusqueda()
@@ -249,7 +249,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                 res.IdTabla = TablaSelected.mi_IdOrigenDeDatosTabla.Value;
                 res.Tabla = TablaSelected.msz_NombreTabla;
 
-                if (CampoAMostrarSelected == null || CampoValorSelected == null)
+                if (CampoAMostrarSelected == null || CampoValorSelected == null || CampoFiltroSelected == null)
                 { return null; }
 
                 res.CampoMostrar = CampoAMostrarSelected.msz_Nombre;
@@ -302,6 +302,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         {
             // The result is used as the new Tablas and the event is raised with a null sender.
             // Handlers get old value false and new value true.
+            if (e.Error != null)
+            {
+                return;
+            }
             this.Tablas = e.Result.OrigenDeDatosTablas;
 
             if (GetOrigenDatosCompleted != null)
@@ -312,6 +316,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
 
         private void _atributoModel_GetAtributoByParamCompleted(object sender, GetAtributoByParamCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                return;
+            }
             this.Atributos = e.Result.Atributos;
 
             // The wrappers are filled through the field and then assigned through the property
