@@ -415,6 +415,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
 
         void _tablaModel_GetOrigenDeDatosTablaByParamCompleted(object sender, GetOrigenDeDatosTablaByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             if (_isIncluirEntidadJalrevikRD)
             {
                 // Requires at least one table in the result. The entry is added only when the
@@ -451,6 +455,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
 
         void _atributoModel_GetAtributoByParamCompleted(object sender, GetAtributoByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             // Only one filter applies, with datetime taking precedence over string and string over
             // bit. Attributes of type "Jalrevik" pass every filter whatever their data type.
             if (_isGetOnlyDatetimeAttributes)
