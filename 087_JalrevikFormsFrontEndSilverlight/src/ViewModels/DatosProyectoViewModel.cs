@@ -232,7 +232,6 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         /// </summary>
         private void _model_GetProyectosCompleted(Object sender, RoutedPropertyChangedEventArgs<ObservableCollection<ProyectoBE>> e)
         {
-            _model.GetProyectos();
             if (e.NewValue != null)
             {
                 Proyectos = e.NewValue;
