@@ -424,8 +424,9 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         /// </summary>
         public void ObtenerFormulariosByIdProceso(int pIdProceso)
         {
-            // Each call attaches one more handler. After n calls, every result inserts n
-            // placeholders and raises GetFormulariosCompleted n times.
+            // The handler is detached before it is attached, so only one stays attached however
+            // often this is called.
+            _model.GetFormulariosByIdProcesoCompleted -= new RoutedPropertyChangedEventHandler<ObservableCollection<FormularioBE>>(_model_GetFormulariosByIdProcesoCompleted);
             _model.GetFormulariosByIdProcesoCompleted += new RoutedPropertyChangedEventHandler<ObservableCollection<FormularioBE>>(_model_GetFormulariosByIdProcesoCompleted);
             _model.GetFormulariosByIdProceso(pIdProceso,true);
         }
@@ -604,7 +605,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                                 ObtenerComboBoxGrilla(item.Columnas, wSeccion, pKey, IncluirTextBox);
                             }
                         }
-                    if (IncluirTextBox && control.TipoDeControl == TipoControl.Texto && control.Key != pKey)
+                    if (IncluirTextBox && control.TipoDeControl == TipoControl.TextBox && control.Key != pKey)
                     {
                         wSeccion.Columnas[0].Controles.Add(control);
                     }
@@ -726,9 +727,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         /// </summary>
         public void ObtenerActividad()
         {
-            // An empty ActividadBE is sent as the query parameter. Each call attaches one more
-            // handler, so calling this twice runs the completion handler twice for every result.
+            // An empty ActividadBE is sent as the query parameter. The handler is detached before
+            // it is attached, so only one stays attached however often this is called.
             ActividadBE actividad = new ActividadBE();
+            _actividadModel.GetActividadByParamCompleted -= new RoutedPropertyChangedEventHandler<ActividadBE>(_actividadModel_GetActividadByParamCompleted);
             _actividadModel.GetActividadByParamCompleted += new RoutedPropertyChangedEventHandler<ActividadBE>(_actividadModel_GetActividadByParamCompleted);
             _actividadModel.GetActividadByParam(actividad);
         }
@@ -861,11 +863,11 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
 
             // Dynamic takes precedence when both lists are set. With neither set, TipoDeLista
             // keeps its default.
-            if (wComboBoxBE.ConfiguracionLista.ListaDinamica != null)
+            if (wComboBoxBE.ConfiguracionLista != null && wComboBoxBE.ConfiguracionLista.ListaDinamica != null)
             {
                 wComboBoxBE.TipoDeLista = TipoLista.ListaDinamica;
             }
-            else if (wComboBoxBE.ConfiguracionLista.ListaFija != null)
+            else if (wComboBoxBE.ConfiguracionLista != null && wComboBoxBE.ConfiguracionLista.ListaFija != null)
             {
                 wComboBoxBE.TipoDeLista = TipoLista.ListaFija;
             }
