@@ -224,8 +224,15 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                     szTitle = StringLibraryHelper.GetString("vwDiseñarFormularioView|CheckBox");
                     break;
             }
-            // Children always start empty here.
+            // Children start with the nodes passed in pmyItems.
             this._items = new ObservableCollection<FormularioItem>();
+            if (pmyItems != null)
+            {
+                foreach (FormularioItem item in pmyItems)
+                {
+                    this._items.Add(item);
+                }
+            }
 
             // Labels over 20 characters are cut to 17 plus "...", which keeps them at 20. A
             // 25-character label becomes its first 17 characters followed by "...". A label of
