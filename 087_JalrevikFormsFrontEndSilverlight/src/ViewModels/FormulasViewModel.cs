@@ -362,11 +362,11 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                     }
 
                     // Recorremos los controles de la sección
-                    foreach (Control c in s.Columnas[0].Controles)
+                    foreach (var columna in s.Columnas)
+                    foreach (Control c in columna.Controles)
                     {
-                        // Only Columnas[0] is read, so controls held in later columns are never
-                        // listed. IdControl and KeyControl both take c.Key, so they are always
-                        // equal here.
+                        // Every column of the section is read in order. IdControl and KeyControl
+                        // both take c.Key, so they are always equal here.
                         ControlesDef control = new ControlesDef
                         {
                             IdControl = c.Key,
