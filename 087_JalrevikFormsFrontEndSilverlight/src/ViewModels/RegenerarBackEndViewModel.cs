@@ -368,7 +368,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         private void oClient_GetAllProyectos(object sender, GetProyectoByParamCompletedEventArgs e)
         {
             // If the call is cancelled, or the result or its list is null, no event is raised but
-            // IsBusy is still cleared. On error, the exception is thrown before IsBusy is reset.
+            // IsBusy is still cleared. On error, IsBusy is cleared and the SERVERERROR code is
+            // passed to OnErrorViewModel, or the original error is thrown when nothing is attached.
             // GetAllProyectosCompleted is raised without a null check.
             if (e.Error == null)
             {
@@ -387,7 +388,13 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
             }
             else
             {
-                throw new Exception("Se produjo un error al obtener los proyectos");
+                IsBusy = false;
+                if (OnErrorViewModel != null)
+                {
+                    OnErrorViewModel(this, new RoutedPropertyChangedEventArgs<string>(null, "SERVERERROR"));
+                    return;
+                }
+                throw new Exception("Se produjo un error al obtener los proyectos", e.Error);
             }
             IsBusy = false;
         }
