@@ -179,9 +179,12 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
             // "Datos" give "T: Datos".
             ControlLabel = String.Format("{0}: {1}", l_NombreControl, pControlLabel);
 
-            // The child list always starts empty. It is assigned to the field directly, so no
+            // The child list starts with the items passed in. It is assigned to the field directly, so no
             // notification fires during construction.
             _items = new ObservableCollection<FormularioItem>();
+            if (pmyItems != null)
+                foreach (FormularioItem l_Item in pmyItems)
+                    _items.Add(l_Item);
         }
 
         #endregion
