@@ -824,11 +824,11 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                 }
             }
             // When both kinds of list are set, the dynamic one wins.
-            if (oComboBE.ConfiguracionLista.ListaDinamica != null)
+            if (oComboBE.ConfiguracionLista != null && oComboBE.ConfiguracionLista.ListaDinamica != null)
             {
                 oComboBE.TipoDeLista = TipoLista.ListaDinamica;
             }
-            else if (oComboBE.ConfiguracionLista.ListaFija != null)
+            else if (oComboBE.ConfiguracionLista != null && oComboBE.ConfiguracionLista.ListaFija != null)
             {
                 oComboBE.TipoDeLista = TipoLista.ListaFija;
             }
