@@ -448,12 +448,12 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         {
             if (_isIncluirEntidadJalrevikRD)
             {
-                // Reads the first row, so when the flag is set the response must hold at least one
-                // table. The synthetic entry is added only if that first row has an id. Its null
+                // Reads the first row when the response holds any table. The synthetic entry is
+                // added if the list is empty or that first row has an id. Its null
                 // id is what marks it as the process-attribute source.
-                var oTablaAtributoJalrevik = e.Result.OrigenDeDatosTablas[0].mi_IdOrigenDeDatosTabla;
+                var oTablaAtributoJalrevik = e.Result.OrigenDeDatosTablas.Count > 0 ? e.Result.OrigenDeDatosTablas[0].mi_IdOrigenDeDatosTabla : null;
 
-                if (oTablaAtributoJalrevik != null)
+                if (oTablaAtributoJalrevik != null || e.Result.OrigenDeDatosTablas.Count == 0)
                     e.Result.OrigenDeDatosTablas.Add(new OrigenDeDatosTablaBE { msz_NombreTabla = "Atributos de Jalrevik", mi_IdOrigenDeDatosTabla = null });
             }
 
