@@ -639,11 +639,11 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
             if (_isIncluirEntidadJalrevikRD)
             {
                 //Agrego al final el elemento de Jalrevik
-                var idEntidadJalrevik = e.Result.OrigenDeDatosTablas[0].mi_IdOrigenDeDatosTabla;
-                // The synthetic row is added at the end only when the first returned table has an
-                // id. Its null id is what GetValidation reads as a process attribute instead of a
-                // database column.
-                if (idEntidadJalrevik != null)
+                var idEntidadJalrevik = e.Result.OrigenDeDatosTablas.Count > 0 ? e.Result.OrigenDeDatosTablas[0].mi_IdOrigenDeDatosTabla : null;
+                // The synthetic row is added at the end when no table is returned or the first
+                // returned table has an id. Its null id is what GetValidation reads as a process
+                // attribute instead of a database column.
+                if (idEntidadJalrevik != null || e.Result.OrigenDeDatosTablas.Count == 0)
                     e.Result.OrigenDeDatosTablas.Add(new OrigenDeDatosTablaBE { mi_IdOrigenDeDatosTabla = null, msz_NombreTabla = "Atributos de Jalrevik" });
             }
             // The service's own collection, with the added row, becomes the bound list.
