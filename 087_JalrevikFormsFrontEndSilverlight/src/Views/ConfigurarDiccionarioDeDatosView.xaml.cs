@@ -234,6 +234,14 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Views
 
         private void btnCancelar_Click(object sender, RoutedEventArgs e)
         {
+            if (_viewModel == null)
+            {
+                // Nothing has loaded yet, so the activity is cancelled through a model of its own.
+                Models.AtributoModel oModel = new Models.AtributoModel();
+                oModel.AtributoModelCanceled += (s, ev) => _viewModel_ConfigurarDiccionarioDeDatosViewModelCancelado(s, new ConfigurarDiccionarioDeDatosViewModelEventArgs(!ev.Cancelled && ev.Error == null ? ConfigurarDiccionarioDeDatosViewModelResult.NoError : ConfigurarDiccionarioDeDatosViewModelResult.Failed, ""));
+                oModel.Cancel();
+                return;
+            }
             //Eliminamos el delegado y lo agregamos
             _viewModel.ConfigurarDiccionarioDeDatosViewModelCancelado -= new EventHandler<ConfigurarDiccionarioDeDatosViewModelEventArgs>(_viewModel_ConfigurarDiccionarioDeDatosViewModelCancelado);
             // Same remove then add pattern as saving, so a single cancel handler is attached
