@@ -1276,7 +1276,11 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Views
             // Runs after every menu action, including the ones that did nothing, so the menu
             // always closes and the selected branch stays expanded.
             HidePopup();
-            tvForm.GetSelectedContainer().IsExpanded = true;
+            var selectedContainer = tvForm.GetSelectedContainer();
+            if (selectedContainer != null)
+            {
+                selectedContainer.IsExpanded = true;
+            }
             tvForm.ExpandSelectedPath();
             
 
