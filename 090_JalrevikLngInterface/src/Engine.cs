@@ -6,11 +6,11 @@ namespace Jalrevik.LngInterface
 {
     public class Engine
     {
-        static DataTable m_oDT;
-        static XmlDocument m_oDom;
         public DataTable GetAllLanguages(string szPrfId)
         {
             object oObj, oDoc;
+            DataTable m_oDT = null;
+            XmlDocument m_oDom = null;
             try
             {
                 oDoc = Microsoft.VisualBasic.Interaction.CreateObject("ProfLanguages.Engine");
@@ -49,9 +49,9 @@ namespace Jalrevik.LngInterface
             {
                 oObj = null;
                 oDoc = null;
-                // Nulling the static field does not affect the table already returned; the caller
-                // still holds its reference. The fields are static and shared, so concurrent calls
-                // on any instance can overwrite each other.
+                // Nulling the local reference does not affect the table already returned; the caller
+                // still holds its reference. Each call uses its own locals, so concurrent calls
+                // do not overwrite each other.
                 m_oDT = null;
                 m_oDom = null;
                 GC.Collect();
