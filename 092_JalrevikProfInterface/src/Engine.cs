@@ -230,6 +230,9 @@ namespace Jalrevik.ProfInterface
                                               pProfile[0].ProfIsPosition,
                                               true);
 
+                    //se actualiza la asignación de organizaciones y unidades organizacionales a un perfil
+                    dataService.USR_PF_OrgsUosUpdateByProf(dtbPrfOrgsUos);
+
                     //se agregan los permisos de un perfil
                     engProfRight.ProfSetRgtFromXmlDef(Encoding.Unicode.GetString(pProfile[0].ProfDefinition),
                                                       pProfile[0].ProfId,
@@ -402,7 +405,8 @@ namespace Jalrevik.ProfInterface
                 string result = dataService.USR_PF_GetOne(pPrfId).GetXml();
                 
                 result = result.Replace("NewDataSet", "Profiles");
-                result = result.Replace("Table", "Profile");
+                result = result.Replace("<Table>", "<Profile>");
+                result = result.Replace("</Table>", "</Profile>");
 
                 System.Xml.Serialization.XmlSerializer xmlSerializerProfiles =
                     new System.Xml.Serialization.XmlSerializer(typeof(Profiles));
@@ -838,7 +842,7 @@ namespace Jalrevik.ProfInterface
 
         public Boolean GetUserIsInDefaultProfile(string pProfId, string pUsrId)
         {
-            IDataReader dtrUsers;
+            IDataReader dtrUsers = null;
             DataService dataService = new DataService();
 
             try
@@ -862,6 +866,10 @@ namespace Jalrevik.ProfInterface
             }
             finally
             {
+                if (dtrUsers != null)
+                {
+                    dtrUsers.Dispose();
+                }
                 dtrUsers = null;
                 dataService = null;
             }
@@ -869,7 +877,7 @@ namespace Jalrevik.ProfInterface
 
         public Boolean GetOrgUoIsInDefaultProfile(string pProfId, string pOrgId, string pUoId)
         {
-            IDataReader dtrUsers;
+            IDataReader dtrUsers = null;
             DataService dataService = new DataService();
 
             try
@@ -894,6 +902,10 @@ namespace Jalrevik.ProfInterface
             }
             finally
             {
+                if (dtrUsers != null)
+                {
+                    dtrUsers.Dispose();
+                }
                 dtrUsers = null;
                 dataService = null;
             }
