@@ -37,7 +37,7 @@ namespace Jalrevik.ProfRights
                 objProfileRights = objProfilesConfig.ProfRightsGetAll(pPrfId);
 
                 //Groups
-                IDataReader objReaderGroups = objDataService.USR_PF_RgtGroupsGetAll(pPrfId);
+                using (IDataReader objReaderGroups = objDataService.USR_PF_RgtGroupsGetAll(pPrfId))
 
                 //Fill
                 while (objReaderGroups.Read())
@@ -49,7 +49,7 @@ namespace Jalrevik.ProfRights
                         if (objReaderGroups["GrpId"].ToString() == objProfileRights[i].Id)
                         {
                             //Items
-                            IDataReader objReaderItems = objDataService.USR_PF_RgtItemsGetAllByGrpId(pPrfId, objProfileRights[i].Id);
+                            using (IDataReader objReaderItems = objDataService.USR_PF_RgtItemsGetAllByGrpId(pPrfId, objProfileRights[i].Id))
 
                             while (objReaderItems.Read())
                             {
@@ -245,21 +245,21 @@ namespace Jalrevik.ProfRights
                     //Create-Groups
                     for (int i = 0; i < objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group").Count; i++)
                     {
-                        // Indexes ChildNodes of Groups while counting only Group elements, so
-                        // comments or other children under Groups shift the positions read.
-                        objDataService.USR_PF_RgtsDelGroupsItems(pPrfId, objXmlDoc.SelectSingleNode("ProfDefinition/Rights/Groups").ChildNodes[i].SelectSingleNode("Id").InnerText);
+                        // Indexes only the Group elements of Groups, so other children under
+                        // Groups do not shift the positions read.
+                        objDataService.USR_PF_RgtsDelGroupsItems(pPrfId, objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group")[i].SelectSingleNode("Id").InnerText);
 
-                        strGrpId = objXmlDoc.SelectSingleNode("ProfDefinition/Rights/Groups").ChildNodes[i].SelectSingleNode("Id").InnerText;
-                        strGrpDescription = objXmlDoc.SelectSingleNode("ProfDefinition/Rights/Groups").ChildNodes[i].SelectSingleNode("Description").InnerText;
+                        strGrpId = objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group")[i].SelectSingleNode("Id").InnerText;
+                        strGrpDescription = objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group")[i].SelectSingleNode("Description").InnerText;
                         objDataService.USR_PF_RgtGroupsAdd(pPrfId, strGrpId, strGrpDescription, pUsrId);
                         //Create-Items
-                        for (int j = 0; j < objXmlDoc.SelectSingleNode("ProfDefinition/Rights/Groups").ChildNodes[i].SelectNodes("Items/Item").Count; j++)
+                        for (int j = 0; j < objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group")[i].SelectNodes("Items/Item").Count; j++)
                         {
                             //Datos del item
-                            strItemId = objXmlDoc.SelectSingleNode("ProfDefinition/Rights/Groups").ChildNodes[i].SelectSingleNode("Items").ChildNodes[j].SelectSingleNode("Id").InnerText;
-                            strItemDescription = objXmlDoc.SelectSingleNode("ProfDefinition/Rights/Groups").ChildNodes[i].SelectSingleNode("Items").ChildNodes[j].SelectSingleNode("Description").InnerText;
-                            strItemDefValue = objXmlDoc.SelectSingleNode("ProfDefinition/Rights/Groups").ChildNodes[i].SelectSingleNode("Items").ChildNodes[j].SelectSingleNode("Value").InnerText;
-                            strItemTypeValue = objXmlDoc.SelectSingleNode("ProfDefinition/Rights/Groups").ChildNodes[i].SelectSingleNode("Items").ChildNodes[j].SelectSingleNode("Type").InnerText;
+                            strItemId = objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group")[i].SelectNodes("Items/Item")[j].SelectSingleNode("Id").InnerText;
+                            strItemDescription = objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group")[i].SelectNodes("Items/Item")[j].SelectSingleNode("Description").InnerText;
+                            strItemDefValue = objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group")[i].SelectNodes("Items/Item")[j].SelectSingleNode("Value").InnerText;
+                            strItemTypeValue = objXmlDoc.SelectNodes("ProfDefinition/Rights/Groups/Group")[i].SelectNodes("Items/Item")[j].SelectSingleNode("Type").InnerText;
 
                             //Si estamos en Personal con este ID no pueden darse permisos
                             if (pPrfId == "SuperAdmin")
