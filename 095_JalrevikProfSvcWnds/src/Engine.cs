@@ -134,7 +134,7 @@ namespace Jalrevik.ProfSvcWnds
         {
             #region Variables and Constants
             DataService objDataService;
-            IDataReader idrSvcsAssignedByProf;
+            IDataReader idrSvcsAssignedByProf = null;
             List<string[]> lstSvcsAssigned = new List<string[]>();
             #endregion
 
@@ -162,6 +162,10 @@ namespace Jalrevik.ProfSvcWnds
             finally
             {
                 objDataService = null;
+                if (idrSvcsAssignedByProf != null)
+                {
+                    idrSvcsAssignedByProf.Dispose();
+                }
                 idrSvcsAssignedByProf = null;
                 // This nulls only the local variable. The list that was already returned is
                 // unaffected.
