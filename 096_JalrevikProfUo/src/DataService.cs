@@ -210,9 +210,12 @@ namespace Jalrevik.ProfUo
 
                 #region Delete by profile Org Uo
 
-                // No parameters are mapped here, so the delete procedure is called without any row
-                // values.
+                // The key columns are read from the row's Original version, since deleted rows
+                // have no Current values.
                 iCmdDelete = pDatabase.GetStoredProcCommand("USR_PF_OrgsUosDeleteByProf");
+                pDatabase.AddInParameter(iCmdDelete, "pOrgId", SqlDbType.VarChar, "OrgId", DataRowVersion.Original);
+                pDatabase.AddInParameter(iCmdDelete, "pUoId", SqlDbType.VarChar, "UoId", DataRowVersion.Original);
+                pDatabase.AddInParameter(iCmdDelete, "pProfId", SqlDbType.VarChar, "ProfId", DataRowVersion.Original);
 
                 #endregion
 
@@ -241,6 +244,8 @@ namespace Jalrevik.ProfUo
 
             finally
             {
+                if (dsSet != null && pDT != null && pDT.DataSet == dsSet)
+                    dsSet.Tables.Remove(pDT);
                 dsSet = null;
                 // Only the local reference is nulled, so the caller still holds the table.
                 pDT = null;
@@ -292,8 +297,13 @@ namespace Jalrevik.ProfUo
 
                 #region Delete Account from Source
 
-                // Like the profile delete command, this one gets no row parameters.
+                // Like the profile delete command, this one reads its row values from the Original
+                // version.
                 iCmdDelete = pDatabase.GetStoredProcCommand("USR_US_Delete");
+                pDatabase.AddInParameter(iCmdDelete, "pUsrId", SqlDbType.VarChar, "UsrId", DataRowVersion.Original);
+                pDatabase.AddInParameter(iCmdDelete, "pPrfId", SqlDbType.VarChar, "PrfId", DataRowVersion.Original);
+                pDatabase.AddInParameter(iCmdDelete, "pUoId", SqlDbType.VarChar, "UoId", DataRowVersion.Original);
+                pDatabase.AddInParameter(iCmdDelete, "pOrgId", SqlDbType.VarChar, "OrgId", DataRowVersion.Original);
                 #endregion
 
                 dsSet = new DataSet();
