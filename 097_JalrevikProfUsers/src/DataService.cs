@@ -231,9 +231,13 @@ namespace Jalrevik.ProfUsers
                 oSqlDatabase.AddInParameter(dbCommandUpdate, "pOrgDefault", SqlDbType.Int, "OrgDefault", DataRowVersion.Current);
                 oSqlDatabase.AddInParameter(dbCommandUpdate, "pActivo", SqlDbType.Bit, "Activo", DataRowVersion.Current);
 
-                // The delete command gets no parameters here, so USR_PF_UserDeleteByProf is called
-                // without row values for deleted rows.
+                // The delete command reads the key columns from the Original row version, since
+                // deleted rows have no Current version.
                 dbCommandDelete = oSqlDatabase.GetStoredProcCommand("USR_PF_UserDeleteByProf");
+                oSqlDatabase.AddInParameter(dbCommandDelete, "pOrgId", SqlDbType.VarChar, "OrgId", DataRowVersion.Original);
+                oSqlDatabase.AddInParameter(dbCommandDelete, "pUoId", SqlDbType.VarChar, "UoId", DataRowVersion.Original);
+                oSqlDatabase.AddInParameter(dbCommandDelete, "pProfId", SqlDbType.VarChar, "ProfId", DataRowVersion.Original);
+                oSqlDatabase.AddInParameter(dbCommandDelete, "pUsrId", SqlDbType.VarChar, "UsrId", DataRowVersion.Original);
 
                 oDs = new DataSet();
                 // The table is renamed and moved into a new DataSet because UpdateDataSet finds it
@@ -310,8 +314,13 @@ namespace Jalrevik.ProfUsers
                 oSqlDatabase.AddInParameter(dbCommandUpdate, "pOrgDescription", SqlDbType.VarChar, "OrgDescription", DataRowVersion.Current);
                 oSqlDatabase.AddInParameter(dbCommandUpdate, "pActivo", SqlDbType.Bit, "Activo", DataRowVersion.Current);
 
-                // As in the profile save, the delete procedure is called with no parameters.
+                // As in the profile save, the delete procedure gets the key columns from the
+                // Original row version.
                 dbCommandDelete = oSqlDatabase.GetStoredProcCommand("USR_US_Delete");
+                oSqlDatabase.AddInParameter(dbCommandDelete, "pUsrId", SqlDbType.VarChar, "UsrId", DataRowVersion.Original);
+                oSqlDatabase.AddInParameter(dbCommandDelete, "pPrfId", SqlDbType.VarChar, "PrfId", DataRowVersion.Original);
+                oSqlDatabase.AddInParameter(dbCommandDelete, "pUoId", SqlDbType.VarChar, "UoId", DataRowVersion.Original);
+                oSqlDatabase.AddInParameter(dbCommandDelete, "pOrgId", SqlDbType.VarChar, "OrgId", DataRowVersion.Original);
 
                 oDs = new DataSet();
                 // The name given here must match the table name passed to UpdateDataSet below.
