@@ -206,7 +206,6 @@ namespace Jalrevik.ProfUsers
               {
                 row["Activo"] = false;
                 blnAdded = true;
-                break;
               }
             }
           }
@@ -453,7 +452,6 @@ namespace Jalrevik.ProfUsers
               {
                 row["Activo"] = false;
                 blnAdded = true;
-                break;
               }
             }
 
@@ -546,7 +544,7 @@ namespace Jalrevik.ProfUsers
         using (TransactionScope _scope = new TransactionScope(
              TransactionScopeOption.Required, options))
         {
-          if (blnAdded || blnAddedJalrevikAnalyze)
+          if (blnAdded || blnAddedJalrevikAnalyze || moVerticalsUsersDT.GetChanges() != null)
           {
             moDataSvr.USR_PF_UserUpdateByProf(moUsersProfDT); // Update with DataTable encrypted.
             Transactions _transaction = new Transactions();
@@ -839,7 +837,6 @@ namespace Jalrevik.ProfUsers
             if (row.RowState != DataRowState.Deleted && row["UsrId"].ToString() == _strUsrId)
             {
               row.Delete();
-              break;
             }
           }
         }
@@ -1264,7 +1261,7 @@ namespace Jalrevik.ProfUsers
         options.IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted;
         using (TransactionScope _scope = new TransactionScope(TransactionScopeOption.Required, options))
         {
-          if (blnAdded || blnAddedJalrevikAnalyze)
+          if (blnAdded || blnAddedJalrevikAnalyze || moVerticalsUsersDT.GetChanges() != null)
           {
             moDataSvr.USR_PF_UserUpdateByProf(moUsersProfDT);
             Transactions _transaction = new Transactions();
@@ -1429,9 +1426,12 @@ namespace Jalrevik.ProfUsers
       {
         DataService moDataSvr = new DataService();
         idr = moDataSvr.USR_PF_UserUnAssignedGetAllByProfCount(pProfId);
-        if (idr.Read())
+        using (idr)
         {
-          intCount = int.Parse(idr["Count"].ToString());
+          if (idr.Read())
+          {
+            intCount = int.Parse(idr["Count"].ToString());
+          }
         }
 
         return intCount;
@@ -2415,7 +2415,8 @@ namespace Jalrevik.ProfUsers
       DataService objDataSvr = new DataService();
       try
       {
-        IDataReader objIDataReader = objDataSvr.VTL_PF_UserVerticalGetAll();
+        using (IDataReader objIDataReader = objDataSvr.VTL_PF_UserVerticalGetAll())
+        {
         while (objIDataReader.Read())
         {
           string moVerticalId = objIDataReader["VerticalId"].ToString().Trim();
@@ -2431,6 +2432,7 @@ namespace Jalrevik.ProfUsers
           //Compara valores con los estan en la base de datos que could be desconocido de la aplicación.
           if ((moVerticalId + "|" + moProfId + "|" + moUsrId).Trim() != (moValidate.Trim()))
             return true;
+        }
         }
         return false;
       }
