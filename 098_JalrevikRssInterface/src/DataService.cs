@@ -239,9 +239,9 @@ namespace Jalrevik.RssInterface
 					}
 					else
 					{
-						// "//item" searches from the document root, not from this service, so
-						// items in any service whose title matches are emptied.
-						foreach( XmlNode objItemNode in objRssNode.SelectNodes("//item")) 
+						// ".//item" searches from this service, so only its items whose title
+						// matches are emptied.
+						foreach( XmlNode objItemNode in objRssNode.SelectNodes(".//item")) 
 						{
 							if (objItemNode.SelectSingleNode("title").InnerXml.Trim() == pszRssId.ToString().Trim())
 							{
