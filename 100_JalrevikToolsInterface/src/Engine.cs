@@ -72,7 +72,7 @@ namespace Jalrevik.ToolsInterface
                 {
                     if (oXmlDoc.SelectSingleNode("//Items") != null)
                     {
-                        XmlNodeList oXmlItems = oXmlDoc.SelectNodes("//Item");
+                        XmlNodeList oXmlItems = oXmlDoc.SelectNodes("//Group");
                         oTbl.Columns.Add(new DataColumn("Id"));
                         oTbl.Columns.Add(new DataColumn("Descripcion"));
                         oTbl.Columns.Add(new DataColumn("Value"));
@@ -327,7 +327,7 @@ namespace Jalrevik.ToolsInterface
                                         String pszItemId = oXmlNodeItem.SelectSingleNode("Id").InnerText.Trim();
                                         if (oXmlNodeGroup.SelectSingleNode("Items") != null)
                                         {
-                                            XmlNode oXmlNodeItemCopy = (XmlNode)oXmlNodeGroup.SelectSingleNode("Items").SelectSingleNode("//Item[Id='" + pszItemId + "']");
+                                            XmlNode oXmlNodeItemCopy = (XmlNode)oXmlNodeGroup.SelectSingleNode("Items").SelectSingleNode("Item[Id='" + pszItemId + "']");
                                             if (oXmlNodeItemCopy == null)
                                             {
                                                 oXmlNodeGroup.SelectSingleNode("Items").AppendChild(oXmlDoc.ImportNode(oXmlNodeItem, true));
