@@ -205,6 +205,8 @@ namespace Jalrevik.UoOrganizations
                         sqlDB.AddInParameter( sqlCmdU , "pActivo" , SqlDbType.Bit , "Activo" , DataRowVersion.Current );
 
                         sqlCmdD = sqlDB.GetStoredProcCommand( "USR_UO_OrgDeleteByUo" );
+                        sqlDB.AddInParameter( sqlCmdD , "pOrgId" , SqlDbType.VarChar , "OrgId" , DataRowVersion.Original );
+                        sqlDB.AddInParameter( sqlCmdD , "pUoId" , SqlDbType.VarChar , "UoId" , DataRowVersion.Original );
                         
                         dsUsrGrs = new DataSet();
                         pDT.TableName = "UsrOrgUos";
