@@ -298,6 +298,9 @@ namespace Jalrevik.UoUsers
 				sqlDB.AddInParameter(objDbCommandUpdate, "pActivo", SqlDbType.Bit, "Activo", DataRowVersion.Current);
 
 				objDbCommandDelete = sqlDB.GetStoredProcCommand("USR_UO_UsrDeleteByUo");
+				sqlDB.AddInParameter(objDbCommandDelete, "pOrgId", SqlDbType.VarChar, "OrgId", DataRowVersion.Original);
+				sqlDB.AddInParameter(objDbCommandDelete, "pUoId", SqlDbType.VarChar, "UoId", DataRowVersion.Original);
+				sqlDB.AddInParameter(objDbCommandDelete, "pUsrId", SqlDbType.VarChar, "UsrId", DataRowVersion.Original);
 	
 				objDS = new DataSet();
 				// The table is renamed so the name passed to UpdateDataSet matches. The caller's
@@ -308,7 +311,8 @@ namespace Jalrevik.UoUsers
 
 				// Rows are sent according to their RowState. Added rows go to the add procedure
 				// and Modified rows go to the update procedure, each taking the Current values of
-				// the mapped columns. Deleted rows go to a procedure with no parameters bound.
+				// the mapped columns. Deleted rows go to the delete procedure, taking the Original
+				// key values.
 				// Unchanged rows are skipped. With UpdateBehavior.Standard, the first failing row
 				// stops the batch, and rows already sent stay written.
 				sqlDB.UpdateDataSet(objDS, "UsrOrgUoUsers", objDbCommandAdd, objDbCommandUpdate, objDbCommandDelete, UpdateBehavior.Standard);
