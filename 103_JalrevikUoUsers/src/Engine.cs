@@ -614,8 +614,19 @@ namespace Jalrevik.UoUsers
                             lUserOrganization.OrganizationCollection = lOrganizationCollection;
                             lUserOrganizations.Add(lUserOrganization);
                             lOrganizationCollection = new OrganizationCollection();
+                            Addrow = false;
                         }
                     }
+                }
+                // A group still open here was followed only by rejected rows.
+                if (Addrow)
+                {
+                    lUserOrganization = new UserOrganization();
+                    lUserOrganization.UsrLastName = LastName;
+                    lUserOrganization.UsrFirstName = FirstName;
+                    lUserOrganization.UsrId = lOldUsrId;
+                    lUserOrganization.OrganizationCollection = lOrganizationCollection;
+                    lUserOrganizations.Add(lUserOrganization);
                 }
                 return lUserOrganizations;
             }
@@ -705,9 +716,19 @@ namespace Jalrevik.UoUsers
                             lUserOrganization.OrganizationCollection = lOrganizationCollection;
                             lUserOrganizations.Add(lUserOrganization);
                             lOrganizationCollection = new OrganizationCollection();
+                            Addrow = false;
                         }
 
                     }
+                }
+                if (Addrow)
+                {
+                    lUserOrganization = new UserOrganization();
+                    lUserOrganization.UsrLastName = LastName;
+                    lUserOrganization.UsrFirstName = FirstName;
+                    lUserOrganization.UsrId = lOldUsrId;
+                    lUserOrganization.OrganizationCollection = lOrganizationCollection;
+                    lUserOrganizations.Add(lUserOrganization);
                 }
                 return lUserOrganizations;
             }
@@ -836,8 +857,18 @@ namespace Jalrevik.UoUsers
                             lUserOrganization.OrganizationCollection = lOrganizationCollection;
                             lUserOrganizations.Add(lUserOrganization);
                             lOrganizationCollection = new OrganizationCollection();
+                            Addrow = false;
                         }
                     }
+                }
+                if (Addrow)
+                {
+                    lUserOrganization = new UserOrganization();
+                    lUserOrganization.UsrLastName = lLastName;
+                    lUserOrganization.UsrFirstName = lFirstName;
+                    lUserOrganization.UsrId = lOldUsrId;
+                    lUserOrganization.OrganizationCollection = lOrganizationCollection;
+                    lUserOrganizations.Add(lUserOrganization);
                 }
                 return lUserOrganizations;
             }
@@ -964,8 +995,18 @@ namespace Jalrevik.UoUsers
                             lUserOrganization.OrganizationCollection = lOrganizationCollection;
                             lUserOrganizations.Add(lUserOrganization);
                             lOrganizationCollection = new OrganizationCollection();
+                            Addrow = false;
                         }
                     }
+                }
+                if (Addrow)
+                {
+                    lUserOrganization = new UserOrganization();
+                    lUserOrganization.UsrLastName = lLastName;
+                    lUserOrganization.UsrFirstName = lFirstName;
+                    lUserOrganization.UsrId = lOldUsrId;
+                    lUserOrganization.OrganizationCollection = lOrganizationCollection;
+                    lUserOrganizations.Add(lUserOrganization);
                 }
                 return lUserOrganizations;
             }
