@@ -73,11 +73,14 @@ namespace Jalrevik.UsrComponents
                 __Result.Columns.Add("LogDescription");
                 __Result.Columns.Add("LogDate");
 
-                while (Reader.Read())
+                using (Reader)
                 {
-                    // The description is decoded as UTF-16 to match how AddLogUser encodes it. A
-                    // DBNull in that column makes the cast throw.
-                    __Result.Rows.Add(Reader[0], Reader[1], Reader[2], Encoding.Unicode.GetString((byte[])Reader[3]), Reader[4]);
+                    while (Reader.Read())
+                    {
+                        // The description is decoded as UTF-16 to match how AddLogUser encodes it. A
+                        // DBNull in that column makes the cast throw.
+                        __Result.Rows.Add(Reader[0], Reader[1], Reader[2], Encoding.Unicode.GetString((byte[])Reader[3]), Reader[4]);
+                    }
                 }
 
 
