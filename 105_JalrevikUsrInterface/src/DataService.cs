@@ -578,6 +578,8 @@ namespace Jalrevik.UsrInterface
 
                 //Metodo de eliminación
                 dbCommandDel = sqlDatabase.GetStoredProcCommand("USR_US_DeleteDelegateByUsr");
+                sqlDatabase.AddInParameter(dbCommandDel, "pUsrId", SqlDbType.VarChar, "UsrId", DataRowVersion.Original);
+                sqlDatabase.AddInParameter(dbCommandDel, "pUsrIdDelegate", SqlDbType.VarChar, "UsrIdDelegate", DataRowVersion.Original);
 				
 
 
