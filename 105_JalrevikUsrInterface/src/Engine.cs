@@ -1281,10 +1281,10 @@ namespace Jalrevik.UsrInterface
                     btUsrXml = (byte[])drUsrXml[1];
                     xmlDocUsrDefinition.LoadXml(System.Text.Encoding.Unicode.GetString(btUsrXml));
 
-                    if (xmlDocUsrDefinition.SelectSingleNode("UsrDelegates" +
+                    if (xmlDocUsrDefinition.SelectSingleNode("UsrDefinition/UsrDelegates" +
                             "/UsrDelegate[UsrId='" + pUsrId + "']") != null)
                     {
-                        xmlDocUsrDefinition.SelectSingleNode("UsrDelegates" +
+                        xmlDocUsrDefinition.SelectSingleNode("UsrDefinition/UsrDelegates" +
                             "/UsrDelegate[UsrId='" + pUsrId + "']").RemoveAll();
                         btUsrXml = System.Text.Encoding.Unicode.GetBytes(xmlDocUsrDefinition.InnerXml);
                         daoUsrInterface.USR_US_UpdateDefinition(drUsrXml[0].ToString(), btUsrXml);
@@ -1963,10 +1963,11 @@ namespace Jalrevik.UsrInterface
             int intId = 0;
             try
             {
-                dtIdVertical = daoService.VTL_US_GetOneVerticalId(pVerticalName);
-
-                while(dtIdVertical.Read()){
-                    intId = Int32.Parse(dtIdVertical["Id"].ToString());
+                using (dtIdVertical = daoService.VTL_US_GetOneVerticalId(pVerticalName))
+                {
+                    while(dtIdVertical.Read()){
+                        intId = Int32.Parse(dtIdVertical["Id"].ToString());
+                    }
                 }
 
                 return intId;
@@ -2016,11 +2017,12 @@ namespace Jalrevik.UsrInterface
             int intId = 0;
             try
             {
-                dtIdUserType = daoService.VTL_US_GetOneUserTypeId(pUserTypeName);
-
-                while (dtIdUserType.Read())
+                using (dtIdUserType = daoService.VTL_US_GetOneUserTypeId(pUserTypeName))
                 {
-                    intId = Int32.Parse(dtIdUserType["Id"].ToString());
+                    while (dtIdUserType.Read())
+                    {
+                        intId = Int32.Parse(dtIdUserType["Id"].ToString());
+                    }
                 }
 
                 return intId;
