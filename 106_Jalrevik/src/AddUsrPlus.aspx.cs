@@ -149,11 +149,14 @@ public partial class AddUsrPlus : Jalrevik.Common.WebControls.ObneDex
             this.blnExistAnyVertical = true;
             this.divVerticals.Visible = true;
             
-            this.aUserTypes = oUsrEngine.GetAllUserTypes();
-            this.strFullUserType = CultureHelper.GetCustomString(m_eCulture, "MainUserType", this);
-            this.strTrimmedUserType = CultureHelper.GetCustomString(m_eCulture, "SecundaryUserType", this);
-            this.gridVerticals.DataSource = oUsrEngine.GetAllVerticals().VerticalCollection;
-            this.gridVerticals.DataBind();
+            if (!IsPostBack)
+            {
+                this.aUserTypes = oUsrEngine.GetAllUserTypes();
+                this.strFullUserType = CultureHelper.GetCustomString(m_eCulture, "MainUserType", this);
+                this.strTrimmedUserType = CultureHelper.GetCustomString(m_eCulture, "SecundaryUserType", this);
+                this.gridVerticals.DataSource = oUsrEngine.GetAllVerticals().VerticalCollection;
+                this.gridVerticals.DataBind();
+            }
         }
 
         this.btnOk.OnClientClick = "javascript:return ValidateMsvCreation(" + 
@@ -367,7 +370,7 @@ public partial class AddUsrPlus : Jalrevik.Common.WebControls.ObneDex
                     e.Row.Cells[0].Controls.Add(oVerticalImage);
                     e.Row.Cells[0].Controls.Add(new LiteralControl(" " + strVerticalId));
 
-                    foreach (Control ctr in e.Row.Cells[1].Controls)
+                    foreach (Control ctr in e.Row.Cells[1].Controls.Cast<Control>().ToList())
                     {
                         if (ctr.GetType() == typeof(DropDownList))
                         {
