@@ -196,7 +196,7 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             + CultureHelper.GetCustomString(m_eCulture, "altDeleteRelationUsers", this) + "')");
         btnOk2.Attributes.Add("onclick", btnOk1.Attributes["onclick"]);
 
-        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../OperationalUnits.aspx?" + Request["QUERY_STRING"] + "';return false");
+        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../OperationalUnits.aspx?" + HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "';return false");
         btnCancel2.OnClientClick = btnCancel1.Attributes["onclick"];
 
         qs = null;
@@ -452,9 +452,9 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             table.Rows[0].Cells[0].Controls.Add(new LiteralControl(szCount));
             table.Rows[0].Cells[0].Controls.Add(ltrAgents);
             table.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
-            foreach (Control currentControl in e.Row.Cells[0].Controls)
+            while (e.Row.Cells[0].Controls.Count > 0)
             {
-                table.Rows[0].Cells[1].Controls.Add(currentControl);
+                table.Rows[0].Cells[1].Controls.Add(e.Row.Cells[0].Controls[0]);
             }
             table.Rows[0].Cells[1].HorizontalAlign = HorizontalAlign.Right;
             e.Row.Cells[0].Controls.Add(table);
@@ -572,9 +572,9 @@ public partial class OperationalUnits_OperationalUnit_Organizations_AssignedOrgs
             table.Rows[0].Cells[0].Controls.Add(new LiteralControl(szCount));
             table.Rows[0].Cells[0].Controls.Add(ltrAgents);
             table.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
-            foreach (Control currentControl in e.Row.Cells[0].Controls)
+            while (e.Row.Cells[0].Controls.Count > 0)
             {
-                table.Rows[0].Cells[1].Controls.Add(currentControl);
+                table.Rows[0].Cells[1].Controls.Add(e.Row.Cells[0].Controls[0]);
             }
             table.Rows[0].Cells[1].HorizontalAlign = HorizontalAlign.Right;
             e.Row.Cells[0].Controls.Add(table);
