@@ -213,7 +213,7 @@ public class Profiles_Profile_AssignedProfUsers_AssignedProfUsers : ObneDex
         btnOk1.Attributes.Add("onclick", "javascript:return IsDefaultProfile('" + strProfId.Trim() + "', '"
             + JALREVIK.BPMSuite.Utils.Culture.CultureHelper.GetCustomString(m_eCulture, "altIsDefaultProfile", this) + "')");
         btnOk2.OnClientClick = btnOk1.Attributes["onclick"];
-        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + Request["QUERY_STRING"] + "';return false;");
+        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "';return false;");
         btnCancel2.Attributes.Add("onclick", btnCancel1.Attributes["onclick"]);
 
         if (!Page.IsPostBack && gridUnAssignedUsr.Rows.Count < 1 && gridAssignedUsr.Rows.Count < 1)
