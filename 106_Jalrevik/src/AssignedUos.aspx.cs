@@ -120,6 +120,10 @@ public partial class Profiles_Profile_AssignedUos_AssignedUos : ObneDex
         {
             oProfiles = (Profiles)Session["__EntitiesProf"];
         }
+        if (oProfiles.Count == 0)
+        {
+            this.Response.Redirect("../../Profiles.aspx?" + this.Request["QUERY_STRING"], true);
+        }
         strProfId = oProfiles[0].ProfId;
 
         //Si no hay configurado un perfil por default vuelve a calcular.
