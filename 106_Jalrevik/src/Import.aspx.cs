@@ -61,17 +61,17 @@ public partial class Import : ObneDex
             oXmlNode.XmlResolver = null;
             oXmlNode.Load(FlUpXML.PostedFile.InputStream);
 
-            if (oXmlNode.FirstChild.Name == "Rights")
+            if (oXmlNode.DocumentElement.Name == "Rights")
             {
                 oXmlNode.LoadXml(oXmlNode.InnerXml.Replace("<Rights>", "").Replace("</Rights>", "").Replace("<Groups>", "<GroupsRgt>").Replace("</Groups>", "</GroupsRgt>").Trim());
             }
 
             ////only is Group Rights
-            if (oXmlNode.FirstChild.Name != "AddProps")
+            if (oXmlNode.DocumentElement.Name != "AddProps")
             {
                 if (oXmlNode.SelectSingleNode("GroupsRgt") != null)
                 {
-                    XmlNodeList oXlnNls = oXmlNode.FirstChild.ChildNodes;
+                    XmlNodeList oXlnNls = oXmlNode.DocumentElement.ChildNodes;
                     // Delete all Groups
                     if (rblOption.SelectedValue.ToString() == "0")
                     {
