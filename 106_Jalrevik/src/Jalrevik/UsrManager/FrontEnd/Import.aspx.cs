@@ -64,26 +64,25 @@ namespace Jalrevik.UsrManager.FrontEnd
  
         protected void btnOk_Click(object sender, EventArgs e)
         {
-            if ( FlUpXML.FileName.ToString() !="" && FlUpXML.FileName.ToLower().IndexOf(".xml") > 0 )
+            if ( FlUpXML.FileName.ToString() !="" && FlUpXML.FileName.ToLower().EndsWith(".xml") )
             { 
 
-                string szPath = FlUpXML.PostedFile.FileName ;
-                string filename = Path.GetFileName(szPath);
-                FlUpXML.PostedFile.SaveAs(AppDomain.CurrentDomain.BaseDirectory + "\\" + filename);
+                string filename = Path.GetRandomFileName() + ".xml";
+                FlUpXML.PostedFile.SaveAs(Path.Combine(Path.GetTempPath(), filename));
 
                 oXmlNode.XmlResolver = null;
-                oXmlNode.Load(AppDomain.CurrentDomain.BaseDirectory + "\\" + filename);
+                oXmlNode.Load(Path.Combine(Path.GetTempPath(), filename));
 
-                if (oXmlNode.FirstChild.Name == "AddProps")
+                if (oXmlNode.DocumentElement.Name == "AddProps")
                 {
                     oXmlNode.LoadXml(oXmlNode.InnerXml.Replace("<AddProps>", "").Replace("</AddProps>", "").Trim());
                 }
 
-                if (oXmlNode.FirstChild.Name != "Rights")
+                if (oXmlNode.DocumentElement.Name != "Rights")
                 {
                     if (oXmlNode.SelectSingleNode("Groups") != null)
                     {
-                        XmlNodeList oNodeGroup = oXmlNode.FirstChild.ChildNodes;
+                        XmlNodeList oNodeGroup = oXmlNode.SelectSingleNode("Groups").ChildNodes;
 
                         if (rblOption.SelectedValue.ToString() == "0")
                         {
@@ -118,7 +117,7 @@ namespace Jalrevik.UsrManager.FrontEnd
                     }
                 }
 
-                File.Delete(AppDomain.CurrentDomain.BaseDirectory + "\\" + filename);
+                File.Delete(Path.Combine(Path.GetTempPath(), filename));
             }
           
         }
