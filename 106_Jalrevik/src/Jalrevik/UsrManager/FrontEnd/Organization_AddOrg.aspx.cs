@@ -304,7 +304,7 @@ namespace Jalrevik.UsrManager.FrontEnd
                 tableRoot.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
                 // Copiar Controles.
-                foreach (Control ctrlLinkButton in e.Row.Cells[0].Controls)
+                foreach (Control ctrlLinkButton in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
                 {
                     tableRoot.Rows[0].Cells[1].Controls.Add(ctrlLinkButton);
                 }
@@ -438,6 +438,7 @@ namespace Jalrevik.UsrManager.FrontEnd
                 objDataSourceUsers.TypeName = "Jalrevik.UsrInterface.Engine";
                 objDataSourceUsers.SelectParameters.Clear();
                 objDataSourceUsers.SelectMethod = "UsrGetAllByUser";
+                objDataSourceUsers.SelectParameters.Add("pUsrId", TypeCode.String, strUsrIdLogin);
             }
             
             gridUsers.PageIndex = 0;
