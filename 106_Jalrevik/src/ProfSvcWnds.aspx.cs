@@ -116,7 +116,7 @@ public class Profiles_Profile_ProfSvcWnds_ProfSvcWnds : Jalrevik.Common.WebContr
         btnUnCheckAll.Attributes.Add("onclick", "javascript:return ChangeStatusCheckBoxSvcWnds('UNCHECKALL', 'Service')");
         btnCheckAll.Attributes.Add("onclick", "javascript:return ChangeStatusCheckBoxSvcWnds('CHECKALL', 'Service')");
         btnReverse.Attributes.Add("onclick", "javascript:return ChangeStatusCheckBoxSvcWnds('REVERSE', 'Service')");
-        btnCancel.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + Request["QUERY_STRING"] + "';return false;");
+        btnCancel.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + System.Web.HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "';return false;");
     }
 
     protected void FillServicesGrid()
