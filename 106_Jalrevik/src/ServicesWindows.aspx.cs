@@ -99,7 +99,7 @@ public partial class ServicesWindows : Jalrevik.Common.WebControls.ObneDex
         Button boton = (Button)sender;
         GridViewRow fila = (GridViewRow)boton.Parent.Parent;
         strSvcWndId = fila.Cells[0].Text.Trim();
-        strSvcWndDescription = fila.Cells[1].Text.Trim();
+        strSvcWndDescription = fila.Cells[2].Text.Trim();
 
         QueryStringHelper oQueryString = new QueryStringHelper(Request.QueryString, Request["GUID"]);
         oQueryString.AddParam("SvcWndId", Server.HtmlDecode(strSvcWndId).Trim());
@@ -246,9 +246,9 @@ public partial class ServicesWindows : Jalrevik.Common.WebControls.ObneDex
             tmpTable.Rows[0].Cells[0].Controls.Add(fin);
             tmpTable.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control control in e.Row.Cells[0].Controls)
+            while (e.Row.Cells[0].Controls.Count > 0)
             {
-                tmpTable.Rows[0].Cells[1].Controls.Add(control);
+                tmpTable.Rows[0].Cells[1].Controls.Add(e.Row.Cells[0].Controls[0]);
             }
             tmpTable.Rows[0].Cells[1].HorizontalAlign = HorizontalAlign.Right;
             e.Row.Cells[0].ForeColor = System.Drawing.Color.Black;

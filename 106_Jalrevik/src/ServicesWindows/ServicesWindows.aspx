@@ -15,7 +15,7 @@
 <asp:TextBox ID="txtSrvWndId" runat="server" />
 <span id="SpanSvcWndDesc" runat="server"></span>
 <asp:TextBox ID="txtSrvWndDescription" runat="server" />
-<asp:GridView ID="gridSrvWnd" runat="server" AutoGenerateColumns="false" OnDataBound="gridSrvWnd_DataBound" OnRowCreated="gridSrvWnd_RowCreated" DataSourceID="objDataSource"><Columns><asp:BoundField DataField="SvcWndId" /><asp:BoundField DataField="SvcWndDescription" /><asp:TemplateField /><asp:TemplateField><ItemTemplate><asp:Button ID="btnEditSrvWnd" runat="server" OnClick="btnEditSrvWnd_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
+<asp:GridView ID="gridSrvWnd" runat="server" AutoGenerateColumns="false" OnDataBound="gridSrvWnd_DataBound" OnRowCreated="gridSrvWnd_RowCreated" DataSourceID="objDataSource"><Columns><asp:BoundField DataField="SvcWndId" /><asp:BoundField DataField="SvcWndType" /><asp:BoundField DataField="SvcWndDescription" /><asp:TemplateField><ItemTemplate><asp:Button ID="btnEditSrvWnd" runat="server" OnClick="btnEditSrvWnd_Click" /></ItemTemplate></asp:TemplateField></Columns></asp:GridView>
 <asp:ObjectDataSource ID="objDataSource" runat="server" TypeName="Jalrevik.SrvWndInterface.Engine" />
 </form>
 </body>

@@ -695,7 +695,7 @@ namespace Enterprise.Tests.UserManager
 
             szPage = Send(szPath, Form(szPage, "txtSrvWndId", iSvcWndB.ToString(), "txtSrvWndDescription", "", "btnAplicarFiltro", "x"));
             Assert.DoesNotContain("Alpha " + szTag, szPage);
-            Match oRow = Regex.Match(szPage, "\\s" + iSvcWndB + "</td><td>Beta " + szTag + "</td>.*?name=\"([^\"]+btnEditSrvWnd)\"", RegexOptions.Singleline);
+            Match oRow = Regex.Match(szPage, "\\s" + iSvcWndB + "</td><td>WEB</td><td>Beta " + szTag + "</td>.*?name=\"([^\"]+btnEditSrvWnd)\"", RegexOptions.Singleline);
             Assert.True(oRow.Success, szPage);
             string szEdit = WebUtility.HtmlDecode(Regex.Match(Send(szPath, Form(szPage, "txtSrvWndId", iSvcWndB.ToString(), "txtSrvWndDescription", "", oRow.Groups[1].Value, ""), null, 302),
                 "href=\"(?:http://[^/\"]+)?/([^\"]+)\"").Groups[1].Value);
