@@ -58,7 +58,7 @@ public class SvcWndDefinition : ObneDex
 
         objEntity = (JALREVIK.BPMSuite.Common.Entities.UserManagerSvcWnd.NewDataSet)(Session["_SvcWnd"]);
 
-        if (!Page.IsPostBack)
+        if (!Page.IsPostBack && objEntity != null)
         {
             // Default page load actions:
             switch (objEntity[0].SvcWndType.ToString())
