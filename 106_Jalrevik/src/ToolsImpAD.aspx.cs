@@ -397,8 +397,11 @@ public partial class ToolsImpAD : ObneDex
 
             Verticals vrtls = oEngineUsers.GetAllVerticals();
 
-            gridVerticals.DataSource = vrtls.VerticalCollection;
-            gridVerticals.DataBind();
+            if (IsPostBack == false)
+            {
+                gridVerticals.DataSource = vrtls.VerticalCollection;
+                gridVerticals.DataBind();
+            }
         }
 
         btnImportar.OnClientClick = "javascript:return ValidateMsvCreation(" + blnExistAnyVertical.ToString().ToLower() + ", '" + CultureHelper.GetCustomString(m_eCulture, "altAssignVerticals", this) + "')";
@@ -829,7 +832,7 @@ public partial class ToolsImpAD : ObneDex
             e.Row.Cells[0].Controls.Add(_img);
             e.Row.Cells[0].Controls.Add(new LiteralControl(" " + _szId));
 
-            foreach (Control item in e.Row.Cells[1].Controls)
+            foreach (Control item in new System.Collections.ArrayList(e.Row.Cells[1].Controls))
             {
                 if (item.GetType() == typeof(DropDownList))
                 {
