@@ -115,17 +115,14 @@ public partial class ToolsLenguages : ObneDex
 
         protected void grdLanguajes_RowDataBound(object sender, GridViewRowEventArgs e)
         {
-            foreach (GridViewRow rowdata in grdLanguajes.Rows)
+            if (e.Row.RowType == DataControlRowType.DataRow)
             {
-                if (rowdata != null && rowdata.RowType == DataControlRowType.DataRow)
+                Button linkbutton = new Button();
+                linkbutton = e.Row.FindControl("btnDelete") as Button;
+                if (linkbutton != null)
                 {
-                    Button linkbutton = new Button();
-                    linkbutton = rowdata.FindControl("btnDelete") as Button;
-                    if (linkbutton != null)
-                    {
-                        linkbutton.OnClientClick = "javascript:return ConfirmDeleteLenguage('" + strMsgDelete + "', '" + strMsgConfirm +
-                                                   "', '" + strMsgLastLanguage +"', '" + rowdata.Cells[0].Text + "', " + grdLanguajes.Rows.Count.ToString() + ")";
-                    }
+                    linkbutton.OnClientClick = "javascript:return ConfirmDeleteLenguage('" + strMsgDelete + "', '" + strMsgConfirm +
+                                               "', '" + strMsgLastLanguage +"', '" + e.Row.Cells[0].Text + "', " + ((DataTable)grdLanguajes.DataSource).Rows.Count.ToString() + ")";
                 }
             }
         }

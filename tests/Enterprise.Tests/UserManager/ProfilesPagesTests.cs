@@ -547,7 +547,7 @@ namespace Enterprise.Tests.UserManager
                 // Spanish and English can't be deleted (their buttons are disabled); the new one can.
                 szPath = "Tools/Languages/StartLanguages.aspx" + szQuery;
                 string szPage = Send(szPath, null);
-                Assert.Matches("<td>Spanish</td><td>\\s*<input type=\"submit\" name=\"[^\"]+\" value=\"[^\"]*\" disabled=\"disabled\"", szPage);
+                Assert.Matches("<td>Spanish</td><td>\\s*<input type=\"submit\" name=\"[^\"]+\" value=\"[^\"]*\"[^>]* disabled=\"disabled\"", szPage);
                 Match oRow = Regex.Match(szPage, "<td>" + szLanguage + "</td><td>\\s*<input type=\"submit\" name=\"([^\"]+)\"");
                 Assert.True(oRow.Success, szPage);
                 Assert.DoesNotContain("<td>" + szLanguage + "</td>", Send(szPath, Form(szPage, oRow.Groups[1].Value, "")));
