@@ -164,7 +164,7 @@ public partial class OperationalUnits_OperationalUnit_UoAssignedUsers_UoAssigned
         btnOk1.Attributes.Add("onclick", "javascript:return validateDependence('OrganizationAssigned', '" + CultureHelper.GetCustomString(m_eCulture, "altTheUsr", this) + "', '" + CultureHelper.GetCustomString(m_eCulture, "altTheUo", this) + "', '" + CultureHelper.GetCustomString(m_eCulture, "altTheOrg", this) + "', '" + CultureHelper.GetCustomString(m_eCulture, "altHasAssigned", this) + "', '" + CultureHelper.GetCustomString(m_eCulture, "altDeleteRelationUsers", this) + "')");
         btnOk2.Attributes.Add("onclick", btnOk1.Attributes["onclick"]);
         
-        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../OperationalUnits.aspx?" + Request["QUERY_STRING"] + "';return false");
+        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../OperationalUnits.aspx?" + HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "';return false");
         btnCancel2.OnClientClick = btnCancel1.Attributes["onclick"];
 
         #region Libero elementos.
@@ -433,7 +433,7 @@ public partial class OperationalUnits_OperationalUnit_UoAssignedUsers_UoAssigned
             tableFooter.Rows[0].Cells[0].Controls.Add(ltrUsr);
             tableFooter.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control control in e.Row.Cells[0].Controls)
+            foreach (Control control in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 tableFooter.Rows[0].Cells[1].Controls.Add(control);
             }
@@ -604,7 +604,7 @@ public partial class OperationalUnits_OperationalUnit_UoAssignedUsers_UoAssigned
             tableFooter.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
 
-            foreach (Control control in e.Row.Cells[0].Controls)
+            foreach (Control control in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 tableFooter.Rows[0].Cells[1].Controls.Add(control);
             }
