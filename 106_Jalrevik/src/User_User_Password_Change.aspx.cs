@@ -57,7 +57,7 @@ public partial class Users_User_Password_Change : ObneDex
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        btnCancel.OnClientClick = "javascript:parent.validNavigation=true;window.parent.location='../../Users.aspx?" + Request["QUERY_STRING"] + "'";
+        btnCancel.OnClientClick = "javascript:parent.validNavigation=true;window.parent.location='../../Users.aspx?" + System.Web.HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "'";
 
         lblCustomError.Visible = false;
 
@@ -133,6 +133,8 @@ public partial class Users_User_Password_Change : ObneDex
                   if (rtnMessage == "0")
                   {
                       lblCustomError.Visible = false;
+                      Jalrevik.AuditInterface.Engine eng = new Jalrevik.AuditInterface.Engine();
+                      eng.AddUsrAudit(qshQuery.GetParam("UId"), 7, 1, 8, null, objUser[0].UsrId,null);
                       if (!string.IsNullOrEmpty(Request["ChangePwd"]))
                       {
                           try
@@ -152,8 +154,6 @@ public partial class Users_User_Password_Change : ObneDex
                           {
                           }
                       }
-                      Jalrevik.AuditInterface.Engine eng = new Jalrevik.AuditInterface.Engine();
-                      eng.AddUsrAudit(qshQuery.GetParam("UId"), 7, 1, 8, null, objUser[0].UsrId,null);
                     
 
                     HtmlGenericControl scriptBlock = new HtmlGenericControl("script");
