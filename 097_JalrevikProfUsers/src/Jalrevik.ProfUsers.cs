@@ -218,7 +218,6 @@ namespace Jalrevik.ProfUsers
               {
                 row["Activo"] = false;
                 blnAddedJalrevikAnalyze = true;
-                break;
               }
             }
           }
@@ -462,7 +461,6 @@ namespace Jalrevik.ProfUsers
               {
                 row["Activo"] = false;
                 blnAddedJalrevikAnalyze = true;
-                break;
               }
             }
           }
@@ -874,7 +872,7 @@ namespace Jalrevik.ProfUsers
         options.IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted;
         using (TransactionScope _scope = new TransactionScope(TransactionScopeOption.Required, options))
         {
-          if (blnAdded || blnAddedJalrevikAnalyze)
+          if (blnAdded || blnAddedJalrevikAnalyze || moVerticalsUsersDT.GetChanges() != null)
           {
             moDataSvr.USR_PF_UserUpdateByProf(moUsersProfDT);
 
