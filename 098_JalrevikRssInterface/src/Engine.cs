@@ -331,9 +331,9 @@ namespace Jalrevik.RssInterface
 					}
 					else
 					{
-						// "//item" is document-wide, so same-titled items in other services are
-						// also edited.
-						foreach( XmlNode objItemNode in objRssNode.SelectNodes("//item")) 
+						// ".//item" searches from this service, so only its items whose title
+						// matches are edited.
+						foreach( XmlNode objItemNode in objRssNode.SelectNodes(".//item")) 
 						{
 							if ( objItemNode.SelectSingleNode("title").InnerXml.Trim() == pszTitle.ToString().Trim() )
 							{
