@@ -1314,14 +1314,16 @@ namespace Jalrevik.UsrInterface
             DataService daoUsrInterface = new DataService();
             try
             {
-                IDataReader dtReader = daoUsrInterface.USER_USR_GetAllCountEx();
-                if (dtReader.Read())
+                using (IDataReader dtReader = daoUsrInterface.USER_USR_GetAllCountEx())
                 {
-                    intCount = Int32.Parse(dtReader["Count"].ToString());
-                }
-                else
-                {
-                    throw new Exception("El procedimiento almacenado USER_USR_GetAllCountEx no retornó ninguna fila.");
+                    if (dtReader.Read())
+                    {
+                        intCount = Int32.Parse(dtReader["Count"].ToString());
+                    }
+                    else
+                    {
+                        throw new Exception("El procedimiento almacenado USER_USR_GetAllCountEx no retornó ninguna fila.");
+                    }
                 }
 
                 return intCount;
@@ -1989,11 +1991,12 @@ namespace Jalrevik.UsrInterface
 
             try
             {
-                IDataReader types = daoService.VTL_US_GetAllUserTypes();
-
-                while(types.Read())
+                using (IDataReader types = daoService.VTL_US_GetAllUserTypes())
                 {
-                    userTypesList.Add(types["Name"].ToString().Trim());
+                    while(types.Read())
+                    {
+                        userTypesList.Add(types["Name"].ToString().Trim());
+                    }
                 }
 
                 return userTypesList.ToArray();
