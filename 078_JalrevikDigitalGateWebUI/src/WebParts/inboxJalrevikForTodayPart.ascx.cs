@@ -605,7 +605,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             objQueryString.AddParam("Lng", m_oQuery.LanguageID);
             objQueryString.AddParam("PId", m_oQuery.ProfileID);
 
-            btnDocumentation.OnClientClick = "javascript:window.open('cntActivityDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
+            btnDocumentation.OnClientClick = "javascript:window.open('cntActivityDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
         }
 
         protected void btnProfilesUsers_PreRender(object sender, EventArgs e)
@@ -641,7 +641,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             objQueryString.AddParam("ActDesc", btnProfilesUsers.Attributes["activityDescription"].Replace("\r", string.Empty).Replace("\n", string.Empty));
             objQueryString.AddParam("Lng", m_oQuery.LanguageID);
 
-            btnProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
+            btnProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
         }
 
         public List<Connector> GetConnectors()
