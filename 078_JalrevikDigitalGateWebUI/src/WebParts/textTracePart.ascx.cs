@@ -589,7 +589,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                     objQueryStringHelper.AddParam("UserPass", ((Query)Session["Query"]).UserPwd.ToString());
                 }
             }
-            oButtonProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryStringHelper.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
+            oButtonProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryStringHelper.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
             oCell.Controls.Add(oButtonProfilesUsers);
             oCell.Controls.Add(new LiteralControl(Server.HtmlDecode("&nbsp;&nbsp;")));
 
@@ -597,7 +597,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             Button oButtonDocumentation = new Button();
             oButtonDocumentation.Text = GetLocalResourceObject("zDocumentation").ToString();
             oButtonDocumentation.SkinID = "FilterLong";
-            oButtonDocumentation.OnClientClick = "javascript:window.open('cntActivityDocumentation.aspx" + objQueryStringHelper.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
+            oButtonDocumentation.OnClientClick = "javascript:window.open('cntActivityDocumentation.aspx" + objQueryStringHelper.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
             oCell.Controls.Add(oButtonDocumentation);
 
 
