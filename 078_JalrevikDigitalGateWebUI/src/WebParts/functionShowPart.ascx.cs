@@ -437,16 +437,16 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
         protected void ShowActivityData()
         {
             //Actividad
-            this.lblMenuItemName.Text = this.ActivityDescription;
-            this.lblProcessName.Text = this.BusinessProcessDescription;
+            this.lblMenuItemName.Text = HttpUtility.HtmlEncode(this.ActivityDescription);
+            this.lblProcessName.Text = HttpUtility.HtmlEncode(this.BusinessProcessDescription);
 
             //Proceso
             this.lblProcessIDInfo.Text = this.BusinessProcessID.ToString();
             this.lblProcessVersionInfo.Text = this.VersionID.ToString();
-            this.lblProcessDescriptionInfo.Text = this.BusinessProcessDescription;
+            this.lblProcessDescriptionInfo.Text = HttpUtility.HtmlEncode(this.BusinessProcessDescription);
             this.lblSubProcessInfo.Text = this.SubProID.ToString();
             this.lblActivityIDInfo.Text = this.ActivityID.ToString();
-            this.lblActivityDescriptionInfo.Text = this.ActivityDescription;
+            this.lblActivityDescriptionInfo.Text = HttpUtility.HtmlEncode(this.ActivityDescription);
         }
 
         protected void ShowConnectors()
