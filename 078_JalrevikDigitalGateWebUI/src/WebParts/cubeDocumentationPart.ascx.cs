@@ -95,7 +95,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             }
 
             lblJobIDInfo.Text = m_lCubeID.ToString();
-            lblJobDescriptionInfo.Text = m_szCubeDescription.Trim();
+            lblJobDescriptionInfo.Text = Server.HtmlEncode(m_szCubeDescription.Trim());
             ShowDocumentation();
 
         }
