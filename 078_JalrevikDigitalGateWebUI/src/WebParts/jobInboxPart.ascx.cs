@@ -355,7 +355,10 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 JALREVIK.BPMSuite.Utils.LogManager.Engine.SendToMessageQueue(JALREVIK.BPMSuite.Common.Entities.LogEntity.LogEntityHelper.Fill(ex, "Digital Gate Service"));
             }
 
-            m_oClient.Close();
+            if (m_oClient.State == System.ServiceModel.CommunicationState.Faulted)
+                m_oClient.Abort();
+            else
+                m_oClient.Close();
             m_oClient = null;
             m_oSimpleRequest = null;
         }
