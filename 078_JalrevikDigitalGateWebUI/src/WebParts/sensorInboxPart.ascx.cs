@@ -215,7 +215,10 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
             }
 
-            m_oClient.Close();
+            if ( m_oClient.State == System.ServiceModel.CommunicationState.Faulted )
+                m_oClient.Abort();
+            else
+                m_oClient.Close();
 
             m_oClient               = null;
             m_oSimpleRequest        = null;
