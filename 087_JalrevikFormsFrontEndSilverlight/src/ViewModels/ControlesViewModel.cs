@@ -398,9 +398,9 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                         break;
                     }
 
-                    // Only controls of the first column are listed, so the matching section needs
-                    // at least one column.
-                    foreach (Control nControl in nSeccion.Columnas[0].Controles)
+                    // The controls of every column are listed, in column order.
+                    foreach (var nColumna in nSeccion.Columnas)
+                    foreach (Control nControl in nColumna.Controles)
                     {
                         // The control's Key fills both IdComboBox and KeyComboBox.
                         ComboBoxesDef lComboBox = new ComboBoxesDef { IdComboBox = nControl.Key, NombreComboBox = nControl.Nombre, KeyComboBox = nControl.Key };
@@ -421,10 +421,9 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
             }
             if (_isIncluirEntidadJalrevikRD)
             {
-                // Requires at least one table in the result. The entry is added only when the
-                // first table has an id, so a list already headed by a null-id entry gets no
-                // second one.
-                if(e.Result.OrigenDeDatosTablas[0].mi_IdOrigenDeDatosTabla != null)
+                // The entry is added when the result is empty or its first table has an id, so a
+                // list already headed by a null-id entry gets no second one.
+                if(e.Result.OrigenDeDatosTablas.Count == 0 || e.Result.OrigenDeDatosTablas[0].mi_IdOrigenDeDatosTabla != null)
                 {
                     // Pseudo-table with a null id standing for the Jalrevik attributes; passing
                     // that null id to ObtenerAtributos takes its Jalrevik branch.
