@@ -252,10 +252,11 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                         break;
                     }
 
-                    foreach (Control c in s.Columnas[0].Controles)
+                    foreach (var columna in s.Columnas)
+                    foreach (Control c in columna.Controles)
                     {
-                        // IdComboBox and KeyComboBox both take c.Key, so the two are always equal
-                        // for these entries.
+                        // Every column of the section is read in order. IdComboBox and KeyComboBox
+                        // both take c.Key, so the two are always equal for these entries.
                         ComboBoxesDef combo = new ComboBoxesDef
                         {
                             IdComboBox = c.Key,
