@@ -445,6 +445,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         /// </summary>
         private void ValorMinimo_GetAtributoByParamCompleted(object sender, GetAtributoByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             ObservableCollection<AtributoBE> atributosTabla;
             // The table must already be selected and a data type chosen before the results arrive,
             // because both are read here. Filtering by type applies only to a real table with an
@@ -502,6 +506,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
 
         private void ValorMaximo_GetAtributoByParamCompleted(object sender, GetAtributoByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             ObservableCollection<AtributoBE> atributosTabla;
             if (_tipoDatoSelected.ValueMember == "Fecha" && TablaMaximoSelected.mi_IdOrigenDeDatosTabla != null)
             {
@@ -635,6 +643,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         //Evento para manejar cuando consegui las tablas
         private void _tablaModel_GetOrigenDeDatosTablaByParamCompleted(object sender, GetOrigenDeDatosTablaByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             //Si tengo que incluir lo de Jalrevik en las comparativas
             if (_isIncluirEntidadJalrevikRD)
             {
