@@ -446,6 +446,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         }
         private void _tablaModel_GetOrigenDeDatosTablaByParamCompleted(object sender, GetOrigenDeDatosTablaByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             if (_isIncluirEntidadJalrevikRD)
             {
                 // Reads the first row when the response holds any table. The synthetic entry is
@@ -469,6 +473,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         }
         private void _atributoModel_GetAtributoByParamCompleted(object sender, GetAtributoByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             if (_tipoDatoSelected.ValueMember == "Fecha")
             {
                 // Requires TablaSelected to be set. Database columns are filtered to the date SQL
