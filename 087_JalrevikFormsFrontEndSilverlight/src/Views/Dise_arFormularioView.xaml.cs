@@ -1195,8 +1195,12 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Views
 
             this.HidePopup();
             // The selected container and its path are expanded so that a newly added child stays
-            // visible.
-            this.tvForm.GetSelectedContainer().IsExpanded = true;
+            // visible. After a deletion nothing is selected, so there is no container.
+            var selectedContainer = this.tvForm.GetSelectedContainer();
+            if (selectedContainer != null)
+            {
+                selectedContainer.IsExpanded = true;
+            }
             this.tvForm.ExpandSelectedPath();
         }
 
