@@ -1453,7 +1453,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                 }
             }
             else
-                throw new Exception("Se produjo un error al obtener los proyectos");
+            {
+                IsBusy = false;
+                throw new Exception("Se produjo un error al obtener los proyectos", e.Error);
+            }
             IsBusy = false;
         }
     }
