@@ -136,10 +136,11 @@ namespace Jalrevik.ToolsInterface
                 // expects: the root "NewDataSet" becomes "UsrTools" and each "Table" row element
                 // becomes "WebSite".
                 strData = DataHelper.SPExecuteDataSet(StrCnn, "USR_PROP_GetAll", oSpArgsFactory.ToArray()).GetXml();
-                // A plain text replace also rewrites any column name or value that contains these
-                // words, so a column named like "TableId" would come out as "WebSiteId".
+                // Only the row element tags are renamed, so column names and values that contain
+                // "Table" are kept.
                 strData=strData.Replace("NewDataSet","UsrTools");
-                strData=strData.Replace("Table","WebSite");
+                strData=strData.Replace("<Table>","<WebSite>");
+                strData=strData.Replace("</Table>","</WebSite>");
                 XmlSerializer oXmlSer=new XmlSerializer(typeof(UsrTools));
                 StringReader oStrReader=new StringReader(strData);
                 return (UsrTools)oXmlSer.Deserialize(oStrReader);
