@@ -353,7 +353,8 @@ namespace Jalrevik.UsrInterface
 
                 stUsrXml = dsTablesUsr.GetXml();
                 stUsrXml = stUsrXml.Replace("NewDataSet", "Users");
-                stUsrXml = stUsrXml.Replace("Table", "User");
+                stUsrXml = stUsrXml.Replace("<Table>", "<User>");
+                stUsrXml = stUsrXml.Replace("</Table>", "</User>");
 
                 //Deserialize the XML string embedded in a string variable.
                 System.Xml.Serialization.XmlSerializer deserializer =
