@@ -677,7 +677,7 @@ public class Profiles_Profile_AssignedProfUsers_AssignedProfUsers : ObneDex
             tblPagerContainer.Rows[0].Cells[0].Controls.Add(ltrUsr);
             tblPagerContainer.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control item in e.Row.Cells[0].Controls)
+            foreach (Control item in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 tblPagerContainer.Rows[0].Cells[1].Controls.Add(item);
             }
@@ -845,7 +845,7 @@ public class Profiles_Profile_AssignedProfUsers_AssignedProfUsers : ObneDex
             tblPagerContainer.Rows[0].Cells[0].Controls.Add(ltrUsr);
             tblPagerContainer.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control item in e.Row.Cells[0].Controls)
+            foreach (Control item in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 tblPagerContainer.Rows[0].Cells[1].Controls.Add(item);
             }
