@@ -395,7 +395,7 @@ public partial class Profiles_Profile_AssignedUos_AssignedUos : ObneDex
             oTable.Rows[0].Cells[0].Controls.Add(ltrOrg);
             oTable.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control childControl in e.Row.Cells[0].Controls)
+            foreach (Control childControl in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 oTable.Rows[0].Cells[1].Controls.Add(childControl);
             }
@@ -648,7 +648,7 @@ public partial class Profiles_Profile_AssignedUos_AssignedUos : ObneDex
             oTable.Rows[0].Cells[0].Controls.Add(ltrOrg);
             oTable.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control childControl in e.Row.Cells[0].Controls)
+            foreach (Control childControl in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 oTable.Rows[0].Cells[1].Controls.Add(childControl);
             }
