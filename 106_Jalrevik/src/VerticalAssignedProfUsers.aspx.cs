@@ -689,7 +689,7 @@ public partial class Profiles_Profile_AssignedProfUsers_VerticalAssignedProfUser
 
             oTable.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control oControl in e.Row.Cells[0].Controls)
+            foreach (Control oControl in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 oTable.Rows[0].Cells[1].Controls.Add(oControl);
             }
@@ -857,7 +857,7 @@ public partial class Profiles_Profile_AssignedProfUsers_VerticalAssignedProfUser
             oTable.Rows[0].Cells[0].Controls.Add(ltrUsr);
             oTable.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control oControl in e.Row.Cells[0].Controls)
+            foreach (Control oControl in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 oTable.Rows[0].Cells[1].Controls.Add(oControl);
             }
