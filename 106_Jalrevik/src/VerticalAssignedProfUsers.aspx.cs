@@ -118,7 +118,7 @@ public partial class Profiles_Profile_AssignedProfUsers_VerticalAssignedProfUser
         btnReverseUsersAsg.Attributes.Add("onclick", "javascript:ChangeStatusCheckBoxComplex('REVERSE', 'OperationalUnitAssigned', 'HeaderAssigned');return ChangeStatusCheckBoxComplex('REVERSE', 'VerticalAssigned', 'aVerticalAssigned')");
         btnOk1.Attributes.Add("onclick", "javascript:return validateDataBaseIsModificated();");
         btnOk2.Attributes.Add("onclick", btnOk1.Attributes["onclick"]);
-        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + Request["QUERY_STRING"] + "';return false;");
+        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "';return false;");
         btnCancel2.Attributes.Add("onclick", btnCancel1.Attributes["onclick"]);
 
         // para desplegar el mensaje de error cuando no hayan unidades operativas asignadas o padres a los vertical y usuarios
