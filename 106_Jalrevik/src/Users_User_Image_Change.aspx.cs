@@ -44,7 +44,7 @@ public partial class Change : ObneDex
         if (objRights.USR_RGT_RgtGetAccessByPrf(qshQuery.GetParam("PId"), "USRSEC", "UsrImg") == "0" || String.IsNullOrEmpty(objRights.USR_RGT_RgtGetAccessByPrf(qshQuery.GetParam("PId"), "USRSEC", "UsrImg")))
           Response.Redirect("~/AccessDenied/AccessDenied.aspx?" + Request["QUERY_STRING"], true);
 
-        btnCancel.OnClientClick = "javascript:parent.validNavigation=true;window.parent.location='../../Users.aspx?" + Request["QUERY_STRING"] + "'";
+        btnCancel.OnClientClick = "javascript:parent.validNavigation=true;window.parent.location='../../Users.aspx?" + HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "'";
 
         string strUsrId = qshQuery.GetParam("UsrId");
         txtUsrId.Text = strUsrId;
