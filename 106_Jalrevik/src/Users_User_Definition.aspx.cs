@@ -77,7 +77,7 @@ public partial class UsrDefinition : ObneDex
 
 
                 btnOk.OnClientClick = "javascript:return ValidateEmptyUsrDefinition('" + txtUsrFirstName.ClientID + "', '" + txtUsrLastName.ClientID + "', '" + txtUsrEMail.ClientID + "', '" + CultureHelper.GetCustomString(m_eCulture, "altFirstName", this) + "', '" + CultureHelper.GetCustomString(m_eCulture, "altLastName", this) + "', '" + CultureHelper.GetCustomString(m_eCulture, "altEMail", this) + "')";
-                btnCancel.OnClientClick = "javascript:parent.validNavigation=true;window.parent.location='../../Users.aspx?" + Request["QUERY_STRING"] + "'";
+                btnCancel.OnClientClick = "javascript:parent.validNavigation=true;window.parent.location='../../Users.aspx?" + System.Web.HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "'";
             }
         }
 
@@ -121,7 +121,7 @@ public partial class UsrDefinition : ObneDex
                 Jalrevik.AuditInterface.Engine eng = new Jalrevik.AuditInterface.Engine();
                 eng.AddUsrAudit(qshQuery.GetParam("UId"), 7, 1, 3, null, objUser[0].UsrId, null);
             }
-            script = "parent.validNavigation=true;window.parent.location='../../Users.aspx?" + Request["QUERY_STRING"] + "'";
+            script = "parent.validNavigation=true;window.parent.location='../../Users.aspx?" + System.Web.HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "'";
             if (!ClientScript.IsClientScriptBlockRegistered("returnParent"))
             {
                 ClientScript.RegisterClientScriptBlock(typeof(string), "returnParent", script, true);
