@@ -140,7 +140,8 @@ public class Users_User_AddUsr : ObneDex
                 gridOrganizaciones.DataSourceID = this.oDSOrgA.ID;
             }
 
-            gridOrganizaciones.DataBind();
+            if (!IsPostBack)
+                gridOrganizaciones.DataBind();
 
             objEngine = new Jalrevik.UsrInterface.Engine();
             if (objEngine.IsOnlyJalrevikBPMSuiteInstalled())
@@ -158,8 +159,11 @@ public class Users_User_AddUsr : ObneDex
                 strTrimmedUserType = CultureHelper.GetCustomString(this.m_eCulture, "SecundaryUserType", this);
 
                 //busca todos los verticales registrados en el Warehouse
-                gridVerticals.DataSource = objEngine.GetAllVerticals().VerticalCollection;
-                gridVerticals.DataBind();
+                if (!IsPostBack)
+                {
+                    gridVerticals.DataSource = objEngine.GetAllVerticals().VerticalCollection;
+                    gridVerticals.DataBind();
+                }
             }
 
 
@@ -333,7 +337,7 @@ public class Users_User_AddUsr : ObneDex
             e.Row.Cells[0].Controls.Add(new LiteralControl(" " + strAcronym));
 
             //DropDownList
-            foreach (Control ctl in e.Row.Cells[1].Controls)
+            foreach (Control ctl in new System.Collections.ArrayList(e.Row.Cells[1].Controls))
             {
                 if (ctl.GetType() == typeof(DropDownList))
                 {
