@@ -446,7 +446,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 			(this as IEditableObject).CancelEdit();
 			//restore the original values to the entity.
 			
-			entityData = null;
             if (_originalData != null)
             {
                 entityData = _originalData.Clone() as BpeInsStateEntityData;
@@ -537,9 +536,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// <returns></returns>
 		public override int GetHashCode()
 		{
-			// A null BisInsId hashes as an empty string, which agrees with Equals treating two
-			// nulls as equal. BisGuid must be non-null here or the call throws.
-			return BisGuid.GetHashCode()^(BisInsId==null?String.Empty:BisInsId.ToString()).GetHashCode()^BisState.GetHashCode();
+			// A null BisGuid or BisInsId hashes as an empty string, which agrees with Equals
+			// treating two nulls as equal.
+			return (BisGuid==null?String.Empty:BisGuid).GetHashCode()^(BisInsId==null?String.Empty:BisInsId.ToString()).GetHashCode()^BisState.GetHashCode();
 		}
 		
 		/// <summary>
@@ -1014,7 +1013,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// </summary>
 		public BpeInsStateComparer()
 		{
-
+			this.whichComparison = BpeInsStateColumn.BisGuid;
 		}
 		/// <summary>
 		/// Constructor for creating an BpeInsStateComparer used for comparing <see cref="BpeInsState"/> objects.
@@ -1053,7 +1052,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public int Compare(BpeInsState a, BpeInsState b)
 		{
 			// Sorting is done by the property whose name matches the column enum member. With the
-			// default constructor, this is the enum's zero value.
+			// default constructor, this is the enum's first column, BisGuid.
 			EntityPropertyComparer comparer = new EntityPropertyComparer(whichComparison.ToString());
 			return comparer.Compare(a,b);
 		}
