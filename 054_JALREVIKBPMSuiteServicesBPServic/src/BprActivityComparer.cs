@@ -22,6 +22,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// </summary>
 		public BprActivityComparer()
 		{
+			this.whichComparison = BprActivityColumn.PngId;
 		}
 		
 		/// <summary>
