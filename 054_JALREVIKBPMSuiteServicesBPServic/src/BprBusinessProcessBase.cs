@@ -693,9 +693,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		{
 			((IEditableObject)this).CancelEdit();
 			
-			// With no accepted snapshot, entityData is left null, and any property access
-			// afterwards throws.
-			entityData = null;
             if (_originalData != null)
             {
                 // Restore a copy, not the snapshot itself, so later edits do not alter the
@@ -848,9 +845,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
         /// </summary>
         public override int GetHashCode()
         {
-            // Throws if PngDescription or PngDefinition is null. Arrays hash through ToString,
-            // which gives the type name, so their contents do not affect the hash.
-            return this.PngId.GetHashCode()^this.VersionId.GetHashCode()^this.PngDescription.GetHashCode()^this.PngDefinition.GetHashCode()^(PngAttributes == null ? "" : PngAttributes.ToString()).GetHashCode()^(PngExtendedDescription == null ? "" : PngExtendedDescription.ToString()).GetHashCode()^this.VersionActive.GetHashCode()^(UploadDefinition == null ? "" : UploadDefinition.ToString()).GetHashCode()^(PngDate == null ? "" : PngDate.ToString()).GetHashCode();
+            // The nullable arrays hash through ToString, which gives the type name, so their
+            // contents do not affect the hash.
+            return this.PngId.GetHashCode()^this.VersionId.GetHashCode()^(PngDescription == null ? "" : PngDescription).GetHashCode()^(PngDefinition == null ? 0 : PngDefinition.GetHashCode())^(PngAttributes == null ? "" : PngAttributes.ToString()).GetHashCode()^(PngExtendedDescription == null ? "" : PngExtendedDescription.ToString()).GetHashCode()^this.VersionActive.GetHashCode()^(UploadDefinition == null ? "" : UploadDefinition.ToString()).GetHashCode()^(PngDate == null ? "" : PngDate.ToString()).GetHashCode();
         }
         #endregion
         

@@ -69,8 +69,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		///<exception cref="ArgumentNullException">entity is a null reference.</exception>
 		public int GetHashCode(BprBusinessProcess entity)
 		{
-			// Throws a null reference for a null entity. The entity hash also throws when its
-			// description or definition is null.
+			// Throws a null reference for a null entity.
 			return entity.GetHashCode();
 		}
  		#endregion
