@@ -793,9 +793,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override void CancelChanges()
 		{
 			((IEditableObject)this).CancelEdit();
-			// entityData is cleared first, so if AcceptChanges was never called it stays null, and
-			// EntityState and every property getter then throw.
-			this.entityData = null;
 			if(this._originalData != null)
 			{
 				this.entityData = this._originalData.Clone() as BprInstSubProActivityBase.BprInstSubProActivityEntityData;
@@ -898,9 +895,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override int GetHashCode()
 		{
 			// This combines every column, not only the key, so changing any column changes the
-			// hash. It throws if UsrId is null. For a byte array, ToString gives the type name, so
-			// the array contents do not affect the hash.
-			return InsId.GetHashCode() ^ PngId.GetHashCode() ^ ProId.GetHashCode() ^ ActId.GetHashCode() ^ VersionId.GetHashCode() ^ IspaState.GetHashCode() ^ UsrId.GetHashCode() ^ IspaDate.GetHashCode() ^ IspaLock.GetHashCode() ^ ((IspaUsrIdLock == null ? string.Empty : IspaUsrIdLock.ToString()).GetHashCode()) ^ ((IspaDue == null ? string.Empty : IspaDue.ToString()).GetHashCode()) ^ ((LockLog == null ? string.Empty : LockLog.ToString()).GetHashCode()) ^ ((DueLog == null ? string.Empty : DueLog.ToString()).GetHashCode());
+			// hash. For a byte array, ToString gives the type name, so the array contents do not
+			// affect the hash.
+			return InsId.GetHashCode() ^ PngId.GetHashCode() ^ ProId.GetHashCode() ^ ActId.GetHashCode() ^ VersionId.GetHashCode() ^ IspaState.GetHashCode() ^ ((UsrId == null ? string.Empty : UsrId).GetHashCode()) ^ IspaDate.GetHashCode() ^ IspaLock.GetHashCode() ^ ((IspaUsrIdLock == null ? string.Empty : IspaUsrIdLock.ToString()).GetHashCode()) ^ ((IspaDue == null ? string.Empty : IspaDue.ToString()).GetHashCode()) ^ ((LockLog == null ? string.Empty : LockLog.ToString()).GetHashCode()) ^ ((DueLog == null ? string.Empty : DueLog.ToString()).GetHashCode());
 		}
 
 		/// <summary>
