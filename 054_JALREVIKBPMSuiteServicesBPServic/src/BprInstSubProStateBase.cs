@@ -681,10 +681,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 			// Reset all properties to their previous value
 			((IEditableObject)this).CancelEdit();   
 			
-			// Just reset the whole data store if any changes were made.
-			this.entityData = null;
 			// Cancel the open edit first, then restore the data from the accepted snapshot;
-			// without a snapshot entityData stays null.
+			// without a snapshot the entity keeps its data.
 			if (this._originalData != null) this.entityData = this._originalData.Clone() as BprInstSubProStateEntityData;
 		}
 		#endregion
@@ -1123,7 +1121,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// <summary>
 		/// Initializes an instance of the BprInstSubProStateComparer class.
 		/// </summary>
-		public BprInstSubProStateComparer(){}
+		public BprInstSubProStateComparer(){ this.whichComparison = BprInstSubProStateColumn.InsId; }
 		
 		/// <summary>
 		/// Initializes an instance of the BprInstSubProStateComparer class.
@@ -1261,7 +1259,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// <summary>
 		/// Initializes an instance of the BprInstSubProActivityComparer class.
 		/// </summary>
-		public BprInstSubProActivityComparer(){}
+		public BprInstSubProActivityComparer(){ this.whichComparison = BprInstSubProActivityColumn.InsId; }
 		
 		/// <summary>
 		/// Initializes an instance of the BprInstSubProActivityComparer class.
