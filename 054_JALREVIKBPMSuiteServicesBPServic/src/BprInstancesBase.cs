@@ -743,10 +743,6 @@ ICloneable, IEditableObject, IComponent, IDisposable, INotifyPropertyChanged
 		public override void CancelChanges()
 		{
 			(this as IEditableObject).CancelEdit();
-			// If AcceptChanges has never been called there is no original snapshot, and entityData
-			// stays null afterwards; every property getter then throws until data is assigned
-			// again.
-			entityData = null;
 			if (this._originalData != null)
 			{
 				entityData = this._originalData.Clone() as BprInstancesEntityData;
@@ -1381,6 +1377,7 @@ ICloneable, IEditableObject, IComponent, IDisposable, INotifyPropertyChanged
 		/// </summary>
 		public BprInstancesComparer()
 		{
+			this.whichComparison = BprInstancesColumn.InsId;
 		}
 
 		/// <summary>
