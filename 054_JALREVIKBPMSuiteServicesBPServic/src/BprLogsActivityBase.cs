@@ -800,10 +800,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override void CancelChanges()
 		{
 			(this as IEditableObject).CancelEdit();
-			// Left null when AcceptChanges was never called, so any later property access fails
-			// until data is assigned again.
-			this.entityData = null;
-			
 			if (_originalData != null)
 				this.entityData = _originalData.Clone() as BprLogsActivityEntityData;
 		}
@@ -913,7 +909,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 			// Null nullables hash as the empty string, the same as a null array.
 			return 
 					this.LogId.GetHashCode() ^
-					this.UsrId.GetHashCode() ^ 
+					( this.UsrId == null ? String.Empty : this.UsrId ).GetHashCode() ^ 
 					this.PngId.GetHashCode() ^ 
 					this.ProId.GetHashCode() ^ 
 					( this.ActId.HasValue ? this.ActId.ToString() : String.Empty ).GetHashCode() ^ 
