@@ -13,8 +13,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
         #region Member Variables
 
         /// <summary>
-        /// Column used for every comparison; when the parameterless constructor is used it keeps
-        /// the enum's default value until WhichComparison is set.
+        /// Column used for every comparison; the parameterless constructor sets the first
+        /// column, LogId.
         /// </summary>
         BprLogsActivityColumn whichComparison;
         
@@ -27,7 +27,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// </summary>
 		public BprLogsActivityComparer()
 		{	
-			// nothing here...
+			this.whichComparison = BprLogsActivityColumn.LogId;
 		}
 
         /// <summary>
