@@ -481,9 +481,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override void CancelChanges()
 		{
 			((IEditableObject)this).CancelEdit();
-			// If AcceptChanges was never called, entityData stays null and later property reads
-			// throw a NullReferenceException.
-			this.entityData = null;
 			if(this._originalData != null)
 			{
 				this.entityData = this._originalData.Clone() as BprPackageRepositoryEntityData;
@@ -1009,9 +1006,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 
 		#region Constructors
 		/// <summary>
-		/// Default constructor of the class doing no initialization
+		/// Default constructor of the class, comparing on the first column, TrxId
 		/// </summary>		
-		public BprPackageRepositoryComparer() 	{		}
+		public BprPackageRepositoryComparer() 	{ this.whichComparison = BprPackageRepositoryColumn.TrxId; }
 		
 		/// <summary>
 		/// Overloaded constructor class initializes the BprPackageRepository column to the enum value
