@@ -12,7 +12,7 @@ using JALREVIK.BPMSuite.Services.BPService.Entities.Validation;
 namespace JALREVIK.BPMSuite.Services.BPService.Entities
 {	
 	/// <summary>
-	/// Represents a record of the 'dbo.Bpr_state' table.
+	/// Represents a record of the 'dbo.BprState' table.
 	/// </summary>
 	[Serializable, CLSCompliant(true), DataContract, DataObject]
 	public abstract class BprStateBase : 
@@ -675,9 +675,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override void CancelChanges()
 		{
 			((System.ComponentModel.IEditableObject)this).CancelEdit();
-			// If there is no original snapshot, entityData stays null after this, and any later
-			// property access will fail.
-			entityData = null;
 			if (_originalData != null)
 			{
 				// Cancelling restores a clone, so that later edits do not change the saved
@@ -777,15 +774,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		{
 			// The columns are combined with XOR. Because of that, two records whose values are the
 			// same but spread across columns differently, for example PngId 1 and ProId 2 against
-			// PngId 2 and ProId 1, get the same hash. A null SttDescription or SttDefinition
-			// throws here.
+			// PngId 2 and ProId 1, get the same hash.
 			return
 	PngId.GetHashCode() ^
 	ProId.GetHashCode() ^
 	SttId.GetHashCode() ^
 	VersionId.GetHashCode() ^
-	SttDescription.GetHashCode() ^
-	SttDefinition.GetHashCode() ^
+	(SttDescription == null ? String.Empty : SttDescription).GetHashCode() ^
+	(SttDefinition == null ? 0 : SttDefinition.GetHashCode()) ^
 	(!NetId.HasValue ? String.Empty : NetId.ToString()).GetHashCode();
 		}
 		
