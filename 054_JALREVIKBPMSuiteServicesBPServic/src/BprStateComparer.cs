@@ -27,7 +27,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// </summary>
 		public BprStateComparer()
 		{	
-			// nothing here...
+			this.whichComparison = BprStateColumn.PngId;
 		}
 
         /// <summary>
