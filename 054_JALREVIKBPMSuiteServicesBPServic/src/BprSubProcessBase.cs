@@ -533,9 +533,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override void CancelChanges()
 		{
 			((IEditableObject)this).CancelEdit();
-			// If AcceptChanges has never run, _originalData is null and entityData stays null, so
-			// later property access throws.
-			this.entityData = null;
 			if (this._originalData != null)
 			{
                 // This restores a clone and not the original itself, so that later edits cannot
@@ -621,9 +618,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		
 		public override int GetHashCode()
 		{
-			// This throws if ProDescription or ProDefinition is null. The array hash is based on
-			// reference, so equal bytes in different arrays hash differently.
-			return PngId.GetHashCode() ^ ProId.GetHashCode() ^ VersionId.GetHashCode() ^ ProDescription.GetHashCode() ^ ProDefinition.GetHashCode();
+			// The array hash is based on reference, so equal bytes in different arrays hash
+			// differently.
+			return PngId.GetHashCode() ^ ProId.GetHashCode() ^ VersionId.GetHashCode() ^ (ProDescription == null ? string.Empty : ProDescription).GetHashCode() ^ (ProDefinition == null ? 0 : ProDefinition.GetHashCode());
 		}
 		
 		/// <summary>
@@ -1052,7 +1049,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// <summary>
 		/// Initializes a new instance of the BprSubProcessComparer class.
 		/// </summary>
-		public BprSubProcessComparer() {}
+		public BprSubProcessComparer() { this.whichComparison = BprSubProcessColumn.PngId; }
 
 		/// <summary>
 		/// Initializes a new instance of the BprSubProcessComparer class.
@@ -1087,7 +1084,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public int Compare(BprSubProcess a, BprSubProcess b)
 		{
 			// The comparison goes by the property whose name matches the selected column. The
-			// default column is the enum's zero value.
+			// default column is the enum's first column, PngId.
 			EntityPropertyComparer entityPropertyComparer = new EntityPropertyComparer(this.whichComparison.ToString());
 			return entityPropertyComparer.Compare(a, b);
 		}
