@@ -462,10 +462,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override void CancelChanges()
 		{
 			((IEditableObject)this).CancelEdit();
-			// entityData is set to null here. If no original data was stored by AcceptChanges, the
-			// entity is left with no data, and any later property access will fail.
-			this.entityData = null;
-			
 			if(this._originalData != null)
 			{
 				// A clone is restored rather than the stored original itself, so the original
@@ -976,6 +972,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// </summary>
 		public BprTrxIdSeedComparer()
 		{
+			this.whichComparison = BprTrxIdSeedColumn.TrxId;
 		}
 		/// <summary>
 		/// constructor
