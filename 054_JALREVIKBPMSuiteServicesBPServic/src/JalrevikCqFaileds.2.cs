@@ -497,9 +497,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override void CancelChanges()
 		{
 			((IEditableObject)this).CancelEdit();
-			// Returns to the values saved by the last AcceptChanges. If AcceptChanges has never
-			// run, entityData is left null.
-			this.entityData = null;
+			// Returns to the values saved by the last AcceptChanges, if it has run.
 			if ( this._originalData != null )
 			{
 				this.entityData = this._originalData.Clone() as JalrevikCqFailedsEntityData;
@@ -584,7 +582,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		public override int GetHashCode()
 		{
 			// Fields are combined with XOR. A null PcqDate hashes as an empty string.
-			return PcqTrxId.GetHashCode() ^ PcqType.GetHashCode() ^ PcqDefinition.GetHashCode() ^ ((PcqDate == null) ? string.Empty : PcqDate.ToString()).GetHashCode();
+			return PcqTrxId.GetHashCode() ^ ((PcqType == null) ? string.Empty : PcqType).GetHashCode() ^ ((PcqDefinition == null) ? 0 : PcqDefinition.GetHashCode()) ^ ((PcqDate == null) ? string.Empty : PcqDate.ToString()).GetHashCode();
 	    }
 
 		/// <summary>
@@ -1006,7 +1004,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities
 		/// <summary>
 		/// Initializes a new instance of the <see cref="JalrevikCqFailedsComparer"/> class.
 		/// </summary>
-		public JalrevikCqFailedsComparer() {}
+		public JalrevikCqFailedsComparer() { this.whichComparison = JalrevikCqFailedsColumn.PcqTrxId; }
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="JalrevikCqFailedsComparer"/> class.
