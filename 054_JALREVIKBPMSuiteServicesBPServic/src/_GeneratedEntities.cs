@@ -634,9 +634,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities{
         public override void CancelChanges()
         {
         	((IEditableObject)this).CancelEdit();
-        	// If AcceptChanges has never run, entityData stays null, and later property access
-        	// will throw.
-        	this.entityData = null;			
 			if ( this._originalData != null )
 			{
         		this.entityData = this._originalData.Clone() as BprInstAttributesEntityData;
@@ -713,9 +710,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities{
 
 		public override int GetHashCode()
 		{
-			// Throws if AtrId or AtrValue is null. The byte array contributes only its type name,
+			// The byte array contributes only its type name,
 			// so its contents do not affect the hash.
-			return PngInsId.GetHashCode() ^ AtrId.GetHashCode() ^ AtrValue.GetHashCode() ^ (AtrExtendedValue == null ? String.Empty : AtrExtendedValue.ToString()).GetHashCode() ^ (UsrId == null ? String.Empty : UsrId.ToString()).GetHashCode() ^ PngId.GetHashCode();
+			return PngInsId.GetHashCode() ^ (AtrId == null ? String.Empty : AtrId).GetHashCode() ^ (AtrValue == null ? String.Empty : AtrValue).GetHashCode() ^ (AtrExtendedValue == null ? String.Empty : AtrExtendedValue.ToString()).GetHashCode() ^ (UsrId == null ? String.Empty : UsrId.ToString()).GetHashCode() ^ PngId.GetHashCode();
 		}
 			
 		public virtual bool Equals(BprInstAttributesBase toObject)
@@ -1074,7 +1071,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Entities{
 		private BprInstAttributesColumn whichComparison;
 		
 		public BprInstAttributesComparer()
-		{}
+		{ this.whichComparison = BprInstAttributesColumn.PngInsId; }
 		
 		public BprInstAttributesComparer(BprInstAttributesColumn column)
 		{
