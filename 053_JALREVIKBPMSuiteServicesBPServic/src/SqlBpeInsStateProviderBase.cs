@@ -589,7 +589,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 
 		    // Any failure throws here, before the loop below, so no entity is marked accepted
 		    // after a failed copy.
-		    bulkCopy.WriteToServer(dataTable);
+		    try
+		    {
+		        bulkCopy.WriteToServer(dataTable);
+		    }
+		    finally
+		    {
+		        bulkCopy.Close();
+		    }
 			
 			foreach (BpeInsState entity in entities)
 			{
