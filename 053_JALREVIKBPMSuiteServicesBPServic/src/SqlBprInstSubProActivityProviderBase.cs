@@ -643,7 +643,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			}
 			
 			// write the data in the "dataTable"
-			bulkCopy.WriteToServer(dataTable);
+			try
+			{
+				bulkCopy.WriteToServer(dataTable);
+			}
+			finally
+			{
+				bulkCopy.Close();
+			}
 			
 			foreach (BprInstSubProActivity c in entities)
 			{
