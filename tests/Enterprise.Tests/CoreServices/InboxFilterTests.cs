@@ -86,9 +86,20 @@ namespace Enterprise.Tests.CoreServices
 
             Assert.True((bool)oArgs[2]);
             Assert.StartsWith("Select Table1.* FROM", szSql);
-            Assert.Contains("WHERE ((AtrId='Estado' AND  AtrValue = 'Abierto' )) OR ((AtrId='Estado' AND  AtrValue = 'Pendiente' )) AND (PngId=7)) AS Table1", szSql);
+            Assert.Contains("WHERE (((AtrId='Estado' AND  AtrValue = 'Abierto' )) OR ((AtrId='Estado' AND  AtrValue = 'Pendiente' ))) AND (PngId=7)) AS Table1", szSql);
             Assert.Contains("(AtrId='Monto' AND  dbo.fnConvertDecimal(AtrValue) > CONVERT(DECIMAL(19,5), '100') ) AND (PngId=7)) AS Table2", szSql);
             Assert.Contains("Table1.pnginsid = Table2.pnginsid", szSql);
+        }
+
+        [Fact]
+        public void Advanced_filters_are_all_restricted_to_the_process()
+        {
+            var oAdvanced = new List<InstanceFilterBE> { new InstanceFilterBE { AttributeId = "Cliente", AttributeValue = "Ana" }, new InstanceFilterBE { AttributeId = "Zona", AttributeValue = "Norte" } };
+            object[] oArgs = { null, 7, false, oAdvanced };
+
+            string szSql = (string)Call(Inbox("English"), "SQLQueryFilterMakeFromNode", oArgs);
+
+            Assert.Contains("WHERE ( (AtrId = 'Cliente' AND AtrValue LIKE '%Ana%') OR (AtrId = 'Zona' AND AtrValue LIKE '%Norte%')) AND (PngId = 7)) AS Table1", szSql);
         }
 
         [Fact]
