@@ -116,6 +116,18 @@ namespace Enterprise.Tests.Deployer
         }
 
         [Fact]
+        public void ThePwaGetsTheSyncedProcessIdBesideItsApiUrl()
+        {
+            WebConfig("<add key=\"ApiUrl\" value=\"http://forms.local/App/api\" />");
+
+            Step("SetWebConfigPwa", folder, null, "7");
+
+            Assert.Equal("http://forms.local/App/api", Setting("ApiUrl"));
+            Assert.Equal("7", Setting("PngId"));
+            Assert.Equal("1", Setting("VersionId"));
+        }
+
+        [Fact]
         public void ThePwaManifestTakesTheShortNameAndKeepsTheRest()
         {
             File.WriteAllText(Path.Combine(folder, "manifest.json"), "{ \"short_name\": \"Jalrevik\", \"name\": \"Jalrevik Forms\", \"start_url\": \"./Default\" }");
