@@ -89,5 +89,27 @@ sleep 1; kill $p 2>/dev/null
                 ConnectionString = CnnStringProvider.GetDecryptedCnnString(doc.SelectSingleNode("//connectionStrings/add[@name='DefaultConnectionString']/@connectionString").Value, passPhrase)
             }));
         }
+
+        [Fact]
+        public void AFileWithoutTheKeyEntryKeepsItsOtherSettings()
+        {
+            string config = Path.Combine(folder, "app.config");
+            string key;
+            File.WriteAllText(config, "<configuration><connectionStrings><add name=\"DefaultConnectionString\" connectionString=\"" +
+                CnnStringProvider.EncryptCnnString(CnnString, "clave", folder, out key) + "\" /></connectionStrings><appSettings><add key=\"Otro\" value=\"x\" /></appSettings></configuration>");
+            File.WriteAllText(Path.Combine(folder, "answer-014.sh"), Answer);
+
+            ProcessStartInfo start = new ProcessStartInfo("setsid", "xvfb-run -a bash \"" + Path.Combine(folder, "answer-014.sh") + "\" \"" + config + "\" \"" + Path.Combine(folder, "probar.txt") + "\"") { UseShellExecute = false, WorkingDirectory = Exe };
+            start.EnvironmentVariables["HOME"] = Directory.CreateDirectory(Path.Combine(folder, "home", "Desktop")).Parent.FullName;
+            using (Process process = Process.Start(start))
+                if (!process.WaitForExit(90000))
+                    using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
+                        kill.WaitForExit();
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(config);
+            Assert.Equal("x", doc.SelectSingleNode("//appSettings/add[@key='Otro']/@value").Value);
+            Assert.Equal("nueva1", CnnStringProvider.DecryptString(doc.SelectSingleNode("//appSettings/add[@key='CnnKeyEncripted']/@value").Value));
+        }
     }
 }
