@@ -77,7 +77,8 @@ namespace Jalrevik.Forms.BackEnd.DAC
             {
                 database.ExecuteNonQuery(dbCmd);
             }
-            dbCmd.Connection.Close();
+            if (dbCmd.Connection != null)
+                dbCmd.Connection.Close();
         }
 
         public static void Update(ExpresionRegularBE pExpresionRegularBE)
@@ -144,7 +145,8 @@ namespace Jalrevik.Forms.BackEnd.DAC
             {
                 database.ExecuteNonQuery(dbCmd);
             }
-            dbCmd.Connection.Close();
+            if (dbCmd.Connection != null)
+                dbCmd.Connection.Close();
         }
 
         public static void Delete(int pIdExpresionRegular)
