@@ -38,6 +38,16 @@ namespace Jalrevik.Forms.BackEnd.BC
 
         public static void InsertBatch(OrigenDeDatosList pOrigenDeDatosList)
         {
+            WithEncryptedPasswords(pOrigenDeDatosList, OrigenDeDatosDAC.InsertBatch);
+        }
+
+
+        /// <summary>
+        /// Runs a batch with every password encrypted, then puts the plain text back on the
+        /// caller's objects, as Insert does for one source.
+        /// </summary>
+        private static void WithEncryptedPasswords(OrigenDeDatosList pOrigenDeDatosList, System.Action<OrigenDeDatosList> batch)
+        {
             var clearPasswords = new List<KeyValuePair<OrigenDeDatosBE, string>>();
             if (pOrigenDeDatosList != null)
             {
@@ -51,7 +61,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                 }
             }
 
-            OrigenDeDatosDAC.InsertBatch(pOrigenDeDatosList);
+            batch(pOrigenDeDatosList);
 
             foreach (var entry in clearPasswords)
             {
@@ -80,7 +90,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 
         public static void UpdateBatch(OrigenDeDatosList pOrigenDeDatosList)
         {
-            OrigenDeDatosDAC.UpdateBatch(pOrigenDeDatosList);
+            WithEncryptedPasswords(pOrigenDeDatosList, OrigenDeDatosDAC.UpdateBatch);
         }
 
 
