@@ -1603,6 +1603,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                     catch (Exception ex)
                     {
                         LogException(ex);
+                        throw;
                     }
 
                     oResponse.Deploy = DeployBC.GetDeploy(poRequest.Proyecto);
