@@ -1220,6 +1220,11 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             }
             else if (!string.IsNullOrWhiteSpace(dateSel.DefaultValue) && dateSel.DefaultValue.Trim().ToUpper() == "HOY")
             {
+                this.Write("        if (!$(\"#");
+                this.Write(ToStringHelper.ToStringWithCulture(pId));
+                this.Write("\").val() || $(\"#");
+                this.Write(ToStringHelper.ToStringWithCulture(pId));
+                this.Write("\").val() === '1/1/0001') {\r\n");
                 this.Write("        var dtNow");
                 this.Write(ToStringHelper.ToStringWithCulture(pId));
                 this.Write(" = new Date();\r\n        $(\"#");
@@ -1230,7 +1235,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                 this.Write(ToStringHelper.ToStringWithCulture(pId));
                 this.Write(".getMonth() + 1).toLocaleString('en-US', { minimumIntegerDigits: 2 }) + \"/\" + dtNow");
                 this.Write(ToStringHelper.ToStringWithCulture(pId));
-                this.Write(".getFullYear());\r\n");
+                this.Write(".getFullYear());\r\n        }\r\n");
             }
         }
 
