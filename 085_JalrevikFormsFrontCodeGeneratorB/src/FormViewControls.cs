@@ -1116,7 +1116,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                         }
                         else if (validationControlType == typeof(ValidacionExpresionRegular))
                         {
-                            builder.Append(" regex: \"" + ctrl.Validacion.expresionRegular + "\",");
+                            builder.Append(" regex: \"" + (ctrl.Validacion.expresionRegular ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",");
                             bExpresionRegular = true;
                         }
                     }
@@ -1159,7 +1159,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                         string Origen_AtributoCampo = string.Empty;
                         if (ctrlType == typeof(Busqueda))
                         {
-                            Origen_AtributoCampo = ctrl.Source.InsideGrid ? ctrl.Id : ((Busqueda)ctrl.Source).Tabla + "." + ((Busqueda)ctrl.Source).CampoMostrar;
+                            Origen_AtributoCampo = ctrl.Id;
                         }
                         else if (ctrlType == typeof(ComboMultiSelect))
                         {
