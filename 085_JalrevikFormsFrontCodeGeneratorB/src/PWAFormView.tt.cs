@@ -235,8 +235,8 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                 if(ctrlType == typeof(Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo))
                 {
                     Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo pControl = (Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo)control.Source;
-                    if(pControl.ConfiguracionLista == null || pControl.ConfiguracionLista.ListaDinamica == null 
-                    || pControl.ConfiguracionLista.ListaDinamica.ParentComboKey == System.Guid.Empty)
+                    if(pControl.ConfiguracionLista != null && (pControl.ConfiguracionLista.ListaDinamica != null
+                    ? pControl.ConfiguracionLista.ListaDinamica.ParentComboKey == System.Guid.Empty : pControl.ConfiguracionLista.ListaFija != null))
                     {
                         this.Write("        get");
                         this.Write(this.ToStringHelper.ToStringWithCulture(control.Id));
