@@ -1040,7 +1040,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             
             #line default
             #line hidden
-            Write(".val(oDate.toISOString().substr(0, 10));\r\n                                    ");
+            Write(".val(new Date(oDate.getTime() - oDate.getTimezoneOffset() * 60000).toISOString().substr(0, 10));\r\n                                    ");
             
             #line default
             #line hidden
