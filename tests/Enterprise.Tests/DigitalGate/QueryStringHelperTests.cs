@@ -45,6 +45,7 @@ namespace Enterprise.Tests.DigitalGate
 
         [Theory]
         [InlineData(null, "UId", "jdoe", "?UId=jdoe")]
+        [InlineData("UId=jdoe", "PId", "ADMIN", "?UId=jdoe&PId=ADMIN")]
         [InlineData("?UId=jdoe&Lng=English", "PId", "ADMIN", "?UId=jdoe&Lng=English&PId=ADMIN")]
         [InlineData("?UId=jdoe&Lng=English&PId=ADMIN", "Lng", "Spanish", "?UId=jdoe&PId=ADMIN&Lng=Spanish")]
         public void AddParamAppendsOnePairAndReplacesAnEarlierOne(string pszBlock, string pszName, string pszValue, string pszExpected)
