@@ -57,5 +57,26 @@ namespace Enterprise.Tests.Sessions
             Assert.False(check.CheckToken(Guid.NewGuid().ToString()));
             Assert.Equal("No se encontraron registros válidos.", check.LastError);
         }
+
+        // GetTokenUser names a token's owner; UpdateDueDate then extends a live session, not an expired one.
+        [Fact]
+        public void After_GetTokenUser_UpdateDueDate_extends_a_live_session_and_refuses_an_expired_one()
+        {
+            string user = NewUser();
+            var login = new SessionManager(Host);
+            Assert.True(login.CreateNewToken(user), login.LastError);
+            var page = new SessionManager(Host);
+            Assert.Equal(user, page.GetTokenUser(login.Token));
+            Assert.True(page.UpdateDueDate(login.Token), page.LastError);
+
+            string oldUser = NewUser();
+            var oldLogin = new SessionManager(Host);
+            Assert.True(oldLogin.CreateNewToken(oldUser, DateTime.Now.AddHours(-3), DateTime.Now.AddHours(-2)), oldLogin.LastError);
+            var oldPage = new SessionManager(Host);
+            Assert.Equal(oldUser, oldPage.GetTokenUser(oldLogin.Token));
+            Assert.False(oldPage.UpdateDueDate(oldLogin.Token));
+            Assert.Equal(4, oldPage.ErrorType);
+            Assert.False(new SessionManager(Host).CheckToken(oldLogin.Token));
+        }
     }
 }
