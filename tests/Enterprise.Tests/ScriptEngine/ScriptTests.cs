@@ -54,5 +54,23 @@ namespace Enterprise.Tests.ScriptEngine
                 File.Delete(log);
             }
         }
+
+        // 064 joins a main code that does not end with a line break and a before part: MainBefore,
+        // then Main run.
+        [Fact]
+        public void Robot_script_runs_a_before_part_after_a_main_code_without_a_final_line_break()
+        {
+            string log = Path.Combine(Path.GetTempPath(), "rbt-" + Guid.NewGuid().ToString("N") + ".log");
+            try
+            {
+                JALREVIK.BPMSuite.Services.RbtScriptEngine.Engine.ExecuteScript("VBScript", "Sub Main\r\n  WriteLog \"" + log + "\", \"main\"\r\nEnd Sub",
+                    null, null, null, null, 1, null, "Sub MainBefore\r\n  WriteLog \"" + log + "\", \"before\"\r\nEnd Sub", null, null, null, null, "cnn");
+                Assert.Equal("before\r\nmain\r\n", File.ReadAllText(log));
+            }
+            finally
+            {
+                File.Delete(log);
+            }
+        }
     }
 }
