@@ -246,6 +246,19 @@ namespace Enterprise.Tests.UserManager
         }
 
         [Fact]
+        public void The_password_change_a_login_is_made_to_do_is_audited()
+        {
+            string szUsrId = NewUser();
+            string szPath = "Users/User/Password/ChangePwd.aspx" + Query() + "&UsrId=" + szUsrId + "&ChangePwd=true";
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txtPass", "Second2" }, { "txtPassConfirm", "Second2" }, { "btnOk", "" } });
+
+            Assert.True(oAnswer.Item1 == 302, oAnswer.Item3);
+            Assert.Equal("1", Scalar("SELECT count(*) FROM UsrAudit WHERE UsrId = 'admin' AND OperationId = 8 AND Modified = @p0", szUsrId).ToString());
+        }
+
+        [Fact]
         public void The_image_tab_stores_the_picture_and_Show_sends_it()
         {
             string szUsrId = NewUser();
@@ -326,6 +339,19 @@ namespace Enterprise.Tests.UserManager
             Assert.Equal(500, oAnswer.Item1);
             Assert.Contains("Sin usuarios asignados. AddOrg.", oAnswer.Item3);
             Assert.Null(Scalar("SELECT OrgId FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
+        }
+
+        [Fact]
+        public void AddOrg_refreshes_the_users_list_of_a_login_other_than_SUPERADMIN()
+        {
+            string szUsrId = NewUser();
+            string szPath = "Organizations/Organization/AddOrg.aspx?GUID=" + UserManagerSiteTests.NewToken() + "&PId=PRP" + NewOrgUoProf(szUsrId) + "&UId=" + szUsrId;
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "btnRefrescar", "" } });
+
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
         }
 
         [Fact]
