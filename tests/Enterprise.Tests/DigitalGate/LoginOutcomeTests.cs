@@ -61,6 +61,7 @@ namespace Enterprise.Tests.DigitalGate
         [InlineData("tstlogin_noprof", LoginRows.Password, true, (int)LoginState.UnasignedProfile)]
         [InlineData("tstlogin_noright", LoginRows.Password, true, (int)LoginState.AccessDenied)]
         [InlineData("tstlogin_expired", LoginRows.Password, true, (int)LoginState.PasswordExpired)]
+        [InlineData("tstlogin_expnoright", LoginRows.Password, true, (int)LoginState.AccessDenied)]
         public void TheLoginOutcomeFollowsPasswordAccountAndProfile(string pszUser, string pszPassword,
             bool pbExpectedReturn, int piExpectedResult)
         {
@@ -72,8 +73,8 @@ namespace Enterprise.Tests.DigitalGate
             bool bReturn = QueryStringHelperTests.InRequest(() => oLogin.AuthenticateUser("DG"));
             Assert.Equal(piExpectedResult, oLogin.ValidateResultEx);
             Assert.Equal(pbExpectedReturn, bReturn);
-            // Only a valid login or an expired password (which goes on to change it) gets the
-            // tool's address, with the session token.
+            // Only a valid login or an expired password (which goes on to change it) of a profile
+            // with the tool's right gets the tool's address, with the session token.
             if (piExpectedResult == (int)LoginState.PasswordExpired)
             {
                 Assert.Equal("http://127.0.0.1/DigitalGate/", oLogin.ToolUrl);

@@ -41,6 +41,7 @@ namespace Enterprise.Tests.DigitalGate
                 User(oCnn, "tstlogin_noprof", null, "0", "0");
                 User(oCnn, "tstlogin_expired", "TSTLOGIN_PRF", "0", "1");
                 User(oCnn, "tstlogin_chpwd", "TSTLOGIN_PRF", "0", "1");
+                User(oCnn, "tstlogin_expnoright", "TSTLOGIN_NORIGHT", "0", "1");
             }
         }
 

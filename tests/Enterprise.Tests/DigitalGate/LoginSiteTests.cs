@@ -150,6 +150,31 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Contains("La relacion del usuario logeado con los verticales", oNext.Get(oNext.Location));
         }
 
+        /// <summary>
+        /// A cookie remembered with a wrong password (by a login in another tab) while the page is open: the
+        /// credentials typed on the page are the ones checked.
+        /// </summary>
+        [Fact]
+        public void TheTypedCredentialsAreCheckedNotARememberedCookie()
+        {
+            using (Chromium oBrowser = new Chromium())
+            {
+                oBrowser.Go("http://127.0.0.1/Login/Default.aspx?ToolId=DG");
+                LoginBrowser oOtherTab = new LoginBrowser();
+                oOtherTab.LogIn("tstlogin_ok", "wrong", true);
+                oBrowser.Send("Network.setCookie", new Dictionary<string, object> { { "name", "LoginData" }, { "value", oOtherTab.Cookie("LoginData") },
+                    { "url", "http://127.0.0.1/" }, { "path", "/" } });
+
+                oBrowser.Click("document.getElementById('txtUsername')");
+                oBrowser.Type("tstlogin_ok");
+                oBrowser.Click("document.getElementById('txtPassword')");
+                oBrowser.Type(LoginRows.Password);
+                oBrowser.Loading(() => oBrowser.Click("document.getElementById('btnLogin')"));
+
+                Assert.Contains("La relacion del usuario logeado con los verticales", (string)oBrowser.Eval("document.getElementById('txtDescription').value"));
+            }
+        }
+
         [Fact]
         public void BackFromTheErrorPageDropsTheCookie()
         {
