@@ -213,6 +213,27 @@ namespace Enterprise.Tests.CoreServices
         }
 
         [Fact]
+        public void The_trace_takes_the_logs_of_each_process_instance_of_the_history_though_one_id_ends_another()
+        {
+            // The instance belongs to process instance iPng, which hangs from iRoot: iRoot's id ends in iPng's digits.
+            int iPng = new Random().Next(100000000, 900000000), iRoot = iPng + 1000000000;
+            string szUsr = "trh" + iPng;
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO UsrDefinition (UsrId, UsrFirstName, UsrLastName) VALUES (@p0, 'Ana', 'Rey')", szUsr);
+            foreach (int[] aIns in new[] { new[] { iPng + 1, iPng }, new[] { iPng, iRoot }, new[] { iRoot, iRoot } })
+                CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstances (InsId, PngInsId, PngId, ProId, VersionId, InsDate) VALUES (@p0, @p1, @p2, 1, 1, @p3)", aIns[0], aIns[1], iPng, DateTime.Now);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprActivity (PngId, ProId, ActId, VersionId, ActDescription, ActDefinition) VALUES (@p0, 1, 1, 1, 'x', @p1)", iPng,
+                Encoding.Unicode.GetBytes("<Activity><Type>N</Type><ExecutionType>M</ExecutionType><Description><Languages><Language><LanguageId>English</LanguageId><Description>Approve</Description></Language></Languages></Description></Activity>"));
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock, ISPADue) VALUES (@p0, @p0, 1, 1, 1, 1, @p1, @p2, 0, 0)",
+                iPng, szUsr, DateTime.Now);
+            CoreServicesSite.Exec(EService.Jalrevik, "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate) VALUES (@p0, @p1, 1, 1, 1, @p1, @p1, 1, @p2)",
+                szUsr, iPng, DateTime.Now.AddMinutes(-5));
+
+            var lActivities = m_oSite.Client<IBPService>("BPService.svc").GetTraceText(new GetTraceTextRequest { UsrId = szUsr, SessionToken = CoreServicesSite.Token(szUsr), LanguageId = "English",
+                PngId = iPng, VersionId = 1, InsId = iPng + 1, ShowAll = true }).Activities;
+            Assert.Equal("Approve", Assert.Single(lActivities).Properties.ActDescription);
+        }
+
+        [Fact]
         public void The_activity_info_gives_its_description_documentation_process_and_the_profiles_whose_menu_holds_it()
         {
             int iPngId = new Random().Next(100000000, 900000000);
