@@ -117,8 +117,8 @@ namespace Enterprise.Tests.UserManager
         public void The_definition_tab_updates_the_profile_EditProf_put_in_the_session()
         {
             string szProfId = "PFD" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
-            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Before",
-                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId><ProfDescription>Before</ProfDescription></Properties><Languages /></ProfDefinition>"));
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, ProfDefinition) VALUES (@p0, @p1, @p2)", szProfId, "Round Table",
+                Encoding.Unicode.GetBytes("<ProfDefinition><Properties><ProfId>" + szProfId + "</ProfId><ProfDescription>Round Table</ProfDescription></Properties><Languages /></ProfDefinition>"));
             string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
             CookieContainer oCookies = new CookieContainer();
 
@@ -128,6 +128,7 @@ namespace Enterprise.Tests.UserManager
             string szPath = "Profiles/Profile/ProfDefinition/ProfDefinition.aspx" + szQuery;
             string szPage = Send(szPath, null, oCookies);
             Assert.Contains("value=\"" + szProfId + "\"", szPage);
+            Assert.Contains("value=\"Round Table\"", szPage);
             Send(szPath, Form(szPage, "txtProfDescription", "After", "btnOk", "x"), oCookies);
 
             Assert.Equal("After", Scalar("SELECT ProfDescription FROM UsrProfDefinition WHERE ProfId = @p0", szProfId));
@@ -161,6 +162,27 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains(szProfId, szDefinition);
         }
     
+        [Fact]
+        public void AddProf_reactivates_a_deleted_profile_of_the_id_typed_with_its_checked_org_uo_pair()
+        {
+            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string szOrg = "ORG" + szTag, szUo = "UO" + szTag, szProfId = "PFE" + szTag;
+            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrg, "Org " + szTag);
+            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUo, "Unit " + szTag);
+            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1)", szOrg, szUo);
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, Activo) VALUES (@p0, @p1, false)", szProfId, "Deleted " + szTag);
+            string szPath = "Profiles/Profile/AddProf.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
+
+            string szPage = Send(szPath, Form(Send(szPath, null), "txtOrgId", szOrg, "txtOrgDescription", "", "btnAplicarFiltro", "x"));
+            Match oCheck = Regex.Match(szPage, "name=\"([^\"]*chkUo)\"");
+            Assert.True(oCheck.Success, szPage);
+            Send(szPath, Form(szPage, "txtOrgId", szOrg, "txtOrgDescription", "", "txtProfId", szProfId, "txtProfDescription", "New " + szTag,
+                oCheck.Groups[1].Value, "on", "btnOk1", "x"), null, 302);
+
+            Assert.Equal("New " + szTag, Scalar("SELECT ProfDescription FROM UsrProfDefinition WHERE ProfId = @p0 AND Activo", szProfId));
+            Assert.Equal(szUo, Scalar("SELECT UoId FROM UsrOrgUoProf WHERE ProfId = @p0 AND OrgId = @p1 AND Activo", szProfId, szOrg));
+        }
+
         [Fact]
         public void GroupRgt_adds_a_rights_group_to_the_catalogue_and_edits_its_description()
         {
@@ -527,6 +549,38 @@ namespace Enterprise.Tests.UserManager
                 Execute("SELECT usr_ext_extgroupsdel(@p0)", szGroup);
                 Execute("UPDATE WebSettings SET WSDefinition = @p0", aBefore);
                 File.Delete(Path.Combine(SiteRoot(), "106_Jalrevik/src", szFile));
+            }
+        }
+    
+        [Fact]
+        public void Import_adds_an_item_to_its_stored_group_though_another_group_holds_an_item_of_that_id()
+        {
+            string szGroupA = NewPropsGroupId(), szGroupB = NewPropsGroupId();
+            byte[] aBefore = (byte[])Scalar("SELECT WSDefinition FROM WebSettings");
+            string szPath = "Tools/AddProps/Import/Import.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            Func<string, string, string, string> Group = (szGroup, szItem, szValue) => "<Group><Id>" + szGroup + "</Id><Description>Imported</Description><User>usmadmin</User><Date /><Items>"
+                + "<Item><Id>" + szItem + "</Id><Description>" + szItem + "</Description><Date /><Value>" + szValue + "</Value><Type>1</Type><User>usmadmin</User></Item></Items></Group>";
+            try
+            {
+                Assert.StartsWith("302 ", Upload(szPath, Send(szPath, null), "FlUpXML", "props" + szGroupA + ".xml",
+                    "<Groups>" + Group(szGroupA, "Colour", "Blue") + Group(szGroupB, "Size", "Big") + "</Groups>", "rblOption", "1", "btnOk", "x"));
+                // The catalogue takes group B again below; the web settings keep it, so its new item is merged there.
+                Execute("SELECT usr_ext_extgroupsdel(@p0)", szGroupB);
+                Assert.StartsWith("302 ", Upload(szPath, Send(szPath, null), "FlUpXML", "props" + szGroupB + ".xml",
+                    "<Groups>" + Group(szGroupB, "Colour", "Red") + "</Groups>", "rblOption", "1", "btnOk", "x"));
+
+                System.Xml.XmlDocument oDoc = new System.Xml.XmlDocument();
+                oDoc.LoadXml(WebSettings());
+                Func<string, string, string> Value = (szGroup, szItem) => oDoc.SelectSingleNode("/WebSettings/AddProps/Groups/Group[Id='" + szGroup + "']/Items/Item[Id='" + szItem + "']/Value")?.InnerText;
+                Assert.Equal("Blue|Big|Red", Value(szGroupA, "Colour") + "|" + Value(szGroupB, "Size") + "|" + Value(szGroupB, "Colour"));
+            }
+            finally
+            {
+                Execute("SELECT usr_ext_extgroupsdel(@p0)", szGroupA);
+                Execute("SELECT usr_ext_extgroupsdel(@p0)", szGroupB);
+                Execute("UPDATE WebSettings SET WSDefinition = @p0", aBefore);
+                File.Delete(Path.Combine(SiteRoot(), "106_Jalrevik/src", "props" + szGroupA + ".xml"));
+                File.Delete(Path.Combine(SiteRoot(), "106_Jalrevik/src", "props" + szGroupB + ".xml"));
             }
         }
     
