@@ -165,7 +165,7 @@ namespace TelleTix
             if (string.IsNullOrEmpty(szData))
                 return poDefaultValue;
             byte[] aData = Convert.FromBase64String(szData);
-            return ToDataType(peExtValDataType == EDataType.Binary ? (object)aData : System.Text.Encoding.ASCII.GetString(aData), poDefaultValue, peExtValDataType);
+            return ToDataType(peExtValDataType == EDataType.Binary ? (object)aData : System.Text.Encoding.UTF8.GetString(aData), poDefaultValue, peExtValDataType);
         }
 
         /// <summary>The value as the data type asked; the default where there is none.</summary>
@@ -205,11 +205,11 @@ namespace TelleTix
             return AttributeSetValue(pszAtrId, pszAtrValue, pszSetAttributes, poExtendedValue, null);
         }
 
-        /// <summary>The extended value goes as the base64 of its bytes (a text as its ASCII bytes,
+        /// <summary>The extended value goes as the base64 of its bytes (a text as its UTF-8 bytes,
         /// as the service reads it back).</summary>
         public string AttributeSetValue(string pszAtrId, string pszAtrValue, string pszSetAttributes, object poExtendedValue, string pszContentType)
         {
-            byte[] aData = poExtendedValue == null ? null : poExtendedValue as byte[] ?? System.Text.Encoding.ASCII.GetBytes(Convert.ToString(poExtendedValue));
+            byte[] aData = poExtendedValue == null ? null : poExtendedValue as byte[] ?? System.Text.Encoding.UTF8.GetBytes(Convert.ToString(poExtendedValue));
             return AttributeSetValueEx(pszAtrId, pszAtrValue, pszSetAttributes, aData == null ? null : Convert.ToBase64String(aData), pszContentType);
         }
 
