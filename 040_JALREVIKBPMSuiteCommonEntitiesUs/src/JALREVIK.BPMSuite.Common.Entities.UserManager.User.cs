@@ -96,6 +96,9 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerUser
             {
                 return this.UserCollection.Count;
             }
+            private set
+            {
+            }
         }
 
         public void Clear()
