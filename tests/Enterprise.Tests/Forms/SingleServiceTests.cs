@@ -85,7 +85,7 @@ namespace Enterprise.Tests.Forms
             Assert.Contains(list, e => e.Nombre == "Correo electrónico" && e.Expresion.StartsWith("^"));
         }
     
-        private static ProcesoBE NewProceso(ISingleService svc, ProyectoBE proyecto)
+        internal static ProcesoBE NewProceso(ISingleService svc, ProyectoBE proyecto)
         {
             return svc.AddNewProceso(new AddNewProcesoRequest
             {
@@ -405,10 +405,13 @@ namespace Enterprise.Tests.Forms
         public void AReportedExceptionIsWrittenToTheLogFile()
         {
             FormsSite.Client().ReportException(new ReportExceptionRequest { Message = "Fallo del disenador", StackTrace = "en Pantalla.Cargar", Source = "087" });
+            // A later one is added after it.
+            FormsSite.Client().ReportException(new ReportExceptionRequest { Message = "Otro fallo", StackTrace = "en Pantalla.Guardar", Source = "087" });
 
             string log = File.ReadAllText("/var/log/jalrevik/JalrevikForms.log");
             Assert.Contains("Reported Exception: \r\nFallo del disenador", log);
             Assert.Contains("en Pantalla.Cargar", log);
+            Assert.Contains("en Pantalla.Guardar", log);
         }
     }
 }
