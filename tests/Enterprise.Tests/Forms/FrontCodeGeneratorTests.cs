@@ -76,6 +76,21 @@ namespace Enterprise.Tests.Forms
         }
 
         [Fact]
+        public void APwaComboWhoseListIsNotSetUpCallsNoFillFunction()
+        {
+            ConfiguredDomain.Call(r =>
+            {
+                FormularioDef form = Form("Combos", true);
+                form.Secciones[0].Columnas[0].Controles.Add(new Combo { Nombre = "Pais", Descripcion = "Pais", ConfiguracionLista = new ConfiguracionCombo(), OrigenDatos = new OrigenDeDatos { AtributoCampo = "Pais" } });
+                Engine.Generar(form, Path.Combine(r, "FrontEnd"), Path.Combine(r, "API"), Path.Combine(r, "PWA"));
+                return r;
+            }, root);
+
+            // No fill function is written for it, so the view's ready handler must not call one (its ReferenceError stops the form's load).
+            Assert.DoesNotContain("getselPais1Async", Read("PWA", "Views", "Combos0", "Index.cshtml"));
+        }
+
+        [Fact]
         public void PreviewIsThePageTextWithTheFormsSections()
         {
             string page = ConfiguredDomain.Call(_ => Engine.GenerarPreview(Form("Alta clientes", false)), 0);
