@@ -312,10 +312,17 @@ namespace JALREVIK.BPMSuite.Services.TalraNor.Components
             {
                 oReturn = oReturn.ToString();
             }
-            else if ((oReturn.GetType() == typeof(XmlNode)) || (oReturn.GetType() == typeof(XmlElement)) ||
-                (oReturn.GetType() == typeof(XmlNodeList)) || (oReturn.GetType() == typeof(XmlDocument)))
+            else if ((oReturn is XmlNode) || (oReturn is XmlNodeList))
             {
-                oReturn = oReturn.GetType().GetProperty("OuterXml").GetValue(oReturn, null).ToString();
+                if (oReturn is XmlNodeList)
+                {
+                    System.Text.StringBuilder sbNodes = new System.Text.StringBuilder();
+                    foreach (XmlNode xNode in (XmlNodeList)oReturn)
+                        sbNodes.Append(xNode.OuterXml);
+                    oReturn = sbNodes.ToString();
+                }
+                else
+                    oReturn = oReturn.GetType().GetProperty("OuterXml").GetValue(oReturn, null).ToString();
             }
             else
             {
