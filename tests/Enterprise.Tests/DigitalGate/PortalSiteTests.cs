@@ -342,6 +342,26 @@ namespace Enterprise.Tests.DigitalGate
             Assert.DoesNotContain(">" + (iPngId + 3) + "<", oBrowser.Body);
         }
 
+        // Job 2, the inbox's filter view: the filter applied stays on the grid's later postbacks (a refresh here).
+        [Fact]
+        public void TheInboxFilterViewKeepsItsFilterOnTheGridsRefresh()
+        {
+            string szInbox, szUsr;
+            int iPngId;
+            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
+            Services.PdgsService.Exec("Jalrevik", "UPDATE BprBusinessProcess SET PngAttributes = @p1 WHERE PngId = @p0", iPngId,
+                Utf16("<Attributes><Attribute><AtrId>Priority</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue><Description>"
+                + Languages("Priority of the order") + "</Description><VisibleFilterInbox>1</VisibleFilterInbox></Attribute></Attributes>"));
+            for (int k = 1; k <= 3; k++)
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Priority', @p1, @p2)", iPngId + k, k == 3 ? "Low" : "High", iPngId);
+            Submit(oBrowser, szInbox, "__EVENTTARGET", Inbox + "ddlFilterMode", Inbox + "ddlFilterMode", "Filter");
+            Submit(oBrowser, szInbox, Inbox + "ddlFilterMode", "Filter", Inbox + "ddlComparePriority", "=", Inbox + "txtFilterAttributePriority", "High", Inbox + "btnFilterView", "x");
+
+            Submit(oBrowser, szInbox, Inbox + "ddlFilterMode", "Filter", Inbox + "ddlComparePriority", "=", Inbox + "txtFilterAttributePriority", "High", Inbox + "btnRefreshGrid", "x");
+            Assert.Contains(">" + (iPngId + 1) + "<", oBrowser.Body);
+            Assert.DoesNotContain(">" + (iPngId + 3) + "<", oBrowser.Body);
+        }
+
         // Job 3: the toolbar's "Jalrevik for today" opens the inbox of every node of the profile's tree
         // (BPService GetInboxAll, JalrevikParaHoy): the node's instances its filter selects, under the process and activity.
         [Fact]
@@ -361,6 +381,33 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Contains(">" + (iPngId + 1).ToString("00000000") + "<", oBrowser.Body);
             Assert.Contains(">" + (iPngId + 3).ToString("00000000") + "<", oBrowser.Body);
             Assert.DoesNotContain(">" + (iPngId + 2).ToString("00000000") + "<", oBrowser.Body);
+        }
+
+        // Job 3, the extended view (toolbar 005: the inboxes of every profile of the user): entered with a second
+        // profile of the user that holds no right, a row's execute takes the right of its inbox's profile and opens the launch page in the frame.
+        [Fact]
+        public void JalrevikForTodayExtendedLaunchesARowsConnector()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iPngId = ProcessRows(szPrf);
+            // the second profile: the user's, with the process service window (BPR) and no right
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrOrgUoProfUsers (OrgId, UoId, ProfId, UsrId, OrgDefault, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 0, 1)", szPrf + "B", szPrf.ToLower());
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO UsrSvcWnds (OrgId, UoId, ProfId, SvcWndId, SvcWndOrder, Activo) VALUES ('TSTPORTAL', 'TSTPORTAL', @p0, @p1, 1, true)", szPrf + "B", iPngId + 1);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szEntry = PortalSite.Entry(szPrf.ToLower(), "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf + "B");
+            oBrowser.Get(Portal + "default.aspx" + szEntry);
+            string szToday = Submit(oBrowser, Portal + "default.aspx" + szEntry, "ctl00$btn005", "x");
+            oBrowser.Get(szToday);
+
+            // the row's double-click: its script sets the part's hidden fields, then the hidden execute button posts
+            const string Part = "ctl00$cphMainView$InboxJalrevikForToday$";
+            System.Collections.Generic.List<string> lstForm = new System.Collections.Generic.List<string> { Part + "btnExecuteFunctionHidden", "x" };
+            foreach (Match oField in Regex.Matches(Regex.Match(oBrowser.Body, "ondblclick=\"([^\"]*)\"").Groups[1].Value, "getElementById\\('ctl00_cphMainView_InboxJalrevikForToday_(\\w+)'\\)\\.value = '?([^';]*)"))
+                lstForm.AddRange(new[] { Part + oField.Groups[1].Value, oField.Groups[2].Value });
+            Submit(oBrowser, szToday, lstForm.ToArray());
+            Match oFrame = Regex.Match(oBrowser.Body, "iFrameShowFunction\"[^>]* src=\"(cntLaunch.aspx[^\"]+)\"");
+            Assert.True(oFrame.Success, oBrowser.Body);
+            Assert.StartsWith("http://127.0.0.1/JalrevikConnectors/Aprobar.aspx?XMLQueryString=", oBrowser.Get(Portal + "Containers/" + oFrame.Groups[1].Value));
         }
 
         // Job 9: the services panel lists the services of 067 (eOperativosJW) with their state, a service's
@@ -461,6 +508,24 @@ namespace Enterprise.Tests.DigitalGate
             Assert.StartsWith(Portal + "default.aspx?XMLQueryString=", szBack);
             Assert.Equal("pwd2new", BlockParams(szBack, "UPwd"));
             Assert.Equal("pwd2new", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(Scalar("SELECT UsrPwd FROM UsrDefinition WHERE UsrId = @p0", szUsr)));
+        }
+
+        // A postback runs only under a live token: the password page's form, posted once the user's token has
+        // expired, goes to the login and the password stays as it was.
+        [Fact]
+        public void APostbackOnceTheTokenHasExpiredGoesToTheLogin()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            string szPage = Portal + "Containers/cntContrasena.aspx" + PortalSite.Entry(szUsr, "pwd1", "TSTPORTAL", "TSTPORTAL", szPrf);
+            oBrowser.Get(szPage);
+            Assert.True(new SessionManager(IPAddress.Loopback.ToString()).MakeExpired(szUsr));
+
+            const string Part = "ctl00$cphMainView$ContrasenaPart$";
+            string szBack = Submit(oBrowser, szPage, Part + "txtCurrentPassword", "pwd1", Part + "txtNewPassword", "pwd2new", Part + "txtConfirmNewPassword", "pwd2new", Part + "btnAcept", "Aceptar");
+            Assert.Equal("http://127.0.0.1/Login/?ToolId=DG", szBack);
+            Assert.Equal("pwd1", JALREVIK.BPMSuite.Common.DorteRen.Engine.ShieldData(Scalar("SELECT UsrPwd FROM UsrDefinition WHERE UsrId = @p0", szUsr)));
         }
 
         // Job 5, the trace wrappers (entries from outside): each makes a token for the user named and sends the
