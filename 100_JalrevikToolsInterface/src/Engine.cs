@@ -302,7 +302,7 @@ namespace Jalrevik.ToolsInterface
                         oXmlDoc.LastChild.SelectSingleNode("AddProps").RemoveAll();
                     }
 
-                    oXmlDoc.LastChild.InnerXml = oXmlDoc.LastChild.InnerXml + "<AddProps>" + poXmlDoc.OuterXml.ToString() + "</AddProps>";
+                    oXmlDoc.LastChild.InnerXml = oXmlDoc.LastChild.InnerXml + "<AddProps>" + poXmlDoc.DocumentElement.OuterXml.ToString() + "</AddProps>";
                 }
                 else
                 {
@@ -349,7 +349,7 @@ namespace Jalrevik.ToolsInterface
                     }
                     else
                     {
-                        oXmlDoc.LastChild.InnerXml = oXmlDoc.LastChild.InnerXml + "<AddProps>" + poXmlDoc.OuterXml.ToString() + "</AddProps>";
+                        oXmlDoc.LastChild.InnerXml = oXmlDoc.LastChild.InnerXml + "<AddProps>" + poXmlDoc.DocumentElement.OuterXml.ToString() + "</AddProps>";
                     }
                 }
                 oWs.USER_PROP_ModifyData(int.Parse(oUsrT[0].WSId.ToString()), oXmlDoc.OuterXml.Replace("<AddProps></AddProps>", "").ToString());
