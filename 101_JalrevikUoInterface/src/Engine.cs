@@ -241,9 +241,9 @@ namespace Jalrevik.UoInterface
 				// Renames the DataSet's default element names so the XML matches the
 				// OperationalUnits and OperationalUnit element names the serializer expects.
 				xml = xml.Replace("NewDataSet","OperationalUnits");
-				// This is a plain text replace, so any column name or data value that contains
-				// "Table" is also changed.
-				xml = xml.Replace("Table","OperationalUnit");
+				// Only the row elements' tags are renamed, so data values that contain "Table" stay.
+				xml = xml.Replace("<Table>","<OperationalUnit>");
+				xml = xml.Replace("</Table>","</OperationalUnit>");
 
 				System.Xml.Serialization.XmlSerializer x = new System.Xml.Serialization.XmlSerializer(typeof(JALREVIK.BPMSuite.Common.Entities.UserManagerOperationalUnit.OperationalUnits));
 				tr = new System.IO.StringReader(xml);
