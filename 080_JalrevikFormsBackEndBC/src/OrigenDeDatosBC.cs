@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Data;
 using Elrevio.Framework.Bases.BackEnd;
 using Jalrevik.Forms.BackEnd.BE;
@@ -37,19 +38,59 @@ namespace Jalrevik.Forms.BackEnd.BC
 
         public static void InsertBatch(OrigenDeDatosList pOrigenDeDatosList)
         {
-            OrigenDeDatosDAC.InsertBatch(pOrigenDeDatosList);
+            WithEncryptedPasswords(pOrigenDeDatosList, OrigenDeDatosDAC.InsertBatch);
+        }
+
+
+        /// <summary>
+        /// Runs a batch with every password encrypted, then puts the plain text back on the
+        /// caller's objects, as Insert does for one source.
+        /// </summary>
+        private static void WithEncryptedPasswords(OrigenDeDatosList pOrigenDeDatosList, System.Action<OrigenDeDatosList> batch)
+        {
+            var clearPasswords = new List<KeyValuePair<OrigenDeDatosBE, string>>();
+            if (pOrigenDeDatosList != null)
+            {
+                foreach (OrigenDeDatosBE item in pOrigenDeDatosList)
+                {
+                    if (item != null && item.Password != null)
+                    {
+                        clearPasswords.Add(new KeyValuePair<OrigenDeDatosBE, string>(item, item.Password));
+                        item.Password = CnnStringProvider.EncryptString(item.Password);
+                    }
+                }
+            }
+
+            batch(pOrigenDeDatosList);
+
+            foreach (var entry in clearPasswords)
+            {
+                entry.Key.Password = entry.Value;
+            }
         }
 
 
         public static void Update(OrigenDeDatosBE pOrigenDeDatosBE)
         {
+            string clearPassword = null;
+            if (pOrigenDeDatosBE != null && pOrigenDeDatosBE.Password != null)
+            {
+                clearPassword = pOrigenDeDatosBE.Password;
+                pOrigenDeDatosBE.Password = CnnStringProvider.EncryptString(pOrigenDeDatosBE.Password);
+            }
+
             OrigenDeDatosDAC.Update(pOrigenDeDatosBE);
+
+            if (clearPassword != null)
+            {
+                pOrigenDeDatosBE.Password = clearPassword;
+            }
         }
 
 
         public static void UpdateBatch(OrigenDeDatosList pOrigenDeDatosList)
         {
-            OrigenDeDatosDAC.UpdateBatch(pOrigenDeDatosList);
+            WithEncryptedPasswords(pOrigenDeDatosList, OrigenDeDatosDAC.UpdateBatch);
         }
 
 

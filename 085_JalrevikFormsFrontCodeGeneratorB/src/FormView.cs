@@ -1084,7 +1084,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                         }
                         else if (vType == typeof(ValidacionExpresionRegular))
                         {
-                            sbIndividualRules.Append(" regex: \"" + ctrl.Validacion.expresionRegular + "\",");
+                            sbIndividualRules.Append(" regex: \"" + (ctrl.Validacion.expresionRegular ?? string.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",");
                             bFormExpReg = true;//Este flag se utiliza para evitar validaciones por numeros y fechas de la propiedad en el modelo si ya se está validando por regex.
                         }
                     }
@@ -1123,7 +1123,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                     {
                         string sBusq = string.Empty;
                         if (ctrlType == typeof(Busqueda))
-                            sBusq = ctrl.Source.InsideGrid ? ctrl.Id : ((Busqueda)ctrl.Source).Tabla + "." + ((Busqueda)ctrl.Source).CampoMostrar;
+                            sBusq = ctrl.Id;
                         else if (ctrlType == typeof(ComboMultiSelect))
                         {
                             if (((ComboMultiSelect)ctrl.Source).DestinoDatos != null && !string.IsNullOrEmpty(((ComboMultiSelect)ctrl.Source).DestinoDatos.OrigenDatos))
@@ -1220,6 +1220,11 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
             }
             else if (!string.IsNullOrWhiteSpace(dateSel.DefaultValue) && dateSel.DefaultValue.Trim().ToUpper() == "HOY")
             {
+                this.Write("        if (!$(\"#");
+                this.Write(ToStringHelper.ToStringWithCulture(pId));
+                this.Write("\").val() || $(\"#");
+                this.Write(ToStringHelper.ToStringWithCulture(pId));
+                this.Write("\").val() === '1/1/0001') {\r\n");
                 this.Write("        var dtNow");
                 this.Write(ToStringHelper.ToStringWithCulture(pId));
                 this.Write(" = new Date();\r\n        $(\"#");
@@ -1230,7 +1235,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                 this.Write(ToStringHelper.ToStringWithCulture(pId));
                 this.Write(".getMonth() + 1).toLocaleString('en-US', { minimumIntegerDigits: 2 }) + \"/\" + dtNow");
                 this.Write(ToStringHelper.ToStringWithCulture(pId));
-                this.Write(".getFullYear());\r\n");
+                this.Write(".getFullYear());\r\n        }\r\n");
             }
         }
 

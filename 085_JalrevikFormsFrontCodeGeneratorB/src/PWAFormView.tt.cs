@@ -235,8 +235,8 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                 if(ctrlType == typeof(Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo))
                 {
                     Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo pControl = (Jalrevik.Forms.BackEnd.BE.FormDefinicion.Combo)control.Source;
-                    if(pControl.ConfiguracionLista == null || pControl.ConfiguracionLista.ListaDinamica == null 
-                    || pControl.ConfiguracionLista.ListaDinamica.ParentComboKey == System.Guid.Empty)
+                    if(pControl.ConfiguracionLista != null && (pControl.ConfiguracionLista.ListaDinamica != null
+                    ? pControl.ConfiguracionLista.ListaDinamica.ParentComboKey == System.Guid.Empty : pControl.ConfiguracionLista.ListaFija != null))
                     {
                         this.Write("        get");
                         this.Write(this.ToStringHelper.ToStringWithCulture(control.Id));
@@ -693,7 +693,7 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
                                 "                                if (oDate.getFullYear() != 1) {\r\n" +
                                 "                                    ");
                         this.Write(this.ToStringHelper.ToStringWithCulture(control.Id));
-                        this.Write(".val(oDate.toISOString().substr(0, 10));\r\n                                    ");
+                        this.Write(".val(new Date(oDate.getTime() - oDate.getTimezoneOffset() * 60000).toISOString().substr(0, 10));\r\n                                    ");
                         this.Write(this.ToStringHelper.ToStringWithCulture(control.Id));
                         this.Write(".change();\r\n" +
                                 "                                }\r\n" +

@@ -206,7 +206,6 @@ namespace Jalrevik.ProfUsers
               {
                 row["Activo"] = false;
                 blnAdded = true;
-                break;
               }
             }
           }
@@ -219,7 +218,6 @@ namespace Jalrevik.ProfUsers
               {
                 row["Activo"] = false;
                 blnAddedJalrevikAnalyze = true;
-                break;
               }
             }
           }
@@ -453,7 +451,6 @@ namespace Jalrevik.ProfUsers
               {
                 row["Activo"] = false;
                 blnAdded = true;
-                break;
               }
             }
 
@@ -464,7 +461,6 @@ namespace Jalrevik.ProfUsers
               {
                 row["Activo"] = false;
                 blnAddedJalrevikAnalyze = true;
-                break;
               }
             }
           }
@@ -546,7 +542,7 @@ namespace Jalrevik.ProfUsers
         using (TransactionScope _scope = new TransactionScope(
              TransactionScopeOption.Required, options))
         {
-          if (blnAdded || blnAddedJalrevikAnalyze)
+          if (blnAdded || blnAddedJalrevikAnalyze || moVerticalsUsersDT.GetChanges() != null)
           {
             moDataSvr.USR_PF_UserUpdateByProf(moUsersProfDT); // Update with DataTable encrypted.
             Transactions _transaction = new Transactions();
@@ -839,7 +835,6 @@ namespace Jalrevik.ProfUsers
             if (row.RowState != DataRowState.Deleted && row["UsrId"].ToString() == _strUsrId)
             {
               row.Delete();
-              break;
             }
           }
         }
@@ -877,7 +872,7 @@ namespace Jalrevik.ProfUsers
         options.IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted;
         using (TransactionScope _scope = new TransactionScope(TransactionScopeOption.Required, options))
         {
-          if (blnAdded || blnAddedJalrevikAnalyze)
+          if (blnAdded || blnAddedJalrevikAnalyze || moVerticalsUsersDT.GetChanges() != null)
           {
             moDataSvr.USR_PF_UserUpdateByProf(moUsersProfDT);
 
@@ -1264,7 +1259,7 @@ namespace Jalrevik.ProfUsers
         options.IsolationLevel = System.Transactions.IsolationLevel.ReadCommitted;
         using (TransactionScope _scope = new TransactionScope(TransactionScopeOption.Required, options))
         {
-          if (blnAdded || blnAddedJalrevikAnalyze)
+          if (blnAdded || blnAddedJalrevikAnalyze || moVerticalsUsersDT.GetChanges() != null)
           {
             moDataSvr.USR_PF_UserUpdateByProf(moUsersProfDT);
             Transactions _transaction = new Transactions();
@@ -1429,9 +1424,12 @@ namespace Jalrevik.ProfUsers
       {
         DataService moDataSvr = new DataService();
         idr = moDataSvr.USR_PF_UserUnAssignedGetAllByProfCount(pProfId);
-        if (idr.Read())
+        using (idr)
         {
-          intCount = int.Parse(idr["Count"].ToString());
+          if (idr.Read())
+          {
+            intCount = int.Parse(idr["Count"].ToString());
+          }
         }
 
         return intCount;
@@ -2415,7 +2413,8 @@ namespace Jalrevik.ProfUsers
       DataService objDataSvr = new DataService();
       try
       {
-        IDataReader objIDataReader = objDataSvr.VTL_PF_UserVerticalGetAll();
+        using (IDataReader objIDataReader = objDataSvr.VTL_PF_UserVerticalGetAll())
+        {
         while (objIDataReader.Read())
         {
           string moVerticalId = objIDataReader["VerticalId"].ToString().Trim();
@@ -2431,6 +2430,7 @@ namespace Jalrevik.ProfUsers
           //Compara valores con los estan en la base de datos que could be desconocido de la aplicación.
           if ((moVerticalId + "|" + moProfId + "|" + moUsrId).Trim() != (moValidate.Trim()))
             return true;
+        }
         }
         return false;
       }

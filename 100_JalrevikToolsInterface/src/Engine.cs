@@ -72,7 +72,7 @@ namespace Jalrevik.ToolsInterface
                 {
                     if (oXmlDoc.SelectSingleNode("//Items") != null)
                     {
-                        XmlNodeList oXmlItems = oXmlDoc.SelectNodes("//Item");
+                        XmlNodeList oXmlItems = oXmlDoc.SelectNodes("//Group");
                         oTbl.Columns.Add(new DataColumn("Id"));
                         oTbl.Columns.Add(new DataColumn("Descripcion"));
                         oTbl.Columns.Add(new DataColumn("Value"));
@@ -302,7 +302,7 @@ namespace Jalrevik.ToolsInterface
                         oXmlDoc.LastChild.SelectSingleNode("AddProps").RemoveAll();
                     }
 
-                    oXmlDoc.LastChild.InnerXml = oXmlDoc.LastChild.InnerXml + "<AddProps>" + poXmlDoc.OuterXml.ToString() + "</AddProps>";
+                    oXmlDoc.LastChild.InnerXml = oXmlDoc.LastChild.InnerXml + "<AddProps>" + poXmlDoc.DocumentElement.OuterXml.ToString() + "</AddProps>";
                 }
                 else
                 {
@@ -327,7 +327,7 @@ namespace Jalrevik.ToolsInterface
                                         String pszItemId = oXmlNodeItem.SelectSingleNode("Id").InnerText.Trim();
                                         if (oXmlNodeGroup.SelectSingleNode("Items") != null)
                                         {
-                                            XmlNode oXmlNodeItemCopy = (XmlNode)oXmlNodeGroup.SelectSingleNode("Items").SelectSingleNode("//Item[Id='" + pszItemId + "']");
+                                            XmlNode oXmlNodeItemCopy = (XmlNode)oXmlNodeGroup.SelectSingleNode("Items").SelectSingleNode("Item[Id='" + pszItemId + "']");
                                             if (oXmlNodeItemCopy == null)
                                             {
                                                 oXmlNodeGroup.SelectSingleNode("Items").AppendChild(oXmlDoc.ImportNode(oXmlNodeItem, true));
@@ -349,7 +349,7 @@ namespace Jalrevik.ToolsInterface
                     }
                     else
                     {
-                        oXmlDoc.LastChild.InnerXml = oXmlDoc.LastChild.InnerXml + "<AddProps>" + poXmlDoc.OuterXml.ToString() + "</AddProps>";
+                        oXmlDoc.LastChild.InnerXml = oXmlDoc.LastChild.InnerXml + "<AddProps>" + poXmlDoc.DocumentElement.OuterXml.ToString() + "</AddProps>";
                     }
                 }
                 oWs.USER_PROP_ModifyData(int.Parse(oUsrT[0].WSId.ToString()), oXmlDoc.OuterXml.Replace("<AddProps></AddProps>", "").ToString());

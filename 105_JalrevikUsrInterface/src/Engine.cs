@@ -353,7 +353,8 @@ namespace Jalrevik.UsrInterface
 
                 stUsrXml = dsTablesUsr.GetXml();
                 stUsrXml = stUsrXml.Replace("NewDataSet", "Users");
-                stUsrXml = stUsrXml.Replace("Table", "User");
+                stUsrXml = stUsrXml.Replace("<Table>", "<User>");
+                stUsrXml = stUsrXml.Replace("</Table>", "</User>");
 
                 //Deserialize the XML string embedded in a string variable.
                 System.Xml.Serialization.XmlSerializer deserializer =
@@ -1281,10 +1282,10 @@ namespace Jalrevik.UsrInterface
                     btUsrXml = (byte[])drUsrXml[1];
                     xmlDocUsrDefinition.LoadXml(System.Text.Encoding.Unicode.GetString(btUsrXml));
 
-                    if (xmlDocUsrDefinition.SelectSingleNode("UsrDelegates" +
+                    if (xmlDocUsrDefinition.SelectSingleNode("UsrDefinition/UsrDelegates" +
                             "/UsrDelegate[UsrId='" + pUsrId + "']") != null)
                     {
-                        xmlDocUsrDefinition.SelectSingleNode("UsrDelegates" +
+                        xmlDocUsrDefinition.SelectSingleNode("UsrDefinition/UsrDelegates" +
                             "/UsrDelegate[UsrId='" + pUsrId + "']").RemoveAll();
                         btUsrXml = System.Text.Encoding.Unicode.GetBytes(xmlDocUsrDefinition.InnerXml);
                         daoUsrInterface.USR_US_UpdateDefinition(drUsrXml[0].ToString(), btUsrXml);
@@ -1314,14 +1315,16 @@ namespace Jalrevik.UsrInterface
             DataService daoUsrInterface = new DataService();
             try
             {
-                IDataReader dtReader = daoUsrInterface.USER_USR_GetAllCountEx();
-                if (dtReader.Read())
+                using (IDataReader dtReader = daoUsrInterface.USER_USR_GetAllCountEx())
                 {
-                    intCount = Int32.Parse(dtReader["Count"].ToString());
-                }
-                else
-                {
-                    throw new Exception("El procedimiento almacenado USER_USR_GetAllCountEx no retornó ninguna fila.");
+                    if (dtReader.Read())
+                    {
+                        intCount = Int32.Parse(dtReader["Count"].ToString());
+                    }
+                    else
+                    {
+                        throw new Exception("El procedimiento almacenado USER_USR_GetAllCountEx no retornó ninguna fila.");
+                    }
                 }
 
                 return intCount;
@@ -1963,10 +1966,11 @@ namespace Jalrevik.UsrInterface
             int intId = 0;
             try
             {
-                dtIdVertical = daoService.VTL_US_GetOneVerticalId(pVerticalName);
-
-                while(dtIdVertical.Read()){
-                    intId = Int32.Parse(dtIdVertical["Id"].ToString());
+                using (dtIdVertical = daoService.VTL_US_GetOneVerticalId(pVerticalName))
+                {
+                    while(dtIdVertical.Read()){
+                        intId = Int32.Parse(dtIdVertical["Id"].ToString());
+                    }
                 }
 
                 return intId;
@@ -1988,11 +1992,12 @@ namespace Jalrevik.UsrInterface
 
             try
             {
-                IDataReader types = daoService.VTL_US_GetAllUserTypes();
-
-                while(types.Read())
+                using (IDataReader types = daoService.VTL_US_GetAllUserTypes())
                 {
-                    userTypesList.Add(types["Name"].ToString().Trim());
+                    while(types.Read())
+                    {
+                        userTypesList.Add(types["Name"].ToString().Trim());
+                    }
                 }
 
                 return userTypesList.ToArray();
@@ -2016,11 +2021,12 @@ namespace Jalrevik.UsrInterface
             int intId = 0;
             try
             {
-                dtIdUserType = daoService.VTL_US_GetOneUserTypeId(pUserTypeName);
-
-                while (dtIdUserType.Read())
+                using (dtIdUserType = daoService.VTL_US_GetOneUserTypeId(pUserTypeName))
                 {
-                    intId = Int32.Parse(dtIdUserType["Id"].ToString());
+                    while (dtIdUserType.Read())
+                    {
+                        intId = Int32.Parse(dtIdUserType["Id"].ToString());
+                    }
                 }
 
                 return intId;

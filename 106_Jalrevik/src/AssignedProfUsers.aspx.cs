@@ -213,7 +213,7 @@ public class Profiles_Profile_AssignedProfUsers_AssignedProfUsers : ObneDex
         btnOk1.Attributes.Add("onclick", "javascript:return IsDefaultProfile('" + strProfId.Trim() + "', '"
             + JALREVIK.BPMSuite.Utils.Culture.CultureHelper.GetCustomString(m_eCulture, "altIsDefaultProfile", this) + "')");
         btnOk2.OnClientClick = btnOk1.Attributes["onclick"];
-        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + Request["QUERY_STRING"] + "';return false;");
+        btnCancel1.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "';return false;");
         btnCancel2.Attributes.Add("onclick", btnCancel1.Attributes["onclick"]);
 
         if (!Page.IsPostBack && gridUnAssignedUsr.Rows.Count < 1 && gridAssignedUsr.Rows.Count < 1)
@@ -677,7 +677,7 @@ public class Profiles_Profile_AssignedProfUsers_AssignedProfUsers : ObneDex
             tblPagerContainer.Rows[0].Cells[0].Controls.Add(ltrUsr);
             tblPagerContainer.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control item in e.Row.Cells[0].Controls)
+            foreach (Control item in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 tblPagerContainer.Rows[0].Cells[1].Controls.Add(item);
             }
@@ -845,7 +845,7 @@ public class Profiles_Profile_AssignedProfUsers_AssignedProfUsers : ObneDex
             tblPagerContainer.Rows[0].Cells[0].Controls.Add(ltrUsr);
             tblPagerContainer.Rows[0].Cells[0].HorizontalAlign = HorizontalAlign.Left;
 
-            foreach (Control item in e.Row.Cells[0].Controls)
+            foreach (Control item in new System.Collections.ArrayList(e.Row.Cells[0].Controls))
             {
                 tblPagerContainer.Rows[0].Cells[1].Controls.Add(item);
             }

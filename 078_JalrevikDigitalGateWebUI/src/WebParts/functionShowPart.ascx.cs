@@ -240,8 +240,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 this.ShowActivityData();
                 this.ShowConnectors();
 
-                this.btnDocumentation.OnClientClick = "javascript:window.open('cntActivityDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', " + "'scrollbars=yes, status=no, height=600, width=800');" + "return false;";
-                this.btnProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + Request["GUID"] + "&ToolId=DG', '', " + "'scrollbars=yes, status=no, height=600, width=800');" + "return false;";
+                this.btnDocumentation.OnClientClick = "javascript:window.open('cntActivityDocumentation.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', " + "'scrollbars=yes, status=no, height=600, width=800');" + "return false;";
+                this.btnProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryString.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', " + "'scrollbars=yes, status=no, height=600, width=800');" + "return false;";
 
                 this.HeaderText = GetLocalResourceObject("zConnectors").ToString();
             }
@@ -437,16 +437,16 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
         protected void ShowActivityData()
         {
             //Actividad
-            this.lblMenuItemName.Text = this.ActivityDescription;
-            this.lblProcessName.Text = this.BusinessProcessDescription;
+            this.lblMenuItemName.Text = HttpUtility.HtmlEncode(this.ActivityDescription);
+            this.lblProcessName.Text = HttpUtility.HtmlEncode(this.BusinessProcessDescription);
 
             //Proceso
             this.lblProcessIDInfo.Text = this.BusinessProcessID.ToString();
             this.lblProcessVersionInfo.Text = this.VersionID.ToString();
-            this.lblProcessDescriptionInfo.Text = this.BusinessProcessDescription;
+            this.lblProcessDescriptionInfo.Text = HttpUtility.HtmlEncode(this.BusinessProcessDescription);
             this.lblSubProcessInfo.Text = this.SubProID.ToString();
             this.lblActivityIDInfo.Text = this.ActivityID.ToString();
-            this.lblActivityDescriptionInfo.Text = this.ActivityDescription;
+            this.lblActivityDescriptionInfo.Text = HttpUtility.HtmlEncode(this.ActivityDescription);
         }
 
         protected void ShowConnectors()

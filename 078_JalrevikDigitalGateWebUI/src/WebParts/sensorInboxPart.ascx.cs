@@ -50,12 +50,12 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             objQueryStringHelper.AddParam("CatId", objQueryStringHelper.GetParam("CatId"));
             objQueryStringHelper.AddParam("CatDescription", objQueryStringHelper.GetParam("CatDescription"));
 
+            // Create the List of Jobs
+            lstJobs         = new List<SensorInfo>();
+
             if ( IsPostBack == false )
             {
                 ShowSensorInfo(objQueryStringHelper.GetParam("CatId"));
-
-                // Create the List of Jobs
-                lstJobs         = new List<SensorInfo>();
 
                 Session["ListJobs"] = lstJobs;
             }
@@ -215,7 +215,10 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
             }
 
-            m_oClient.Close();
+            if ( m_oClient.State == System.ServiceModel.CommunicationState.Faulted )
+                m_oClient.Abort();
+            else
+                m_oClient.Close();
 
             m_oClient               = null;
             m_oSimpleRequest        = null;

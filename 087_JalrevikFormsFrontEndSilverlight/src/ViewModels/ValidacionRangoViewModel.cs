@@ -445,6 +445,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         /// </summary>
         private void ValorMinimo_GetAtributoByParamCompleted(object sender, GetAtributoByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             ObservableCollection<AtributoBE> atributosTabla;
             // The table must already be selected and a data type chosen before the results arrive,
             // because both are read here. Filtering by type applies only to a real table with an
@@ -502,6 +506,10 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
 
         private void ValorMaximo_GetAtributoByParamCompleted(object sender, GetAtributoByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             ObservableCollection<AtributoBE> atributosTabla;
             if (_tipoDatoSelected.ValueMember == "Fecha" && TablaMaximoSelected.mi_IdOrigenDeDatosTabla != null)
             {
@@ -635,15 +643,19 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
         //Evento para manejar cuando consegui las tablas
         private void _tablaModel_GetOrigenDeDatosTablaByParamCompleted(object sender, GetOrigenDeDatosTablaByParamCompletedEventArgs e)
         {
+            if (e.Cancelled || e.Error != null)
+            {
+                return;
+            }
             //Si tengo que incluir lo de Jalrevik en las comparativas
             if (_isIncluirEntidadJalrevikRD)
             {
                 //Agrego al final el elemento de Jalrevik
-                var idEntidadJalrevik = e.Result.OrigenDeDatosTablas[0].mi_IdOrigenDeDatosTabla;
-                // The synthetic row is added at the end only when the first returned table has an
-                // id. Its null id is what GetValidation reads as a process attribute instead of a
-                // database column.
-                if (idEntidadJalrevik != null)
+                var idEntidadJalrevik = e.Result.OrigenDeDatosTablas.Count > 0 ? e.Result.OrigenDeDatosTablas[0].mi_IdOrigenDeDatosTabla : null;
+                // The synthetic row is added at the end when no table is returned or the first
+                // returned table has an id. Its null id is what GetValidation reads as a process
+                // attribute instead of a database column.
+                if (idEntidadJalrevik != null || e.Result.OrigenDeDatosTablas.Count == 0)
                     e.Result.OrigenDeDatosTablas.Add(new OrigenDeDatosTablaBE { mi_IdOrigenDeDatosTabla = null, msz_NombreTabla = "Atributos de Jalrevik" });
             }
             // The service's own collection, with the added row, becomes the bound list.
