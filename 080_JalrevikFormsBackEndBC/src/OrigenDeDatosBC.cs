@@ -38,20 +38,20 @@ namespace Jalrevik.Forms.BackEnd.BC
 
         public static void InsertBatch(OrigenDeDatosList pOrigenDeDatosList)
         {
-            WithEncryptedPasswords(pOrigenDeDatosList, OrigenDeDatosDAC.InsertBatch);
+            WithEncryptedPasswords(pOrigenDeDatosList, () => OrigenDeDatosDAC.InsertBatch(pOrigenDeDatosList));
         }
 
 
         /// <summary>
-        /// Runs a batch with every password encrypted, then puts the plain text back on the
-        /// caller's objects, as Insert does for one source.
+        /// Runs a save with the passwords of the sources given encrypted, then puts the plain
+        /// text back on the caller's objects, as Insert does for one source.
         /// </summary>
-        private static void WithEncryptedPasswords(OrigenDeDatosList pOrigenDeDatosList, System.Action<OrigenDeDatosList> batch)
+        private static void WithEncryptedPasswords(IEnumerable<OrigenDeDatosBE> pOrigenesDeDatos, System.Action save)
         {
             var clearPasswords = new List<KeyValuePair<OrigenDeDatosBE, string>>();
-            if (pOrigenDeDatosList != null)
+            if (pOrigenesDeDatos != null)
             {
-                foreach (OrigenDeDatosBE item in pOrigenDeDatosList)
+                foreach (OrigenDeDatosBE item in pOrigenesDeDatos)
                 {
                     if (item != null && item.Password != null)
                     {
@@ -61,7 +61,7 @@ namespace Jalrevik.Forms.BackEnd.BC
                 }
             }
 
-            batch(pOrigenDeDatosList);
+            save();
 
             foreach (var entry in clearPasswords)
             {
@@ -72,25 +72,13 @@ namespace Jalrevik.Forms.BackEnd.BC
 
         public static void Update(OrigenDeDatosBE pOrigenDeDatosBE)
         {
-            string clearPassword = null;
-            if (pOrigenDeDatosBE != null && pOrigenDeDatosBE.Password != null)
-            {
-                clearPassword = pOrigenDeDatosBE.Password;
-                pOrigenDeDatosBE.Password = CnnStringProvider.EncryptString(pOrigenDeDatosBE.Password);
-            }
-
-            OrigenDeDatosDAC.Update(pOrigenDeDatosBE);
-
-            if (clearPassword != null)
-            {
-                pOrigenDeDatosBE.Password = clearPassword;
-            }
+            WithEncryptedPasswords(new[] { pOrigenDeDatosBE }, () => OrigenDeDatosDAC.Update(pOrigenDeDatosBE));
         }
 
 
         public static void UpdateBatch(OrigenDeDatosList pOrigenDeDatosList)
         {
-            WithEncryptedPasswords(pOrigenDeDatosList, OrigenDeDatosDAC.UpdateBatch);
+            WithEncryptedPasswords(pOrigenDeDatosList, () => OrigenDeDatosDAC.UpdateBatch(pOrigenDeDatosList));
         }
 
 

@@ -603,22 +603,9 @@ namespace Jalrevik.UoUsers
                         // Marks that a group is open, so the next change of UsrId flushes it.
                         Addrow = true;
                         lOrganizationCollection.Add(lOrganization);
-                        // Flushes the final group only when the last row of the table is itself
-                        // accepted.
-                        if (lState.Rows.Count - i == 1)
-                        {
-                            lUserOrganization = new UserOrganization();
-                            lUserOrganization.UsrLastName = LastName;
-                            lUserOrganization.UsrFirstName = FirstName;
-                            lUserOrganization.UsrId = lOldUsrId;
-                            lUserOrganization.OrganizationCollection = lOrganizationCollection;
-                            lUserOrganizations.Add(lUserOrganization);
-                            lOrganizationCollection = new OrganizationCollection();
-                            Addrow = false;
-                        }
                     }
                 }
-                // A group still open here was followed only by rejected rows.
+                // The last group still open is added, whether or not the table's last row was accepted.
                 if (Addrow)
                 {
                     lUserOrganization = new UserOrganization();
@@ -707,18 +694,6 @@ namespace Jalrevik.UoUsers
                         lOldUsrId = lState.Rows[i]["UsrId"].ToString();
                         Addrow = true;
                         lOrganizationCollection.Add(lOrganization);
-                        if (lState.Rows.Count - i == 1)
-                        {
-                            lUserOrganization = new UserOrganization();
-                            lUserOrganization.UsrLastName = LastName;
-                            lUserOrganization.UsrFirstName = FirstName;
-                            lUserOrganization.UsrId = lOldUsrId;
-                            lUserOrganization.OrganizationCollection = lOrganizationCollection;
-                            lUserOrganizations.Add(lUserOrganization);
-                            lOrganizationCollection = new OrganizationCollection();
-                            Addrow = false;
-                        }
-
                     }
                 }
                 if (Addrow)
@@ -848,17 +823,6 @@ namespace Jalrevik.UoUsers
                         lOldUsrId = lState.Rows[i]["UsrId"].ToString();
                         Addrow = true;
                         lOrganizationCollection.Add(lOrganization);
-                        if (lState.Rows.Count - i == 1)
-                        {
-                            lUserOrganization = new UserOrganization();
-                            lUserOrganization.UsrLastName = lLastName;
-                            lUserOrganization.UsrFirstName = lFirstName;
-                            lUserOrganization.UsrId = lOldUsrId;
-                            lUserOrganization.OrganizationCollection = lOrganizationCollection;
-                            lUserOrganizations.Add(lUserOrganization);
-                            lOrganizationCollection = new OrganizationCollection();
-                            Addrow = false;
-                        }
                     }
                 }
                 if (Addrow)
@@ -986,17 +950,6 @@ namespace Jalrevik.UoUsers
                         lOldUsrId = lState.Rows[i]["UsrId"].ToString();
                         Addrow = true;
                         lOrganizationCollection.Add(lOrganization);
-                        if (lState.Rows.Count - i == 1)
-                        {
-                            lUserOrganization = new UserOrganization();
-                            lUserOrganization.UsrLastName = lLastName;
-                            lUserOrganization.UsrFirstName = lFirstName;
-                            lUserOrganization.UsrId = lOldUsrId;
-                            lUserOrganization.OrganizationCollection = lOrganizationCollection;
-                            lUserOrganizations.Add(lUserOrganization);
-                            lOrganizationCollection = new OrganizationCollection();
-                            Addrow = false;
-                        }
                     }
                 }
                 if (Addrow)

@@ -16,8 +16,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
         /// </summary>
         public void ClearAtributosCache()
         {
-            if (_atributosCache != null)
-                _atributosCache = null;
+            _atributosCache = null;
         }
 
 

@@ -319,7 +319,7 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         // Job 2, the inbox's filter view: it lists the process's attributes shown for filtering
-        // (BusinessProcessBusinessProcessFilterAttributesGet); the filter applied narrows the node's instances.
+        // (BusinessProcessBusinessProcessFilterAttributesGet); the filter applied narrows the node's instances, and stays on the grid's refresh.
         [Fact]
         public void TheInboxFilterViewFiltersTheNodesInstancesOnAnAttribute()
         {
@@ -340,23 +340,8 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Contains(">" + (iPngId + 1) + "<", oBrowser.Body);
             Assert.DoesNotContain(">" + (iPngId + 2) + "<", oBrowser.Body);
             Assert.DoesNotContain(">" + (iPngId + 3) + "<", oBrowser.Body);
-        }
 
-        // Job 2, the inbox's filter view: the filter applied stays on the grid's later postbacks (a refresh here).
-        [Fact]
-        public void TheInboxFilterViewKeepsItsFilterOnTheGridsRefresh()
-        {
-            string szInbox, szUsr;
-            int iPngId;
-            LoginBrowser oBrowser = OpenPreview(out szInbox, out iPngId, out szUsr);
-            Services.PdgsService.Exec("Jalrevik", "UPDATE BprBusinessProcess SET PngAttributes = @p1 WHERE PngId = @p0", iPngId,
-                Utf16("<Attributes><Attribute><AtrId>Priority</AtrId><AtrInitialValue /><AtrInitialExtendedValue><ContentType /><Data /></AtrInitialExtendedValue><Description>"
-                + Languages("Priority of the order") + "</Description><VisibleFilterInbox>1</VisibleFilterInbox></Attribute></Attributes>"));
-            for (int k = 1; k <= 3; k++)
-                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstAttributes (PngInsId, AtrId, AtrValue, PngId) VALUES (@p0, 'Priority', @p1, @p2)", iPngId + k, k == 3 ? "Low" : "High", iPngId);
-            Submit(oBrowser, szInbox, "__EVENTTARGET", Inbox + "ddlFilterMode", Inbox + "ddlFilterMode", "Filter");
-            Submit(oBrowser, szInbox, Inbox + "ddlFilterMode", "Filter", Inbox + "ddlComparePriority", "=", Inbox + "txtFilterAttributePriority", "High", Inbox + "btnFilterView", "x");
-
+            // The filter stays on the grid's later postbacks (a refresh here).
             Submit(oBrowser, szInbox, Inbox + "ddlFilterMode", "Filter", Inbox + "ddlComparePriority", "=", Inbox + "txtFilterAttributePriority", "High", Inbox + "btnRefreshGrid", "x");
             Assert.Contains(">" + (iPngId + 1) + "<", oBrowser.Body);
             Assert.DoesNotContain(">" + (iPngId + 3) + "<", oBrowser.Body);

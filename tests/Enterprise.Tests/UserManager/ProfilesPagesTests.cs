@@ -137,14 +137,19 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains("<Languages />", szDefinition);
         }
     
-        [Fact]
-        public void AddProf_stores_the_profile_with_its_definition_and_its_checked_org_uo_pair()
+        // The second case: a deleted (deactivated) profile of the id typed is reactivated.
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AddProf_stores_the_profile_with_its_definition_and_its_checked_org_uo_pair(bool pbDeletedBefore)
         {
             string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
             string szOrg = "ORG" + szTag, szUo = "UO" + szTag, szProfId = "PFN" + szTag;
             Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrg, "Org " + szTag);
             Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUo, "Unit " + szTag);
             Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1)", szOrg, szUo);
+            if (pbDeletedBefore)
+                Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, Activo) VALUES (@p0, @p1, false)", szProfId, "Deleted " + szTag);
             string szPath = "Profiles/Profile/AddProf.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
 
             string szPage = Send(szPath, null);
@@ -162,27 +167,6 @@ namespace Enterprise.Tests.UserManager
             Assert.Contains(szProfId, szDefinition);
         }
     
-        [Fact]
-        public void AddProf_reactivates_a_deleted_profile_of_the_id_typed_with_its_checked_org_uo_pair()
-        {
-            string szTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
-            string szOrg = "ORG" + szTag, szUo = "UO" + szTag, szProfId = "PFE" + szTag;
-            Execute("INSERT INTO UsrOrgDefinition (OrgId, OrgDescription) VALUES (@p0, @p1)", szOrg, "Org " + szTag);
-            Execute("INSERT INTO UsrUoDefinition (UoId, UoDescription) VALUES (@p0, @p1)", szUo, "Unit " + szTag);
-            Execute("INSERT INTO UsrOrgUos (OrgId, UoId) VALUES (@p0, @p1)", szOrg, szUo);
-            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription, Activo) VALUES (@p0, @p1, false)", szProfId, "Deleted " + szTag);
-            string szPath = "Profiles/Profile/AddProf.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR";
-
-            string szPage = Send(szPath, Form(Send(szPath, null), "txtOrgId", szOrg, "txtOrgDescription", "", "btnAplicarFiltro", "x"));
-            Match oCheck = Regex.Match(szPage, "name=\"([^\"]*chkUo)\"");
-            Assert.True(oCheck.Success, szPage);
-            Send(szPath, Form(szPage, "txtOrgId", szOrg, "txtOrgDescription", "", "txtProfId", szProfId, "txtProfDescription", "New " + szTag,
-                oCheck.Groups[1].Value, "on", "btnOk1", "x"), null, 302);
-
-            Assert.Equal("New " + szTag, Scalar("SELECT ProfDescription FROM UsrProfDefinition WHERE ProfId = @p0 AND Activo", szProfId));
-            Assert.Equal(szUo, Scalar("SELECT UoId FROM UsrOrgUoProf WHERE ProfId = @p0 AND OrgId = @p1 AND Activo", szProfId, szOrg));
-        }
-
         [Fact]
         public void GroupRgt_adds_a_rights_group_to_the_catalogue_and_edits_its_description()
         {
@@ -406,7 +390,8 @@ namespace Enterprise.Tests.UserManager
         {
             string szGroup = NewRightsGroup("Kept");
             string szPath = "Tools/RightsMng/Import/ImportRgt.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
-            string szXml = "<GroupsRgt><Group><Id>" + szGroup + "</Id><Description>Again</Description><User>other</User><Date /><Items>"
+            // The file as the exports write it: XmlDocument.Save puts an XML declaration before the root.
+            string szXml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><GroupsRgt><Group><Id>" + szGroup + "</Id><Description>Again</Description><User>other</User><Date /><Items>"
                 + "<Item><Id>ItemOne</Id><Description>One</Description><Date /><Value>True</Value><Type>1</Type><User>usmadmin</User></Item>"
                 + "<Item><Id>ItemTwo</Id><Description>Two</Description><Date /><Value>1</Value><Type>1</Type><User>usmadmin</User></Item></Items></Group></GroupsRgt>";
             try
@@ -532,7 +517,8 @@ namespace Enterprise.Tests.UserManager
             byte[] aBefore = (byte[])Scalar("SELECT WSDefinition FROM WebSettings");
             string szPath = "Tools/AddProps/Import/Import.aspx?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
             string szFile = "props" + szGroup + ".xml";
-            string szXml = "<Groups><Group><Id>" + szGroup + "</Id><Description>Imported</Description><User>usmadmin</User><Date /><Items>"
+            // The file as the exports write it, with an XML declaration before the root.
+            string szXml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><Groups><Group><Id>" + szGroup + "</Id><Description>Imported</Description><User>usmadmin</User><Date /><Items>"
                 + "<Item><Id>Colour</Id><Description>Colour</Description><Date /><Value>Blue</Value><Type>1</Type><User>usmadmin</User></Item></Items></Group></Groups>";
             try
             {
@@ -601,6 +587,12 @@ namespace Enterprise.Tests.UserManager
                 // Spanish and English can't be deleted (their buttons are disabled); the new one can.
                 szPath = "Tools/Languages/StartLanguages.aspx" + szQuery;
                 string szPage = Send(szPath, null);
+                // Each delete button asks first, with its language and the count of languages (the last one is refused).
+                MatchCollection oButtons = Regex.Matches(szPage, "<td>([^<]+)</td><td>\\s*(<input type=\"submit\"[^>]*>)");
+                Assert.NotEmpty(oButtons);
+                foreach (Match oButton in oButtons)
+                    Assert.Matches("^javascript:return ConfirmDeleteLenguage\\(.*'" + Regex.Escape(oButton.Groups[1].Value) + "', " + oButtons.Count + "\\);?$",
+                        Regex.Match(WebUtility.HtmlDecode(oButton.Groups[2].Value), "onclick=\"([^\"]*)\"").Groups[1].Value);
                 Assert.Matches("<td>Spanish</td><td>\\s*<input type=\"submit\" name=\"[^\"]+\" value=\"[^\"]*\"[^>]* disabled=\"disabled\"", szPage);
                 Match oRow = Regex.Match(szPage, "<td>" + szLanguage + "</td><td>\\s*<input type=\"submit\" name=\"([^\"]+)\"");
                 Assert.True(oRow.Success, szPage);
