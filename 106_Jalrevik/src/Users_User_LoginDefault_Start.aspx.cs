@@ -241,11 +241,19 @@ public partial class Users_User_LoginDefault_Start : ObneDex
         {
             string stUsrId = ViewState["UsrId"].ToString();
             objManager = engine.UsrGetLoginDefault(stUsrId);
-            while (objManager.Read())
+            try
             {
-                orgId = objManager[0].ToString();
-                uoId = objManager[1].ToString();
-                ProfId = objManager[2].ToString();
+                while (objManager.Read())
+                {
+                    orgId = objManager[0].ToString();
+                    uoId = objManager[1].ToString();
+                    ProfId = objManager[2].ToString();
+                }
+            }
+            finally
+            {
+                objManager.Close();
+                objManager.Dispose();
             }
             if (orgId != "" && uoId != "" && ProfId != "")
             {
