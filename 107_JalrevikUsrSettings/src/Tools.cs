@@ -125,9 +125,13 @@ namespace Jalrevik.UsrSettings
 
             try
             {
-                // LastChild is used, so the key node must already have a child, for example a text
-                // node. A node that is empty or missing throws.
-                cfgDoc.SelectSingleNode("//Tools/PropertyTabs/Tab[Caption='ADSIImpUsers']/ActiveDirectory/" + pszkey).LastChild.InnerText = pszValue.ToString();
+                // LastChild is used when the key node has a child, for example a text node; an
+                // empty node gets its text set directly. A node that is missing throws.
+                XmlNode keyNode = cfgDoc.SelectSingleNode("//Tools/PropertyTabs/Tab[Caption='ADSIImpUsers']/ActiveDirectory/" + pszkey);
+                if (keyNode.LastChild != null)
+                    keyNode.LastChild.InnerText = pszValue.ToString();
+                else
+                    keyNode.InnerText = pszValue.ToString();
                 cfgDoc.Save(oEngine.GetUsrConfigPath());
             }
             catch (Exception)
