@@ -94,7 +94,7 @@ namespace Jalrevik.WebSettings
 				pProfileRightsList = new ProfileRights();
 
 				//Get Group List
-				IDataReader drGroup = m_svcDB.USR_RGT_RgtGroupsGetAll();
+				using (IDataReader drGroup = m_svcDB.USR_RGT_RgtGroupsGetAll())
 				// One items query runs per group while the groups reader is still open, so the
 				// connection must allow a second active reader or use separate connections.
 				while (drGroup.Read())
@@ -106,7 +106,7 @@ namespace Jalrevik.WebSettings
 					pGroup.Date = drGroup["GrpDate"].ToString();
 
 					//Get Items by Group
-					IDataReader drItems = m_svcDB.USR_RGT_RgtItemsGetAllByGrpId(pGroup.Id);							
+					using (IDataReader drItems = m_svcDB.USR_RGT_RgtItemsGetAllByGrpId(pGroup.Id))
 					while (drItems.Read())
 					{						
 						pItem = new Items();
