@@ -35,8 +35,8 @@ namespace TalnoTec.Data.Repositories
                         foreach (var prop in typeof(T).GetProperties())
                         {
                             // Every public property must have a matching column; DBNull values
-                            // cannot be set on non-nullable properties and throw.
-                            prop.SetValue(obj, reader[prop.Name], null);
+                            // are set as null.
+                            prop.SetValue(obj, reader[prop.Name] == DBNull.Value ? null : reader[prop.Name], null);
                         }
                         resultado.Add(obj);
                     }
