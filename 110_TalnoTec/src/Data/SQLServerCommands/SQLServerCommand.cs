@@ -126,9 +126,9 @@ namespace TalnoTec.Data.SQLServerCommands
                     }
                     if(isPropertySave)
                     {
-                        // An identity first property is skipped from INSERT and SET; the separator
-                        // check at iCount 2 then avoids a leading comma.
-                        if (iCount > 1 || (iCount == 1 && !IsIdentity))
+                        // The identity primary key is skipped from INSERT and SET wherever it stands;
+                        // when it is first, the separator check at iCount 2 avoids a leading comma.
+                        if (!(property.Name == IDENTITY && IDENTITY == PK))
                         {
                             if (iCount > 1)
                             {
