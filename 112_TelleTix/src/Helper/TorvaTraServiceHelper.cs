@@ -7,9 +7,11 @@ namespace TelleTix.Helper{
         #region Private Atributtes
         
         /// <summary>
-        /// Shared by every method of this class. Each call opens a new client here just before its
-        /// service call, then closes and clears it right after the reply.
+        /// Shared by every method of this class on the calling thread. Each call opens a new
+        /// client here just before its service call, then closes and clears it right after the
+        /// reply.
         /// </summary>
+        [ThreadStatic]
         private static TelleTix.TorvaTraService.TorvaTraServiceClient m_oOBPIClient;
 
         #endregion
