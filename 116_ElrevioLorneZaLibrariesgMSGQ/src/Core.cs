@@ -40,6 +40,8 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
         private const string MSGQPATH = @".\Private$\";
         //Estado de la inicialización de la cola
         private bool isInitialized;
+        //Nombre de la cola inicializada
+        private string initializedQueueName;
         //Flujo de respuesta
         private MemoryStream mStream;
         //Genérico del mensaje
@@ -117,7 +119,7 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
         protected void InitializeQueue(EQueueHeader header)
         {
             //Si ya se inicilizó la cola de mensajes, se detiene el proceso
-            if (isInitialized)
+            if (isInitialized && (header == null || header.Name == initializedQueueName))
                 return;
 
             //Inicializa la cola de mensajes en caso de no establecerse
@@ -152,7 +154,7 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
                             try
                             {
                                 mq.UseJournalQueue = false;
-                                //grant full control to the local system account and to everyone
+                                //grant full control to the local system account and send rights to everyone
                                 SecurityIdentifier id = new SecurityIdentifier("S-1-5-18");
                                 string aName = id.Translate(typeof(NTAccount)).Value;
                                 SecurityIdentifier anony = new SecurityIdentifier("S-1-1-0");
@@ -167,7 +169,7 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
 
                                 try
                                 {
-                                    mq.SetPermissions(anonyName, MessageQueueAccessRights.FullControl, AccessControlEntryType.Allow);
+                                    mq.SetPermissions(anonyName, MessageQueueAccessRights.GenericWrite, AccessControlEntryType.Allow);
                                 }
                                 catch (Exception)
                                 {
@@ -186,6 +188,8 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
                 //Se crea el objeto de Cola de mensajes
                 if (MessageQueue.Exists(sbQueuePath.ToString()))
                 {
+                    if (m_msq != null)
+                        m_msq.Close();
                     m_msq = new MessageQueue(sbQueuePath.ToString(), QueueAccessMode.SendAndReceive);
                 }
                 else
@@ -196,6 +200,8 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
                 //Se inicializan los dempas atributos
                 m_msq.DenySharedReceive = false;
                 m_msq.Formatter = new XmlMessageFormatter(new Type[] { typeof(EGenericBody) });
+                initializedQueueName = header.Name;
+                isInitialized = true;
             }
             catch (InvalidQueueObjectException)
             {
@@ -209,10 +215,7 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
             {
                 throw new InvalidQueueObjectException();
             }
-            finally
-            {
-                isInitialized = true;
-            }
+
         }
 
         /// <summary>
