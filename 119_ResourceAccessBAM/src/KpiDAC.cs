@@ -66,6 +66,10 @@ namespace ResourceAccess.BAM
             }
             finally
             {
+                if (drEntities != null)
+                {
+                    drEntities.Dispose();
+                }
                 drEntities = null;
             }
         }
