@@ -118,22 +118,22 @@ namespace ServiceInterface.TorvaTra.ServiceImplementation
             PackageBE loPkgBE = null;
             if (poRequest.SecureTrxID.HasValue)
             {
-                loPkgBE = (PackageBE)cache[poRequest.SecureTrxID.ToString()];
+                loPkgBE = (PackageBE)cache[poRequest.SecureTrxID.ToString() + "|" + poRequest.Token];
 
                 if (loPkgBE == null)
                 {
                     loPkgBE = PackageCOMFactory.Create(this.LanguageId).PackageGetOne(poRequest.SecureTrxID.Value, poRequest.Token);
-                    cache.Set(poRequest.SecureTrxID.ToString(), loPkgBE, new CacheItemPolicy() { AbsoluteExpiration = new DateTimeOffset(DateTime.Now.AddSeconds(10)) });
+                    cache.Set(poRequest.SecureTrxID.ToString() + "|" + poRequest.Token, loPkgBE, new CacheItemPolicy() { AbsoluteExpiration = new DateTimeOffset(DateTime.Now.AddSeconds(10)) });
                 }
             }
             else
             {
-                loPkgBE = (PackageBE)cache[poRequest.TrxID.ToString()];
+                loPkgBE = (PackageBE)cache[poRequest.TrxID.ToString() + "|" + poRequest.Token];
 
                 if (loPkgBE == null)
                 {
                     loPkgBE = PackageCOMFactory.Create(this.LanguageId).PackageGetOne(poRequest.TrxID, poRequest.Token);
-                    cache.Set(poRequest.TrxID.ToString(), loPkgBE, new CacheItemPolicy() { AbsoluteExpiration = new DateTimeOffset(DateTime.Now.AddSeconds(10)) });
+                    cache.Set(poRequest.TrxID.ToString() + "|" + poRequest.Token, loPkgBE, new CacheItemPolicy() { AbsoluteExpiration = new DateTimeOffset(DateTime.Now.AddSeconds(10)) });
                 }
             }
 

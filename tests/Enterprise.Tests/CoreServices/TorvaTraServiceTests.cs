@@ -172,6 +172,8 @@ namespace Enterprise.Tests.CoreServices
 
             Assert.Equal("125.50", oClient.AttributeGetValue(new AttributeGetValueTokenRequest { TrxID = iTrxId, AtrId = "Amount", Token = szToken }).AttributeValue);
             Assert.Equal(szToken, CoreServicesSite.Scalar(EService.Jalrevik, "SELECT Token FROM BprPackageRepository WHERE TrxId = @p0", iTrxId));
+            // while the package read with the first token is cached, another token is refused too
+            Assert.Equal("InvalidToken", Assert.ThrowsAny<FaultException>(() => oClient.AttributeGetValue(new AttributeGetValueTokenRequest { TrxID = iTrxId, AtrId = "Amount", Token = "other" + szToken })).Code.Name);
             Assert.Equal("InvalidToken", Assert.ThrowsAny<FaultException>(() => oClient.InstanceLockUnLock(new InstanceLockUnLockTokenRequest { TrxID = iTrxId, Token = "other" + szToken,
                 Lock = true, UsrLock = szUsr, PngId = 31, VersionId = 2, SubProId = 1, ActId = 4, InsId = iInsId })).Code.Name);
             Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPALock FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
