@@ -873,7 +873,20 @@ namespace ServiceInterface.TorvaTra.ServiceImplementation
             {
                 if (poRequest.Attributes.Where(p => p.AttrExtValue != null).Count() > 0)
                 {
-                    PackageCOMFactory.Create(this.LanguageId).PackageDelOne(poRequest.TrxID);
+                    ActivityEndSecureRequest loSecureRequest = poRequest as ActivityEndSecureRequest;
+                    ActivityEndTokenRequest loTokenRequest = poRequest as ActivityEndTokenRequest;
+                    if (loSecureRequest != null)
+                    {
+                        PackageCOMFactory.Create(this.LanguageId).PackageDelOne(loSecureRequest.SecureTrxID);
+                    }
+                    else if (loTokenRequest != null && loTokenRequest.SecureTrxID.HasValue)
+                    {
+                        PackageCOMFactory.Create(this.LanguageId).PackageDelOne(loTokenRequest.SecureTrxID.Value);
+                    }
+                    else
+                    {
+                        PackageCOMFactory.Create(this.LanguageId).PackageDelOne(poRequest.TrxID);
+                    }
                 }
             }
 
