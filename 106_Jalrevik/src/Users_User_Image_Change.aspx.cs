@@ -62,7 +62,7 @@ public partial class Change : ObneDex
 
     protected void btnOk_Click(object sender, EventArgs e)
     {
-        if (ViewState["__EntitiesUser"] != null)
+        if (ViewState["__EntitiesUser"] != null && FileUploadImg.HasFile && Page.IsValid)
         {
             Users objUser = (Users)ViewState["__EntitiesUser"];
 

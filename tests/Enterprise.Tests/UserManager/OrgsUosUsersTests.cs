@@ -302,6 +302,10 @@ namespace Enterprise.Tests.UserManager
                 // The page writes the picture first, then its own (empty) form.
                 Assert.Equal(aStored, oBody.ToArray().Take(aStored.Length).ToArray());
             }
+
+            // OK without a file keeps the stored picture.
+            PostBack(szPath, szPage, new Dictionary<string, string> { { "btnOk", "OK" } });
+            Assert.Equal(aStored, (byte[])Scalar("SELECT UsrPicture FROM UsrDefinition WHERE UsrId = @p0", szUsrId));
         }
 
         [Fact]
