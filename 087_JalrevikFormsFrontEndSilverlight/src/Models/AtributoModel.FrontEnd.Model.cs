@@ -80,16 +80,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
                 }
             };
 
-            oClient.GetAtributoByParamCompleted += (s, e) =>
-            {
-                if (e.Error == null)
-                {
-                    _atributosCache = e.Result.Atributos;
-                    e.Result.Atributos = FiltrarAtributosPorIdTabla(pAtributoBE);
-                }
-                if (GetAtributoByParamCompleted != null)
-                    GetAtributoByParamCompleted(s, e);
-            };
+            oClient.GetAtributoByParamCompleted += CompletarConFiltro(() => FiltrarAtributosPorIdTabla(pAtributoBE));
             oClient.GetAtributoByParamAsync(oRequest);
         }
 
@@ -124,17 +115,27 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
                 }
             };
 
-            oClient.GetAtributoByParamCompleted += (s, e) =>
+            oClient.GetAtributoByParamCompleted += CompletarConFiltro(() => FiltrarAtributosPorIdVista(pAtributoBE));
+            oClient.GetAtributoByParamAsync(oRequest);
+        }
+
+
+        /// <summary>
+        /// The service's whole list for the process replaces the cache; the subscribers get it
+        /// through pFiltrar, the table or view filter of the request.
+        /// </summary>
+        private EventHandler<GetAtributoByParamCompletedEventArgs> CompletarConFiltro(Func<ObservableCollection<AtributoBE>> pFiltrar)
+        {
+            return (s, e) =>
             {
                 if (e.Error == null)
                 {
                     _atributosCache = e.Result.Atributos;
-                    e.Result.Atributos = FiltrarAtributosPorIdVista(pAtributoBE);
+                    e.Result.Atributos = pFiltrar();
                 }
                 if (GetAtributoByParamCompleted != null)
                     GetAtributoByParamCompleted(s, e);
             };
-            oClient.GetAtributoByParamAsync(oRequest);
         }
 
 
@@ -144,7 +145,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Models
             {
                 // The whole unfiltered list from the service replaces the cache. The event below
                 // still passes the service result as is; table and view lookups apply their
-                // filter in their own completion handlers.
+                // filter in CompletarConFiltro.
                 _atributosCache = e.Result.Atributos;
             }
 
