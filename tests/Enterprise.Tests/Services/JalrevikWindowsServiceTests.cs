@@ -155,14 +155,17 @@ namespace Enterprise.Tests.Services
                 + "</Fields></Analyze></FreeDefinition>";
             Postgres.Scalar("SYAService", "INSERT INTO anldefinitions (anlid, anlname, anldefinition) VALUES (@p0, 'Ventas', @p1)", anlId, Encoding.Unicode.GetBytes(definition));
             string folder = Path.Combine(RbtAnlEjec.Engine.AnlCubeGetCubePath(), anlId.ToString());
+            // the script's last line: AnlEjecute has returned, so the workbook is saved and closed
+            string done = "/tmp/h161-cube-" + anlId + ".txt";
             try
             {
-                RunRobot(Guid.NewGuid().ToString(), "Set oAnl = CreateObject(\"RbtAnlEjec.Engine\")\noAnl.AnlEjecute " + anlId + ", \"\"",
-                    () => File.Exists(Path.Combine(folder, "JalrevikExcelCube.xlsx")) && new FileInfo(Path.Combine(folder, "JalrevikExcelCube.xlsx")).Length > 0);
+                RunRobot(Guid.NewGuid().ToString(), "Set oAnl = CreateObject(\"RbtAnlEjec.Engine\")\noAnl.AnlEjecute " + anlId + ", \"\"\nWriteLog \"" + done + "\", \"built\"",
+                    () => File.Exists(done));
                 Assert.True(new FileInfo(Path.Combine(folder, "JalrevikExcelCube.xlsx")).Length > 0);
             }
             finally
             {
+                File.Delete(done);
                 Postgres.Scalar("SYAService", "DELETE FROM anldefinitions WHERE anlid = @p0", anlId);
                 if (Directory.Exists(folder)) Directory.Delete(folder, true);
             }
