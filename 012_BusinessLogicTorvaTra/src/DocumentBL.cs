@@ -16,7 +16,7 @@ using System.Xml;
 
 namespace BusinessLogic.TorvaTra
 {
-    public class DocumentBL : BaseBL
+    public partial class DocumentBL : BaseBL
     {
         /// <summary>
         /// Enumeración con los tipos de accion disponibles relativo a la actividad en SharePoint.

@@ -12,7 +12,7 @@ namespace BusinessLogic.TorvaTra
     /// <summary>
     /// Business-logic entry point for documents; it adds nothing to BaseBL yet.
     /// </summary>
-    public class DocumentBL : BusinessLogic.Common.BaseBL
+    public partial class DocumentBL : BusinessLogic.Common.BaseBL
     {
     }
 }
