@@ -48,11 +48,8 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    // The temporary only mirrors the field. Nothing is converted, trimmed or
-                    // defaulted, so null comes back as null.
-                    string ErrIdRet = default;
-                    ErrIdRet = __ErrId;
-                    return ErrIdRet;
+                    // Nothing is converted, trimmed or defaulted, so null comes back as null.
+                    return __ErrId;
                 }
 
                 set
@@ -66,9 +63,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    string ErrDescriptionRet = default;
-                    ErrDescriptionRet = __ErrDescription;
-                    return ErrDescriptionRet;
+                    return __ErrDescription;
                 }
 
                 set
@@ -82,9 +77,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    string ErrSourceRet = default;
-                    ErrSourceRet = __ErrSource;
-                    return ErrSourceRet;
+                    return __ErrSource;
                 }
 
                 set
@@ -98,9 +91,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    string ErrHelpContextRet = default;
-                    ErrHelpContextRet = __ErrHelpContext;
-                    return ErrHelpContextRet;
+                    return __ErrHelpContext;
                 }
 
                 set
@@ -114,9 +105,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    string ErrHelpFileRet = default;
-                    ErrHelpFileRet = __ErrHelpFile;
-                    return ErrHelpFileRet;
+                    return __ErrHelpFile;
                 }
 
                 set
@@ -130,9 +119,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    string ErrLastDllErrorRet = default;
-                    ErrLastDllErrorRet = __ErrLastDllError;
-                    return ErrLastDllErrorRet;
+                    return __ErrLastDllError;
                 }
 
                 set
@@ -164,9 +151,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    string SourceIdRet = default;
-                    SourceIdRet = __SourceId;
-                    return SourceIdRet;
+                    return __SourceId;
                 }
 
                 set
@@ -180,9 +165,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    string SourceDescriptionRet = default;
-                    SourceDescriptionRet = __SourceDescription;
-                    return SourceDescriptionRet;
+                    return __SourceDescription;
                 }
 
                 set
@@ -196,9 +179,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             {
                 get
                 {
-                    string TrxIdRet = default;
-                    TrxIdRet = __TrxId;
-                    return TrxIdRet;
+                    return __TrxId;
                 }
 
                 set

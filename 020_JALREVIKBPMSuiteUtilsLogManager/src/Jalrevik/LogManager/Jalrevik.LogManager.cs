@@ -31,18 +31,13 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		[System.Runtime.InteropServices.DispId(-4)]
 		public IEnumerator GetEnumerator()
 		{
-			IEnumerator _GetEnumerator;
-			_GetEnumerator = this.EventCollection.GetEnumerator();
-			return _GetEnumerator;
+			return this.EventCollection.GetEnumerator();
 		}
 		#endregion
 		#region Add
 		public Event Add(Event obj)
 		{
-			Event _Add;
-			_Add = this.EventCollection.Add(obj);
-
-			return _Add;
+			return this.EventCollection.Add(obj);
 		}
 		#endregion
 		#region Item
@@ -51,9 +46,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		{
 			get
 			{
-				Event _Item;
-				_Item = this.EventCollection[index];
-				return _Item;
+				return this.EventCollection[index];
 			}
 		}
 		#endregion
@@ -63,10 +56,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		{
 			get
 			{
-				int _Count;
-				_Count = this.EventCollection.Count;
-
-				return _Count;
+				return this.EventCollection.Count;
 			}
 		}
 		#endregion
@@ -84,12 +74,10 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		/// </summary>
 		public Event Remove(int index)
 		{
-			Event _Remove;
 			Event obj;
 			obj = this.EventCollection[index];
-			_Remove = obj;
 			this.EventCollection.Remove(obj);
-			return _Remove;
+			return obj;
 		}
 		/// <summary>
 		/// A non-null argument that is not an Event throws InvalidCastException.
@@ -149,14 +137,12 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		public Event Add(Event obj) 
 		{
 			base.Add (obj);
-			Event _Add = obj; 
-			return _Add;
+			return obj;
 		}
 
 		public Event Add() 
 		{
-			Event _Add = Add(new Event());
-			return _Add;
+			return Add(new Event());
 		}
 #endregion
 
@@ -180,8 +166,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		{
 			get
 			{
-				Event _Item = (Event) base[index]; 
-				return _Item;
+				return (Event) base[index]; 
 			}
 			set
 			{ 
@@ -313,8 +298,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		{
 			get
 			{
-				string _Type = this.__Type;
-				return _Type;
+				return this.__Type;
 			}
 			set
 			{
@@ -328,8 +312,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		{
 			get
 			{
-				string _Date = this.__Date;
-				return _Date;
+				return this.__Date;
 			}
 			set
 			{
@@ -343,8 +326,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		{
 			get
 			{
-				string _Description = this.__Description;
-				return _Description;
+				return this.__Description;
 			}
 			set
 			{
@@ -358,8 +340,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 		{
 			get
 			{
-				string _UsrId = this.__UsrId;
-				return _UsrId;
+				return this.__UsrId;
 			}
 			set
 			{
