@@ -48,7 +48,7 @@ namespace BusinessLogic.BAM
                     // A new serializer is built on every row; it is only used for this single
                     // KPIWizardDef type.
                     System.Xml.Serialization.XmlSerializer mySerializer = new System.Xml.Serialization.XmlSerializer(typeof(JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef));
-                    woKpi = (JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef)mySerializer.Deserialize(new System.IO.StringReader((string)pszFreeDefinition));
+                    woKpi = (JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef)mySerializer.Deserialize(new System.IO.StringReader(pszFreeDefinition));
 
                     lWoDefinition.Add(woKpi);
                 }
@@ -231,7 +231,7 @@ namespace BusinessLogic.BAM
             }
 
             System.Xml.Serialization.XmlSerializer mySerializer = new System.Xml.Serialization.XmlSerializer(typeof(JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef));
-            JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef woKpiWizardDef = (JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef)mySerializer.Deserialize(new System.IO.StringReader((string)pszFreeDefinition));
+            JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef woKpiWizardDef = (JALREVIK.BPMSuite.Common.Entities.KpiWizard.KPIWizardDef)mySerializer.Deserialize(new System.IO.StringReader(pszFreeDefinition));
             return woKpiWizardDef;
         }
 

@@ -163,7 +163,7 @@ namespace BusinessLogic.BusinessProcess
 												, plVerId
 												, plSubProId
 												, plActId
-												, plInsId, (string)null);
+												, plInsId, null);
 					}
 					else
 					{

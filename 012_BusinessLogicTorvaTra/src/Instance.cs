@@ -191,7 +191,7 @@ namespace BusinessLogic.TorvaTra
                 {
                     // InstanceDuplicate returns 0 when the source instance has no row, so InsId
                     // and PngInsId can end up 0 here.
-                    oCqEntity.PcqDefinition.InsId = (Int32)InstanceDuplicate(oCqEntity.PcqDefinition.InsId);
+                    oCqEntity.PcqDefinition.InsId = InstanceDuplicate(oCqEntity.PcqDefinition.InsId);
                     oCqEntity.PcqDefinition.PngInsId = oCqEntity.PcqDefinition.InsId;
                 }
                 oCqEntity.PcqDefinition.InsIdOrigin = InsOriginMake(oCqEntity.PcqDefinition.PngInsId);

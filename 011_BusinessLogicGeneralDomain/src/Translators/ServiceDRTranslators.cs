@@ -34,7 +34,7 @@ namespace BusinessLogic.GeneralDomain.Translators
 
                 // A null id becomes 0. Order and Activo stay nullable, and null text columns
                 // become empty strings.
-                Service.Id = (int)(values[iSvcWndId] == DBNull.Value ? 0 : (int)values[iSvcWndId]);
+                Service.Id = values[iSvcWndId] == DBNull.Value ? 0 : (int)values[iSvcWndId];
                 Service.Order = values[iSvcWndOrder] == DBNull.Value ? (int?)null : (int?)values[iSvcWndOrder];
                 Service.Activo = values[iActivo] == DBNull.Value ? (bool?)null : (bool?)values[iActivo];
                 Service.Description = values[iSvcWndDescription] == DBNull.Value ? string.Empty : (string)values[iSvcWndDescription];

@@ -149,7 +149,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager.Jalrevik.LogManager
 #region Insert
 		public void Insert(int index, Event obj) 
 		{
-			base.Insert (index, (object) obj); 
+			base.Insert (index, obj); 
 		}
 #endregion
 
