@@ -9,7 +9,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
     /// <remarks>
     /// NOMBRE_APPLICACION:          Framework.NET
     /// CODIGO_MODULO:               FRNT
-    /// CODIGO_TAREA:                8/2014
     /// FECHA_CREACION:              06-sep-2014
     /// DESCRIPCION:                 Clase que permite realizar operaciones de traducción de XML de funciones a entidad correspondiente
     /// ARCHIVO FUENTE:              XmlFunctionTranslator.cs

@@ -16,7 +16,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
     /// <remarks>
     /// NOMBRE_APPLICACION:              Framework.NET
     /// CODIGO_MODULO:                   FRNT
-    /// CODIGO_TAREA:                    6/2014
     /// FECHA_CREACION:                  27/08/2014.
     /// DESCRIPCION:                     Clase que permite traducir XMLs de la entidad InboxBE a un objeto InboxBE y viceversa..
     /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -31,7 +30,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Método que llama a metodos privados con el objeto de crear casos para el inbox.
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -59,7 +57,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    8/2014
         /// FECHA_CREACION:                  07/09/2014.
         /// DESCRIPCION:                     Método que obtiene el Inbox a través de un DataSet de resultados
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -184,7 +181,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    8/2014
         /// FECHA_CREACION:                  07/09/2014.
         /// DESCRIPCION:                     Método que obtiene la lista de atributos de una instancia a partir de un DataSet de resultados 
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -217,7 +213,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Crea el objeto InboxConfigBE a partir de un nodo XML.
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -252,7 +247,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Crea el objeto InboxPropertiesBE a partir de un nodo XML.
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -381,7 +375,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Crea las propiedades de usuario de un nodo XML.
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -407,7 +400,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Traduce el objeto InboxFilterBE a un string con formato XML.
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -425,7 +417,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Traduce el objeto InboxFilterBE a un string con formato XML.
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -489,7 +480,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Retorna el string del operador a partir del enum InstanceEvalOperatorType
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -547,7 +537,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Retorna el string de la conversión a partir del enum InstanceConvertType
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs
@@ -581,7 +570,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
         /// <remarks>
         /// NOMBRE_APPLICACION:              Framework.NET
         /// CODIGO_MODULO:                   FRNT
-        /// CODIGO_TAREA:                    6/2014
         /// FECHA_CREACION:                  27/08/2014.
         /// DESCRIPCION:                     Combina una fecha y una hora en un valor numérico de fecha OLE.
         /// ARCHIVO FUENTE:                  XmlInboxTranslator.cs

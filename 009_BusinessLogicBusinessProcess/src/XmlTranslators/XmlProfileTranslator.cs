@@ -11,7 +11,6 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators
     /// <remarks>
     /// NOMBRE_APPLICACION:          Framework.NET
     /// CODIGO_MODULO:               FRNT
-    /// CODIGO_TAREA:                6/2014
     /// FECHA_CREACION:              02-sept-2014
     /// DESCRIPCION:                 Clase que permite realizar operaciones de traducción de XML de perfiles a entidad correspondiente
     /// ARCHIVO FUENTE:              XmlProfileTranslator.cs
