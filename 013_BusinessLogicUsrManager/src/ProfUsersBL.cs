@@ -88,7 +88,7 @@ namespace BusinessLogic.UsrManager
             JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.UserCollection pNotAssignedUsersCol = null;
             JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.UserCollection pAssignedUsersCol = null;
             JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.UserCollection pNotAssignedVerticalsCol = null;
-            JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.UserCollection pAssignedVerticalsCo1 = null;
+            JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo.UserCollection pAssignedVerticalsCol = null;
 
 
             try
@@ -105,12 +105,12 @@ namespace BusinessLogic.UsrManager
                     pNotAssignedUsersCol = ProfUsersTranslator.TranslateToUserCollection(pUnAssignedUsers);
                     pAssignedUsersCol = ProfUsersTranslator.TranslateToUserCollection(pAssignedUsers);
                     pNotAssignedVerticalsCol = ProfUsersTranslator.TranslateToUserCollection(pUnAssignedVerticals);
-                    pAssignedVerticalsCo1 = ProfUsersTranslator.TranslateToUserCollection(pAssignedVerticals);
+                    pAssignedVerticalsCol = ProfUsersTranslator.TranslateToUserCollection(pAssignedVerticals);
 
 
                     //Asociar Usuario y verticales a un perfil
                     m_IProfUsers.UsersAddToProfileVertical(pUsrPrfId, pNotAssignedUsersCol, pAssignedUsersCol,
-                        pAssignedVerticalsCo1, pNotAssignedVerticalsCol, pszLanguage);
+                        pAssignedVerticalsCol, pNotAssignedVerticalsCol, pszLanguage);
 
                 }
                 else
@@ -127,7 +127,7 @@ namespace BusinessLogic.UsrManager
                 pNotAssignedUsersCol = null;
                 pAssignedUsersCol = null;
                 pNotAssignedVerticalsCol = null;
-                pAssignedVerticalsCo1 = null;
+                pAssignedVerticalsCol = null;
             }
         }
 
