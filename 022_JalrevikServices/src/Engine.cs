@@ -765,13 +765,13 @@ namespace Jalrevik.Services
 					XmlNode oNode = oDoc.DocumentElement.SelectSingleNode("//KPIWizardDef/ActionPlan/Action/Mail");
 					if ((oNode.Attributes["Selected"].InnerText.Trim().ToUpper() == "TRUE")) {
 						oStateTemp = new JALREVIK.BPMSuite.Common.Entities.KpiWizard.State();
-						oStateTemp.Id = 1;
+						oStateTemp.Id = (int) Estado.Alerta;
 						oStateTemp.Mail.Selected = true;
 						oStateTemp.Mail.Definition = oNode.SelectSingleNode("Definition").InnerXml;
 						objWizard.ActionPlan.Action.Add(oStateTemp);
 
 						oStateTemp = new JALREVIK.BPMSuite.Common.Entities.KpiWizard.State();
-						oStateTemp.Id = 2;
+						oStateTemp.Id = (int) Estado.Critico;
 						oStateTemp.Mail.Selected = true;
 						oStateTemp.Mail.Definition = oNode.SelectSingleNode("Definition").InnerXml;
 						objWizard.ActionPlan.Action.Add(oStateTemp);
@@ -785,7 +785,7 @@ namespace Jalrevik.Services
 				foreach (JALREVIK.BPMSuite.Common.Entities.KpiWizard.State oState in objWizard.ActionPlan.Action.StateCollection) {
 					switch (oState.Id) {
 
-						case 0:
+						case (int) Estado.Normal:
 							if ((oState.Mail != null)) {
 								this.lEnviarMailNormal = oState.Mail.Selected;
 								if ((oState.Mail.Definition != null)) {
@@ -805,7 +805,7 @@ namespace Jalrevik.Services
 							}
 							break;
 
-						case 1:
+						case (int) Estado.Alerta:
 							if ((oState.Mail != null)) {
 								this.lEnviarMailAlerta = oState.Mail.Selected;
 								if ((oState.Mail.Definition != null)) {
@@ -822,7 +822,7 @@ namespace Jalrevik.Services
 							} 
 							break;
 
-						case 2:
+						case (int) Estado.Critico:
 							if ((oState.Mail != null)) {
 								this.lEnviarMailCritico = oState.Mail.Selected;
 								if ((oState.Mail.Definition != null)) {
