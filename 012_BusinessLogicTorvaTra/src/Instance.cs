@@ -416,7 +416,7 @@ namespace BusinessLogic.TorvaTra
 
             TorvaTraInstancesStates eInstancesStates = (TorvaTraInstancesStates)pInsState;
             // Reset ISPA lock properties
-            if (eInstancesStates == 0 || eInstancesStates == TorvaTraInstancesStates.TorvaTraInstancesStates_Cancelled)
+            if (eInstancesStates == TorvaTraInstancesStates.TorvaTraInstancesStates_Normal || eInstancesStates == TorvaTraInstancesStates.TorvaTraInstancesStates_Cancelled)
             {
                 m_IntanceDAC.InstanceISPAStateChange(pInsId, 0);
             }
