@@ -257,7 +257,6 @@ namespace BusinessLogic.TorvaTra
         public int InstanceLockUnLock(int pPngId, int pVersionId, int pSubProId, int pActId, int pInsId, bool pISPALock, string pISPAUsrIdLock, string pOrgId, string pUoID, string pProfId)
         {
 
-            _ = string.Empty;
             Dictionary<string, string> lstParametros = new Dictionary<string, string>
             {
                 { "ISPAUsrIdLock", pISPAUsrIdLock }
@@ -302,7 +301,6 @@ namespace BusinessLogic.TorvaTra
         {
             System.Text.StringBuilder oSb = new System.Text.StringBuilder();
             string result = string.Empty;
-            _ = string.Empty;
             Dictionary<string, string> lstParametros = new Dictionary<string, string>
             {
                 { "PngId", pPngId.ToString() },
@@ -329,8 +327,6 @@ namespace BusinessLogic.TorvaTra
         /// </summary>
         public void InstanceStateChange(long pInsId, long pInsState, string pOrgId, string pUoId, string pPrfId, string pUsrId)
         {
-            _ = string.Empty;
-            _ = string.Empty;
             XmlDocument oDocument = new XmlDocument();
             long PreviousState = 0;
             long PosPngId = 0;
@@ -539,8 +535,6 @@ namespace BusinessLogic.TorvaTra
         /// 
         public string InsOriginMake(Int32 piPngInsId)
         {
-            _ = string.Empty;
-
             // For example, 42 gives "<InsOrigin><Local><InsId>42</InsId></Local></InsOrigin>".
             string sInsOrigin = string.Format("<InsOrigin><Local><InsId>{0}</InsId></Local></InsOrigin>", piPngInsId.ToString());
             return sInsOrigin;
