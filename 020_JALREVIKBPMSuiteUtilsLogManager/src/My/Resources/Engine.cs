@@ -115,7 +115,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             string LogPath;
 
             Jalrevik.LogManager.Events EventLogs = new Jalrevik.LogManager.Events();
-            Jalrevik.LogManager.Event szSerialize = new Jalrevik.LogManager.Event();
+            Jalrevik.LogManager.Event oEvent = new Jalrevik.LogManager.Event();
             XmlSerializer tmsSerializador = new XmlSerializer(EventLogs.GetType());
             StreamWriter _streamWriter = null;
             StreamReader _streamReader = null;
@@ -130,7 +130,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
                 LogPath = "";
 
                 EventLogs = new Jalrevik.LogManager.Events();
-                szSerialize = new Jalrevik.LogManager.Event();
+                oEvent = new Jalrevik.LogManager.Event();
                 tmsSerializador = new XmlSerializer(EventLogs.GetType());
 
                 LogFile = lcEngConfig.GetKey("LogFile", "JalrevikConfigurations/ServicesBAM");
@@ -194,20 +194,20 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
                 _streamReader = new StreamReader(LogPath);
                 EventLogs = (Jalrevik.LogManager.Events)tmsSerializador.Deserialize(_streamReader);
 
-                szSerialize.Error.ErrDescription = pEx.Message;
-                szSerialize.Error.ErrHelpContext = Conversions.ToString(err.HelpContext);
-                szSerialize.Error.ErrHelpFile = err.HelpFile;
-                szSerialize.Error.ErrId = Conversions.ToString(err.Number);
-                szSerialize.Error.ErrLastDllError = Conversions.ToString(err.LastDllError);
-                szSerialize.Error.ErrSource = pEx.StackTrace;
-                szSerialize.Properties.UsrId = "";
-                szSerialize.Properties.Type = Conversions.ToString(0);
-                szSerialize.Properties.Date = Conversions.ToString(DateTime.Now);
-                szSerialize.Properties.Description = err.Description;
-                szSerialize.Source.TrxId = Conversions.ToString(0);
-                szSerialize.Source.SourceId = Modulo;
-                szSerialize.Source.SourceDescription = pEx.Source;
-                EventLogs.Add(szSerialize);
+                oEvent.Error.ErrDescription = pEx.Message;
+                oEvent.Error.ErrHelpContext = Conversions.ToString(err.HelpContext);
+                oEvent.Error.ErrHelpFile = err.HelpFile;
+                oEvent.Error.ErrId = Conversions.ToString(err.Number);
+                oEvent.Error.ErrLastDllError = Conversions.ToString(err.LastDllError);
+                oEvent.Error.ErrSource = pEx.StackTrace;
+                oEvent.Properties.UsrId = "";
+                oEvent.Properties.Type = Conversions.ToString(0);
+                oEvent.Properties.Date = Conversions.ToString(DateTime.Now);
+                oEvent.Properties.Description = err.Description;
+                oEvent.Source.TrxId = Conversions.ToString(0);
+                oEvent.Source.SourceId = Modulo;
+                oEvent.Source.SourceDescription = pEx.Source;
+                EventLogs.Add(oEvent);
 
                 _streamReader.Dispose();
 
@@ -237,7 +237,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             finally
             {
                 EventLogs = null;
-                szSerialize = null;
+                oEvent = null;
                 tmsSerializador = null;
                 _streamWriter = null;
                 _streamReader = null;
@@ -259,7 +259,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             string LogPath;
 
             Jalrevik.LogManager.Events EventLogs = new Jalrevik.LogManager.Events();
-            Jalrevik.LogManager.Event szSerialize = new Jalrevik.LogManager.Event();
+            Jalrevik.LogManager.Event oEvent = new Jalrevik.LogManager.Event();
             XmlSerializer tmsSerializador = new XmlSerializer(EventLogs.GetType());
 
             ConfigurationManager.Engine config = new ConfigurationManager.Engine();
@@ -271,7 +271,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             LogPath = "";
 
             EventLogs = new Jalrevik.LogManager.Events();
-            szSerialize = new Jalrevik.LogManager.Event();
+            oEvent = new Jalrevik.LogManager.Event();
             tmsSerializador = new XmlSerializer(EventLogs.GetType());
 
             LogFile = config.GetKey("LogFile", "JalrevikConfigurations/ServicesBAM");
@@ -337,20 +337,20 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
                 {
                     EventLogs = (Jalrevik.LogManager.Events)tmsSerializador.Deserialize(myFile);
 
-                    szSerialize.Error.ErrDescription = logEntity.Exception.Message;
-                    szSerialize.Error.ErrHelpContext = Conversions.ToString(logEntity.ErrorObject.HelpContext);
-                    szSerialize.Error.ErrHelpFile = logEntity.ErrorObject.HelpFile;
-                    szSerialize.Error.ErrId = Conversions.ToString(logEntity.ErrorObject.Number);
-                    szSerialize.Error.ErrLastDllError = Conversions.ToString(logEntity.ErrorObject.LastDllError);
-                    szSerialize.Error.ErrSource = logEntity.Exception.StackTrace;
-                    szSerialize.Properties.UsrId = "";
-                    szSerialize.Properties.Type = Conversions.ToString(0);
-                    szSerialize.Properties.Date = Conversions.ToString(DateTime.Now);
-                    szSerialize.Properties.Description = logEntity.ErrorObject.Description;
-                    szSerialize.Source.TrxId = Conversions.ToString(0);
-                    szSerialize.Source.SourceId = logEntity.Module;
-                    szSerialize.Source.SourceDescription = logEntity.Exception.Source;
-                    EventLogs.Add(szSerialize);
+                    oEvent.Error.ErrDescription = logEntity.Exception.Message;
+                    oEvent.Error.ErrHelpContext = Conversions.ToString(logEntity.ErrorObject.HelpContext);
+                    oEvent.Error.ErrHelpFile = logEntity.ErrorObject.HelpFile;
+                    oEvent.Error.ErrId = Conversions.ToString(logEntity.ErrorObject.Number);
+                    oEvent.Error.ErrLastDllError = Conversions.ToString(logEntity.ErrorObject.LastDllError);
+                    oEvent.Error.ErrSource = logEntity.Exception.StackTrace;
+                    oEvent.Properties.UsrId = "";
+                    oEvent.Properties.Type = Conversions.ToString(0);
+                    oEvent.Properties.Date = Conversions.ToString(DateTime.Now);
+                    oEvent.Properties.Description = logEntity.ErrorObject.Description;
+                    oEvent.Source.TrxId = Conversions.ToString(0);
+                    oEvent.Source.SourceId = logEntity.Module;
+                    oEvent.Source.SourceDescription = logEntity.Exception.Source;
+                    EventLogs.Add(oEvent);
                     myFile.Dispose();
                 }
 
@@ -385,7 +385,7 @@ namespace JALREVIK.BPMSuite.Utils.LogManager
             finally
             {
                 EventLogs = null;
-                szSerialize = null;
+                oEvent = null;
                 tmsSerializador = null;
                 GC.Collect();
             }
