@@ -325,7 +325,7 @@ namespace BusinessLogic.BusinessProcess
             pszSQLFilters = SQLQueryFilterMakeFromNode(oFilters, piPngId, out pbnlFilterContainsDerivates, poAdvancedFilters);
 
 
-            DataSet dataSet = m_InboxDAC.InboxGet(pszOrgId, pszUoId, pszPrfId, pszUsrId, piPngId, piVersionId, piSubProId, Convert.ToInt32(piActId), piInsId, pszSQLFilters,
+            DataSet dataSet = m_InboxDAC.InboxGet(pszOrgId, pszUoId, pszPrfId, pszUsrId, piPngId, piVersionId, piSubProId, piActId, piInsId, pszSQLFilters,
                                                   pISPAState, piPaginateRowsByPage, Convert.ToInt32(pszInsWhere), piInsOrder, 1, intCurrentRow, bnlExcludeAssignmentsMono, pbLastPage
                                                   , pszConnectionString, pdtISPADate);
             double pagesCount = GetInboxCant(pszOrgId, pszUoId, pszPrfId, pszUsrId, piPngId, piVersionId, piSubProId, piActId, pszSQLFilters, pbnlFilterContainsDerivates);
