@@ -328,11 +328,11 @@ namespace BusinessLogic.BusinessProcess
             DataSet dataSet = m_InboxDAC.InboxGet(pszOrgId, pszUoId, pszPrfId, pszUsrId, piPngId, piVersionId, piSubProId, piActId, piInsId, pszSQLFilters,
                                                   pISPAState, piPaginateRowsByPage, Convert.ToInt32(pszInsWhere), piInsOrder, 1, intCurrentRow, bnlExcludeAssignmentsMono, pbLastPage
                                                   , pszConnectionString, pdtISPADate);
-            double pagesCount = GetInboxCant(pszOrgId, pszUoId, pszPrfId, pszUsrId, piPngId, piVersionId, piSubProId, piActId, pszSQLFilters, pbnlFilterContainsDerivates);
-            double pagesCountAux = 0;
-            if (pagesCount > 0)
+            double recordsCount = GetInboxCant(pszOrgId, pszUoId, pszPrfId, pszUsrId, piPngId, piVersionId, piSubProId, piActId, pszSQLFilters, pbnlFilterContainsDerivates);
+            double pagesCount = 0;
+            if (recordsCount > 0)
             {
-                pagesCountAux = System.Math.Ceiling(pagesCount / (double)piPaginateRowsByPage);
+                pagesCount = System.Math.Ceiling(recordsCount / (double)piPaginateRowsByPage);
             }
             _oInbox = XmlInboxTranslator.TranslateXmlInboxFromDataSet(dataSet, pBPModeSearchBE);
             _piActId = piActId;
@@ -406,8 +406,8 @@ namespace BusinessLogic.BusinessProcess
             _oInbox.Properties.Pages.RowsByPage = piPaginateRowsByPage;
             _oInbox.Properties.Pages.ItemsCount = piPaginateRowsByPage;
             _oInbox.Properties.PngDescription = szBusinessProcessDescription;
-            _oInbox.Properties.Pages.PagesCount = (int)pagesCountAux;
-            _oInbox.Properties.Pages.RecordsCount = (int)pagesCount;
+            _oInbox.Properties.Pages.PagesCount = (int)pagesCount;
+            _oInbox.Properties.Pages.RecordsCount = (int)recordsCount;
             _oInbox.Properties.PngId = _PngId;
             _oInbox.Properties.PrfId = _pszPrfId;
             _oInbox.Properties.SubProId = _piSubProId;
