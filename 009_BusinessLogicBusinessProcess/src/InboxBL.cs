@@ -523,7 +523,6 @@ namespace BusinessLogic.BusinessProcess
         public long GetInstancesCount(string pszOrgId, string pszUoId, string pszProfId, string pszUsrId, int piPngId, int piVersionId, int piSubProId, int piActId, string pszNodeKey, List<InstanceFilterBE> poInstanceFilters, int piPaginateRowsByPage, bool pbOverrideExistingFilters)
         {
             BPModeSearchBE eModeSearch = BPModeSearchBE.BuscarEnPerfiles;
-            eModeSearch = BPModeSearchBE.BuscarEnPerfiles;
             ValidacionParametros(pszOrgId, pszUoId, pszProfId, pszUsrId, piPngId, piVersionId, piActId, piPaginateRowsByPage, eModeSearch);
 
 
