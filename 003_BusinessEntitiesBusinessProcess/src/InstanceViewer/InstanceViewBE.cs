@@ -36,7 +36,7 @@ namespace BusinessEntities.BusinessProcess.InstanceViewer
         }
 
 
-        public string OrId
+        public string OrgId
         {
             get; set;
         }

@@ -104,8 +104,7 @@ namespace BusinessLogic.BusinessProcess.XmlTranslators {
         oInstanceViewBE.SubProId = int.Parse(node.SelectSingleNode("Properties/SubProId").InnerText);
         oInstanceViewBE.PngId = int.Parse(node.SelectSingleNode("Properties/PngId").InnerText);
         oInstanceViewBE.VersionId = int.Parse(node.SelectSingleNode("Properties/VersionId").InnerText);
-        // OrgId from the XML is stored in OrId.
-        oInstanceViewBE.OrId = node.SelectSingleNode("Properties/OrgId").InnerText;
+        oInstanceViewBE.OrgId = node.SelectSingleNode("Properties/OrgId").InnerText;
         oInstanceViewBE.UoId = node.SelectSingleNode("Properties/UoId").InnerText;
         oInstanceViewBE.PrfId = node.SelectSingleNode("Properties/PrfId").InnerText;
 

@@ -76,7 +76,7 @@ namespace ServiceInterface.BusinessProcess.Translators
                         ActivityId = fromInstance.ActivityId,
                         Description = fromInstance.Description,
                         Id = fromInstance.Id,
-                        OrgId = fromInstance.OrId,
+                        OrgId = fromInstance.OrgId,
                         PngId = fromInstance.PngId,
                         PrfId = fromInstance.PrfId,
                         SubProId = fromInstance.SubProId,
