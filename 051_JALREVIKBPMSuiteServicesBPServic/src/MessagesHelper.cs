@@ -81,9 +81,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
         /// </summary>
         public static JalrevikCQ GetJalrevikCQ(object data)
         {
-            bool flag = MessagesHelper.ValidateMessage(data);
             JalrevikCQ jalrevikCQ;
-            if (flag)
+            if (MessagesHelper.ValidateMessage(data))
             {
                 jalrevikCQ = (JalrevikCQ)data;
             }
@@ -180,8 +179,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                 // Drops the leading byte order mark character (U+FEFF, above 255) so the string
                 // starts at the XML declaration; an empty result makes ConvertToUtf32 throw and
                 // the catch returns empty.
-                bool flag = char.ConvertToUtf32(result, 0) > 255;
-                if (flag)
+                if (char.ConvertToUtf32(result, 0) > 255)
                 {
                     result = result.Substring(1);
                 }
@@ -239,8 +237,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             {
                 // A null pszDue passes this test and LoadXml then throws; that, and any malformed
                 // due XML, is swallowed and the node is simply left out.
-                bool flag = pszDue != string.Empty;
-                if (flag)
+                if (pszDue != string.Empty)
                 {
                     XmlDocument xmlDocument2 = new XmlDocument();
                     xmlDocument2.LoadXml(pszDue);

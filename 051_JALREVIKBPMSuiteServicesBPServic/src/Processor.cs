@@ -76,7 +76,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
         /// </summary>
         public static int GetByPngIdVersionActiveFromCache(int pngId, int versionActive)
         {
-            int result;
             string text = string.Format("GetByPngIdVersionActive_{0}_{1}", pngId, versionActive);
             int num = 5;
             ObjectCache @default = MemoryCache.Default;
@@ -87,8 +86,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             }
             // Two threads can both miss and both query; the later Set just overwrites with the
             // same value.
-            bool flag = obj == null;
-            if (flag)
+            if (obj == null)
             {
                 CacheItemPolicy cacheItemPolicy = new CacheItemPolicy();
                 cacheItemPolicy.AbsoluteExpiration = DateTimeOffset.Now.AddMinutes((double)num);
@@ -99,19 +97,16 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                     @default.Set(text, obj, cacheItemPolicy, null);
                 }
             }
-            result = (int)obj;
-            return result;
+            return (int)obj;
         }
 
         private void ProcessBatch(List<EQueue> messages)
         {
             foreach (EQueue current in messages)
             {
-                bool flag = current.Body.Data.Count > 0;
-                if (flag)
+                if (current.Body.Data.Count > 0)
                 {
-                    bool flag2 = MessagesHelper.ValidateMessage(current.Body.Data[0]);
-                    if (flag2)
+                    if (MessagesHelper.ValidateMessage(current.Body.Data[0]))
                     {
                         int num = 0;
                         JalrevikCQ jalrevikCQ = MessagesHelper.GetJalrevikCQ(current.Body.Data[0]);
@@ -120,8 +115,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                             // PngInsId 0 means no parent instance, so the process's active version
                             // is used; otherwise the version of the existing parent instance is
                             // reused.
-                            bool flag3 = jalrevikCQ.PcqDefinition.PngInsId == 0;
-                            if (flag3)
+                            if (jalrevikCQ.PcqDefinition.PngInsId == 0)
                             {
                                 num = Processor.GetByPngIdVersionActiveFromCache(jalrevikCQ.PcqDefinition.PngId, 1);
                             }
@@ -136,8 +130,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                             };
                             // InsId 0 means the command starts a new instance; any other value
                             // finishes the activity of an existing instance.
-                            bool flag4 = jalrevikCQ.PcqDefinition.InsId == 0;
-                            if (flag4)
+                            if (jalrevikCQ.PcqDefinition.InsId == 0)
                             {
                                 Processor.InitInstance(poParams);
                             }

@@ -46,16 +46,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                     // The PngInsId constant and the helper script are added only for VBScript or
                     // JScript; any other language gets neither, and its code must still define
                     // EvalCondition.
-                    bool flag2 = language.ToLower().Trim().Equals("vbscript");
-                    if (flag2)
+                    if (language.ToLower().Trim().Equals("vbscript"))
                     {
                         scriptControlClass.AddCode("Const PngInsId = " + poDef.PngInsId.ToString());
                         scriptControlClass.AddCode(Properties.Resources.SCR_DATARIVER_VB);
                     }
                     else
                     {
-                        bool flag3 = language.ToLower().Trim().Equals("jscript") || language.ToLower().Trim().Equals("javascript");
-                        if (flag3)
+                        if (language.ToLower().Trim().Equals("jscript") || language.ToLower().Trim().Equals("javascript"))
                         {
                             scriptControlClass.AddCode("var PngInsId = " + poDef.PngInsId.ToString() + ";");
                             scriptControlClass.AddCode(Properties.Resources.SCR_DATARIVER_JS);
@@ -67,8 +65,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                     // boolean; any other result makes the cast throw.
                     bool conditionResult = (bool)scriptControlClass.Run("EvalCondition", ref array);
                     scriptControlClass = null;
-                    bool flag4 = conditionResult;
-                    if (flag4)
+                    if (conditionResult)
                     {
                         flag = true;
                         // The token is set before the mono-instance check, so it is set even when
@@ -77,8 +74,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                         int num = 0;
                         // With mono-instance attributes, an active instance whose values match on
                         // every attribute takes the work instead of starting a new activity.
-                        bool flag5 = stateCondition.MonoInstance.Attributes.Length > 0;
-                        if (flag5)
+                        if (stateCondition.MonoInstance.Attributes.Length > 0)
                         {
                             bool flag6 = true;
                             IDataReader dataReader = DataHelper.SPExecuteDataReader(EService.JALREVIK, "BPE_ST_InstancesGetAllActives", new object[]
@@ -88,8 +84,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                                 stateCondition.NotifyEntity.ActId,
                                 piVersionId
                             });
-                            bool flag7 = dataReader != null;
-                            if (flag7)
+                            if (dataReader != null)
                             {
                                 // Stops at the first active instance where every attribute
                                 // matches; num then holds that instance's PngInsId.
@@ -100,8 +95,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                                     StateConditionMonoInstanceAttribute[] attributes = stateCondition.MonoInstance.Attributes;
                                     foreach (StateConditionMonoInstanceAttribute stateConditionMonoInstanceAttribute in attributes)
                                     {
-                                        bool flag9 = (DataRepository.BprInstAttributesProvider.GetQttyInInstancesByAttribute(null, int.Parse(dataReader["PngInsId"].ToString()), stateConditionMonoInstanceAttribute.AtrId, Attributes.GetAtrValue(poDef.PngInsId, stateConditionMonoInstanceAttribute.AtrId)) <= 0);
-                                        if (flag9)
+                                        if (DataRepository.BprInstAttributesProvider.GetQttyInInstancesByAttribute(null, int.Parse(dataReader["PngInsId"].ToString()), stateConditionMonoInstanceAttribute.AtrId, Attributes.GetAtrValue(poDef.PngInsId, stateConditionMonoInstanceAttribute.AtrId)) <= 0)
                                         {
                                             flag8 = false;
                                             break;
@@ -113,8 +107,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                             }
                             // When a match was found, this instance is linked to it and its token
                             // removed, so no activity starts.
-                            bool flag12 = !flag6;
-                            if (flag12)
+                            if (!flag6)
                             {
                                 BprInstances bprInstances = DataRepository.BprInstancesProvider.GetByInsId(piInsId);
                                 bprInstances.PngInsIdMonoInst = new int?(num);
@@ -132,8 +125,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             {
                 // Runs on every exit, including exceptions, so a failing script is also logged as
                 // no condition being true.
-                bool flag13 = !flag;
-                if (flag13)
+                if (!flag)
                 {
                     string[] array2 = new string[9];
                     array2[0] = "Ninguna condición es verdadera. PngId: ";
