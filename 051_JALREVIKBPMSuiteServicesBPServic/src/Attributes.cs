@@ -132,7 +132,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
         public static string GetByPngIdVersionId(int pngId, int versionId)
         {
             // Tiempo de caching (minutos)
-            int sec = 5;
+            int cachedMinutes = 5;
 
             // The key holds process and version, so each version's attribute XML is cached
             // separately for five minutes.
@@ -149,7 +149,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             {
                 // Se configura el tiempo de expiracion
                 System.Runtime.Caching.CacheItemPolicy policy = new System.Runtime.Caching.CacheItemPolicy();
-                policy.AbsoluteExpiration = DateTimeOffset.Now.AddMinutes(sec);
+                policy.AbsoluteExpiration = DateTimeOffset.Now.AddMinutes(cachedMinutes);
 
                 // A missing process caches an empty Attributes element, so the miss is also
                 // remembered for five minutes.

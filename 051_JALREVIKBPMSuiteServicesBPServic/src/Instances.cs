@@ -52,13 +52,13 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 			ObjectCache cache = MemoryCache.Default;
 
 			// Intentar obtener las instancias desde la caché
-			JalrevikAttributes calendars;
+			JalrevikAttributes attributes;
 			lock (_sync)
 			{
-				calendars = (JalrevikAttributes)cache[cacheKey];
+				attributes = (JalrevikAttributes)cache[cacheKey];
 			}
 		
-			if (calendars == null)
+			if (attributes == null)
 			{
 				// Configurar la expiración de la caché	
 				CacheItemPolicy policy = new CacheItemPolicy
@@ -66,14 +66,14 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 					AbsoluteExpiration = DateTimeOffset.Now.AddMinutes(cachedMinutes) 
 				};
 		
-				calendars = MessagesHelper.GetAttributesDef(DataRepository.BprBusinessProcessProvider.GetByPngIdVersionId(pngId, versionId).PngAttributes);
+				attributes = MessagesHelper.GetAttributesDef(DataRepository.BprBusinessProcessProvider.GetByPngIdVersionId(pngId, versionId).PngAttributes);
 				lock (_sync)
 				{
-					cache.Set(cacheKey, calendars, policy);
+					cache.Set(cacheKey, attributes, policy);
 				}
 
 			}
-			return calendars;
+			return attributes;
 
 		}
 

@@ -76,28 +76,28 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
         /// </summary>
         public static int GetByPngIdVersionActiveFromCache(int pngId, int versionActive)
         {
-            string text = string.Format("GetByPngIdVersionActive_{0}_{1}", pngId, versionActive);
-            int num = 5;
-            ObjectCache @default = MemoryCache.Default;
-            object obj;
+            string cacheKey = string.Format("GetByPngIdVersionActive_{0}_{1}", pngId, versionActive);
+            int cachedMinutes = 5;
+            ObjectCache cache = MemoryCache.Default;
+            object cachedVersionId;
             lock (Processor._sync)
             {
-                obj = @default[text];
+                cachedVersionId = cache[cacheKey];
             }
             // Two threads can both miss and both query; the later Set just overwrites with the
             // same value.
-            if (obj == null)
+            if (cachedVersionId == null)
             {
                 CacheItemPolicy cacheItemPolicy = new CacheItemPolicy();
-                cacheItemPolicy.AbsoluteExpiration = DateTimeOffset.Now.AddMinutes((double)num);
+                cacheItemPolicy.AbsoluteExpiration = DateTimeOffset.Now.AddMinutes((double)cachedMinutes);
                 // Throws if the provider returns no rows, so an unknown PngId fails the command.
-                obj = DataRepository.BprBusinessProcessProvider.GetByPngIdVersionActive(pngId, versionActive)[0].VersionId;
+                cachedVersionId = DataRepository.BprBusinessProcessProvider.GetByPngIdVersionActive(pngId, versionActive)[0].VersionId;
                 lock (Processor._sync)
                 {
-                    @default.Set(text, obj, cacheItemPolicy, null);
+                    cache.Set(cacheKey, cachedVersionId, cacheItemPolicy, null);
                 }
             }
-            return (int)obj;
+            return (int)cachedVersionId;
         }
 
         private void ProcessBatch(List<EQueue> messages)
@@ -108,7 +108,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                 {
                     if (MessagesHelper.ValidateMessage(current.Body.Data[0]))
                     {
-                        int num = 0;
+                        int versionId = 0;
                         JalrevikCQ jalrevikCQ = MessagesHelper.GetJalrevikCQ(current.Body.Data[0]);
                         try
                         {
@@ -117,15 +117,15 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                             // reused.
                             if (jalrevikCQ.PcqDefinition.PngInsId == 0)
                             {
-                                num = Processor.GetByPngIdVersionActiveFromCache(jalrevikCQ.PcqDefinition.PngId, 1);
+                                versionId = Processor.GetByPngIdVersionActiveFromCache(jalrevikCQ.PcqDefinition.PngId, 1);
                             }
                             else
                             {
-                                num = DataRepository.BprInstancesProvider.GetByInsId(jalrevikCQ.PcqDefinition.PngInsId).VersionId;
+                                versionId = DataRepository.BprInstancesProvider.GetByInsId(jalrevikCQ.PcqDefinition.PngInsId).VersionId;
                             }
                             object poParams = new object[]
                             {
-                                num,
+                                versionId,
                                 jalrevikCQ
                             };
                             // InsId 0 means the command starts a new instance; any other value

@@ -27,7 +27,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
         {
             BprState s = DataRepository.BprStateProvider.GetByPngIdProIdSttIdVersionId(poDef.PngId, poDef.SubProId, piStateId, piVersionId);
             State state = MessagesHelper.GetStateDef(s.SttDefinition);
-            bool flag = false;
+            bool anyConditionTrue = false;
             try
             {
                 StateCondition[] conditions = state.Conditions;
@@ -67,16 +67,16 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                     scriptControlClass = null;
                     if (conditionResult)
                     {
-                        flag = true;
+                        anyConditionTrue = true;
                         // The token is set before the mono-instance check, so it is set even when
                         // the check later removes it.
                         States.UpdateToken(poDef, piStateId, conditionId, piVersionId, piInsId, 1);
-                        int num = 0;
+                        int monoInstPngInsId = 0;
                         // With mono-instance attributes, an active instance whose values match on
                         // every attribute takes the work instead of starting a new activity.
                         if (stateCondition.MonoInstance.Attributes.Length > 0)
                         {
-                            bool flag6 = true;
+                            bool noMatch = true;
                             IDataReader dataReader = DataHelper.SPExecuteDataReader(EService.JALREVIK, "BPE_ST_InstancesGetAllActives", new object[]
                             {
                                 poDef.PngId,
@@ -87,30 +87,30 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                             if (dataReader != null)
                             {
                                 // Stops at the first active instance where every attribute
-                                // matches; num then holds that instance's PngInsId.
-                                while (dataReader.Read() && flag6)
+                                // matches; monoInstPngInsId then holds that instance's PngInsId.
+                                while (dataReader.Read() && noMatch)
                                 {
-                                    bool flag8 = true;
-                                    num = (int)dataReader["PngInsId"];
+                                    bool allMatch = true;
+                                    monoInstPngInsId = (int)dataReader["PngInsId"];
                                     StateConditionMonoInstanceAttribute[] attributes = stateCondition.MonoInstance.Attributes;
                                     foreach (StateConditionMonoInstanceAttribute stateConditionMonoInstanceAttribute in attributes)
                                     {
                                         if (DataRepository.BprInstAttributesProvider.GetQttyInInstancesByAttribute(null, int.Parse(dataReader["PngInsId"].ToString()), stateConditionMonoInstanceAttribute.AtrId, Attributes.GetAtrValue(poDef.PngInsId, stateConditionMonoInstanceAttribute.AtrId)) <= 0)
                                         {
-                                            flag8 = false;
+                                            allMatch = false;
                                             break;
                                         }
                                     }
-                                    flag6 = !flag8;
+                                    noMatch = !allMatch;
                                 }
                                 dataReader.Close();
                             }
                             // When a match was found, this instance is linked to it and its token
                             // removed, so no activity starts.
-                            if (!flag6)
+                            if (!noMatch)
                             {
                                 BprInstances bprInstances = DataRepository.BprInstancesProvider.GetByInsId(piInsId);
-                                bprInstances.PngInsIdMonoInst = new int?(num);
+                                bprInstances.PngInsIdMonoInst = new int?(monoInstPngInsId);
                                 DataRepository.BprInstancesProvider.Update(bprInstances);
                                 States.RemoveToken(poDef, piStateId, conditionId, piVersionId, piInsId);
                                 return;
@@ -125,7 +125,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             {
                 // Runs on every exit, including exceptions, so a failing script is also logged as
                 // no condition being true.
-                if (!flag)
+                if (!anyConditionTrue)
                 {
                     string[] array2 = new string[9];
                     array2[0] = "Ninguna condición es verdadera. PngId: ";
