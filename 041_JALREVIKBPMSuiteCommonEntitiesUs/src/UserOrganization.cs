@@ -117,11 +117,11 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrganization
         {
             get
             {
-                return (string)this.__UsrLastName;
+                return this.__UsrLastName;
             }
             set
             {
-                this.__UsrLastName = ((string)(value));
+                this.__UsrLastName = value;
             }
         }
         [System.Xml.Serialization.XmlIgnore()]
@@ -129,11 +129,11 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrganization
         {
             get
             {
-                return (string)this.__UsrFirstName;
+                return this.__UsrFirstName;
             }
             set
             {
-                this.__UsrFirstName = ((string)(value));
+                this.__UsrFirstName = value;
             }
         }
         [System.Xml.Serialization.XmlIgnore()]
@@ -141,11 +141,11 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrganization
         {
             get
             {
-                return (string)this.__UsrId;
+                return this.__UsrId;
             }
             set
             {
-                this.__UsrId = ((string)(value));
+                this.__UsrId = value;
             }
         }
         [System.Xml.Serialization.XmlIgnore()]
@@ -182,11 +182,11 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrganization
         {
             get
             {
-                return (string)this.__OrgId;
+                return this.__OrgId;
             }
             set
             {
-                this.__OrgId = ((string)(value));
+                this.__OrgId = value;
             }
         }
         [System.Xml.Serialization.XmlIgnore()]
@@ -194,11 +194,11 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrganization
         {
             get
             {
-                return (string)this.__OrgDescription;
+                return this.__OrgDescription;
             }
             set
             {
-                this.__OrgDescription = ((string)(value));
+                this.__OrgDescription = value;
             }
         }
     }
