@@ -17,7 +17,7 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerVertical
         public new JALREVIK.BPMSuite.Common.Entities.UserManagerVertical.Vertical Add(JALREVIK.BPMSuite.Common.Entities.UserManagerVertical.Vertical obj)
         {
             base.Add((object)obj);
-            return ((JALREVIK.BPMSuite.Common.Entities.UserManagerVertical.Vertical)(obj));
+            return obj;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerVertical
 
         public void Insert(int index, JALREVIK.BPMSuite.Common.Entities.UserManagerVertical.Vertical obj)
         {
-            base.Insert(index: index, value: ((JALREVIK.BPMSuite.Common.Entities.UserManagerVertical.Vertical)(obj)));
+            base.Insert(index: index, value: obj);
         }
 
         public void Remove(JALREVIK.BPMSuite.Common.Entities.UserManagerVertical.Vertical obj)
