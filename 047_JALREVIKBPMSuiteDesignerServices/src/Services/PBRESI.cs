@@ -133,11 +133,11 @@ namespace JALREVIK.BPMSuite.Designer.Services.QuaroRex.Services
             {
                 BusinessProcessBPMNAddResponse oResponse = new BusinessProcessBPMNAddResponse();
                 JALREVIK.BPMSuite.Designer.BPDSynchronization.Engine oEngine = new BPDSynchronization.Engine();
-                oEngine.BusinessProcessBPMNDel((int)request.PngId, (int)request.VersionId);
+                oEngine.BusinessProcessBPMNDel(request.PngId, request.VersionId);
                 foreach (BusinessProcessBPMNDefinition elem in request.SubProcesses)
                 {
-                    oEngine.BusinessProcessBPMNAdd((int)request.PngId,
-                                                   (int)request.VersionId,
+                    oEngine.BusinessProcessBPMNAdd(request.PngId,
+                                                   request.VersionId,
                                                    elem.PbpxDefinition,
                                                    elem.PbpxDefinitionDiag,
                                                    elem.StartLinks,
