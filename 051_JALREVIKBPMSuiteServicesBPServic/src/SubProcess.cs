@@ -170,7 +170,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
             var cacheKey = string.Format("SUBPROCESS_GetByPngIdProIdVersionId_{0}_{1}_{2}", pngId, proId, versionId);
             // Entries expire five minutes after insertion whether or not they are read (absolute,
             // not sliding).
-            var expirationInMinutes = Convert.ToInt32(5);
+            var expirationInMinutes = 5;
             var objCache = MemoryCache.Default;
             SubProcessEntity objInfo;
 
