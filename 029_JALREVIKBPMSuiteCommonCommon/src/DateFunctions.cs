@@ -19,7 +19,7 @@ namespace JALREVIK.BPMSuite.Common.Common
             // spaces make double.Parse throw.
             if (pDate == "")
             {
-                lDate = (double)0.0;
+                lDate = 0.0;
             }
             else
             {
@@ -30,7 +30,7 @@ namespace JALREVIK.BPMSuite.Common.Common
             double lTime;
             if (pTime == "")
             {
-                lTime = (double)0.0;
+                lTime = 0.0;
             }
             else
             {
@@ -52,9 +52,7 @@ namespace JALREVIK.BPMSuite.Common.Common
             // Blank or whitespace input returns 0. Otherwise the digits become a fraction, so
             // "183506022" gives 0.183506022.
             if (string.IsNullOrWhiteSpace(pTime)) return 0;
-            double num;
-            num = double.Parse(pTime) / Math.Pow(10.0, pTime.Length);
-            return num;
+            return double.Parse(pTime) / Math.Pow(10.0, pTime.Length);
         }
 
 
