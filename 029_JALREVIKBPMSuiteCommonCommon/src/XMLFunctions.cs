@@ -67,7 +67,7 @@ namespace JALREVIK.BPMSuite.Common.Common
             // Creates the element in oDom so it can be appended there. The caller still has to
             // insert it.
             var xEl =
-                (XmlElement)oDom.CreateElement(NodeName);
+                oDom.CreateElement(NodeName);
 
             // Copies the children as markup, so the source node's own attributes are not carried
             // over. Namespace prefixes declared only on ancestors may fail to parse.
@@ -81,7 +81,7 @@ namespace JALREVIK.BPMSuite.Common.Common
         public static XmlNode CloneNode(XmlDocument oDom, string NodeToCopy, string NodeName)
         {
             var xEl =
-                (XmlElement)oDom.CreateElement(NodeName);
+                oDom.CreateElement(NodeName);
 
             // The string has to be a well-formed XML fragment, or setting InnerXml throws.
             xEl.InnerXml = NodeToCopy;
