@@ -166,7 +166,7 @@ namespace JALREVIK.BPMSuite.Common.LantaNix
         {
             // This value is added as minutes, so a cache entry lives for 60 minutes (one hour)
             // from when it is stored.
-            int intExpirationInMiliseconds = 60;
+            int intExpirationInMinutes = 60;
             ObjectCache cache = MemoryCache.Default;
             // The key contains only the package id, so every caller shares a single entry per
             // package.
@@ -192,7 +192,7 @@ namespace JALREVIK.BPMSuite.Common.LantaNix
                 if (clsPackage == null)
                 {
                     var policy = new CacheItemPolicy();
-                    policy.AbsoluteExpiration = DateTimeOffset.Now.AddMinutes(intExpirationInMiliseconds);
+                    policy.AbsoluteExpiration = DateTimeOffset.Now.AddMinutes(intExpirationInMinutes);
                     // The database load runs outside the lock so a slow query does not block
                     // readers of other keys.
                     clsPackage = BprPackages.GetOne(pPkgId);
