@@ -61,7 +61,7 @@ namespace JALREVIK.BPMSuite.Services.BPService
             oConfig.Add("connectionString", strEService);
             oConfig.Add("providerInvariantName", "System.Data.SqlClient");
 
-            ((ProviderBase)oSqlProv).Initialize("SqlJalrevikProvider", oConfig);
+            oSqlProv.Initialize("SqlJalrevikProvider", oConfig);
             // Loaded before the worker thread is created, so Run starts only after the provider is
             // in place.
             DataRepository.LoadProvider(oSqlProv, true);
