@@ -48,7 +48,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 				string szCommand = string.Empty;
 				string szConectorWord = string.Empty;
 				string szConnectorOperator = string.Empty;
-				string szGenericI = string.Empty;
+				string szStrDelimiter = string.Empty;
 				int i = 0;
 				string szVarName=string.Empty;
 
@@ -71,10 +71,10 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 						szAttNames = szAttNames + "\r\n" + "'variable de atributo" + "\r\n" + "Dim " + szVarName;		
 						szAttNames = szAttNames + "\r\n" + szVarName + " = objTorvaTra.AttributeGetValue(TrxId, "+'"'+EscapeVbsString(node.SelectSingleNode("Attribute").InnerText) + '"' + ")" + "\r\n";										
 					
-						XmlElement tmpat = poXmlRules.CreateElement("Variable");
-						tmpat.InnerText = szVarName;
+						XmlElement variableNode = poXmlRules.CreateElement("Variable");
+						variableNode.InnerText = szVarName;
 						//inserto el objeto del recorset adentro del xml
-						node.AppendChild(tmpat);
+						node.AppendChild(variableNode);
 
 					}
 
@@ -96,16 +96,16 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 								case "1":
 
 									//es una cadena
-									szGenericI = "";
+									szStrDelimiter = "";
 									break;
 									
 								case "2":	//es un numero
-									szGenericI = '"'.ToString();
+									szStrDelimiter = '"'.ToString();
 									break;
 									
 								default:
 									//es un numero
-									szGenericI = '"'.ToString();
+									szStrDelimiter = '"'.ToString();
 									break;
 									
 							}
@@ -178,9 +178,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 							}									
 					
 							string szRuleValue = ds.Tables[0].Rows[x].ItemArray[2].ToString();
-							if (szGenericI.Length > 0)
+							if (szStrDelimiter.Length > 0)
 								szRuleValue = EscapeVbsString(szRuleValue);
-							szCommand = szCommand + szConectorWord  + " " + szVarName + " "+ szConnectorOperator + szGenericI + szRuleValue +  szGenericI +  " ";
+							szCommand = szCommand + szConectorWord  + " " + szVarName + " "+ szConnectorOperator + szStrDelimiter + szRuleValue +  szStrDelimiter +  " ";
 						
 						}
 					}
