@@ -131,17 +131,17 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                 // The GUID state flips to true only once; a second end call with the same GUID
                 // leaves BisInsId as first set. A missing row makes this throw after all earlier
                 // steps have run.
-                JALREVIK.BPMSuite.Services.BPService.Entities.BpeInsState oBpeINsState = DataRepository.BpeInsStateProvider.GetByBisGuid(pszGuid);
-                if (oBpeINsState.BisState == false)
+                JALREVIK.BPMSuite.Services.BPService.Entities.BpeInsState oBpeInsState = DataRepository.BpeInsStateProvider.GetByBisGuid(pszGuid);
+                if (oBpeInsState.BisState == false)
                 {
                     //ACTUALIZAR EL ESTADO DEL GUID
-                    oBpeINsState.BisInsId = piInsId;
-                    oBpeINsState.BisState = true;
-                    DataRepository.BpeInsStateProvider.Update(oBpeINsState);
+                    oBpeInsState.BisInsId = piInsId;
+                    oBpeInsState.BisState = true;
+                    DataRepository.BpeInsStateProvider.Update(oBpeInsState);
                 }
 
                 //LIMPIAR VARIABLES CON CONSUMO DE MEMORIA
-                oBpeINsState = null;
+                oBpeInsState = null;
             }
             catch (System.Exception oException)
             {

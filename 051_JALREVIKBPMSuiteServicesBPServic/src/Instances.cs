@@ -147,7 +147,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 		}
 
 
-		public static int InstanceDuplicate(int pInsId, string pzsCnnString)
+		public static int InstanceDuplicate(int pInsId, string pszCnnString)
 		{
 
 			int liInsIdNew = 0;
@@ -157,7 +157,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
 			BprInstances loBprInstances = DataRepository.BprInstancesProvider.GetByInsId(pInsId, 0, int.MaxValue, out liTotalReg);
 			if (liTotalReg > 0)
 			{
-				liInsIdNew = DataRepository.BprInstancesProvider.InstanceDuplicate(null, loBprInstances.PngId, loBprInstances.VersionId, loBprInstances.ProId, loBprInstances.PngInsId, loBprInstances.InsId, 0, pzsCnnString);
+				liInsIdNew = DataRepository.BprInstancesProvider.InstanceDuplicate(null, loBprInstances.PngId, loBprInstances.VersionId, loBprInstances.ProId, loBprInstances.PngInsId, loBprInstances.InsId, 0, pszCnnString);
 			}
 
 			loBprInstances = null;
