@@ -187,8 +187,8 @@ database.AddInParameter(commandWrapper, "@PngDate", DbType.DateTime, System.DBNu
 // The terms are lowercased after the split, so column names match in any case, but the values
 // passed to the parameters are lowercased too.
 string[] paramArray = whereClause.ToLower().Split(new char[] {'|'} );
-char[] letEndDef = new char[] {'='};
-char[] letEndDef2 = new char[] {'\''};
+char[] equalSign = new char[] {'='};
+char[] singleQuote = new char[] {'\''};
 
 foreach (string s in paramArray)
 {
@@ -201,50 +201,50 @@ foreach (string s in paramArray)
       // trimmed. For example, "PngId = '5'" becomes "pngid = '5'", then " = '5'", then "= '5'",
       // then " '5'", and finally "5". Only one '=' is removed by TrimStart, and other operators
       // such as '<' or "LIKE" are left in the value.
-      database.SetParameterValue(commandWrapper, "@PngId", s.Trim().Remove(0, 5).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@PngId", s.Trim().Remove(0, 5).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else if (s.Trim().StartsWith("versionid ") || s.Trim().StartsWith("versionid="))
    {
       // The count 9 is the length of "versionid"; the same value-stripping rule as for PngId
       // applies.
-      database.SetParameterValue(commandWrapper, "@VersionId", s.Trim().Remove(0, 9).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@VersionId", s.Trim().Remove(0, 9).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else if (s.Trim().StartsWith("pngdescription ") || s.Trim().StartsWith("pngdescription="))
    {
       // The count 14 is the length of "pngdescription". A value that holds spaces survives, but it
       // arrives lowercased.
-      database.SetParameterValue(commandWrapper, "@PngDescription", s.Trim().Remove(0, 14).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@PngDescription", s.Trim().Remove(0, 14).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else if (s.Trim().StartsWith("pngdefinition ") || s.Trim().StartsWith("pngdefinition="))
    {
       // The count 13 is the length of "pngdefinition". The text value is handed to a Binary
       // parameter.
-      database.SetParameterValue(commandWrapper, "@PngDefinition", s.Trim().Remove(0, 13).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@PngDefinition", s.Trim().Remove(0, 13).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else if (s.Trim().StartsWith("pngattributes ") || s.Trim().StartsWith("pngattributes="))
    {
-      database.SetParameterValue(commandWrapper, "@PngAttributes", s.Trim().Remove(0, 13).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@PngAttributes", s.Trim().Remove(0, 13).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else if (s.Trim().StartsWith("pngextendeddescription ") || s.Trim().StartsWith("pngextendeddescription="))
    {
       // The count 22 is the length of "pngextendeddescription".
-      database.SetParameterValue(commandWrapper, "@PngExtendedDescription", s.Trim().Remove(0, 22).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@PngExtendedDescription", s.Trim().Remove(0, 22).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else if (s.Trim().StartsWith("versionactive ") || s.Trim().StartsWith("versionactive="))
    {
       // The count 13 is the length of "versionactive".
-      database.SetParameterValue(commandWrapper, "@VersionActive", s.Trim().Remove(0, 13).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@VersionActive", s.Trim().Remove(0, 13).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else if (s.Trim().StartsWith("uploaddefinition ") || s.Trim().StartsWith("uploaddefinition="))
    {
       // The count 16 is the length of "uploaddefinition".
-      database.SetParameterValue(commandWrapper, "@UploadDefinition", s.Trim().Remove(0, 16).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@UploadDefinition", s.Trim().Remove(0, 16).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else if (s.Trim().StartsWith("pngdate ") || s.Trim().StartsWith("pngdate="))
    {
       // The count 7 is the length of "pngdate". The date is passed as lowercased text to a
       // DateTime parameter.
-      database.SetParameterValue(commandWrapper, "@PngDate", s.Trim().Remove(0, 7).Trim().TrimStart(letEndDef).Trim().Trim(letEndDef2));
+      database.SetParameterValue(commandWrapper, "@PngDate", s.Trim().Remove(0, 7).Trim().TrimStart(equalSign).Trim().Trim(singleQuote));
    }
    else
    {

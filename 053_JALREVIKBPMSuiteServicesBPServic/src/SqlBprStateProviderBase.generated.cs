@@ -195,7 +195,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			// string values also reach the parameters in lower case.
 			string[] filters = whereClause.ToLower().Split(new char[] {'|'});
 
-			char[] spaceEqual = {'='};
+			char[] equalSign = {'='};
 			char[] quote = {'\''};
 			foreach (string filter in filters)
 			{
@@ -204,35 +204,35 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 					// Example: "PngId = '5'" becomes "pngid = '5'"; removing the 5-character name
 					// leaves " = '5'", and the trims reduce it to "5". The string is set on an
 					// Int32 parameter, so the conversion happens when the command runs.
-					database.SetParameterValue(commandWrapper, "@PngId", filter.Trim().Remove(0, 5).Trim().TrimStart(spaceEqual).Trim().Trim(quote));
+					database.SetParameterValue(commandWrapper, "@PngId", filter.Trim().Remove(0, 5).Trim().TrimStart(equalSign).Trim().Trim(quote));
 				}
 				else if (filter.Trim().StartsWith("proid ") || filter.Trim().StartsWith("proid="))
 				{
-					database.SetParameterValue(commandWrapper, "@ProId", filter.Trim().Remove(0, 5).Trim().TrimStart(spaceEqual).Trim().Trim(quote));
+					database.SetParameterValue(commandWrapper, "@ProId", filter.Trim().Remove(0, 5).Trim().TrimStart(equalSign).Trim().Trim(quote));
 				}
 				else if (filter.Trim().StartsWith("sttid ") || filter.Trim().StartsWith("sttid="))
 				{
-					database.SetParameterValue(commandWrapper, "@SttId", filter.Trim().Remove(0, 5).Trim().TrimStart(spaceEqual).Trim().Trim(quote));
+					database.SetParameterValue(commandWrapper, "@SttId", filter.Trim().Remove(0, 5).Trim().TrimStart(equalSign).Trim().Trim(quote));
 				}
 				else if (filter.Trim().StartsWith("versionid ") || filter.Trim().StartsWith("versionid="))
 				{
 					// The Remove count must equal the column name length (9 for "versionid"); keep
 					// them in step if a column is renamed.
-					database.SetParameterValue(commandWrapper, "@VersionId", filter.Trim().Remove(0, 9).Trim().TrimStart(spaceEqual).Trim().Trim(quote));
+					database.SetParameterValue(commandWrapper, "@VersionId", filter.Trim().Remove(0, 9).Trim().TrimStart(equalSign).Trim().Trim(quote));
 				}
 				else if (filter.Trim().StartsWith("sttdescription ") || filter.Trim().StartsWith("sttdescription="))
 				{
 					// Quotes are trimmed only from the ends, so a value containing an inner quote
 					// or the separators " AND "/" OR " is split or passed through as written.
-					database.SetParameterValue(commandWrapper, "@SttDescription", filter.Trim().Remove(0, 14).Trim().TrimStart(spaceEqual).Trim().Trim(quote));
+					database.SetParameterValue(commandWrapper, "@SttDescription", filter.Trim().Remove(0, 14).Trim().TrimStart(equalSign).Trim().Trim(quote));
 				}
 				else if (filter.Trim().StartsWith("sttdefinition ") || filter.Trim().StartsWith("sttdefinition="))
 				{
-					database.SetParameterValue(commandWrapper, "@SttDefinition", filter.Trim().Remove(0, 13).Trim().TrimStart(spaceEqual).Trim().Trim(quote));
+					database.SetParameterValue(commandWrapper, "@SttDefinition", filter.Trim().Remove(0, 13).Trim().TrimStart(equalSign).Trim().Trim(quote));
 				}
 				else if (filter.Trim().StartsWith("netid ") || filter.Trim().StartsWith("netid="))
 				{
-					database.SetParameterValue(commandWrapper, "@NetId", filter.Trim().Remove(0, 5).Trim().TrimStart(spaceEqual).Trim().Trim(quote));
+					database.SetParameterValue(commandWrapper, "@NetId", filter.Trim().Remove(0, 5).Trim().TrimStart(equalSign).Trim().Trim(quote));
 				}
 				else
 				{
