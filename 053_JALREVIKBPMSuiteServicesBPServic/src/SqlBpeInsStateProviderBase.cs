@@ -263,7 +263,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 				// its first column.
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int) reader.GetInt32(0); 	
+					count = reader.GetInt32(0); 	
 				}
 				
 				this.OnDataRequested(new CommandEventArgs(commandWrapper, "Find", rows));
@@ -332,7 +332,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 				count = rows.Count;
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int) reader.GetInt32(0); 	
+					count = reader.GetInt32(0); 	
 				}
 				this.OnDataRequested(new CommandEventArgs(commandWrapper, "Find", rows));
 			}
@@ -379,7 +379,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 				count = -1;
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int) reader.GetInt32(0); 	
+					count = reader.GetInt32(0); 	
 				}
 				this.OnDataRequested(new CommandEventArgs(commandWrapper, "GetAll", rows));
 			}
@@ -443,7 +443,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 				count = rows.Count;
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int) reader.GetInt32(0); 	
+					count = reader.GetInt32(0); 	
 				}
 				this.OnDataRequested(new CommandEventArgs(commandWrapper, "GetPaged", rows));
 			}
@@ -498,7 +498,7 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 				count = -1;
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int) reader.GetInt32(0); 	
+					count = reader.GetInt32(0); 	
 				}
 				this.OnDataRequested(new CommandEventArgs(commandWrapper, "GetByBisGuid", rows));
 			}

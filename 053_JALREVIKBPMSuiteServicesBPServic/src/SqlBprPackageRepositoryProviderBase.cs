@@ -356,7 +356,7 @@ database.AddInParameter(cmd, "@TrxDate", DbType.DateTime, System.DBNull.Value);
 				// check if there are more records
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int)reader.GetInt32(0);
+					count = reader.GetInt32(0);
 				}
 				
 				this.OnDataRequested(new CommandEventArgs(cmd, "GetAll", rows));
@@ -420,7 +420,7 @@ database.AddInParameter(cmd, "@TrxDate", DbType.DateTime, System.DBNull.Value);
 				// advance to the next result for OUT parameters
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int)reader.GetInt32(0);
+					count = reader.GetInt32(0);
 				}
 				
 				this.OnDataRequested(new CommandEventArgs(cmd, "GetPaged", rows));
@@ -492,7 +492,7 @@ database.AddInParameter(cmd, "@TrxDate", DbType.DateTime, System.DBNull.Value);
 				// check if there are more records
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int)reader.GetInt32(0);
+					count = reader.GetInt32(0);
 				}
 				
 				this.OnDataRequested(new CommandEventArgs(cmd, "GetByTrxId", rows));
@@ -578,7 +578,7 @@ database.AddInParameter(cmd, "@TrxDate", DbType.DateTime, System.DBNull.Value);
 				// check if there are more records
 				if (reader.NextResult() && reader.Read())
 				{
-					count = (int)reader.GetInt32(0);
+					count = reader.GetInt32(0);
 				}
 				
 				this.OnDataRequested(new CommandEventArgs(cmd, "GetByTrxId", rows));
