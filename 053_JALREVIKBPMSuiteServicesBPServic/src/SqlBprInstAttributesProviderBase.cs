@@ -183,12 +183,12 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			database.AddInParameter(commandWrapper, "@SearchUsingOR", DbType.Boolean, searchUsingOR);
 			// Every filter parameter starts as DBNull, so a column the clause never names is sent
 			// as null to the procedure.
-			database.AddInParameter(commandWrapper, "@PngInsId", DbType.Int32, (DBNull.Value == DBNull.Value) ? DBNull.Value : (object) (DBNull.Value));
-			database.AddInParameter(commandWrapper, "@AtrId", DbType.AnsiString, (DBNull.Value == DBNull.Value) ? DBNull.Value : (object) (DBNull.Value));
-			database.AddInParameter(commandWrapper, "@AtrValue", DbType.AnsiString, (DBNull.Value == DBNull.Value) ? DBNull.Value : (object) (DBNull.Value));
-			database.AddInParameter(commandWrapper, "@AtrExtendedValue", DbType.Binary, (DBNull.Value == DBNull.Value) ? DBNull.Value : (object) (DBNull.Value));
-			database.AddInParameter(commandWrapper, "@UsrId", DbType.AnsiString, (DBNull.Value == DBNull.Value) ? DBNull.Value : (object) (DBNull.Value));
-			database.AddInParameter(commandWrapper, "@PngId", DbType.Int32, (DBNull.Value == DBNull.Value) ? DBNull.Value : (object) (DBNull.Value));
+			database.AddInParameter(commandWrapper, "@PngInsId", DbType.Int32, DBNull.Value);
+			database.AddInParameter(commandWrapper, "@AtrId", DbType.AnsiString, DBNull.Value);
+			database.AddInParameter(commandWrapper, "@AtrValue", DbType.AnsiString, DBNull.Value);
+			database.AddInParameter(commandWrapper, "@AtrExtendedValue", DbType.Binary, DBNull.Value);
+			database.AddInParameter(commandWrapper, "@UsrId", DbType.AnsiString, DBNull.Value);
+			database.AddInParameter(commandWrapper, "@PngId", DbType.Int32, DBNull.Value);
 
 			// Both operators are collapsed into one separator, so the whole clause is read as a
 			// flat list of terms and the AND/OR choice travels only through @SearchUsingOR. Only
