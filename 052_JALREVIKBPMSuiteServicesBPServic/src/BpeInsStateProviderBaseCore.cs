@@ -103,8 +103,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		{
 			// The variable only receives the out count and is ignored; start 0 with int.MaxValue
 			// rows reads every row the query returns.
-			int start = -1;
-			return GetByBisGuid(null, bisGuid, 0, int.MaxValue, out start);
+			int count = -1;
+			return GetByBisGuid(null, bisGuid, 0, int.MaxValue, out count);
 		}
 		
 		/// <summary>
@@ -123,8 +123,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public JALREVIK.BPMSuite.Services.BPService.Entities.BpeInsState GetByBisGuid(System.String bisGuid, int start, int pageLength)
 		{
 			// Receives the out count, which this overload throws away.
-			int start1 = -1;
-			return GetByBisGuid(null, bisGuid, start, pageLength, out start1);
+			int count = -1;
+			return GetByBisGuid(null, bisGuid, start, pageLength, out count);
 		}
 		
 		/// <summary>
@@ -142,8 +142,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public JALREVIK.BPMSuite.Services.BPService.Entities.BpeInsState GetByBisGuid(TransactionManager transactionManager, System.String bisGuid)
 		{
 			// Same full-range read as the parameterless form, but inside the given transaction.
-			int start = -1;
-			return GetByBisGuid(transactionManager, bisGuid, 0, int.MaxValue, out start);
+			int count = -1;
+			return GetByBisGuid(transactionManager, bisGuid, 0, int.MaxValue, out count);
 		}
 		
 		/// <summary>
@@ -163,8 +163,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public JALREVIK.BPMSuite.Services.BPService.Entities.BpeInsState GetByBisGuid(TransactionManager transactionManager, System.String bisGuid, int start, int pageLength)
 		{
 			// The out count is discarded here.
-			int start1 = -1;
-			return GetByBisGuid(transactionManager, bisGuid, start, pageLength, out start1);
+			int count = -1;
+			return GetByBisGuid(transactionManager, bisGuid, start, pageLength, out count);
 		}
 		
 		/// <summary>

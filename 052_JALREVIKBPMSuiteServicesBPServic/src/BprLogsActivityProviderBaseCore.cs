@@ -107,10 +107,10 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public TList<BprLogsActivity> GetByPngInsIdLogId(System.Int32 pngInsId, System.Int32 logId)
 		{
 			// Receives the out count only; start 0 and int.MaxValue read every matching row.
-			int start = -1;
+			int count = -1;
 			// This query matches on both PngInsId and LogId and returns a list, not a single
 			// entity.
-			return GetByPngInsIdLogId(null, pngInsId, logId, 0, int.MaxValue, out start);
+			return GetByPngInsIdLogId(null, pngInsId, logId, 0, int.MaxValue, out count);
 		}
 		
 		/// <summary>
@@ -129,8 +129,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public TList<BprLogsActivity> GetByPngInsIdLogId(System.Int32 pngInsId, System.Int32 logId, int start, int pageLength)
 		{
 			// The out count is thrown away.
-			int start1 = -1;
-			return GetByPngInsIdLogId(null, pngInsId, logId, start, pageLength, out start1);
+			int count = -1;
+			return GetByPngInsIdLogId(null, pngInsId, logId, start, pageLength, out count);
 		}
 		
 		/// <summary>
@@ -149,8 +149,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public TList<BprLogsActivity> GetByPngInsIdLogId(TransactionManager transactionManager, System.Int32 pngInsId, System.Int32 logId)
 		{
 			// Reads every matching row within the given transaction.
-			int start = -1;
-			return GetByPngInsIdLogId(transactionManager, pngInsId, logId, 0, int.MaxValue, out start);
+			int count = -1;
+			return GetByPngInsIdLogId(transactionManager, pngInsId, logId, 0, int.MaxValue, out count);
 		}
 		
 		/// <summary>
@@ -171,8 +171,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public TList<BprLogsActivity> GetByPngInsIdLogId(TransactionManager transactionManager, System.Int32 pngInsId, System.Int32 logId, int start, int pageLength)
 		{
 			// The out count is discarded here.
-			int start1 = -1;
-			return GetByPngInsIdLogId(transactionManager, pngInsId, logId, start, pageLength, out start1);
+			int count = -1;
+			return GetByPngInsIdLogId(transactionManager, pngInsId, logId, start, pageLength, out count);
 		}
 		
 		/// <summary>
@@ -211,8 +211,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public JALREVIK.BPMSuite.Services.BPService.Entities.BprLogsActivity GetByLogId(System.Int32 logId)
 		{
 			// A full-range read with no transaction; the count is ignored.
-			int start = -1;
-			return GetByLogId(null, logId, 0, int.MaxValue, out start);
+			int count = -1;
+			return GetByLogId(null, logId, 0, int.MaxValue, out count);
 		}
 		
 		/// <summary>
@@ -231,8 +231,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public JALREVIK.BPMSuite.Services.BPService.Entities.BprLogsActivity GetByLogId(System.Int32 logId, int start, int pageLength)
 		{
 			// Receives and discards the out count.
-			int start1 = -1;
-			return GetByLogId(null, logId, start, pageLength, out start1);
+			int count = -1;
+			return GetByLogId(null, logId, start, pageLength, out count);
 		}
 		
 		/// <summary>
@@ -250,8 +250,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public JALREVIK.BPMSuite.Services.BPService.Entities.BprLogsActivity GetByLogId(TransactionManager transactionManager, System.Int32 logId)
 		{
 			// Same full-range read as the no-transaction form, within the given transaction.
-			int start = -1;
-			return GetByLogId(transactionManager, logId, 0, int.MaxValue, out start);
+			int count = -1;
+			return GetByLogId(transactionManager, logId, 0, int.MaxValue, out count);
 		}
 		
 		/// <summary>
@@ -271,8 +271,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 		public JALREVIK.BPMSuite.Services.BPService.Entities.BprLogsActivity GetByLogId(TransactionManager transactionManager, System.Int32 logId, int start, int pageLength)
 		{
 			// The out count is not returned to the caller.
-			int start1 = -1;
-			return GetByLogId(transactionManager, logId, start, pageLength, out start1);
+			int count = -1;
+			return GetByLogId(transactionManager, logId, start, pageLength, out count);
 		}
 		
 		/// <summary>
