@@ -368,9 +368,9 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 			if (entity == null)
 				return;
 
-			Dictionary< string, KeyValuePair<Delegate, object> > deepHandles1 = new Dictionary< string, KeyValuePair<Delegate, object> >();
+			Dictionary< string, KeyValuePair<Delegate, object> > deepHandles = new Dictionary< string, KeyValuePair<Delegate, object> >();
 
-			foreach (KeyValuePair< Delegate, object > pair in deepHandles1.Values)
+			foreach (KeyValuePair< Delegate, object > pair in deepHandles.Values)
 			{
 				// multiple deep loads
 				pair.Key.DynamicInvoke(pair.Value as object[]);
@@ -413,8 +413,8 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.Bases
 				Save(transactionManager, entity);
 			}
 
-			Dictionary<Delegate, Object> deepHandles1 = new Dictionary<Delegate, Object>();
-			foreach (KeyValuePair<Delegate, Object> pair in deepHandles1)
+			Dictionary<Delegate, Object> deepHandles = new Dictionary<Delegate, Object>();
+			foreach (KeyValuePair<Delegate, Object> pair in deepHandles)
 			{
 				pair.Key.DynamicInvoke((object[])pair.Value);
 			}
