@@ -590,10 +590,10 @@ foreach (string s in paramArray)
 			// bulk copy opens its own connection from the connection string.
 			if (transactionManager != null && transactionManager.IsOpen)
 			{
-				SqlConnection uInnerConnection = transactionManager.TransactionObject.Connection as SqlConnection;
+				SqlConnection connection = transactionManager.TransactionObject.Connection as SqlConnection;
 				SqlTransaction sqlTransaction = transactionManager.TransactionObject as SqlTransaction;
 				// CheckConstraints makes the server enforce table constraints during the copy.
-				bulkCopy = new SqlBulkCopy(uInnerConnection, SqlBulkCopyOptions.CheckConstraints, sqlTransaction);
+				bulkCopy = new SqlBulkCopy(connection, SqlBulkCopyOptions.CheckConstraints, sqlTransaction);
 			}
 			else
 			{

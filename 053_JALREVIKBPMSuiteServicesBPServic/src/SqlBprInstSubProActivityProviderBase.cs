@@ -164,12 +164,12 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			SqlDatabase database = new SqlDatabase(_connectionString);
 			DbCommand commandWrapper = StoredProcedureProvider.GetCommandWrapper(database, "dbo.USP_BprInstSubProActivity_Find", _useStoredProcedure);
 			
-			bool addEquals = false;
+			bool searchUsingOR = false;
 			
 			if (whereClause.IndexOf(" OR ") > 0 )
-				addEquals = true;
+				searchUsingOR = true;
 			
-			database.AddInParameter(commandWrapper, "@SearchUsingOR", DbType.Boolean, addEquals);
+			database.AddInParameter(commandWrapper, "@SearchUsingOR", DbType.Boolean, searchUsingOR);
 			database.AddInParameter(commandWrapper, "@InsId", DbType.Int32, System.DBNull.Value);
 			database.AddInParameter(commandWrapper, "@PngId", DbType.Int32, System.DBNull.Value);
 			database.AddInParameter(commandWrapper, "@ProId", DbType.Int32, System.DBNull.Value);

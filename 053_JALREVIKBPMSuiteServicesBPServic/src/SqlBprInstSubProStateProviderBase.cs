@@ -166,15 +166,15 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			
 			Database database = new SqlDatabase(_connectionString);
 			DbCommand commandWrapper = StoredProcedureProvider.GetCommandWrapper(database, "dbo.USP_BprInstSubProState_Find", _useStoredProcedure);
-			bool useOperator = false;
+			bool searchUsingOR = false;
 			// The OR flag is all-or-nothing: any " OR " makes the whole filter OR-combined, so
 			// mixed AND/OR clauses lose their grouping.
 			if (whereClause.IndexOf(" OR ") > 0)
 			{
-				useOperator = true;
+				searchUsingOR = true;
 			}
 			
-			database.AddInParameter(commandWrapper, "@SearchUsingOR", DbType.Boolean, useOperator);
+			database.AddInParameter(commandWrapper, "@SearchUsingOR", DbType.Boolean, searchUsingOR);
 			// Every filter starts as DBNull, so a column not named in the clause is sent as null;
 			// the parsed pairs below only overwrite these.
 			database.AddInParameter(commandWrapper, "@InsId", DbType.Int32, System.DBNull.Value);
