@@ -199,12 +199,9 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrgUo {
 		/// even when that is not the one at the given index.
 		/// </summary>
 		public User Remove(int index) {
-			User result;
-			User tmp;
-			tmp = UserCollection[index];
+			User tmp = UserCollection[index];
 			UserCollection.Remove(tmp);
-			result = tmp;
-			return result;
+			return tmp;
 		}
 
 		/// <summary>
