@@ -31,9 +31,7 @@ namespace JALREVIK.BPMSuite.Common.Entities.UserManagerUserOrganization
         {
             get
             {
-                // The cast is redundant, since the collection indexer is already typed, and it has
-                // no effect on the result.
-                return (UserOrganization)this.UserOrganizationCollection[index];
+                return this.UserOrganizationCollection[index];
             }
         }
         [System.Xml.Serialization.XmlIgnore()]
