@@ -242,7 +242,7 @@ namespace JALREVIK.BPMSuite.Services.EvdProcessor
                 TimeSpan timespan = DateTime.FromOADate(time1).Subtract(DateTime.FromOADate(WeekDays[x].StartWorkTime));
                 // On the first day only, the minutes already elapsed since opening are subtracted,
                 // so a start 30 minutes after opening adds 30 fewer minutes.
-                min = (int)-1 * ((int)timespan.TotalMinutes);
+                min = -1 * ((int)timespan.TotalMinutes);
               }
               if (WeekDays[x].WeekDay != 0 && lastday != enddate && CheckHolidays(enddate, UseHolidays, pCnnString) == 0)
               {
