@@ -257,8 +257,7 @@ namespace JALREVIK.BPMSuite.Services.EvdProcessor
               {
                 DateTime oDateEndWork = DateTime.FromOADate(WeekDays[x].EndWorkTime);
                 oDateEndWork = oDateEndWork.AddMinutes(iDueTime);
-                double _iDateLimitTime = oDateEndWork.ToOADate();
-                DateLimit_Time = _iDateLimitTime;
+                DateLimit_Time = oDateEndWork.ToOADate();
                 break; //Exit For
               }
               else
