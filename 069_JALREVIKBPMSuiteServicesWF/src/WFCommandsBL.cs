@@ -127,7 +127,7 @@ namespace JALREVIK.BPMSuite.Services.WF {
             var buffer = new byte[bufferSize];
             var stream = new MemoryStream();
 
-            var reader = (SqlDataReader) (object) WFData.GetBprFunction(fncId);
+            var reader = (SqlDataReader) WFData.GetBprFunction(fncId);
             try {
 
             // With no matching row the returned object keeps its default WFType and WFTimeOut.
