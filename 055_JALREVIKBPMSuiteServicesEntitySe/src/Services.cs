@@ -181,7 +181,7 @@ namespace JALREVIK.BPMSuite.Services.EntityServices
         {
             get
             {
-                return ((byte)(this.__IDService));
+                return this.__IDService;
             }
             set
             {
@@ -197,7 +197,7 @@ namespace JALREVIK.BPMSuite.Services.EntityServices
         {
             get
             {
-                return ((string)(this.__Name));
+                return this.__Name;
             }
             set
             {
@@ -210,7 +210,7 @@ namespace JALREVIK.BPMSuite.Services.EntityServices
         {
             get
             {
-                return ((string)(this.__Alias));
+                return this.__Alias;
             }
             set
             {
@@ -223,7 +223,7 @@ namespace JALREVIK.BPMSuite.Services.EntityServices
         {
             get
             {
-                return ((string)(this.__URL));
+                return this.__URL;
             }
             set
             {
@@ -236,7 +236,7 @@ namespace JALREVIK.BPMSuite.Services.EntityServices
         {
             get
             {
-                return ((bool)(this.__IsActive));
+                return this.__IsActive;
             }
             set
             {
