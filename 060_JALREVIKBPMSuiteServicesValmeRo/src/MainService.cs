@@ -6,8 +6,8 @@ using JALREVIK.BPMSuite.Services.ValmeRo.Properties;
 namespace JALREVIK.BPMSuite.Services.ValmeRo
 {
     /// <summary>
-    /// The Windows service MainSvcInstaller installs (missing from the first commit): hosts the PESI
-    /// WCF service (endpoints from the program's configuration) while it runs.
+    /// The Windows service MainSvcInstaller installs: hosts the PESI WCF service (endpoints from
+    /// the program's configuration) while it runs.
     /// </summary>
     public class MainService : ServiceBase
     {
