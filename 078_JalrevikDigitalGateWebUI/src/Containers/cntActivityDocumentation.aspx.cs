@@ -37,7 +37,7 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                     m_oQuery = new Query();
                     m_oQuery.UserID = theQueryStringHelper.GetParam("UserID");
                     m_oQuery.UserPwd = theQueryStringHelper.GetParam("UserPass");
-                    //Bug 1495 - El idioma que e pone es el que el usuario tiene registrado.
+                    // El idioma que e pone es el que el usuario tiene registrado.
                     if (theQueryStringHelper.GetParam("LanguageID") != null && theQueryStringHelper.GetParam("LanguageID").Trim() != string.Empty)
                     {
                         m_oQuery.LanguageID = theQueryStringHelper.GetParam("LanguageID");
@@ -46,7 +46,6 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                     {
                         m_oQuery.LanguageID = "English";
                     }
-                    //Fin Bug 1495
                     Session["Query"] = m_oQuery;
                 }
             }

@@ -20,7 +20,7 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
         {
             CubeInboxPart.HeaderImage = string.Format("{0}App_Themes/{1}/Images/jalrevikLogo.gif", Helper.GetApplicationPath(), this.Page.Theme);
             
-            //PVCS 2297: System return message error (If Configure tool enable all working, leave others toolbar button disable)
+            // System return message error (If Configure tool enable all working, leave others toolbar button disable)
             UpdateTreeViewToolbar();
         }
        

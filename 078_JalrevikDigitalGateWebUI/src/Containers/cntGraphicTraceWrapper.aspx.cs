@@ -54,7 +54,6 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                 theQueryStringHelper.AddParam("OnClickType", Request.QueryString["OnClickType"]);
             if (Request.QueryString["FilterType"] != null)
                 theQueryStringHelper.AddParam("FilterType", Request.QueryString["FilterType"]);
-            //fin Task 1177
             
         
             theSesionManager = null;

@@ -21,7 +21,6 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
         protected HtmlHead Head1;
         protected HtmlForm form1;
 
-        //Task 1681
         private string Ip
         {
             get
@@ -30,7 +29,6 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                 else return IPAddress.Loopback.ToString();
             }
         }
-        //Fin Task 1681
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -50,7 +48,7 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                     m_oQuery = new Query();
                     m_oQuery.UserID = theQueryStringHelper.GetParam("UserID");
                     m_oQuery.UserPwd = theQueryStringHelper.GetParam("UserPass");
-                    //Bug 1495 - El idioma que e pone es el que el usuario tiene registrado.
+                    // El idioma que e pone es el que el usuario tiene registrado.
                     if (theQueryStringHelper.GetParam("LanguageID") != null && theQueryStringHelper.GetParam("LanguageID").Trim() != string.Empty)
                     {
                         m_oQuery.LanguageID = theQueryStringHelper.GetParam("LanguageID");
@@ -59,13 +57,10 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                     {
                         m_oQuery.LanguageID = "English";
                     }
-                    //Fin Bug 1495
 
                     Session["Query"] = m_oQuery;
                 }
             }
-
-            //Task 1177
 
             //Cuando viene por page params, se actualiza
             if (Request.QueryString["OrganizationID"] != null)
@@ -98,7 +93,6 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                 theQueryStringHelper.AddParam("FncId", Request.QueryString["FunctionID"]);
             if (Request.QueryString["TrxIDOrigen"] != null)
                 theQueryStringHelper.AddParam("TrxIdOrigen", Request.QueryString["TrxIDOrigen"]);
-            //fin Task 1177
 
 
             theSesionManager = null;

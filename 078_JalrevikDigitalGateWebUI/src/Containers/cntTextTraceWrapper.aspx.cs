@@ -37,7 +37,7 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                     m_oQuery = new Query();
                     m_oQuery.UserID = theQueryStringHelper.GetParam("UserID");
                     m_oQuery.UserPwd = theQueryStringHelper.GetParam("UserPass");
-                    //Bug 1495 - El idioma que e pone es el que el usuario tiene registrado.
+                    // El idioma que e pone es el que el usuario tiene registrado.
                     if (theQueryStringHelper.GetParam("LanguageID") != null && theQueryStringHelper.GetParam("LanguageID").Trim() != string.Empty)
                     {
                         m_oQuery.LanguageID = theQueryStringHelper.GetParam("LanguageID");
@@ -46,14 +46,10 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                     {
                         m_oQuery.LanguageID = "English";
                     }
-                    //Fin Bug 1495
 
                     Session["Query"] = m_oQuery;
                 }
             }
-
-            //Task 1177
-           
 
             if (Request.QueryString["OrganizationID"] != null)
                 theQueryStringHelper.AddParam("OId", Request.QueryString["OrganizationID"]);
@@ -67,11 +63,9 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                 theQueryStringHelper.AddParam("Lng", Request.QueryString["LanguageID"]);
 
 
-            /* Task #1551 Occulta NUD. Products y Occurrences */
-            // PVCS 2289: TextTrace method is receiving a lowercase PngID parameter instead BusinessProcessID one.
+            // TextTrace method is receiving a lowercase PngID parameter instead BusinessProcessID one.
             if (Request.QueryString["BusinessProcessID"] != null)
                 theQueryStringHelper.AddParam("PngId", Request.QueryString["BusinessProcessID"]);
-            /* Fin Task #1551 */
             if (Request.QueryString["VersionID"] != null)
                 theQueryStringHelper.AddParam("VersionId", Request.QueryString["VersionID"]);
             if (Request.QueryString["SubProID"] != null)
@@ -82,16 +76,13 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                 theQueryStringHelper.AddParam("InsId", Request.QueryString["InstanceID"]);
             if (Request.QueryString["ToolID"] != null)
                 theQueryStringHelper.AddParam("ToolId", Request.QueryString["ToolID"]);
-            /* Task #1551 Occulta NUD. Products y Occurrences */
-            //PVCS 2421-TextTrace method is not getting NetId and EntityId params.
+            // TextTrace method is not getting NetId and EntityId params.
             if (Request.QueryString["NetID"] != null)
                 theQueryStringHelper.AddParam("NetId", Request.QueryString["NetID"]);
             if (Request.QueryString["EntityId"] != null)
                 theQueryStringHelper.AddParam("EntityId", Request.QueryString["EntityId"]);
             if (Request.QueryString["EntityType"] != null)
                 theQueryStringHelper.AddParam("EntityType", Request.QueryString["EntityType"]);
-            /* Fin Task #1551 */
-            //fin Task 1177
         
             theSesionManager = null;
             Response.Redirect("cntTextTrace.aspx" + theQueryStringHelper.GetEncryptedQueryString() + "&GUID=" + sToken + "&ToolId=DG");
