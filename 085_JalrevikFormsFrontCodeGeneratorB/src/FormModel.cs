@@ -38,19 +38,19 @@ namespace Jalrevik.Forms.FrontCodeGenerator.BC.Templates
 
             foreach (ControlEx control in model.FrmEx.Controles)
             {
-                if (((object)control.Source).GetType() == typeof(Grilla))
+                if (control.Source.GetType() == typeof(Grilla))
                 {
                     if (!control.Source.InsideGrid)
                     {
                         this.Write("      public string ");
-                        this.Write(this.ToStringHelper.ToStringWithCulture(((Grilla)(object)control.Source).Tabla));
+                        this.Write(this.ToStringHelper.ToStringWithCulture(((Grilla)control.Source).Tabla));
                         this.Write("List { get; set; }\r\n");
                     }
                 }
-                else if (((object)control.Source).GetType() == typeof(ComboMultiSelect))
+                else if (control.Source.GetType() == typeof(ComboMultiSelect))
                 {
                     this.Write("      public List<string> ");
-                    this.Write(this.ToStringHelper.ToStringWithCulture(((ComboMultiSelect)(object)control.Source).DestinoDatos.OrigenDatos));
+                    this.Write(this.ToStringHelper.ToStringWithCulture(((ComboMultiSelect)control.Source).DestinoDatos.OrigenDatos));
                     this.Write("List { get; set; }    \r\n");
                 }
             }
