@@ -46,7 +46,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
    string szQueryString;
    string szQueryParams = oQueryStringHelper.GetEncryptedQueryString();
 
-   szQueryString = (string)(this.Application["DGNews"].ToString()) + "ReadRss.asp" + szQueryParams + "&GUID=" + this.Request["GUID"] + "&ToolId=DG";
+   szQueryString = this.Application["DGNews"].ToString() + "ReadRss.asp" + szQueryParams + "&GUID=" + this.Request["GUID"] + "&ToolId=DG";
 
    this.Response.Redirect(szQueryString);
    return;
