@@ -191,40 +191,40 @@ namespace Jalrevik.Forms.BackEnd.BC
         /// <returns>String path</returns>
         public static string GenerarArchivoLog(int idproject, int archivo)
         {
-            string str = ConfigurationManager.AppSettings["LogFilePath"];
-            string str2 = "";
+            string szLogFolderPath = ConfigurationManager.AppSettings["LogFilePath"];
+            string szLogFileName = "";
             switch (archivo)
             {
                 case 2:
-                    str2 = ConfigurationManager.AppSettings["LogFileName"];
+                    szLogFileName = ConfigurationManager.AppSettings["LogFileName"];
                     break;
 
                 case 3:
-                    str2 = "JalrevikForms_PublishAPI.log";
+                    szLogFileName = "JalrevikForms_PublishAPI.log";
                     break;
 
                 case 4:
-                    str2 = "JalrevikForms_PublishPWA.log";
+                    szLogFileName = "JalrevikForms_PublishPWA.log";
                     break;
 
                 default:
-                    str2 = ConfigurationManager.AppSettings["LogFileName"];
+                    szLogFileName = ConfigurationManager.AppSettings["LogFileName"];
                     break;
             }
-            if (!str.EndsWith(@"\"))
+            if (!szLogFolderPath.EndsWith(@"\"))
             {
-                str = str + @"\";
+                szLogFolderPath = szLogFolderPath + @"\";
             }
-            str = Path.Combine(str, idproject.ToString());
-            if (!Directory.Exists(str))
+            szLogFolderPath = Path.Combine(szLogFolderPath, idproject.ToString());
+            if (!Directory.Exists(szLogFolderPath))
             {
-                Directory.CreateDirectory(str);
+                Directory.CreateDirectory(szLogFolderPath);
             }
-            if (!str.EndsWith(@"\"))
+            if (!szLogFolderPath.EndsWith(@"\"))
             {
-                str = str + @"\";
+                szLogFolderPath = szLogFolderPath + @"\";
             }
-            return Path.Combine(str, str2);
+            return Path.Combine(szLogFolderPath, szLogFileName);
         }
 
         /// <summary>
