@@ -813,7 +813,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                 {
                     foreach (var oTableExistente in aoTablasExistente)
                     {
-                        AtributoList oAtributoListExional = AtributoBC.GetByParam(new AtributoBE { IdProceso = poRequest.IdProceso, IdOrigenDeDatosTabla = oTableExistente.Key });
+                        AtributoList oAtributoListExistente = AtributoBC.GetByParam(new AtributoBE { IdProceso = poRequest.IdProceso, IdOrigenDeDatosTabla = oTableExistente.Key });
 
                         if (oTableExistente.Value != null)
                         {
@@ -821,7 +821,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                             {
                                 foreach (var oColumn in oTableExistente.Value.Columns)
                                 {
-                                    if (oAtributoListExional == null || !oAtributoListExional.Exists(x => x.Nombre == oColumn.Name))
+                                    if (oAtributoListExistente == null || !oAtributoListExistente.Exists(x => x.Nombre == oColumn.Name))
                                     {
                                         AtributoBE oAtributoE = new AtributoBE();
                                         oAtributoE.Nombre = oColumn.Name;
@@ -851,9 +851,9 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                                         }
                                     }
 
-                                    if (oAtributoListExional != null)
+                                    if (oAtributoListExistente != null)
                                     {
-                                        IEnumerable<AtributoBE> oAtributo = oAtributoListExional.Where(x => x.Nombre == oColumn.Name);
+                                        IEnumerable<AtributoBE> oAtributo = oAtributoListExistente.Where(x => x.Nombre == oColumn.Name);
                                         if (oAtributo != null && oAtributo.Count() > 0)
                                         {
                                             string tipoDeDato = AtributoBC.GetDbDataTypeFormatted(oColumn.DbDataType.ProviderType);
@@ -895,9 +895,9 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                                 }
                             }
 
-                            if (oAtributoListExional != null)
+                            if (oAtributoListExistente != null)
                             {
-                                foreach (var atributoExistente in oAtributoListExional)
+                                foreach (var atributoExistente in oAtributoListExistente)
                                 {
                                     var atributosModificados = oTableExistente.Value.Columns.Where(p => p.Name == atributoExistente.Nombre);
                                     if (atributosModificados == null || atributosModificados.Count() == 0)
@@ -986,7 +986,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                 {
                     foreach (var oVistasExistente in aoVistasExistente)
                     {
-                        AtributoList oAtributoListExional = AtributoBC.GetByParam(new AtributoBE { IdProceso = poRequest.IdProceso, IdOrigenDeDatosVista = oVistasExistente.Key });
+                        AtributoList oAtributoListExistente = AtributoBC.GetByParam(new AtributoBE { IdProceso = poRequest.IdProceso, IdOrigenDeDatosVista = oVistasExistente.Key });
 
                         if (oVistasExistente.Value != null)
                         {
@@ -994,7 +994,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                             {
                                 foreach (var oColumn in oVistasExistente.Value.Columns)
                                 {
-                                    if (oAtributoListExional == null || !oAtributoListExional.Exists(x => x.Nombre == oColumn.Name))
+                                    if (oAtributoListExistente == null || !oAtributoListExistente.Exists(x => x.Nombre == oColumn.Name))
                                     {
                                         AtributoBE oAtributoE = new AtributoBE();
                                         oAtributoE.Nombre = oColumn.Name;
