@@ -686,8 +686,6 @@ namespace Jalrevik.UsrInterface
             ComApplication objUsrInterface = new ComApplication("UsrInterfaceCOM.Engine");
             try
             {
-                string stPection = string.Empty;
-
                 object[] parameters = { pUser[0].UsrId, pNewPass.Trim(), false };
                 return (string)objUsrInterface.InvokeObject("UpdatePassword", parameters);
             }
