@@ -907,7 +907,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
                     oPDGSClient.Open();
 
                     oPDGSResponse =
-                        (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                        oPDGSClient.Invoke(oPDGSRequest);
 
                     oPDGSClient.Close();
                 }
@@ -975,7 +975,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
             try
             {
                 TalraNor.InvokeResponse oPDGSResponse =
-                     (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                     oPDGSClient.Invoke(oPDGSRequest);
 
                 oPDGSClient.Close();
 
@@ -1079,7 +1079,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
                     oPDGSClient.Open();
 
                     oPDGSResponse =
-                        (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                        oPDGSClient.Invoke(oPDGSRequest);
 
                     oPDGSClient.Close();
 
@@ -1216,7 +1216,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
                 oPDGSClient.Open();
 
                 oPDGSResponse =
-                    (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                    oPDGSClient.Invoke(oPDGSRequest);
 
                 oPDGSClient.Close();
             }
@@ -1497,7 +1497,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
 
                     oPDGSClient.Open();
 
-                    oPDGSResponse = (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                    oPDGSResponse = oPDGSClient.Invoke(oPDGSRequest);
 
                     oPDGSClient.Close();
 
@@ -1693,7 +1693,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
             {
                 oPDGSClient.Open();
 
-                oPDGSResponse = (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                oPDGSResponse = oPDGSClient.Invoke(oPDGSRequest);
 
                 oPDGSClient.Close();
 
@@ -1745,7 +1745,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
             {
                 oPDGSClient.Open();
 
-                oPDGSResponse = (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                oPDGSResponse = oPDGSClient.Invoke(oPDGSRequest);
 
                 oPDGSClient.Close();
 
@@ -1828,7 +1828,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
                 oPDGSClient.Open();
 
                 oPDGSResponse =
-                    (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                    oPDGSClient.Invoke(oPDGSRequest);
 
                 oPDGSClient.Close();
             }
@@ -1967,7 +1967,7 @@ namespace Jalrevik.DigitalGate.Web.UI.MasterPages
                 oPDGSClient.Open();
 
                 oPDGSResponse =
-                    (TalraNor.InvokeResponse)oPDGSClient.Invoke(oPDGSRequest);
+                    oPDGSClient.Invoke(oPDGSRequest);
 
                 oPDGSClient.Close();
 

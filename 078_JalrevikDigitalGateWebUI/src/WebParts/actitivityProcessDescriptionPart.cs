@@ -141,7 +141,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 			try
 			{
 				// Request ...
-				oInvokeResponse=(Jalrevik.DigitalGate.Web.UI.TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+				oInvokeResponse=oPDGSClient.Invoke(oInvokeSimpleRequest);
 
 				// or the closing 
 				oPDGSClient.Close();
@@ -193,7 +193,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
 			try
 			{
-				Jalrevik.DigitalGate.Web.UI.TalraNor.InvokeResponse oInvokeResponse = (Jalrevik.DigitalGate.Web.UI.TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+				Jalrevik.DigitalGate.Web.UI.TalraNor.InvokeResponse oInvokeResponse = oPDGSClient.Invoke(oInvokeSimpleRequest);
 			
 				// or the closing 
 				oPDGSClient.Close();

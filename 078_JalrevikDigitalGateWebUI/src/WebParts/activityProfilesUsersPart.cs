@@ -102,7 +102,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 			try
 			{
 				// Invoke web service ...
-				oInvokeResponse =(Jalrevik.DigitalGate.Web.UI.TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+				oInvokeResponse =oPDGSClient.Invoke(oInvokeSimpleRequest);
 
 				// or the closing 
 				oPDGSClient.Close();
@@ -198,7 +198,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
 			try
 			{
-				Jalrevik.DigitalGate.Web.UI.TalraNor.InvokeResponse oInvokeResponse = (Jalrevik.DigitalGate.Web.UI.TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+				Jalrevik.DigitalGate.Web.UI.TalraNor.InvokeResponse oInvokeResponse = oPDGSClient.Invoke(oInvokeSimpleRequest);
 			
 				// or the closing 
 				oPDGSClient.Close();

@@ -116,8 +116,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 oPDGSClient.Open();
 
                 oInvokeResponseUser =
-                    (TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequestUser);
-                oInvokeResponseRight = (TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequestRight);
+                    oPDGSClient.Invoke(oInvokeSimpleRequestUser);
+                oInvokeResponseRight = oPDGSClient.Invoke(oInvokeSimpleRequestRight);
                 oPDGSClient.Close();
             }
             catch (Exception ex)
@@ -196,7 +196,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 {
                     oPDGSClient.Open();
                     oInvokeResponse =
-                        (TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+                        oPDGSClient.Invoke(oInvokeSimpleRequest);
                     oPDGSClient.Close();
                 }
                 catch (Exception ex)
@@ -308,7 +308,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
                 oPDGSClient.Open();
                 oInvokeResponse =
-                    (TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+                    oPDGSClient.Invoke(oInvokeSimpleRequest);
                 oPDGSClient.Close();
             }
             catch (Exception ex)

@@ -129,7 +129,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             try
             {
                 oInvokeResponse =
-                    (TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+                    oPDGSClient.Invoke(oInvokeSimpleRequest);
                 oPDGSClient.Close();
             }
             catch (Exception ex)

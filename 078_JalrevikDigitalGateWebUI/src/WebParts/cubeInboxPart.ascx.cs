@@ -85,7 +85,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 m_oSimpleRequest.ParamList = paramList.ToString();
                 m_oClient.Open();
                 m_oResponse =
-                    (TalraNor.InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                    m_oClient.Invoke(m_oSimpleRequest);
                 m_oClient.Close();
                 lblCatalogIDInfo.Text = pszCatId;
                 m_szCatalogDescription = m_oResponse.Body;
@@ -125,7 +125,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 m_oSimpleRequest.ParamList = paramList.ToString();
 
                 m_oResponse =
-                    (TalraNor.InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                    m_oClient.Invoke(m_oSimpleRequest);
 
                 try
                 {
@@ -166,7 +166,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                                 objQueryString.GetParam("Lng"));
                             m_oSimpleRequest.ParamList = paramList.ToString();
 
-                            m_oResponse = (TalraNor.InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                            m_oResponse = m_oClient.Invoke(m_oSimpleRequest);
 
                             try
                             {

@@ -139,7 +139,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
                 oPDGSClient.Open();
                 oInvokeResponse =
-                    (TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+                    oPDGSClient.Invoke(oInvokeSimpleRequest);
                 oPDGSClient.Close();
             }
             catch (Exception ex)
@@ -181,7 +181,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
                 oPDGSClient.Open();
                 oInvokeResponse =
-                    (TalraNor.InvokeResponse)oPDGSClient.Invoke(oInvokeSimpleRequest);
+                    oPDGSClient.Invoke(oInvokeSimpleRequest);
                 oPDGSClient.Close();
             }
             catch (Exception ex)

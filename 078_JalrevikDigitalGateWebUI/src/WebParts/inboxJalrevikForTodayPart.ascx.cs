@@ -552,7 +552,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 try
                 {
                     oTransportClient.Open();
-                    oInvokeResponse = (InvokeResponse)oTransportClient.Invoke(oInvokeMessage);
+                    oInvokeResponse = oTransportClient.Invoke(oInvokeMessage);
                     oTransportClient.Close();
                 }
                 catch (Exception ex)
@@ -669,7 +669,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 try
                 {
                     oTransportClient.Open();
-                    oInvokeResponse = (InvokeResponse)oTransportClient.Invoke(oInvokeMessage);
+                    oInvokeResponse = oTransportClient.Invoke(oInvokeMessage);
                     oTransportClient.Close();
                 }
                 catch (Exception ex)
@@ -1250,7 +1250,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 try
                 {
                     oTransportClient.Open();
-                    oInvokeResponse = (InvokeResponse)oTransportClient.Invoke(oInvokeMessage);
+                    oInvokeResponse = oTransportClient.Invoke(oInvokeMessage);
                     oTransportClient.Close();
                 }
                 catch (Exception ex)
@@ -1300,7 +1300,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             try
             {
                 oTransportClient.Open();
-                oInvokeResponse = (InvokeResponse)oTransportClient.Invoke(oInvokeMessage);
+                oInvokeResponse = oTransportClient.Invoke(oInvokeMessage);
                 oTransportClient.Close();
             }
             catch (Exception ex)

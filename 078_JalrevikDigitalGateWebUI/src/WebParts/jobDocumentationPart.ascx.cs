@@ -85,7 +85,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
             try
             {
-                oResponse = (InvokeResponse)oClient.Invoke(oSimpleRequest);
+                oResponse = oClient.Invoke(oSimpleRequest);
                 
                 oClient.Close();
             }

@@ -76,7 +76,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 
                 
                 m_oClient.Open();
-                m_oResponse = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                m_oResponse = m_oClient.Invoke(m_oSimpleRequest);
                 m_oClient.Close();
 
                 lblCatalogIDInfo.Text = pszCatId;
@@ -103,7 +103,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
             m_oSimpleRequest.ParamList = oParamList.ToString();
             
-            m_oResponse = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+            m_oResponse = m_oClient.Invoke(m_oSimpleRequest);
 
             XmlDocument oDoc = new XmlDocument();
             try
@@ -162,7 +162,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
             m_oSimpleRequest.ParamList = oParamList.ToString();
 
-            m_oResponse = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+            m_oResponse = m_oClient.Invoke(m_oSimpleRequest);
 
             try
             {
@@ -206,7 +206,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
             m_oSimpleRequest.ParamList = oParamList.ToString();
 
-            m_oResponse = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+            m_oResponse = m_oClient.Invoke(m_oSimpleRequest);
 
             XmlDocument oDoc = new XmlDocument();
 
@@ -277,7 +277,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
                 m_oSimpleRequest.ParamList = oParamList.ToString();
 
-                m_oResponse = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                m_oResponse = m_oClient.Invoke(m_oSimpleRequest);
 
                 try
                 {
@@ -315,7 +315,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
                             m_oSimpleRequest.ParamList = oParamList.ToString();
 
-                            m_oResponse = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                            m_oResponse = m_oClient.Invoke(m_oSimpleRequest);
 
                             switch (m_oResponse.Body)
                             {

@@ -230,9 +230,9 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
                 client.Open();
              
-                response = (TalraNor.InvokeResponse)client.Invoke(request);
-                response2 = (TalraNor.InvokeResponse)client.Invoke(request2);
-                response3 = (TalraNor.InvokeResponse)client.Invoke(request3);
+                response = client.Invoke(request);
+                response2 = client.Invoke(request2);
+                response3 = client.Invoke(request3);
 
                 client.Close();
             }
@@ -309,7 +309,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             try
             {
                 client.Open();
-                response = (TalraNor.InvokeResponse)client.Invoke(request);
+                response = client.Invoke(request);
             }
             catch (Exception ex)
             {
@@ -332,7 +332,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                     oParamList.Add("PrfId", pszProfileID.Trim());
                     request.ParamList = oParamList.ToString();
 
-                    response = (TalraNor.InvokeResponse)client.Invoke(request);
+                    response = client.Invoke(request);
 
                     if (response.Body.Trim() != String.Empty)
                     {
@@ -406,8 +406,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             try
             {
                 client.Open();
-                response = (TalraNor.InvokeResponse)client.Invoke(request);
-                response2 = (TalraNor.InvokeResponse)client.Invoke(request2);
+                response = client.Invoke(request);
+                response2 = client.Invoke(request2);
             }
             catch (Exception ex)
             {

@@ -325,7 +325,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             try
             {
                 oPDGS.Open();
-                oResponse = (InvokeResponse)oPDGS.Invoke(oRequest);
+                oResponse = oPDGS.Invoke(oRequest);
                 oPDGS.Close();
             }
             catch (Exception Ex)
@@ -411,7 +411,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             try
             {
                 oPDGS.Open();
-                oResponse = (InvokeResponse)oPDGS.Invoke(oRequest);
+                oResponse = oPDGS.Invoke(oRequest);
                 oPDGS.Close();
             }
             catch (Exception Ex)
@@ -487,7 +487,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 BPAttributes o = Session["BPAttributes"] as BPAttributes;
                 if (o == null || o.BusinessProcessID != this.BusinessProcessID || o.VersionID != this.VersionID)
                 {
-                    oResponse_BPNode = (InvokeResponse)oPDGS.Invoke(oRequest_BPNode);
+                    oResponse_BPNode = oPDGS.Invoke(oRequest_BPNode);
 
                     o = new BPAttributes();
                     o.BusinessProcessID = this.BusinessProcessID;
@@ -502,7 +502,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                     oResponse_BPNode = new InvokeResponse();
                     oResponse_BPNode.Body = o.Attributes;
                 }
-                oResponse_IND = (InvokeResponse)oPDGS.Invoke(oRequest_IND);
+                oResponse_IND = oPDGS.Invoke(oRequest_IND);
             }
             catch (Exception Ex)
             {
@@ -743,7 +743,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             InvokeResponse oResponseValidation;
             try
             {
-                oResponseValidation = (InvokeResponse)oPDGS.Invoke(oRequestValidation);
+                oResponseValidation = oPDGS.Invoke(oRequestValidation);
             }
             catch (Exception Ex)
             {
@@ -893,7 +893,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             InvokeResponse oResponseValidation;
             try
             {
-                oResponseValidation = (InvokeResponse)oPDGS.Invoke(oRequestValidation);
+                oResponseValidation = oPDGS.Invoke(oRequestValidation);
                 oPDGS.Close();
             }
             catch (Exception Ex)
@@ -1079,7 +1079,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             InvokeResponse oResponseValidation;
             try
             {
-                oResponseValidation = (InvokeResponse)oPDGS.Invoke(oRequestValidation);
+                oResponseValidation = oPDGS.Invoke(oRequestValidation);
                 oPDGS.Close();
             }
             catch (Exception Ex)

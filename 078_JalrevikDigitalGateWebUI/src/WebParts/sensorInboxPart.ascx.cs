@@ -85,7 +85,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 m_oSimpleRequest.ParamList      = oParams.ToString();
 
                 m_oClient.Open();
-                m_oResponse                 = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                m_oResponse                 = m_oClient.Invoke(m_oSimpleRequest);
                 m_oClient.Close();
 
                 this.lblCatalogIDInfo.Text          = pszCatId;
@@ -122,7 +122,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
                 m_oSimpleRequest.ParamList      = oParams.ToString();
 
-                m_oResponse = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                m_oResponse = m_oClient.Invoke(m_oSimpleRequest);
 
                 try
                 {
@@ -160,7 +160,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
                             m_oSimpleRequest.ParamList  = oParams.ToString();
 
-                            m_oResponse                 = (InvokeResponse)m_oClient.Invoke(m_oSimpleRequest);
+                            m_oResponse                 = m_oClient.Invoke(m_oSimpleRequest);
 
                             XmlDocument oSensorResponse = new XmlDocument();
                             oSensorResponse.XmlResolver = null;

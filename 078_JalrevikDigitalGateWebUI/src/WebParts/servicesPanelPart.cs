@@ -175,7 +175,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
                 // invoke web service
                 oClient.Open();
-                oResponse = (TalraNor.InvokeResponse)oClient.Invoke(oSimpleRequest);
+                oResponse = oClient.Invoke(oSimpleRequest);
                 // The body is trimmed and then encoded as UTF-16 (Encoding.Unicode) before
                 // deserializing. If the result is not a Services instance, the grid is left as it
                 // was.
@@ -226,7 +226,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
                 // invoke web service
                 oClient.Open();
-                oResponse = (TalraNor.InvokeResponse)oClient.Invoke(oSimpleRequest);
+                oResponse = oClient.Invoke(oSimpleRequest);
                 // The body is decoded the same way as in FillServices. A result that is not a
                 // Methods instance leaves the method grid unchanged.
                 oMethods = SerializationHelper.Deserialize(Encoding.Unicode.GetBytes(oResponse.Body.Trim()), typeof(Methods)) as Methods;
@@ -273,7 +273,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 // invoke web service
                 oClient.Open();
                 // The response is not inspected. Success means only that Invoke did not throw.
-                oResponse = (TalraNor.InvokeResponse)oClient.Invoke(oSimpleRequest);
+                oResponse = oClient.Invoke(oSimpleRequest);
             }
             catch
             {
@@ -308,7 +308,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             {
                 // invoke web service
                 oClient.Open();
-                oResponse = (TalraNor.InvokeResponse)oClient.Invoke(oSimpleRequest);
+                oResponse = oClient.Invoke(oSimpleRequest);
             }
             catch
             {

@@ -251,7 +251,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             try
             {
                 applicationClient.Open();
-                poResponse = (InvokeResponse)applicationClient.Invoke(poRequest);
+                poResponse = applicationClient.Invoke(poRequest);
                 applicationClient.Close();
             }
             catch (Exception exc)
@@ -300,7 +300,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             applicationClient.Open();
             try
             {
-                poResponse = (InvokeResponse)applicationClient.Invoke(poRequest);
+                poResponse = applicationClient.Invoke(poRequest);
                 applicationClient.Close();
 
                 XmlDocument poDocument = new XmlDocument();
@@ -838,7 +838,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             try
             {
                 oClient.Open();
-                poResponse = (InvokeResponse)oClient.Invoke(poRequest);
+                poResponse = oClient.Invoke(poRequest);
 
                 oClient.Close();
 
