@@ -30,7 +30,7 @@ namespace Jalrevik.Forms.BackEnd.BC
 		{
             if (pFormularioBE.IdFormulario != null && pProyectoBE != null)
             {
-                FormularioBE formularioBD = ((FormularioList)GetByParam(new FormularioBE { IdFormulario = pFormularioBE.IdFormulario }))[0];
+                FormularioBE formularioBD = GetByParam(new FormularioBE { IdFormulario = pFormularioBE.IdFormulario })[0];
 
                 // Renaming a form changes its page file name, so the files generated under the
                 // stored name are removed. They are located with the name read from the database,
