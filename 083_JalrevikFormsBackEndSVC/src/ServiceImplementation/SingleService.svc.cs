@@ -1462,7 +1462,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                                 if (oFormularioBE != null && !string.IsNullOrWhiteSpace(oFormularioBE.Definicion))
                                 {
                                     var oFormularioDef = SerializationHelpers.DeserializeObject<BE.FormDefinicion.FormularioDef>(oFormularioBE.Definicion);
-                                    oFormularioDef.IdFormulario = (int)oIdFormulario;
+                                    oFormularioDef.IdFormulario = oIdFormulario;
 
                                     Engine.Generar(oFormularioDef, proyectoPath, apiPath, pwaPath);
                                 }
@@ -1590,7 +1590,7 @@ namespace Jalrevik.Forms.BackEnd.SVC.ServiceImplementation
                                 if (oFormularioBE != null && !string.IsNullOrWhiteSpace(oFormularioBE.Definicion))
                                 {
                                     var oFormularioDef = SerializationHelpers.DeserializeObject<BE.FormDefinicion.FormularioDef>(oFormularioBE.Definicion);
-                                    oFormularioDef.IdFormulario = (int)oIdFormulario;
+                                    oFormularioDef.IdFormulario = oIdFormulario;
 
                                     Engine.Generar(oFormularioDef, proyectoPath, apiPath, pwaPath);
                                 }
