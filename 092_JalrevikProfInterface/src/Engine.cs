@@ -798,7 +798,7 @@ namespace Jalrevik.ProfInterface
 
                 // Returns a copy of the root holding one Profile element per position row. With no
                 // rows it is an empty Profiles element.
-                return ((XmlNode)nodeMyRoot.CloneNode(true));
+                return nodeMyRoot.CloneNode(true);
             }
             catch (Exception ex)
             {
