@@ -90,7 +90,7 @@ namespace Jalrevik.ProfSvcWnds
             {                
                 // The reader stays open and the caller owns it. The caller must read it to the end
                 // or close it.
-                return (IDataReader)DataHelper.SPExecuteDataReader(EService.DigitalGate, "USR_SW_SvcsGetAllByProf", pProfId);
+                return DataHelper.SPExecuteDataReader(EService.DigitalGate, "USR_SW_SvcsGetAllByProf", pProfId);
             }
             catch (Exception ex)
             {
@@ -104,7 +104,7 @@ namespace Jalrevik.ProfSvcWnds
         {
             try
             {
-                return (IDataReader)DataHelper.SPExecuteDataReader(EService.DigitalGate, "USR_SW_SvcsAssignedGetAllByProf", pProfId);
+                return DataHelper.SPExecuteDataReader(EService.DigitalGate, "USR_SW_SvcsAssignedGetAllByProf", pProfId);
             }
             catch (Exception ex)
             {
