@@ -212,7 +212,7 @@ namespace Jalrevik.ToolsInterface
 
                 XmlDocument oXmlDoc = new XmlDocument(); XmlNode oXmlNode; String pszFlg = "";
                 oXmlDoc.LoadXml(System.Text.Encoding.Unicode.GetString(oUsrT[0].WSDefinition));
-                XmlNode oXmlNodo = (XmlNode)oXmlDoc.SelectSingleNode("//Group[Id='" + pszIdGroup.ToString().Trim() + "']");
+                XmlNode oXmlNodo = oXmlDoc.SelectSingleNode("//Group[Id='" + pszIdGroup.ToString().Trim() + "']");
 
                 if ((oXmlNodo != null) && (oXmlNodo.LastChild != null) && (oXmlNodo.LastChild.SelectSingleNode("Item[Id='" + pszIdItem.ToString().Trim() + "']") == null))
                 {
@@ -256,7 +256,7 @@ namespace Jalrevik.ToolsInterface
                     else
                     {
                         oXmlDoc.LoadXml(oXmlDoc.OuterXml.Replace("<Items></Items>", "").ToString());
-                        XmlNode oXmlNodoGroup = (XmlNode)oXmlDoc.SelectSingleNode("//Group[Id='" + pszIdGroup.ToString().Trim() + "']");
+                        XmlNode oXmlNodoGroup = oXmlDoc.SelectSingleNode("//Group[Id='" + pszIdGroup.ToString().Trim() + "']");
                         oXmlNodoGroup.InnerXml = oXmlNodoGroup.InnerXml + "<Items>" + "<Item>" + "<Id><![CDATA[" + pszIdItem.ToString().Trim() + "]]></Id>" + "<Description><![CDATA[" + pszDescItem.ToString().Trim() + "]]></Description>" + "<Default><![CDATA[" + pszValueItem.ToString().Trim() + "]]></Default>" + "<Value><![CDATA[" + pszValueItem.ToString().Trim() + "]]></Value>" + "<Type><![CDATA[0]]></Type>" + "<User><![CDATA[" + pszUsrId.ToString().Trim() + "]]></User>" + "<Date><![CDATA[" + System.DateTime.Today.ToShortDateString() + " " + System.DateTime.Today.ToShortTimeString() + "]]></Date>" + "</Item>" + "</Items>";
                     }
 
@@ -311,7 +311,7 @@ namespace Jalrevik.ToolsInterface
                         foreach (XmlNode oXmlNode in poXmlDoc.SelectSingleNode("Groups").ChildNodes)
                         {
                             String pszGroupId = oXmlNode.SelectSingleNode("Id").InnerText.Trim();
-                            XmlNode oXmlNodeGroup = (XmlNode)oXmlDoc.LastChild.SelectSingleNode("AddProps").FirstChild.SelectSingleNode("//Group[Id='" + pszGroupId + "']");
+                            XmlNode oXmlNodeGroup = oXmlDoc.LastChild.SelectSingleNode("AddProps").FirstChild.SelectSingleNode("//Group[Id='" + pszGroupId + "']");
 
                             if (oXmlNodeGroup == null)
                             {
@@ -327,7 +327,7 @@ namespace Jalrevik.ToolsInterface
                                         String pszItemId = oXmlNodeItem.SelectSingleNode("Id").InnerText.Trim();
                                         if (oXmlNodeGroup.SelectSingleNode("Items") != null)
                                         {
-                                            XmlNode oXmlNodeItemCopy = (XmlNode)oXmlNodeGroup.SelectSingleNode("Items").SelectSingleNode("Item[Id='" + pszItemId + "']");
+                                            XmlNode oXmlNodeItemCopy = oXmlNodeGroup.SelectSingleNode("Items").SelectSingleNode("Item[Id='" + pszItemId + "']");
                                             if (oXmlNodeItemCopy == null)
                                             {
                                                 oXmlNodeGroup.SelectSingleNode("Items").AppendChild(oXmlDoc.ImportNode(oXmlNodeItem, true));
@@ -410,7 +410,7 @@ namespace Jalrevik.ToolsInterface
 
                 string sXpath = "//Group[Id='" + pszIdGroup.ToString().Trim() + "']";
                 string sXpath1 = "Item[Id='" + pszIdItem.ToString().Trim() + "']";
-                XmlNode oXmlNodeEdit = (XmlNode)oXmlDoc.SelectSingleNode(sXpath).LastChild.SelectSingleNode(sXpath1);
+                XmlNode oXmlNodeEdit = oXmlDoc.SelectSingleNode(sXpath).LastChild.SelectSingleNode(sXpath1);
                 oXmlNodeEdit.SelectSingleNode("Description").LastChild.InnerText = pszDesItem.ToString().Trim();
 
                 if (oXmlNodeEdit.SelectSingleNode("Default") != null)
