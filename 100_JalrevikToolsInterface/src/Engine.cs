@@ -1239,7 +1239,7 @@ namespace Jalrevik.ToolsInterface
             List<string[]> pProfFromOrgUo = new List<string[]>();
             pProfFromOrgUo.Add(new string[] { pOrgId, pUoId });
 
-            string[] a3 = new string[] { pOrgId, pUoId };
+            string[] pOrgDefault = new string[] { pOrgId, pUoId };
 
             Jalrevik.UsrInterface.Engine oEngineUser = new Jalrevik.UsrInterface.Engine();
             JALREVIK.BPMSuite.Common.Entities.UserManagerUser.Users oUsrColl = new JALREVIK.BPMSuite.Common.Entities.UserManagerUser.Users();
@@ -1263,7 +1263,7 @@ namespace Jalrevik.ToolsInterface
 
                         poProfCollect.Clear();
                         poProfCollect.Add(poProf);
-                        oProfileEngine.Add(poProfCollect, pProfFromOrgUo, a3, pUsrIdLogin);
+                        oProfileEngine.Add(poProfCollect, pProfFromOrgUo, pOrgDefault, pUsrIdLogin);
                     }
                     #endregion
 
@@ -1358,7 +1358,7 @@ namespace Jalrevik.ToolsInterface
                     bool ckeckChecked = item.Users.Exists(s => s.Selected == true);
                     if (ckeckChecked)
                     {
-                        poOrgUoProf.UoOrgAddToProf(item.SugestedName, pProfFromOrgUo, pCollection, a3);
+                        poOrgUoProf.UoOrgAddToProf(item.SugestedName, pProfFromOrgUo, pCollection, pOrgDefault);
                     }
 
                     foreach (ADUser u in item.Users)
