@@ -89,12 +89,12 @@ namespace Jalrevik.UsrManager.FrontEnd
         protected void Page_Load(object sender, EventArgs e)
         {
             //Obtenemos los parametros
-            QueryStringHelper oQueryStringHelper = new QueryStringHelper(Request.QueryString, (string)Request["GUID"]);
+            QueryStringHelper oQueryStringHelper = new QueryStringHelper(Request.QueryString, Request["GUID"]);
             //Obtener el usuario q ingresó al sistema
-            strUsrIdLogin = (string)oQueryStringHelper.GetParam("UId");
+            strUsrIdLogin = oQueryStringHelper.GetParam("UId");
 
             //Obtener el profile por default del usuario q ingresó
-            strProfIdDefault = ((string)oQueryStringHelper.GetParam("PId")).ToUpper();
+            strProfIdDefault = oQueryStringHelper.GetParam("PId").ToUpper();
 
             //Obtenemos la cantidad d registros que devuelve la consulta
             if (strProfIdDefault == "SUPERADMIN")
