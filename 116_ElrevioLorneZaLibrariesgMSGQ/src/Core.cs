@@ -320,7 +320,7 @@ namespace Elrevio.LorneZa.Libraries.gMSGQ
                         break;
 
                     byte[] blob = Convert.FromBase64String(((EGenericBody)message.Body).Data.ToString());
-                    object msgData = (object)bFormatter.Deserialize(new MemoryStream(blob));
+                    object msgData = bFormatter.Deserialize(new MemoryStream(blob));
 
                     eq.Body.AddData(msgData);
                     queueList.Add(eq);
