@@ -94,8 +94,7 @@ namespace ServiceInterface.BAM.Translators {
         public static DataContracts.KpiValues TranslateBE(KPI from)
         {
             DataContracts.KpiValues result = new DataContracts.KpiValues();
-            // The id is cast to int, so the entity id must fit in an int.
-            result.KpiId = (int)from.Id;
+            result.KpiId = from.Id;
             result.Name = from.Name;
 
             result.Values = new List<DataContracts.KpiValue>();
