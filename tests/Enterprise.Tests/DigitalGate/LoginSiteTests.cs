@@ -217,8 +217,8 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         /// <summary>
-        /// A user who passes, logging in to the user manager (ToolId=USR), lands on its users list with the block (issue 39,
-        /// point 5: JalrevikTools.xml). The user has no vertical rows to check, its profile the tool's Login right.
+        /// A user who passes, logging in to the user manager (ToolId=USR), lands on its users list with the block
+        /// (JalrevikTools.xml). The user has no vertical rows to check, its profile the tool's Login right.
         /// </summary>
         [Fact]
         public void AUserManagerLoginLandsOnTheUsersList()

@@ -502,7 +502,7 @@ namespace Enterprise.Tests.UserManager
         }
 
         /// <summary>
-        /// The tab hosts' first tab and Organizations' Add carry on the login's encrypted block as it came (issue 39, point 1):
+        /// The tab hosts' first tab and Organizations' Add carry on the login's encrypted block as it came:
         /// the address, which a browser ends at a raw '#', opens the tab, not the login.
         /// </summary>
         [Theory]

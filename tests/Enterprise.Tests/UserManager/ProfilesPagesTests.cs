@@ -905,7 +905,7 @@ namespace Enterprise.Tests.UserManager
         }
 
         /// <summary>
-        /// The Org/UO tab shows the profile's pairs ticked (issue 39, point 4): entered with the login's encrypted block and
+        /// The Org/UO tab shows the profile's pairs ticked: entered with the login's encrypted block and
         /// posted unchanged, as a browser sends it, it leaves the profile's rows as they were, then stops at the licence file.
         /// </summary>
         [Fact]

@@ -8,7 +8,7 @@ namespace Enterprise.Tests.UserManager
 {
     /// <summary>
     /// The user manager's pages in headless Chromium, entered with the block the login makes: their client
-    /// functions (Includes/CollapsablePanels.js) and RssManager's startup script (issue 47).
+    /// functions (Includes/CollapsablePanels.js) and RssManager's startup script.
     /// </summary>
     [Collection("UserManagerSite")]
     public class UserManagerBrowserTests
