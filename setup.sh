@@ -16,7 +16,7 @@ mkdir -p /var/log/jalrevik
 # The Forms sites' DeployFolderPath (Web.config): 083's Deploy folder at an absolute path, as DeployBC's builds take it.
 mkdir -p /var/lib/jalrevik/forms && ln -sfn "$(pwd)/083_JalrevikFormsBackEndSVC/Deploy" /var/lib/jalrevik/forms/Deploy
 
-# --- SQL Server stand-in (stubs/SqlServer, issue 3): PostgreSQL database "enterprise" (one schema per
+# --- SQL Server stand-in (stubs/SqlServer): PostgreSQL database "enterprise" (one schema per
 # SQL Server database name), db/<Database>/*.sql loaded into schema lower(<Database>) in name order,
 # then the TDS listener on 127.0.0.1:1433 (log: /tmp/sqlserver-standin.log).
 if ! pg_lsclusters -h 2>/dev/null | grep -q online; then
@@ -60,7 +60,7 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null; then
   (exec 3<>/dev/tcp/127.0.0.1/1433) 2>/dev/null || { echo "setup.sh: SQL Server stand-in did not start, see /tmp/sqlserver-standin.log" >&2; exit 1; }
 fi
 
-# --- Connection strings (issue 4): HKLM\SOFTWARE\Jalrevik Technology\Suite\DataService\<service>\CnnString,
+# --- Connection strings: HKLM\SOFTWARE\Jalrevik Technology\Suite\DataService\<service>\CnnString,
 # read by 111 ObdaTix.Engine.GetCnnString (for 135 DataHelper, 121 DatabaseHelper, 110 TalnoTec). Stored
 # shielded as the code reads it, written through 114 DorteRen.ShieldData and Mono's registry (files under
 # /etc/mono/registry). Every service points at the SQL Server stand-in; the database is the service's name
