@@ -1,4 +1,4 @@
--- Issue 19: what the portal's (078) catalog, cube, sensor and deep-view parts read through PDGS (059 -> 007
+-- What the portal's (078) catalog, cube, sensor and deep-view parts read through PDGS (059 -> 007
 -- CatalogBC/JobBC -> 118), over the catalog tables of 152_analyze.sql: a job's type (a generic job catalog
 -- holds sensors, cubes and deep views; without one, its catalog's type) and documentation, a catalog's
 -- documentation (UTF-16 Languages XML, as CatExtendedDescription), and the values deep views log.

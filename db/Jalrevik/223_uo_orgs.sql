@@ -1,4 +1,4 @@
--- The operational unit's organizations tab (issue 23: 102 Org(Un)AssignedGetAllByUo*): the active
+-- The operational unit's organizations tab (102 Org(Un)AssignedGetAllByUo*): the active
 -- organizations linked (actively) to the unit or not, with the link's description; ByUser: those the
 -- user works in (profile users); pWhere: T-SQL WHERE text over UsrOrgDefinition.
 

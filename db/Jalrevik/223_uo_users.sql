@@ -1,4 +1,4 @@
--- The operational unit's users tab (issue 23: 103 Usr(Un)AssignedGetAllByUo*): one row a user and an
+-- The operational unit's users tab (103 Usr(Un)AssignedGetAllByUo*): one row a user and an
 -- organization linked to the unit, the user working there (a profile user of the organization and unit) or
 -- not; ByUser: the organizations the given user works in; pWhere: T-SQL WHERE text over UsrDefinition.
 -- 103 reads each row's UsrValidate back through 138 (the licence).

@@ -1,4 +1,4 @@
--- The user manager's user pages (issue 23: 105 UsrInterface, 104 UsrComponents) over the tables of
+-- The user manager's user pages (105 UsrInterface, 104 UsrComponents) over the tables of
 -- 090_usrmanager.sql. 105 drops every listed row whose UsrValidate it cannot read back (the licence).
 
 -- [USR_US_GetAllByWhereExByUser] @pWhere, @pUsrId: the users (T-SQL WHERE text over UsrDefinition); with a
