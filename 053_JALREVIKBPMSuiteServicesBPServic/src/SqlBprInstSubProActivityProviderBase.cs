@@ -164,12 +164,12 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			SqlDatabase database = new SqlDatabase(_connectionString);
 			DbCommand commandWrapper = StoredProcedureProvider.GetCommandWrapper(database, "dbo.USP_BprInstSubProActivity_Find", _useStoredProcedure);
 			
-			bool addEquals = false;
+			bool searchUsingOR = false;
 			
 			if (whereClause.IndexOf(" OR ") > 0 )
-				addEquals = true;
+				searchUsingOR = true;
 			
-			database.AddInParameter(commandWrapper, "@SearchUsingOR", DbType.Boolean, addEquals);
+			database.AddInParameter(commandWrapper, "@SearchUsingOR", DbType.Boolean, searchUsingOR);
 			database.AddInParameter(commandWrapper, "@InsId", DbType.Int32, System.DBNull.Value);
 			database.AddInParameter(commandWrapper, "@PngId", DbType.Int32, System.DBNull.Value);
 			database.AddInParameter(commandWrapper, "@ProId", DbType.Int32, System.DBNull.Value);
@@ -672,19 +672,19 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 		{
 			SqlDatabase database = new SqlDatabase(_connectionString);
 			DbCommand commandWrapper = StoredProcedureProvider.GetCommandWrapper(database, "dbo.USP_BprInstSubProActivity_Insert", _useStoredProcedure);
-				database.AddInParameter(commandWrapper, "@InsId", DbType.Int32, (object)entity.InsId);
-				database.AddInParameter(commandWrapper, "@PngId", DbType.Int32, (object)entity.PngId);
-				database.AddInParameter(commandWrapper, "@ProId", DbType.Int32, (object)entity.ProId);
-				database.AddInParameter(commandWrapper, "@ActId", DbType.Int32, (object)entity.ActId);
-				database.AddInParameter(commandWrapper, "@VersionId", DbType.Int32, (object)entity.VersionId);
-				database.AddInParameter(commandWrapper, "@IspaState", DbType.Int32, (object)entity.IspaState);
-				database.AddInParameter(commandWrapper, "@UsrId", DbType.AnsiString, (object)entity.UsrId);
-				database.AddInParameter(commandWrapper, "@IspaDate", DbType.DateTime, (object)entity.IspaDate);
-				database.AddInParameter(commandWrapper, "@IspaLock", DbType.Int32, (object)entity.IspaLock);
-				database.AddInParameter(commandWrapper, "@IspaUsrIdLock", DbType.AnsiString, (object)entity.IspaUsrIdLock);
+				database.AddInParameter(commandWrapper, "@InsId", DbType.Int32, entity.InsId);
+				database.AddInParameter(commandWrapper, "@PngId", DbType.Int32, entity.PngId);
+				database.AddInParameter(commandWrapper, "@ProId", DbType.Int32, entity.ProId);
+				database.AddInParameter(commandWrapper, "@ActId", DbType.Int32, entity.ActId);
+				database.AddInParameter(commandWrapper, "@VersionId", DbType.Int32, entity.VersionId);
+				database.AddInParameter(commandWrapper, "@IspaState", DbType.Int32, entity.IspaState);
+				database.AddInParameter(commandWrapper, "@UsrId", DbType.AnsiString, entity.UsrId);
+				database.AddInParameter(commandWrapper, "@IspaDate", DbType.DateTime, entity.IspaDate);
+				database.AddInParameter(commandWrapper, "@IspaLock", DbType.Int32, entity.IspaLock);
+				database.AddInParameter(commandWrapper, "@IspaUsrIdLock", DbType.AnsiString, entity.IspaUsrIdLock);
 				database.AddInParameter(commandWrapper, "@IspaDue", DbType.Int32, entity.IspaDue.HasValue ? (object)entity.IspaDue : System.DBNull.Value);
-				database.AddInParameter(commandWrapper, "@LockLog", DbType.Binary, (object)entity.LockLog);
-				database.AddInParameter(commandWrapper, "@DueLog", DbType.Binary, (object)entity.DueLog);
+				database.AddInParameter(commandWrapper, "@LockLog", DbType.Binary, entity.LockLog);
+				database.AddInParameter(commandWrapper, "@DueLog", DbType.Binary, entity.DueLog);
 			int results = 0;
 			OnDataRequesting(new CommandEventArgs(commandWrapper, "Insert", entity));
 			if (transactionManager != null)
@@ -723,24 +723,24 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data.SqlClient
 			SqlDatabase database = new SqlDatabase(_connectionString);
 			DbCommand commandWrapper = StoredProcedureProvider.GetCommandWrapper(database, "dbo.USP_BprInstSubProActivity_Update", _useStoredProcedure);
 			
-				database.AddInParameter(commandWrapper, "@InsId", DbType.Int32, (object)entity.InsId);
-				database.AddInParameter(commandWrapper, "@OriginalInsId", DbType.Int32, (object)entity.OriginalInsId);
-				database.AddInParameter(commandWrapper, "@PngId", DbType.Int32, (object)entity.PngId);
-				database.AddInParameter(commandWrapper, "@OriginalPngId", DbType.Int32, (object)entity.OriginalPngId);
-				database.AddInParameter(commandWrapper, "@ProId", DbType.Int32, (object)entity.ProId);
-				database.AddInParameter(commandWrapper, "@OriginalProId", DbType.Int32, (object)entity.OriginalProId);
-				database.AddInParameter(commandWrapper, "@ActId", DbType.Int32, (object)entity.ActId);
-				database.AddInParameter(commandWrapper, "@OriginalActId", DbType.Int32, (object)entity.OriginalActId);
-				database.AddInParameter(commandWrapper, "@VersionId", DbType.Int32, (object)entity.VersionId);
-				database.AddInParameter(commandWrapper, "@OriginalVersionId", DbType.Int32, (object)entity.OriginalVersionId);
-				database.AddInParameter(commandWrapper, "@IspaState", DbType.Int32, (object)entity.IspaState);
-				database.AddInParameter(commandWrapper, "@UsrId", DbType.AnsiString, (object)entity.UsrId);
-				database.AddInParameter(commandWrapper, "@IspaDate", DbType.DateTime, (object)entity.IspaDate);
-				database.AddInParameter(commandWrapper, "@IspaLock", DbType.Int32, (object)entity.IspaLock);
-				database.AddInParameter(commandWrapper, "@IspaUsrIdLock", DbType.AnsiString, (object)entity.IspaUsrIdLock);
+				database.AddInParameter(commandWrapper, "@InsId", DbType.Int32, entity.InsId);
+				database.AddInParameter(commandWrapper, "@OriginalInsId", DbType.Int32, entity.OriginalInsId);
+				database.AddInParameter(commandWrapper, "@PngId", DbType.Int32, entity.PngId);
+				database.AddInParameter(commandWrapper, "@OriginalPngId", DbType.Int32, entity.OriginalPngId);
+				database.AddInParameter(commandWrapper, "@ProId", DbType.Int32, entity.ProId);
+				database.AddInParameter(commandWrapper, "@OriginalProId", DbType.Int32, entity.OriginalProId);
+				database.AddInParameter(commandWrapper, "@ActId", DbType.Int32, entity.ActId);
+				database.AddInParameter(commandWrapper, "@OriginalActId", DbType.Int32, entity.OriginalActId);
+				database.AddInParameter(commandWrapper, "@VersionId", DbType.Int32, entity.VersionId);
+				database.AddInParameter(commandWrapper, "@OriginalVersionId", DbType.Int32, entity.OriginalVersionId);
+				database.AddInParameter(commandWrapper, "@IspaState", DbType.Int32, entity.IspaState);
+				database.AddInParameter(commandWrapper, "@UsrId", DbType.AnsiString, entity.UsrId);
+				database.AddInParameter(commandWrapper, "@IspaDate", DbType.DateTime, entity.IspaDate);
+				database.AddInParameter(commandWrapper, "@IspaLock", DbType.Int32, entity.IspaLock);
+				database.AddInParameter(commandWrapper, "@IspaUsrIdLock", DbType.AnsiString, entity.IspaUsrIdLock);
 				database.AddInParameter(commandWrapper, "@IspaDue", DbType.Int32, entity.IspaDue.HasValue ? (object)entity.IspaDue : System.DBNull.Value);
-				database.AddInParameter(commandWrapper, "@LockLog", DbType.Binary, (object)entity.LockLog);
-				database.AddInParameter(commandWrapper, "@DueLog", DbType.Binary, (object)entity.DueLog);
+				database.AddInParameter(commandWrapper, "@LockLog", DbType.Binary, entity.LockLog);
+				database.AddInParameter(commandWrapper, "@DueLog", DbType.Binary, entity.DueLog);
 			int results = 0;
 			OnDataRequesting(new CommandEventArgs(commandWrapper, "Update", entity));
 			if (transactionManager != null)
