@@ -47,7 +47,6 @@ namespace Jalrevik.DigitalGate.Web.UI.Containers
                 {
                     m_oQuery = new Query();
                     m_oQuery.UserID = theQueryStringHelper.GetParam("UserID");
-                    m_oQuery.UserPwd = theQueryStringHelper.GetParam("UserPass");
                     // El idioma que e pone es el que el usuario tiene registrado.
                     if (theQueryStringHelper.GetParam("LanguageID") != null && theQueryStringHelper.GetParam("LanguageID").Trim() != string.Empty)
                     {

@@ -584,10 +584,6 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 {
                     objQueryStringHelper.AddParam("UserID", ((Query)Session["Query"]).UserID.ToString());
                 }
-                if (((Query)Session["Query"]).UserPwd != null)
-                {
-                    objQueryStringHelper.AddParam("UserPass", ((Query)Session["Query"]).UserPwd.ToString());
-                }
             }
             oButtonProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryStringHelper.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
             oCell.Controls.Add(oButtonProfilesUsers);

@@ -542,6 +542,29 @@ namespace Enterprise.Tests.DigitalGate
             }
         }
 
+        /// <summary>Activity 4 of the profile's first instance started and finished by its user; where the text trace's wrapper sends, asked with the parameters more.</summary>
+        private static string TextTrace(LoginBrowser poBrowser, string pszPrf, int piPngId, string pszMore)
+        {
+            foreach (int iAction in new[] { 1, 0 })
+                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 1, 4, 1, @p2, @p2, @p3, @p4, @p5)",
+                    pszPrf.ToLower(), piPngId, piPngId + 1, iAction, new DateTime(2026, 3, 2, 18 - iAction, 0, 0), Utf16("<Attributes />"));
+            return poBrowser.Get(Portal + "Containers/cntTextTraceWrapper.aspx?UserID=" + pszPrf.ToLower() + "&OrganizationID=TSTPORTAL&OperationalUnitID=TSTPORTAL&ProfileID=" + pszPrf
+                + "&InstanceID=" + (piPngId + 1) + "&BusinessProcessID=" + piPngId + "&VersionID=1&ActivityID=4&LanguageID=English" + pszMore);
+        }
+
+        // Job 5: a password given to the text trace's wrapper is not kept, so the activity's buttons send none on.
+        [Fact]
+        public void TheTextTraceWrapperKeepsNoPasswordFromTheAddress()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iPngId = ProcessRows(szPrf);
+            LoginBrowser oBrowser = new LoginBrowser();
+            oBrowser.Get(TextTrace(oBrowser, szPrf, iPngId, "&UserPass=pwd1"));
+            Match oButton = Regex.Match(oBrowser.Body, "window.open\\('(cntActivityProfilesUsers.aspx[^']+)'");
+            Assert.True(oButton.Success, oBrowser.Body);
+            Assert.Equal(szPrf.ToLower() + "|", BlockParams(oButton.Groups[1].Value, "UserID", "UserPass"));
+        }
+
         // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
         [Fact]
         public void TheLanguagePageSwitchesThePortalToTheLanguageChosen()
