@@ -549,7 +549,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             HtmlTableCell oCell;
             Label oLabel = new Label();
             oLabel.Font.Bold = true;
-            oLabel.Text = m_szActvityDescription;
+            oLabel.Text = Server.HtmlEncode(m_szActvityDescription);
             oCellHeader.Controls.Add(new LiteralControl(GetLocalResourceObject("zActivityInformation").ToString()));
             oCellHeader.Controls.Add(oLabel);
             oRow = new HtmlTableRow();
