@@ -511,7 +511,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             oCellUser.Style.Add(HtmlTextWriterStyle.TextAlign, "center");
             oCellUser.Controls.Add(oImage);
             oHyperLinkUser = new HyperLink();
-            oHyperLinkUser.Text = m_szFinishedUserName;
+            oHyperLinkUser.Text = Server.HtmlEncode(m_szFinishedUserName);
             oHyperLinkUser.NavigateUrl = "mailto:" + m_szFinishedUserMail;
             oCellUser.Controls.Add(new LiteralControl(" "));
             oCellUser.Controls.Add(oHyperLinkUser);
@@ -633,7 +633,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             oCell.Attributes.Add("class", "text");
             oCell.InnerText = Server.HtmlDecode("&nbsp;") + m_szDateActStarted + " / ";
             HyperLink oLink = new HyperLink();
-            oLink.Text = m_szStartedUserName;
+            oLink.Text = Server.HtmlEncode(m_szStartedUserName);
             oLink.NavigateUrl = "mailto:" + m_szStartedUserMail;
             oCell.Controls.Add(oLink);
             oLink = null;
@@ -651,7 +651,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 oCell.Attributes.Add("class", "text");
                 oCell.InnerText = Server.HtmlDecode("&nbsp;") + m_szDateActFinished + " / ";
                 oLink = new HyperLink();
-                oLink.Text = m_szFinishedUserName;
+                oLink.Text = Server.HtmlEncode(m_szFinishedUserName);
                 oLink.NavigateUrl = "mailto:" + m_szFinishedUserMail;
                 oCell.Controls.Add(oLink);
                 oLink = null;

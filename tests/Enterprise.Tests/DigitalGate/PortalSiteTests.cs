@@ -565,17 +565,21 @@ namespace Enterprise.Tests.DigitalGate
             Assert.Equal(szPrf.ToLower() + "|", BlockParams(oButton.Groups[1].Value, "UserID", "UserPass"));
         }
 
-        // Job 5, the text trace: the activity's description is shown as text in its information panel too.
+        // Job 5, the text trace: the activity's description in its information panel and the name of the user who started
+        // and finished the activity are shown as text.
         [Fact]
-        public void TheTextTraceShowsTheActivityDescriptionAsText()
+        public void TheTextTraceShowsTheActivityDescriptionAndTheUsersNameAsText()
         {
             string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
             int iPngId = ProcessRows(szPrf);
             string szDefinition = Scalar("SELECT ActDefinition FROM BprActivity WHERE PngId = @p0", iPngId);
             Services.PdgsService.Exec("Jalrevik", "UPDATE BprActivity SET ActDefinition = @p1 WHERE PngId = @p0", iPngId, Utf16(szDefinition.Replace(">Approve<", ">Approve &amp; sign<")));
+            Services.PdgsService.Exec("Jalrevik", "UPDATE UsrDefinition SET UsrLastName = 'Rey & Co' WHERE UsrId = @p0", szPrf.ToLower());
             string szTrace = Raw(TextTrace(new LoginBrowser(), szPrf, iPngId, ""));
             Assert.Contains(">Approve &amp; sign<", szTrace);
             Assert.DoesNotContain("Approve & sign", szTrace);
+            Assert.Contains(">Rey &amp; Co, Ana<", szTrace);
+            Assert.DoesNotContain("Rey & Co", szTrace);
         }
 
         // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
