@@ -153,7 +153,7 @@ public partial class Default : System.Web.UI.Page
     // restore proyecto version  using the webservice from the OBPI database H_ project table 
     // backs up the current proyecto first, then restores the chosen version
     [System.Web.Services.WebMethod]
-    public static string RestaurarVersion(string sh_idproject, string sidproyecto)
+    public static string RestaurarVersion(string sh_idproject, string sidproyecto, string strxid)
     {
 
         try
@@ -162,6 +162,19 @@ public partial class Default : System.Web.UI.Page
             int.TryParse(sh_idproject, out h_idproject);
             int idproyecto;
             int.TryParse(sidproyecto, out idproyecto);
+            long trxId;
+            long.TryParse(strxid, out trxId);
+            var usrPrf = TorvaTraBC.AttributeGetValue(trxId, "PrfId");
+
+            if (string.IsNullOrWhiteSpace(usrPrf))
+            {
+                return "Trxid no válido";
+            }
+
+            if (usrPrf.ToUpper() != "ADMINISTRADOR")
+            {
+                return "Ud no cuenta con permisos necesarios";
+            }
 
             var oClient = new Jalrevik.Forms.BackEnd.SVC.ServiceImplementation.SingleService();
             var request1 = new GenerarBackUpRequest();

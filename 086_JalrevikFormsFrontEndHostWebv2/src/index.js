@@ -99,10 +99,14 @@ function crearNuevaVersion(hIdProyecto) {
     return false;
 }
 
-// Restores the version (RestaurarVersion backs the project up first); its versions are shown again.
+// Restores the version (RestaurarVersion checks the TrxId's profile, then backs the project up first): its versions again, or the refusal's text.
 function restaurarVersion(fila, hIdProyecto, idProyecto) {
-    llamarMetodo('RestaurarVersion', { sh_idproject: String(hIdProyecto), sidproyecto: String(idProyecto) }, function () {
-        mostrarVersiones(fila, idProyecto);
+    llamarMetodo('RestaurarVersion', { sh_idproject: String(hIdProyecto), sidproyecto: String(idProyecto), strxid: document.getElementById('txtTrxId').value }, function (d) {
+        if (d == 'OK') {
+            mostrarVersiones(fila, idProyecto);
+        } else {
+            alert(d);
+        }
     });
     return false;
 }
