@@ -198,18 +198,25 @@ public partial class Default : System.Web.UI.Page
 
     // create a new version for the proyecto using the webservice from the OBPI database H_ project table 
     [System.Web.Services.WebMethod]
-    public static string CrearNuevaVersion(string sh_idproject, string usrid)
+    public static string CrearNuevaVersion(string sh_idproject, string strxid)
     {
         try
         {
             int h_idproject;
             int.TryParse(sh_idproject, out h_idproject);
+            long trxId;
+            long.TryParse(strxid, out trxId);
+            var loguedUserid = TorvaTraBC.AttributeGetValue(trxId, "LoguedUsrId");
 
+            if (string.IsNullOrWhiteSpace(loguedUserid))
+            {
+                return "Trxid no válido";
+            }
 
             var oClient = new Jalrevik.Forms.BackEnd.SVC.ServiceImplementation.SingleService();
             var request = new CrearNuevaVersionRequest();
             request.H_IdProyecto = h_idproject;
-            request.Responsable = usrid;
+            request.Responsable = loguedUserid;
             oClient.H_CrearNuevaVersion(request);
 
             return "OK";

@@ -91,10 +91,14 @@ function mostrarVersiones(fila, idProyecto) {
     });
 }
 
-// A new project made from the version (CrearNuevaVersion), under the logged user; the list shows it.
+// A new project made from the version (CrearNuevaVersion), under the TrxId's logged user: the list shows it, or the refusal's text.
 function crearNuevaVersion(hIdProyecto) {
-    llamarMetodo('CrearNuevaVersion', { sh_idproject: String(hIdProyecto), usrid: document.getElementById('txtUsId').value }, function () {
-        cargarProyectos();
+    llamarMetodo('CrearNuevaVersion', { sh_idproject: String(hIdProyecto), strxid: document.getElementById('txtTrxId').value }, function (d) {
+        if (d == 'OK') {
+            cargarProyectos();
+        } else {
+            alert(d);
+        }
     });
     return false;
 }
