@@ -176,6 +176,8 @@ public partial class _Default : JALREVIK.BPMSuite.Login.FrontEnd.PageBase
             {
                 HttpCookie myCookie = new HttpCookie("LoginData");
                 myCookie.Expires = DateTime.Now.AddYears(1);
+                myCookie.HttpOnly = true;
+                myCookie.Secure = Request.IsSecureConnection;
                 myCookie.Values.Add("Username", txtUsername.Text);
                 myCookie.Values.Add("Password", RapperEncode.Encrypt(txtPassword.Text.ToString(), txtUsername.Text));
                 Response.Cookies.Add(myCookie);

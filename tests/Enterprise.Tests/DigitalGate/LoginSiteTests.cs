@@ -176,6 +176,24 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         [Fact]
+        public void TheRememberedCookieIsKeptFromThePagesScripts()
+        {
+            using (Chromium oBrowser = new Chromium())
+            {
+                oBrowser.Go("http://127.0.0.1/Login/Default.aspx?ToolId=DG");
+                oBrowser.Click("document.getElementById('txtUsername')");
+                oBrowser.Type("tstlogin_ok");
+                oBrowser.Click("document.getElementById('txtPassword')");
+                oBrowser.Type(LoginRows.Password);
+                oBrowser.Click("document.getElementById('chkRemember')");
+                oBrowser.Loading(() => oBrowser.Click("document.getElementById('btnLogin')"));
+
+                object oCookie = ((object[])oBrowser.Send("Network.getCookies")["cookies"]).Single(c => (string)((Dictionary<string, object>)c)["name"] == "LoginData");
+                Assert.True((bool)((Dictionary<string, object>)oCookie)["httpOnly"]);
+            }
+        }
+
+        [Fact]
         public void BackFromTheErrorPageDropsTheCookie()
         {
             LoginBrowser oBrowser = new LoginBrowser();
