@@ -435,10 +435,18 @@ namespace Jalrevik.Forms.FrontEnd.Host.Web.v2
         /// Funcion para la BC, que llamara a la implementacion del Single Service
         /// </summary>
         [System.Web.Services.WebMethod]
-        public static string CrearProyecto(string name, string usrid)
+        public static string CrearProyecto(string name, string strxid)
         {
             try
             {
+                long trxId;
+                long.TryParse(strxid, out trxId);
+                string usrid = TorvaTraBC.AttributeGetValue(trxId, "LoguedUsrId");
+                if (string.IsNullOrWhiteSpace(usrid))
+                {
+                    return "Trxid no válido";
+                }
+
                 SingleService oClient = new SingleService();
                 AddNewProyectoRequest oRequest = new AddNewProyectoRequest();
                 AddNewProyectoResponse oResponse = new AddNewProyectoResponse();

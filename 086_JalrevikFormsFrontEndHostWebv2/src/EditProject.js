@@ -56,14 +56,18 @@ function descargar(url, alTerminar) {
     xhr.send();
 }
 
-// btnCrearProyecto: the project of the given name, under the logged user (CrearProyecto); the page opens it.
+// btnCrearProyecto: the project of the given name, under the TrxId's logged user (CrearProyecto); the page opens it, or shows the refusal's text.
 function crearProyecto() {
     if (valor('txtProyectoName') == '') {
         alert('Ingrese el nombre del proyecto');
         return false;
     }
-    llamarMetodo('CrearProyecto', { name: valor('txtProyectoName'), usrid: valor('txtUsId') }, function (d) {
-        abrirProyecto(d);
+    llamarMetodo('CrearProyecto', { name: valor('txtProyectoName'), strxid: valor('txtTrxId') }, function (d) {
+        if (isNaN(d)) {
+            alert(d);
+        } else {
+            abrirProyecto(d);
+        }
     });
     return false;
 }
