@@ -22,23 +22,23 @@ namespace Jalrevik.DG.Controllers
         /// <summary>
         ///     Shows the full error view with the generic internal error message
         /// </summary>
-        public ViewResult GenericError(HandleErrorInfo exception)
+        public ViewResult GenericError(string controllerName, string actionName)
         {
             ViewBag.Title = General.InternalError;
-            // Replaces the incoming exception so the view shows only the localized message,
-            // keeping the controller and action names; a null argument throws here.
-            exception = new HandleErrorInfo(new Exception(General.InternalError), exception.ControllerName, exception.ActionName);
+            // The view shows only the localized message, with the controller and action names
+            // the request carries; a missing name throws here.
+            var exception = new HandleErrorInfo(new Exception(General.InternalError), controllerName, actionName);
             return View("ErrorFull", exception);
         }
 
         /// <summary>
         ///     Shows the full error view with the file not found message
         /// </summary>
-        public ViewResult NotFound(HandleErrorInfo exception)
+        public ViewResult NotFound(string controllerName, string actionName)
         {
             ViewBag.Title = General.FileNotFound;
-            // Same replacement as GenericError, with the not-found message.
-            exception = new HandleErrorInfo(new Exception(General.FileNotFound), exception.ControllerName, exception.ActionName);
+            // Same as GenericError, with the not-found message.
+            var exception = new HandleErrorInfo(new Exception(General.FileNotFound), controllerName, actionName);
             return View("ErrorFull", exception);
         }
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Security.Claims;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -13,7 +14,8 @@ namespace Enterprise.Tests.DG
     /// <summary>
     /// 076 BaseController: a page asked for without the user's organizations, units and profiles
     /// in the session goes to the "Default" route (the home dashboard, which loads them); the
-    /// default page itself and a request that posts them stay.
+    /// default page itself and a request that posts them stay. The error page binds what
+    /// ErrorController.Index redirects with.
     /// </summary>
     public class SessionDefaultsTests
     {
@@ -44,6 +46,25 @@ namespace Enterprise.Tests.DG
             if (redirected)
                 Assert.Equal("Dashboard", redirect.RouteValues["action"]);
             Assert.Equal(postedOrgUoProfs != null, context.Session.GetItem<OrgUoProfViewModel>() != null);
+        }
+
+        private class Invoker : ControllerActionInvoker
+        {
+            public IDictionary<string, object> Parameters(ActionExecutingContext executing) { return GetParameterValues(executing, executing.ActionDescriptor); }
+        }
+
+        [Fact]
+        public void TheGenericErrorPageBindsTheValuesThatTheErrorIndexRedirectsWith()
+        {
+            var controller = new ErrorController();
+            var redirect = (RedirectToRouteResult)controller.Index();
+            ActionExecutingContext executing = WebDoubles.Executing(controller, "GenericError", new WebDoubles.Context(new ClaimsPrincipal(new ClaimsIdentity()), false));
+            controller.ValueProvider = new DictionaryValueProvider<object>(redirect.RouteValues, CultureInfo.InvariantCulture);
+
+            var result = (ViewResult)executing.ActionDescriptor.Execute(executing, new Invoker().Parameters(executing));
+
+            Assert.Equal("ErrorController", ((HandleErrorInfo)result.Model).ControllerName);
+            Assert.Equal("Index", ((HandleErrorInfo)result.Model).ActionName);
         }
     }
 }
