@@ -99,9 +99,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                         // Servidor, Usuario and Password set and the rest null, the first row uses
                         // @p0, @p1 and @p2, and the next row starts at @p3.
                         sb.Append("@p" + parametros.Count);
-                        // Single quotes are stripped before binding, so the stored value differs
-                        // from the input wherever the input contains one.
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Servidor.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Servidor.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -123,7 +121,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                 if (oOrigenDeDatosBE.Usuario != null)
                     {
                         sb.Append("@p" + parametros.Count);
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Usuario.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Usuario.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -134,8 +132,8 @@ namespace Jalrevik.Forms.BackEnd.DAC
                     {
                         sb.Append("@p" + parametros.Count);
                         // The password follows the same rule as the other strings: bound as a
-                        // parameter, with quotes removed.
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Password.ToString().Replace("'", "")));
+                        // parameter.
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Password.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -145,7 +143,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                 if (oOrigenDeDatosBE.NombreBaseDeDatos != null)
                     {
                         sb.Append("@p" + parametros.Count);
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.NombreBaseDeDatos.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.NombreBaseDeDatos.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -155,7 +153,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                 if (oOrigenDeDatosBE.Observaciones != null)
                     {
                         sb.Append("@p" + parametros.Count);
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Observaciones.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Observaciones.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -239,7 +237,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                 if (oOrigenDeDatosBE.Servidor != null)
                     {
                         sb.Append("@p" + parametros.Count);
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Servidor.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Servidor.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -260,7 +258,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                 if (oOrigenDeDatosBE.Usuario != null)
                     {
                         sb.Append("@p" + parametros.Count);
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Usuario.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Usuario.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -270,7 +268,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                 if (oOrigenDeDatosBE.Password != null)
                     {
                         sb.Append("@p" + parametros.Count);
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Password.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Password.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -280,7 +278,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                 if (oOrigenDeDatosBE.NombreBaseDeDatos != null)
                     {
                         sb.Append("@p" + parametros.Count);
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.NombreBaseDeDatos.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.NombreBaseDeDatos.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -292,7 +290,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                         sb.Append("@p" + parametros.Count);
                         // The @pN counter keeps running across rows, so parameter names are unique
                         // in the single command.
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Observaciones.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosBE.Observaciones.ToString()));
                     }
                     else
                         sb.Append("NULL");

@@ -96,9 +96,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                         // before Add, so they always match. The counter runs across the whole
                         // batch: three rows with names give @p0, @p1 and @p2.
                         sb.Append("@p" + parametros.Count);
-                        // Single quotes are removed before binding, so a stored table name never
-                        // contains one.
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosTablaBE.NombreTabla.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosTablaBE.NombreTabla.ToString()));
                     }
                     else
                         sb.Append("NULL");
@@ -179,7 +177,7 @@ namespace Jalrevik.Forms.BackEnd.DAC
                         sb.Append("@p" + parametros.Count);
                         // Shares the @pN counter with every row in the batch, so names stay unique
                         // within the one command.
-                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosTablaBE.NombreTabla.ToString().Replace("'", "")));
+                        parametros.Add(Tuple.Create("p" + parametros.Count, DbType.String, (object)oOrigenDeDatosTablaBE.NombreTabla.ToString()));
                     }
                     else
                         sb.Append("NULL");

@@ -114,6 +114,26 @@ namespace Enterprise.Tests.Forms
         }
 
         [Fact]
+        public void ABatchSavingDataSourcesKeepsTheApostrophesOfTheirTexts()
+        {
+            // The back end (080) in process, on the test's DefaultConnectionString; a project id of its own.
+            string[] read = ConfiguredDomain.Call(id =>
+            {
+                var origen = new OrigenDeDatosBE { IdProyecto = id, Servidor = "127.0.0.1", UsaSeguridadIntegrada = false, Usuario = "sa", Password = "sa", NombreBaseDeDatos = "FormsDestino" };
+                Jalrevik.Forms.BackEnd.BC.OrigenDeDatosBC.Insert(origen);
+                origen.Usuario = "o'brien";
+                origen.Observaciones = "Ventas d'Ávila";
+                var lista = new OrigenDeDatosList();
+                lista.Add(origen);
+                Jalrevik.Forms.BackEnd.BC.OrigenDeDatosBC.UpdateBatch(lista);
+                OrigenDeDatosBE leido = Jalrevik.Forms.BackEnd.BC.OrigenDeDatosBC.GetByParam(new OrigenDeDatosBE { IdProyecto = id }).Single();
+                return new[] { leido.Usuario, leido.Observaciones };
+            }, new Random().Next(1000000, int.MaxValue));
+
+            Assert.Equal(new[] { "o'brien", "Ventas d'Ávila" }, read);
+        }
+
+        [Fact]
         public void ADataSourceKeepsTheTargetTablesViewsAndColumnsAndWritesTheBackEndAndProcessFiles()
         {
             FormsSite.TargetDatabase();
