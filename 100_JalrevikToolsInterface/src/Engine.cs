@@ -1281,7 +1281,7 @@ namespace Jalrevik.ToolsInterface
 
                                 JALREVIK.BPMSuite.Common.Entities.UserManagerUser.User oUsr = new JALREVIK.BPMSuite.Common.Entities.UserManagerUser.User();
                                 oUsr.UsrId = u.Username;
-                                oUsr.UsrPwd = u.Username;
+                                oUsr.UsrPwd = Guid.NewGuid().ToString();
                                 oUsr.UsrFirstName = u.FirstName;
                                 oUsr.UsrLastName = u.LastName;
                                 oUsr.UsrEMail = u.Mail;
