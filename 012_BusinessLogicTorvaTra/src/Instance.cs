@@ -420,12 +420,12 @@ namespace BusinessLogic.TorvaTra
             // Set ISPA lock properties if necessary
             if (PreviousState == 2 && pInsState != 2 && oDocument.HasChildNodes)
             {
-                // The last State entry; its position values follow the Position marker, as written below.
+                // The last State entry; its position values are the children of its Position node, as written below.
                 XmlNode oLastAccess = oDocument.DocumentElement.LastChild;
-                PosActId = long.Parse(oLastAccess.SelectSingleNode("Position/following-sibling::ActId").InnerText);
-                PosPngId = long.Parse(oLastAccess.SelectSingleNode("Position/following-sibling::PngId").InnerText);
-                PosVersionId = long.Parse(oLastAccess.SelectSingleNode("Position/following-sibling::VersionId").InnerText);
-                PosProId = long.Parse(oLastAccess.SelectSingleNode("Position/following-sibling::ProId").InnerText);
+                PosActId = long.Parse(oLastAccess.SelectSingleNode("Position/ActId").InnerText);
+                PosPngId = long.Parse(oLastAccess.SelectSingleNode("Position/PngId").InnerText);
+                PosVersionId = long.Parse(oLastAccess.SelectSingleNode("Position/VersionId").InnerText);
+                PosProId = long.Parse(oLastAccess.SelectSingleNode("Position/ProId").InnerText);
 
                 m_IntanceDAC.InstanceISPAStateChangeByPosition(pInsId, PosPngId, PosVersionId, PosProId, PosActId, 1);
             }
@@ -482,19 +482,19 @@ namespace BusinessLogic.TorvaTra
             oStateXmlNode.AppendChild(oPositionNode);
 
             XmlNode oPosPngId = CrearNodoConValor(oDocument, "PngId", PosPngId.ToString());
-            oStateXmlNode.AppendChild(oPosPngId);
+            oPositionNode.AppendChild(oPosPngId);
 
             XmlNode oPosVersionId = CrearNodoConValor(oDocument, "VersionId", PosVersionId.ToString());
-            oStateXmlNode.AppendChild(oPosVersionId);
+            oPositionNode.AppendChild(oPosVersionId);
 
             XmlNode oPosPoId = CrearNodoConValor(oDocument, "ProId", PosProId.ToString());
-            oStateXmlNode.AppendChild(oPosPoId);
+            oPositionNode.AppendChild(oPosPoId);
 
             XmlNode oPosActId = CrearNodoConValor(oDocument, "ActId", PosActId.ToString());
-            oStateXmlNode.AppendChild(oPosActId);
+            oPositionNode.AppendChild(oPosActId);
 
             XmlNode oPosUsrId = CrearNodoConValor(oDocument, "UsrId", szUsrId);
-            oStateXmlNode.AppendChild(oPosUsrId);
+            oPositionNode.AppendChild(oPosUsrId);
 
             // The whole document, not just the new entry, is written back with the new state.
             byte[] bstrLog = Encoding.Unicode.GetBytes(oDocument.OuterXml);

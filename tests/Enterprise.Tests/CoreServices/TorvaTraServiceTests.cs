@@ -135,6 +135,21 @@ namespace Enterprise.Tests.CoreServices
             Assert.Contains("<PreviousState>0</PreviousState><NewState>2</NewState>", szLog);
             Assert.Equal(0, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPAState FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
         }
+
+        [Fact]
+        public void Instance_state_change_logs_the_activity_in_the_Position_node_and_back_to_normal_restarts_it_from_there()
+        {
+            int iInsId = new Random().Next(100000000, 900000000);
+            string szUsr, szToken;
+            int iTrxId = Package(iInsId, out szUsr, out szToken);
+            Instance(iInsId, 0, null);
+
+            Client().InstanceStateChangeOne(new InstanceStateChangeOneRequest { TrxID = iTrxId, InsId = iInsId, State = 2, OrgId = "ORG", UoId = "UO", PrfId = "PRF", UsrId = szUsr });
+            Client().InstanceStateChangeOne(new InstanceStateChangeOneRequest { TrxID = iTrxId, InsId = iInsId, State = 0, OrgId = "ORG", UoId = "UO", PrfId = "PRF", UsrId = szUsr });
+            string szLog = Encoding.Unicode.GetString((byte[])CoreServicesSite.Scalar(EService.Jalrevik, "SELECT InsStateLog FROM BprInstances WHERE InsId = @p0", iInsId));
+            Assert.Contains("<Position><PngId>31</PngId><VersionId>2</VersionId><ProId>1</ProId><ActId>4</ActId><UsrId>" + szUsr + "</UsrId></Position>", szLog);
+            Assert.Equal(1, Convert.ToInt32(CoreServicesSite.Scalar(EService.Jalrevik, "SELECT ISPAState FROM BprInstSubProActivity WHERE InsId = @p0", iInsId)));
+        }
         [Fact]
         public void Attribute_get_value_reads_the_packages_attribute()
         {
