@@ -141,10 +141,10 @@ namespace BusinessLogic.BusinessProcess
                     switch (pszAtrConvert)
                     {
                         // For numeric and checkbox values, CONTAINS and STARTSWITH use LIKE with
-                        // no wildcards, so they only match the whole value.
+                        // no wildcards on the stored text, so they only match the whole value.
                         case InstanceConvertType.Numeric:
                         case InstanceConvertType.Decimal:
-                            szResultEval = szcondtionAttrValue + " LIKE '" + szLikeValue + "'";
+                            szResultEval = " AtrValue LIKE '" + szLikeValue + "'";
                             break;
                         default:
                             szResultEval = szcondtionAttrValue + " LIKE '%" + szLikeValue + "%'";
@@ -157,7 +157,7 @@ namespace BusinessLogic.BusinessProcess
                     {
                         case InstanceConvertType.Numeric:
                         case InstanceConvertType.Decimal:
-                            szResultEval = szcondtionAttrValue + " LIKE '" + szLikeValue + "'";
+                            szResultEval = " AtrValue LIKE '" + szLikeValue + "'";
                             break;
                         default:
                             szResultEval = szcondtionAttrValue + " LIKE '" + szLikeValue + "%'";

@@ -47,6 +47,7 @@ namespace Enterprise.Tests.CoreServices
         [InlineData("English", "abc", InstanceEvalOperatorType.LikeLeft, InstanceConvertType.String, " AtrValue  LIKE '%abc'")]
         [InlineData("English", "1, 'a''b', x", InstanceEvalOperatorType.In, InstanceConvertType.String, " AtrValue  IN (1, 'a''b', 'x')")]
         [InlineData("English", "1.5", InstanceEvalOperatorType.Major, InstanceConvertType.Numeric, " dbo.fnConvertDecimal(AtrValue) > CONVERT(DECIMAL(19,5), '1.5') ")]
+        [InlineData("English", "20", InstanceEvalOperatorType.LikeRight, InstanceConvertType.Numeric, " AtrValue LIKE '20'")]
         [InlineData("Spanish", "1,5", InstanceEvalOperatorType.LessOrEqual, InstanceConvertType.Decimal, " dbo.fnConvertDecimal(AtrValue) <= CONVERT(DECIMAL(19,5), '1.5') ")]
         [InlineData("English", "2020-03-04 10:20:30", InstanceEvalOperatorType.HigherOrEqual, InstanceConvertType.DateTime, " dbo.fnConvertDatetime(AtrValue, 'EN') >= CONVERT(DATETIME, '2020-03-04T10:20:30.000', 126) ")]
         [InlineData("Spanish", "03/04/2020", InstanceEvalOperatorType.Minor, InstanceConvertType.DateTime, " dbo.fnConvertDatetime(AtrValue, 'ES') < CONVERT(DATETIME, '2020-04-03T00:00:00.000', 126) ")]
