@@ -38,6 +38,7 @@ namespace BusinessLogic.UsrManager
             : base(pszLanguageId)
         {
             this.m_IProfAddProps = poIProfAddProps;
+            this.m_oProfRightsBL = Factories.ProfRigthsNETFactory.CreateProfRights();
         }
 
 

@@ -44,6 +44,7 @@ namespace BusinessLogic.UsrManager
             : base(pszLanguageId)
         {
             this.m_IProfUsers = poIProfUsers;
+            this.m_oProfRightsBL = Factories.ProfRigthsNETFactory.CreateProfRights();
         }
 
         /// <summary>

@@ -31,6 +31,7 @@ namespace BusinessLogic.UsrManager
             : base(pszLanguageId)
         {
             this.m_IUoUsers = poIUoUsers;
+            this.m_oProfRightsBL = Factories.ProfRigthsNETFactory.CreateProfRights();
         }
         /// <summary>
         /// Constructor de la Clase UoUsersBL. 

@@ -26,6 +26,7 @@ namespace BusinessLogic.UsrManager
             : base(pszLanguageId)
         {
             m_oUsrInterface = poUsrInterface;          
+            m_oProfRightsBL = Factories.ProfRigthsNETFactory.CreateProfRights();
         }
 
         public UsrInterfaceBL(string pszLanguageId,
