@@ -231,15 +231,6 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                     }
                 }
 
-                //LA ACTIVIDAD ES AUTOMATICA
-                pszLocation = "Verificando si es una actividad automática";
-                // An automatic activity ends right here, before its init and due actions are
-                // dispatched, so those actions run after the end actions and post-state tokens.
-                if (loActivity.ExecutionType.Trim().ToUpper().Equals("A"))
-                {
-                    JALREVIK.BPMSuite.Services.BPService.Components.Activity.EndActivity(poDef, loActivity.ActId, piVersionId, piInsId, pszGuid);
-                }
-
                 //LANZAR ACCIONES (INIT)
                 pszLocation = "Lanzando acciones asociadas al evento de inicio";
                 Dispatchers.DispatchInit(poDef, loActivity, piVersionId, piInsId);
@@ -251,6 +242,15 @@ namespace JALREVIK.BPMSuite.Services.BPService.Components
                 if (loActivity.Due.DueTime > 0)
                 {
                     Dispatchers.DispatchDue(poDef, loActivity, piVersionId, piInsId);
+                }
+
+                //LA ACTIVIDAD ES AUTOMATICA
+                pszLocation = "Verificando si es una actividad automática";
+                // An automatic activity ends right here, after its init and due actions are
+                // dispatched, so those actions run before the end actions and post-state tokens.
+                if (loActivity.ExecutionType.Trim().ToUpper().Equals("A"))
+                {
+                    JALREVIK.BPMSuite.Services.BPService.Components.Activity.EndActivity(poDef, loActivity.ActId, piVersionId, piInsId, pszGuid);
                 }
 
                 //LIMPIAR VARIABLES CON CONSUMO DE MEMORIA

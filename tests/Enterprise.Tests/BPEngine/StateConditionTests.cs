@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.Text;
+using Elrevio.LorneZa.Helpers.Data;
 using JALREVIK.BPMSuite.Services.BPService.Components;
 using JALREVIK.BPMSuite.Services.BPService.Data;
 using JALREVIK.BPMSuite.Services.BPService.Entities;
@@ -61,6 +63,47 @@ namespace Enterprise.Tests.BPEngine
             States.AddToken(definition, 2, 1, instance.InsId, Guid.NewGuid().ToString());
 
             Assert.Equal(token, DataRepository.BprInstSubProStateProvider.GetByInsIdPngIdProIdSttIdSttConditionVersionId(instance.InsId, PngId, 1, 2, 1, 1).SttToken);
+        }
+
+        /// <summary> 051 Activity.InitActivity on an automatic activity: its init command (057 NTF) is queued before its end command. </summary>
+        [Fact]
+        public void An_automatic_activity_queues_its_init_actions_before_its_end_actions()
+        {
+            DataLayerTests.LoadProvider();
+            string events = "";
+            foreach (string type in new[] { "init", "end" })
+                events += "<Event><Type>" + type + "</Type><DispatchersConditions><DispatcherCondition><ConditionId>1</ConditionId>"
+                    + "<EvalCode Language=\"VBScript\">Function EvalCondition()\nEvalCondition = True\nEnd Function</EvalCode>"
+                    + "<Dispatchers><Dispatcher><DispatcherId>1</DispatcherId><DispatcherType>NTF</DispatcherType><FreeDefinition><Mail><Subject>" + type + "</Subject></Mail></FreeDefinition></Dispatcher></Dispatchers>"
+                    + "</DispatcherCondition></DispatchersConditions></Event>";
+            DataRepository.BprActivityProvider.Delete(PngId, 1, 4, 1);
+            DataRepository.BprActivityProvider.Insert(new BprActivity
+            {
+                PngId = PngId, ProId = 1, ActId = 4, VersionId = 1, ActDescription = "activity 4",
+                ActDefinition = Xml("<Activity><ActId>4</ActId><SubProId>1</SubProId><ExecutionType>A</ExecutionType><PreStates /><PosStates /><PosSubProcesses />"
+                    + "<Due><DueTime>0</DueTime></Due><Events>" + events + "</Events></Activity>")
+            });
+            BprInstances instance = new BprInstances { PngId = PngId, ProId = 1, VersionId = 1, InsDate = DateTime.Now, InsOrigin = new byte[0], InsStateLog = new byte[0] };
+            DataRepository.BprInstancesProvider.Insert(instance);
+            instance.PngInsId = instance.InsId;
+            DataRepository.BprInstancesProvider.Save(instance);
+            DataRepository.BprInstSubProActivityProvider.Insert(new BprInstSubProActivity { InsId = instance.InsId, PngId = PngId, ProId = 1, ActId = 4, VersionId = 1, UsrId = "sttest", IspaDate = DateTime.Now });
+            string guid = Guid.NewGuid().ToString();
+            DataRepository.BpeInsStateProvider.Insert(new BpeInsState { BisGuid = guid, BisState = false });
+
+            var definition = new JalrevikCQ.Definition { PngId = PngId, SubProId = 1, PngInsId = instance.InsId, InsId = instance.InsId, UsrId = "sttest" };
+            Activity.InitActivity(definition, 4, 1, instance.InsId, true, guid, 0, false);
+
+            string subjects = "";
+            using (IDataReader reader = DataHelper.QRYExecuteDataReader(DataHelper.GetConnectionStringNet("BusinessProcess"), "SELECT CmdDefinition FROM NTF_Commands ORDER BY CmdId DESC"))
+                for (int i = 0; i < 20 && reader.Read(); i++)
+                {
+                    string command = Encoding.Unicode.GetString((byte[])reader[0]);
+                    if (command.Contains("<PngInsId>" + instance.InsId + "</PngInsId>"))
+                        subjects = (command.Contains("<Subject>init</Subject>") ? "init " : "end ") + subjects;
+                }
+            Assert.Equal("init end ", subjects);
+            Assert.Equal(0, DataRepository.BprInstSubProActivityProvider.GetByInsIdPngIdProIdActIdVersionId(instance.InsId, PngId, 1, 4, 1).IspaState);
         }
     }
 }
