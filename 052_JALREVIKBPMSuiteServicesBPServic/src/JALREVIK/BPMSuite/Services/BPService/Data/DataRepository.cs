@@ -174,9 +174,13 @@ namespace JALREVIK.BPMSuite.Services.BPService.Data
 		{
 			get
 			{
-				// Each access constructs a new section object, and _section keeps only the latest
-				// one.
-				_section = new NetTiersServiceSection();
+				// The configured netTiersService section is read once and kept, so the parameters
+				// that a ConnectionProvider sets on its providers stay. Without one an empty
+				// section is used.
+				if (_section == null)
+				{
+					_section = ConfigurationManager.GetSection("netTiersService") as NetTiersServiceSection ?? new NetTiersServiceSection();
+				}
 				return _section;
 			}
 		}
