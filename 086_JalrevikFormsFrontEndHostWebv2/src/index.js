@@ -91,18 +91,26 @@ function mostrarVersiones(fila, idProyecto) {
     });
 }
 
-// A new project made from the version (CrearNuevaVersion), under the logged user; the list shows it.
+// A new project made from the version (CrearNuevaVersion), under the TrxId's logged user: the list shows it, or the refusal's text.
 function crearNuevaVersion(hIdProyecto) {
-    llamarMetodo('CrearNuevaVersion', { sh_idproject: String(hIdProyecto), usrid: document.getElementById('txtUsId').value }, function () {
-        cargarProyectos();
+    llamarMetodo('CrearNuevaVersion', { sh_idproject: String(hIdProyecto), strxid: document.getElementById('txtTrxId').value }, function (d) {
+        if (d == 'OK') {
+            cargarProyectos();
+        } else {
+            alert(d);
+        }
     });
     return false;
 }
 
-// Restores the version (RestaurarVersion backs the project up first); its versions are shown again.
+// Restores the version (RestaurarVersion checks the TrxId's profile, then backs the project up first): its versions again, or the refusal's text.
 function restaurarVersion(fila, hIdProyecto, idProyecto) {
-    llamarMetodo('RestaurarVersion', { sh_idproject: String(hIdProyecto), sidproyecto: String(idProyecto) }, function () {
-        mostrarVersiones(fila, idProyecto);
+    llamarMetodo('RestaurarVersion', { sh_idproject: String(hIdProyecto), sidproyecto: String(idProyecto), strxid: document.getElementById('txtTrxId').value }, function (d) {
+        if (d == 'OK') {
+            mostrarVersiones(fila, idProyecto);
+        } else {
+            alert(d);
+        }
     });
     return false;
 }

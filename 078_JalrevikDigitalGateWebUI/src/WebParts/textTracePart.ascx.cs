@@ -511,7 +511,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             oCellUser.Style.Add(HtmlTextWriterStyle.TextAlign, "center");
             oCellUser.Controls.Add(oImage);
             oHyperLinkUser = new HyperLink();
-            oHyperLinkUser.Text = m_szFinishedUserName;
+            oHyperLinkUser.Text = Server.HtmlEncode(m_szFinishedUserName);
             oHyperLinkUser.NavigateUrl = "mailto:" + m_szFinishedUserMail;
             oCellUser.Controls.Add(new LiteralControl(" "));
             oCellUser.Controls.Add(oHyperLinkUser);
@@ -549,7 +549,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             HtmlTableCell oCell;
             Label oLabel = new Label();
             oLabel.Font.Bold = true;
-            oLabel.Text = m_szActvityDescription;
+            oLabel.Text = Server.HtmlEncode(m_szActvityDescription);
             oCellHeader.Controls.Add(new LiteralControl(GetLocalResourceObject("zActivityInformation").ToString()));
             oCellHeader.Controls.Add(oLabel);
             oRow = new HtmlTableRow();
@@ -583,10 +583,6 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 if (((Query)Session["Query"]).UserID != null)
                 {
                     objQueryStringHelper.AddParam("UserID", ((Query)Session["Query"]).UserID.ToString());
-                }
-                if (((Query)Session["Query"]).UserPwd != null)
-                {
-                    objQueryStringHelper.AddParam("UserPass", ((Query)Session["Query"]).UserPwd.ToString());
                 }
             }
             oButtonProfilesUsers.OnClientClick = "javascript:window.open('cntActivityProfilesUsers.aspx" + objQueryStringHelper.GetEncryptedQueryString() + "&GUID=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request["GUID"])) + "&ToolId=DG', '', 'scrollbars=yes, status=no, height=600, width=800');return false;";
@@ -637,7 +633,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
             oCell.Attributes.Add("class", "text");
             oCell.InnerText = Server.HtmlDecode("&nbsp;") + m_szDateActStarted + " / ";
             HyperLink oLink = new HyperLink();
-            oLink.Text = m_szStartedUserName;
+            oLink.Text = Server.HtmlEncode(m_szStartedUserName);
             oLink.NavigateUrl = "mailto:" + m_szStartedUserMail;
             oCell.Controls.Add(oLink);
             oLink = null;
@@ -655,7 +651,7 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 oCell.Attributes.Add("class", "text");
                 oCell.InnerText = Server.HtmlDecode("&nbsp;") + m_szDateActFinished + " / ";
                 oLink = new HyperLink();
-                oLink.Text = m_szFinishedUserName;
+                oLink.Text = Server.HtmlEncode(m_szFinishedUserName);
                 oLink.NavigateUrl = "mailto:" + m_szFinishedUserMail;
                 oCell.Controls.Add(oLink);
                 oLink = null;
