@@ -522,12 +522,8 @@ namespace Enterprise.Tests.DigitalGate
         {
             string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
             int iPngId = ProcessRows(szPrf);
-            foreach (int iAction in new[] { 1, 0 })
-                Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 1, 4, 1, @p2, @p2, @p3, @p4, @p5)",
-                    szUsr, iPngId, iPngId + 1, iAction, new DateTime(2026, 3, 2, 18 - iAction, 0, 0), Utf16("<Attributes />"));
             LoginBrowser oBrowser = new LoginBrowser();
-            string szTrace = oBrowser.Get(Portal + "Containers/" + pszWrapper + "?UserID=" + szUsr + "&OrganizationID=TSTPORTAL&OperationalUnitID=TSTPORTAL&ProfileID=" + szPrf
-                + "&InstanceID=" + (iPngId + 1) + "&BusinessProcessID=" + iPngId + "&VersionID=1&ActivityID=4&LanguageID=English");
+            string szTrace = TraceWrapper(oBrowser, pszWrapper, szPrf, iPngId, "");
 
             Assert.StartsWith(pszTarget, szTrace);
             Assert.Equal(szUsr + "|0", Scalar("SELECT UsrId || '|' || CAST(Status AS varchar) FROM UsrSessions WHERE GUID = @p0",
@@ -542,13 +538,13 @@ namespace Enterprise.Tests.DigitalGate
             }
         }
 
-        /// <summary>Activity 4 of the profile's first instance started and finished by its user; where the text trace's wrapper sends, asked with the parameters more.</summary>
-        private static string TextTrace(LoginBrowser poBrowser, string pszPrf, int piPngId, string pszMore)
+        /// <summary>Activity 4 of the profile's first instance started and finished by its user; where the trace wrapper sends, asked with the parameters more.</summary>
+        private static string TraceWrapper(LoginBrowser poBrowser, string pszWrapper, string pszPrf, int piPngId, string pszMore)
         {
             foreach (int iAction in new[] { 1, 0 })
                 Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 1, 4, 1, @p2, @p2, @p3, @p4, @p5)",
                     pszPrf.ToLower(), piPngId, piPngId + 1, iAction, new DateTime(2026, 3, 2, 18 - iAction, 0, 0), Utf16("<Attributes />"));
-            return poBrowser.Get(Portal + "Containers/cntTextTraceWrapper.aspx?UserID=" + pszPrf.ToLower() + "&OrganizationID=TSTPORTAL&OperationalUnitID=TSTPORTAL&ProfileID=" + pszPrf
+            return poBrowser.Get(Portal + "Containers/" + pszWrapper + "?UserID=" + pszPrf.ToLower() + "&OrganizationID=TSTPORTAL&OperationalUnitID=TSTPORTAL&ProfileID=" + pszPrf
                 + "&InstanceID=" + (piPngId + 1) + "&BusinessProcessID=" + piPngId + "&VersionID=1&ActivityID=4&LanguageID=English" + pszMore);
         }
 
@@ -559,7 +555,7 @@ namespace Enterprise.Tests.DigitalGate
             string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
             int iPngId = ProcessRows(szPrf);
             LoginBrowser oBrowser = new LoginBrowser();
-            oBrowser.Get(TextTrace(oBrowser, szPrf, iPngId, "&UserPass=pwd1"));
+            oBrowser.Get(TraceWrapper(oBrowser, "cntTextTraceWrapper.aspx", szPrf, iPngId, "&UserPass=pwd1"));
             Match oButton = Regex.Match(oBrowser.Body, "window.open\\('(cntActivityProfilesUsers.aspx[^']+)'");
             Assert.True(oButton.Success, oBrowser.Body);
             Assert.Equal(szPrf.ToLower() + "|", BlockParams(oButton.Groups[1].Value, "UserID", "UserPass"));
@@ -575,7 +571,7 @@ namespace Enterprise.Tests.DigitalGate
             string szDefinition = Scalar("SELECT ActDefinition FROM BprActivity WHERE PngId = @p0", iPngId);
             Services.PdgsService.Exec("Jalrevik", "UPDATE BprActivity SET ActDefinition = @p1 WHERE PngId = @p0", iPngId, Utf16(szDefinition.Replace(">Approve<", ">Approve &amp; sign<")));
             Services.PdgsService.Exec("Jalrevik", "UPDATE UsrDefinition SET UsrLastName = 'Rey & Co' WHERE UsrId = @p0", szPrf.ToLower());
-            string szTrace = Raw(TextTrace(new LoginBrowser(), szPrf, iPngId, ""));
+            string szTrace = Raw(TraceWrapper(new LoginBrowser(), "cntTextTraceWrapper.aspx", szPrf, iPngId, ""));
             Assert.Contains(">Approve &amp; sign<", szTrace);
             Assert.DoesNotContain("Approve & sign", szTrace);
             Assert.Contains(">Rey &amp; Co, Ana<", szTrace);
