@@ -174,8 +174,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
             }
             else
             {
-                // When the process has no attributes, neither a success nor a failure Loaded event
-                // is raised, and AtributosOriginal stays empty.
+                // When the process has no attributes, Atributos and AtributosOriginal stay empty
+                // and the load still succeeds.
                 if (e.Result.Atributos != null && e.Result.Atributos.Count > 0)
                 {
                     Atributos = e.Result.Atributos;
@@ -189,14 +189,14 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.ViewModels
                         // by position.
                         AtributosOriginal.Add(new AtributoBE{mi_IdAtributoRelacionado = att.mi_IdAtributoRelacionado});
 	                }
+                }
 
-                    ObtenerAtributosRD();
+                ObtenerAtributosRD();
 
-                    if (ConfigurarDiccionarioDeDatosViewModelLoaded != null)
-                    {
-                        ConfigurarDiccionarioDeDatosViewModelLoaded(this, new ConfigurarDiccionarioDeDatosViewModelEventArgs(ConfigurarDiccionarioDeDatosViewModelResult.NoError,
-                                                                                                                         ""));
-                    }
+                if (ConfigurarDiccionarioDeDatosViewModelLoaded != null)
+                {
+                    ConfigurarDiccionarioDeDatosViewModelLoaded(this, new ConfigurarDiccionarioDeDatosViewModelEventArgs(ConfigurarDiccionarioDeDatosViewModelResult.NoError,
+                                                                                                                     ""));
                 }
             }
         }
