@@ -230,10 +230,9 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Views
             if (e.NewValue == true)
             {
                 _viewModel.IdProceso = ucDatosProceso._viewModel.IdProceso;
-                // The busy state is cleared only when both controls loaded; on failure nothing
-                // here clears it.
-                _viewModel.IsBusy = false;
             }
+            // The busy state is cleared once the process control reports, loaded or not.
+            _viewModel.IsBusy = false;
         }
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)

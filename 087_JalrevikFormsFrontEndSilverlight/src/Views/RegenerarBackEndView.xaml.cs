@@ -108,8 +108,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Views
                     this.txtUsuario.IsEnabled = this.rbSinSeguridadIntegrada.IsChecked.Value;
                     break;
                 case "PROYECTO":
-                    // The busy flag stays on until OnCargarUserControlProcesoCompleted receives
-                    // true. If the process control reports false, the flag is not cleared here.
+                    // The busy flag stays on until OnCargarUserControlProcesoCompleted reports,
+                    // whether the process control loaded or not.
                     _viewModel.IsBusy = true;
 
                     ucDatosProyecto.BorrarDatosProyecto();
@@ -333,8 +333,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.Views
             if (e.NewValue)
             {
                 _viewModel.IdProceso = ucDatosProceso._viewModel.IdProceso;
-                _viewModel.IsBusy = false;
             }
+            _viewModel.IsBusy = false;
         }        
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
