@@ -38,9 +38,11 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
             _viewModel = new ControlesViewModel();
             this.DataContext = _viewModel;
             // The handler is attached before ObtenerTablas is called so the completion is not
-            // missed. Existing values are restored only from that callback, because the table list
-            // has to be filled before CargarValoresExistentes can find a matching item.
+            // missed. Existing values are restored from that callback, because the table list
+            // has to be filled before CargarValoresExistentes can find a matching item, and again
+            // when the first attributes arrive, so the attribute combos can find theirs.
             _viewModel.GetTablasCompleted += new RoutedPropertyChangedEventHandler<Boolean>(_viewModel_GetTablasCompleted);
+            _viewModel.GetAtributosCompleted += new RoutedPropertyChangedEventHandler<Boolean>(_viewModel_GetAtributosCompleted);
             // The combo bindings are created after this call. The items arrive later through the
             // Tablas binding, once GetTablasCompleted fires. App.IdProyecto and App.IdProceso must
             // have values, or .Value throws.
@@ -52,6 +54,13 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
         }
         private void _viewModel_GetTablasCompleted(Object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
+            CargarValoresExistentes();
+        }
+        private void _viewModel_GetAtributosCompleted(Object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            // Only the first attributes to arrive, those of the restored table, are awaited; later
+            // table changes by the user keep their own attribute choice.
+            _viewModel.GetAtributosCompleted -= new RoutedPropertyChangedEventHandler<Boolean>(_viewModel_GetAtributosCompleted);
             CargarValoresExistentes();
         }
         private void OKButton_Click(object sender, RoutedEventArgs e)
@@ -133,8 +142,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
                 atributoClaveExterna.mi_IdAtributo = this._destinoDeDatosConfigSelected.ClaveExternaIdAtributo;
                 atributoClaveExterna.msz_Nombre = this._destinoDeDatosConfigSelected.ClaveExternaNombre;
                 // These loops search whatever Atributos already holds. If the attributes requested
-                // for the new table have not arrived yet, nothing matches, and only the view model
-                // property is set.
+                // for the new table have not arrived yet, nothing matches and only the view model
+                // property is set; the loops run again when those attributes arrive.
                 for (int i = 0; i < cmbCampoMostrar.Items.Count; i++)
                 {
                     // Matching is by attribute name, the same as for the table.
