@@ -50,6 +50,7 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
 
             DataContext = _viewModel;
             _viewModel.GetTablasCompleted += _viewModel_GetTablasCompleted;
+            _viewModel.GetAtributosCompleted += _viewModel_GetAtributosCompleted;
             _viewModel.ControlVisibilityDependency = ControlVisibilityDependency;
 
             ConfigurarFormulario();
@@ -71,7 +72,8 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
             SetearEncabezadoGrilla();
 
             // The table request starts before the combo bindings are created. Existing values are
-            // restored later, in _viewModel_GetTablasCompleted, not in this method.
+            // restored later, in _viewModel_GetTablasCompleted and _viewModel_GetAtributosCompleted,
+            // not in this method.
             _viewModel.ObtenerTablas(false, App.IdProyecto.Value, App.IdProceso.Value);
             InicializarComboTablas();
             InicializarCargarComboCampoMostrar();
@@ -121,6 +123,17 @@ namespace Jalrevik.Forms.FrontEnd.Silverlight.UserControls
         /// </summary>
         void _viewModel_GetTablasCompleted(object sender, RoutedPropertyChangedEventArgs<bool> e)
         {
+            CargarValoresExistentes();
+        }
+
+        /// <summary>
+        /// The attribute combos are filled only when the restored table's attributes arrive, so
+        /// the saved selections are restored again then. Only the first arrival is awaited; later
+        /// table changes by the user keep their own attribute choice.
+        /// </summary>
+        void _viewModel_GetAtributosCompleted(object sender, RoutedPropertyChangedEventArgs<bool> e)
+        {
+            _viewModel.GetAtributosCompleted -= _viewModel_GetAtributosCompleted;
             CargarValoresExistentes();
         }
 
