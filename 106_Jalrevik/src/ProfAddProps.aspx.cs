@@ -85,6 +85,11 @@ public partial class Profiles_Profile_ProfAddProps_ProfAddProps : ObneDex
             strModeEdit = "PROFILE";
         }
 
+        if (Session["ProfId"] != null)
+        {
+            strProfId = Session["ProfId"].ToString();
+        }
+
         if (!IsPostBack)
         {
             if (Session["__EntitiesProf"] != null)
@@ -98,11 +103,6 @@ public partial class Profiles_Profile_ProfAddProps_ProfAddProps : ObneDex
             }
 
             FillGroups();
-        }
-
-        if (Session["ProfId"] != null)
-        {
-            strProfId = Session["ProfId"].ToString();
         }
 
         btnCancel.Attributes.Add("onclick", "javascript:parent.validNavigation=true;window.parent.location='../../Profiles.aspx?" + HttpUtility.JavaScriptStringEncode(Request["QUERY_STRING"]) + "';return false;");

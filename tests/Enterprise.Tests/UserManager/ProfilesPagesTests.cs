@@ -805,6 +805,24 @@ namespace Enterprise.Tests.UserManager
         }
 
         [Fact]
+        public void The_extended_properties_tab_opened_in_profile_mode_lists_the_values_of_the_profile_in_the_session()
+        {
+            string szProfId = "PFX" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szGrpId = "GRX" + szProfId.Substring(3);
+            Execute("INSERT INTO UsrProfDefinition (ProfId, ProfDescription) VALUES (@p0, 'Props')", szProfId);
+            Execute("INSERT INTO ExtGroups (GrpId, GrpDescription) VALUES (@p0, 'g'); INSERT INTO ExtItems (GrpId, ItemId, ItemDescription, ItemDefault) VALUES (@p0, 'ITEM1', 'i', 'def');"
+                + " INSERT INTO PrfAddProps (ProfId, GrpId, ItemId, ItemValue) VALUES (@p1, @p0, 'ITEM1', 'red')", szGrpId, szProfId);
+            string szQuery = "?GUID=" + NewToken() + "&PId=SUPERADMIN&ToolId=USR&UId=usmadmin";
+            CookieContainer oCookies = new CookieContainer();
+            Send("Profiles/Profile/EditProf.aspx" + szQuery + "&ProfId=" + szProfId, null, oCookies, 500);
+            string szPath = "Profiles/Profile/ProfAddProps/ProfAddProps.aspx" + szQuery;
+            Assert.Contains("value=\"red\"", Send(szPath, null, oCookies));
+
+            // ModeEdit drops the profile EditProf put in the session; the tab reads the profile id kept in the session before listing.
+            Assert.Contains("value=\"red\"", Send(szPath + "&ModeEdit=Profile", null, oCookies));
+            Execute("DELETE FROM PrfAddProps WHERE GrpId = @p0; DELETE FROM ExtItems WHERE GrpId = @p0; DELETE FROM ExtGroups WHERE GrpId = @p0", szGrpId);
+        }
+
+        [Fact]
         public void ProfOrgChartImage_draws_the_positions_as_a_JPEG_chart_from_the_last_root()
         {
             string szRoot = "ZZZ" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
