@@ -102,11 +102,11 @@ public partial class Users_User_Delegates_Start : Jalrevik.Common.WebControls.Ob
                 Jalrevik.UsrInterface.Engine oUsrRights = new Jalrevik.UsrInterface.Engine();
                 this.ViewState["__EntitiesUser"] = oUsrRights.UsrGetOneUser(sUsrID);
             }
+
+            LoadGridNoDelegates();
+
+            LoadGridDelegates();
         }
-
-        LoadGridNoDelegates();
-
-        LoadGridDelegates();
     }
 
     protected void gridNoDelegates_RowCreated(object sender, GridViewRowEventArgs e)
