@@ -49,17 +49,17 @@ public partial class Organizations : ObneDex
                 objDataSource.SelectParameters.Clear();
                 objDataSource.SelectMethod = "OrgGetAllByWhere";
 
-                objDataSource.SelectParameters.Add("pOrgId", TypeCode.String, String.Empty);
-                objDataSource.SelectParameters.Add("pOrgDescription", TypeCode.String, String.Empty);
+                objDataSource.SelectParameters.Add("pOrgId", TypeCode.String, txtOrgId.Text.Trim());
+                objDataSource.SelectParameters.Add("pOrgDescription", TypeCode.String, txtOrgDescription.Text.Trim());
             }
             else
             {
                 objDataSource.SelectParameters.Clear();
                 objDataSource.SelectMethod = "OrgGetAllByWhereByUser";
 
-                objDataSource.SelectParameters.Add("pOrgId", TypeCode.String, String.Empty);
-                objDataSource.SelectParameters.Add("pOrgDescription", TypeCode.String, String.Empty);
-                objDataSource.SelectParameters.Add("pUsrId", TypeCode.String, String.Empty);
+                objDataSource.SelectParameters.Add("pOrgId", TypeCode.String, txtOrgId.Text.Trim());
+                objDataSource.SelectParameters.Add("pOrgDescription", TypeCode.String, txtOrgDescription.Text.Trim());
+                objDataSource.SelectParameters.Add("pUsrId", TypeCode.String, strUsrIdLogin);
             }
         }
         else

@@ -32,12 +32,13 @@ namespace Enterprise.Tests.UserManager
             return pszPrefix + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpper();
         }
 
-        /// <summary>Posts the page's form back (view state and validation of the last answer) with the fields given.</summary>
+        /// <summary>Posts the page's form back (view state and validation of the last answer, each unless given) with the fields given.</summary>
         private static Tuple<int, string, string> PostBack(string pszPath, string pszLastBody, IDictionary<string, string> pFields)
         {
             StringBuilder objBody = new StringBuilder();
             foreach (Match oMatch in Regex.Matches(pszLastBody, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\""))
-                objBody.Append(oMatch.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(oMatch.Groups[2].Value)) + "&");
+                if (!pFields.ContainsKey(oMatch.Groups[1].Value))
+                    objBody.Append(oMatch.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(oMatch.Groups[2].Value)) + "&");
             foreach (KeyValuePair<string, string> oField in pFields)
                 objBody.Append(WebUtility.UrlEncode(oField.Key) + "=" + WebUtility.UrlEncode(oField.Value) + "&");
             HttpWebRequest oRequest = (HttpWebRequest)WebRequest.Create(UserManagerSiteFixture.Site + pszPath);
@@ -109,6 +110,27 @@ namespace Enterprise.Tests.UserManager
             Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
             Assert.Equal(false, Scalar("SELECT Activo FROM UsrOrgDefinition WHERE OrgId = @p0", szOrgId));
             Assert.DoesNotContain(szOrgId, oAnswer.Item3);
+        }
+
+        [Theory]
+        [InlineData("Organizations/Organizations.aspx", "UsrOrgDefinition (OrgId, OrgDescription)", "Org")]
+        public void The_second_page_of_a_filtered_list_keeps_the_filter(string pszPage, string pszTable, string pszName)
+        {
+            string szTag = NewId("PGF");
+            for (int i = 0; i <= 10; i++)
+                Scalar("INSERT INTO " + pszTable + " VALUES (@p0, 'f')", szTag + i.ToString("00"));
+            string szPath = pszPage + Query();
+
+            Tuple<int, string, string> oAnswer = UserManagerSiteTests.Get(szPath);
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "txt" + pszName + "Id", szTag }, { "txt" + pszName + "Description", "" }, { "btnAplicarFiltro", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+
+            // Ten rows a page (UsrMngGridItemsCount): the second holds the eleventh row of the filter alone.
+            oAnswer = PostBack(szPath, oAnswer.Item3, new Dictionary<string, string> { { "__EVENTTARGET", "grid" + pszName }, { "__EVENTARGUMENT", "Page$2" },
+                { "txt" + pszName + "Id", szTag }, { "txt" + pszName + "Description", "" } });
+            Assert.True(oAnswer.Item1 == 200, oAnswer.Item3);
+            Assert.Contains(szTag + "10</td>", oAnswer.Item3);
+            Assert.Equal(1, Regex.Matches(oAnswer.Item3, "name=\"[^\"]*btnDelete" + pszName + "\"").Count);
         }
 
         [Fact]
