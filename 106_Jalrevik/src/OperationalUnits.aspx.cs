@@ -61,10 +61,12 @@ public partial class OperationalUnits_OperationalUnits : Jalrevik.Common.WebCont
 
 		if (ViewState["Filter"] != null && (bool)ViewState["Filter"] == true)
 		{
-			objDataSource.SelectMethod = "UoGetAllByWhere";
-			objDataSource.SelectParameters.Add("pUoId", TypeCode.String, string.Empty);
-			objDataSource.SelectParameters.Add("pUoDescription", TypeCode.String, string.Empty);
-			objDataSource.SelectParameters.Add("pUsrId", TypeCode.String, string.Empty); 
+			objDataSource.SelectMethod = strProfIdDefault == "SUPERADMIN" ? "UoGetAllByWhere" : "UoGetAllByWhereByUser";
+			objDataSource.SelectParameters.Clear();
+			objDataSource.SelectParameters.Add("pUoId", TypeCode.String, txtUoId.Text.Trim());
+			objDataSource.SelectParameters.Add("pUoDescription", TypeCode.String, txtUoDescription.Text.Trim());
+			if (strProfIdDefault != "SUPERADMIN")
+				objDataSource.SelectParameters.Add("pUsrId", TypeCode.String, strUsrIdLogin); 
 		}
 		else
 		{

@@ -114,6 +114,7 @@ namespace Enterprise.Tests.UserManager
 
         [Theory]
         [InlineData("Organizations/Organizations.aspx", "UsrOrgDefinition (OrgId, OrgDescription)", "Org")]
+        [InlineData("OperationalUnits/OperationalUnits.aspx", "UsrUoDefinition (UoId, UoDescription)", "Uo")]
         public void The_second_page_of_a_filtered_list_keeps_the_filter(string pszPage, string pszTable, string pszName)
         {
             string szTag = NewId("PGF");
