@@ -36,8 +36,8 @@ namespace BusinessLogic.BusinessProcess
             string szFilterValue = string.Empty;
             szFilterValue = pszAtrValue;
             // The LIKE operators use this escaped copy of the raw user text, taken before any
-            // conversion. So CONTAINS, STARTSWITH and ENDSWITH on a numeric attribute compare
-            // against the text as typed, not the parsed decimal.
+            // conversion. So CONTAINS and STARTSWITH on a numeric attribute compare against the
+            // text as typed, not the parsed decimal.
             string szLikeValue = EscapeSqlLiteral(szFilterValue);
 
             //cultura por defecto en ingles
@@ -171,8 +171,8 @@ namespace BusinessLogic.BusinessProcess
                         case InstanceConvertType.Numeric:
                         case InstanceConvertType.Decimal:
                             // For numeric and checkbox values, ENDSWITH compares with equals
-                            // against the quoted text instead.
-                            szResultEval = szcondtionAttrValue + " = '" + szLikeValue + "'";
+                            // against the converted value instead.
+                            szResultEval = szcondtionAttrValue + "=" + pszAtrValue;
                             break;
                         default:
                             szResultEval = szcondtionAttrValue + " LIKE '%" + szLikeValue + "'";

@@ -49,6 +49,7 @@ namespace Enterprise.Tests.CoreServices
         [InlineData("English", "1.5", InstanceEvalOperatorType.Major, InstanceConvertType.Numeric, " dbo.fnConvertDecimal(AtrValue) > CONVERT(DECIMAL(19,5), '1.5') ")]
         [InlineData("English", "20", InstanceEvalOperatorType.LikeRight, InstanceConvertType.Numeric, " AtrValue LIKE '20'")]
         [InlineData("Spanish", "1,5", InstanceEvalOperatorType.LessOrEqual, InstanceConvertType.Decimal, " dbo.fnConvertDecimal(AtrValue) <= CONVERT(DECIMAL(19,5), '1.5') ")]
+        [InlineData("Spanish", "1,5", InstanceEvalOperatorType.LikeLeft, InstanceConvertType.Decimal, " dbo.fnConvertDecimal(AtrValue) = CONVERT(DECIMAL(19,5), '1.5') ")]
         [InlineData("English", "2020-03-04 10:20:30", InstanceEvalOperatorType.HigherOrEqual, InstanceConvertType.DateTime, " dbo.fnConvertDatetime(AtrValue, 'EN') >= CONVERT(DATETIME, '2020-03-04T10:20:30.000', 126) ")]
         [InlineData("Spanish", "03/04/2020", InstanceEvalOperatorType.Minor, InstanceConvertType.DateTime, " dbo.fnConvertDatetime(AtrValue, 'ES') < CONVERT(DATETIME, '2020-04-03T00:00:00.000', 126) ")]
         public void Attribute_condition_follows_operator_conversion_and_language(string pszLanguage, string pszValue, InstanceEvalOperatorType peEval, InstanceConvertType peConvert, string pszExpected)
