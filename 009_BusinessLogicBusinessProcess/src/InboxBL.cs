@@ -431,6 +431,9 @@ namespace BusinessLogic.BusinessProcess
                         _bnlInboxStandar = true;
                 }
 
+                // Each instance starts from no mono-instance position, so a row does not take the
+                // previous row's.
+                _iMonoInstInsIdLastPosition = 0;
                 if (_Instance.ISPAState != 1 && _Instance.PngInsIdMonoInst != 0)
                 {
                     _InboxInstanceBL.InstanceLastPositionGetByTrace(_Instance.InsId, out _iMonoInstPngId, out _iMonoInstVersionId, out _iMonoInstSubProId, out _iMonoInstActId, pszConnectionString);
