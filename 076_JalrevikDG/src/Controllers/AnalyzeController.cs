@@ -190,6 +190,8 @@ namespace Jalrevik.DG.Controllers
         /// </summary>
         public ActionResult CubeShow(int pId, string pParams)
         {
+            if (ViewBag.LoggedUsr == null)
+                return RedirectToAction("Login", "Account");
             string path = CubeGet(pId, pParams).Path;
             return File(path, "application/xls", "JalrevikExcelCube.xlsx");
         }

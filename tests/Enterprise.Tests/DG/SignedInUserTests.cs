@@ -81,5 +81,17 @@ namespace Enterprise.Tests.DG
                 Assert.Null(controller.ViewBag.LoggedUsr);
             }
         }
+
+        [Fact]
+        public void WithoutSignInTheCubeDownloadGoesToTheLogin()
+        {
+            var controller = new AnalyzeController();
+            WebDoubles.Executing(controller, "CubeShow", new WebDoubles.Context(new ClaimsPrincipal(new ClaimsIdentity()), false));
+
+            var redirect = (RedirectToRouteResult)controller.CubeShow(1, "x");
+
+            Assert.Equal("Account", redirect.RouteValues["controller"]);
+            Assert.Equal("Login", redirect.RouteValues["action"]);
+        }
     }
 }
