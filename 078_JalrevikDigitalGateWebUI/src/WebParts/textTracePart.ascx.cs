@@ -337,6 +337,10 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
             m_szDateActStarted = string.Empty;
             m_szDateActFinished = string.Empty;
+            m_szFinishedUserName = string.Empty;
+            m_szFinishedUserMail = string.Empty;
+            m_oNodeFinishedAttributes = null;
+            m_szDueDifference = string.Empty;
             decimal lTimeValue;
             string szDateBPStarted = string.Empty;
             string szDateBPFinished = string.Empty;

@@ -578,6 +578,24 @@ namespace Enterprise.Tests.DigitalGate
             Assert.DoesNotContain("Rey & Co", szTrace);
         }
 
+        // Job 5, the text trace: an activity not finished yet, after one finished, shows no user who finished it nor
+        // the finished one's attributes.
+        [Fact]
+        public void TheTextTraceShowsNoFinishingUserForAnActivityNotFinished()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(), szUsr = szPrf.ToLower();
+            int iPngId = ProcessRows(szPrf);
+            // activity 4 of subprocess 2, started after the one TraceWrapper logs has finished
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprInstSubProActivity (InsId, PngId, ProId, ActId, VersionId, ISPAState, UsrId, ISPADate, ISPALock) VALUES (@p0, @p1, 2, 4, 1, 1, @p2, @p3, 0)", iPngId + 1, iPngId, szUsr, DateTime.Now);
+            Services.PdgsService.Exec("Jalrevik", "INSERT INTO BprLogsActivity (UsrId, PngId, ProId, ActId, VersionId, InsId, PngInsId, LogAction, LogDate, AtrLogs) VALUES (@p0, @p1, 2, 4, 1, @p2, @p2, 1, @p3, @p4)",
+                szUsr, iPngId, iPngId + 1, new DateTime(2026, 3, 2, 19, 0, 0), Utf16("<Attributes><Attribute><AtrId>Region</AtrId><AtrValue>South</AtrValue></Attribute></Attributes>"));
+            string szTrace = Raw(TraceWrapper(new LoginBrowser(), "cntTextTraceWrapper.aspx", szPrf, iPngId, ""));
+            Match oRow = Regex.Match(szTrace, "<tr class=\"ListAlternatingStyle\">.*?</tr>", RegexOptions.Singleline);
+            Assert.True(oRow.Success && oRow.Value.Contains(">Approve<"), szTrace);
+            Assert.DoesNotContain("Rey, Ana", oRow.Value);
+            Assert.DoesNotContain(">Region</td><td>South</td>", szTrace);
+        }
+
         // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
         [Fact]
         public void TheLanguagePageSwitchesThePortalToTheLanguageChosen()
