@@ -706,7 +706,9 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
                 oPanel.Controls.Add(oTableAttributes);
             if (m_bDue)
             {
-                oPanel.Controls.Add(AddActivityDueInfo());
+                Panel oPanelDueInfo = AddActivityDueInfo();
+                if (oPanelDueInfo != null)
+                    oPanel.Controls.Add(oPanelDueInfo);
             }
 
             return oPanel;

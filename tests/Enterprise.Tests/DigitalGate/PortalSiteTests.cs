@@ -596,6 +596,20 @@ namespace Enterprise.Tests.DigitalGate
             Assert.DoesNotContain(">Region</td><td>South</td>", szTrace);
         }
 
+        // Job 5, the text trace: a due activity whose definition has no due node (ActivityDueGetOneNode gives no body)
+        // is shown without its due information.
+        [Fact]
+        public void TheTextTraceShowsADueActivityWithoutDueDefinition()
+        {
+            string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            int iPngId = ProcessRows(szPrf);
+            Services.PdgsService.Exec("Jalrevik", "UPDATE BprInstSubProActivity SET ISPADue = 1, DueLog = @p1 WHERE InsId = @p0", iPngId + 1,
+                Utf16("<DueLog><DueTime><DateValue>46083</DateValue><TimeValue>5</TimeValue></DueTime></DueLog>"));
+            string szTrace = Raw(TraceWrapper(new LoginBrowser(), "cntTextTraceWrapper.aspx", szPrf, iPngId, ""));
+            Assert.StartsWith("HTTP/1.1 200 ", szTrace);
+            Assert.Contains(">Approve<", szTrace);
+        }
+
         // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
         [Fact]
         public void TheLanguagePageSwitchesThePortalToTheLanguageChosen()
