@@ -56,9 +56,9 @@ namespace TalnoTec.Data.Repositories
                 using (var oSqlConnection = new SqlConnection(ConnectionString))
                 {
                     SqlCommand cmd = new SqlCommand(command.Command, oSqlConnection);
-                    // Filters the same properties the factory left out of VALUES, so parameter
-                    // count and names match the VALUES list.
-                    foreach (var prop in entidad.GetType().GetProperties().Where(x => !x.GetCustomAttributes(false).Any(y => y.GetType() == typeof(Attributes.IdentityAttribute)) && !x.GetCustomAttributes(false).Any(y => y.GetType() == typeof(Attributes.AuditDateAttribute))))
+                    // Binds the properties the factory put in VALUES, so parameter count and
+                    // names match the VALUES list.
+                    foreach (var prop in command.Parameters.Select(name => typeof(T).GetProperty(name)))
                     {
                         // Nulls are sent as DBNull, since a null parameter value would be treated
                         // as missing.
