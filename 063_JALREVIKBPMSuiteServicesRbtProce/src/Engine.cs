@@ -18,6 +18,9 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 	{
 		private static object locker = new object();
 		private static Dictionary<int, int> runningTasks = new Dictionary<int, int>();
+		// The transaction id of the package made for each process-bound command still queued, so a
+		// retry on a later poll runs on the same package.
+		private static Dictionary<int, long> commandTrxIds = new Dictionary<int, long>();
 
 		public static void Process(ConfigurationRBT pConfigurationRBT, ILog pLog)
 		{
@@ -62,6 +65,7 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 						if (rbtCommand.CmdInvalidAttemps != null && rbtCommand.CmdInvalidAttemps > pConfigurationRBT.InvalidAttemps)
 						{
 							DataBase.AddCommandFailed(rbtCommand.CmdId, pConfigurationRBT.ConnectionString);
+							commandTrxIds.Remove(rbtCommand.CmdId);
 							continue;
 						}
 
@@ -81,7 +85,7 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 						if (xmlNodeSourceType != null && xmlNodeSourceType.FirstChild != null && xmlNodeSourceType.FirstChild.Value.Trim().ToUpper() == "BPE")
 						{
 							isBPMCommand = true;
-							trxId = GetTrxId(xmlDefinition, pConfigurationRBT, out pngId, out actId, out insId);
+							trxId = GetTrxId(rbtCommand.CmdId, xmlDefinition, pConfigurationRBT, out pngId, out actId, out insId);
 						}
 
 						// Non-process commands still on a worker are skipped so the same CmdId is
@@ -179,8 +183,9 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 						{
 							RbtScriptEngine.Engine.ExecuteScript(language, sourceCode, trxId, pngId, actId, insId, rbtCommand.CmdId, interactionNode, sourceCodeBefore, sourceCodeAfter, sourceCodeOnError, sourceCodeAddFncs, dspNode, pConfigurationRBT.ConnectionString);
 							// The command is removed only after a successful run; if ExecuteScript
-							// throws it stays queued with its raised attempt count.
+							// throws it stays queued with its raised attempt count and its package.
 							DataBase.RemoveCommand(rbtCommand.CmdId, pConfigurationRBT.ConnectionString);
+							commandTrxIds.Remove(rbtCommand.CmdId);
 						}
 					}
 					catch(Exception ex)
@@ -285,10 +290,10 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 		}
 
 		/// <summary>
-		/// Reads the process ids from SourceData/BPE and creates a package; returns null when there
-		/// is no BPE node, which sends the command down the worker path.
+		/// Reads the process ids from SourceData/BPE and creates a package, once per command; returns
+		/// null when there is no BPE node, which sends the command down the worker path.
 		/// </summary>
-		private static long? GetTrxId(XmlElement pXmlDefinition, ConfigurationRBT pConfigurationRBT, out long? pOutPngId, out long? pOutActId, out long? pOutInsId)
+		private static long? GetTrxId(int pCmdId, XmlElement pXmlDefinition, ConfigurationRBT pConfigurationRBT, out long? pOutPngId, out long? pOutActId, out long? pOutInsId)
 		{
 			long? trxId = null;
 			pOutPngId = null;
@@ -317,11 +322,16 @@ namespace JALREVIK.BPMSuite.Services.RbtProcessor
 				{
 					trxId = 0;
 				}
+				else if (commandTrxIds.ContainsKey(pCmdId))
+				{
+					trxId = commandTrxIds[pCmdId];
+				}
 				else
 				{
 					JALREVIK.BPMSuite.Common.LantaNix.Engine peng = new JALREVIK.BPMSuite.Common.LantaNix.Engine();
 					trxId = peng.PkgCreateFromPkgId(pConfigurationRBT.DefaultOrgId, pConfigurationRBT.DefaultUoId, pConfigurationRBT.DefaultPrfId, pConfigurationRBT.DefaultUsrId, pngId, verId, subId, actId, insId, pConfigurationRBT.DefaultPkgId, 0,
 						default(string), default(string), 0, 0);
+					commandTrxIds.Add(pCmdId, trxId.Value);
 				}
 			}
 

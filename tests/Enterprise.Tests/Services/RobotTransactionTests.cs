@@ -69,6 +69,29 @@ namespace Enterprise.Tests.Services
             }
         }
 
+        // A script that fails is retried on later polls with the package its first run made: every run sees one TrxId.
+        [Fact]
+        public void ARetriedRobotScriptKeepsItsTransaction()
+        {
+            string szFile = "/tmp/h27-robot-retry-" + Guid.NewGuid() + ".txt";
+            int iId = Instance();
+            QueueRobot(iId, "Sub Main\nWriteLog \"" + szFile + "\", TrxId\nErr.Raise 5\nEnd Sub");
+            try
+            {
+                JalrevikWindowsServiceTests.RunService(() => Postgres.Scalar("BusinessProcess", "SELECT count(*) FROM rbt_commands WHERE position(@p0 in cmddefinition) > 0",
+                    Encoding.Unicode.GetBytes("<PngId>" + iId + "</PngId>")) == "0");
+
+                string[] aLines = File.ReadAllLines(szFile);
+                Assert.Equal(4, aLines.Length);
+                Assert.All(aLines, szTrxId => Assert.Equal(aLines[0], szTrxId));
+            }
+            finally
+            {
+                File.Delete(szFile);
+                CleanUp(iId);
+            }
+        }
+
         // A business rule's action (051 FormatBusinessRulesInScript, the script of the RBT dispatcher the engine makes):
         // its condition holds on the instance's Amount, so the result attribute is set on the data river (ADODB command,
         // BPE_AT_AttributeSetValue) and on the process's monitoring table of database BAM (ADODB SQL text).
