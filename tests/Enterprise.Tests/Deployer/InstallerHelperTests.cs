@@ -37,14 +37,24 @@ kill $p
 ";
 
         // setsid: the program, its display and the wrapper form one process group, ended together.
-        private static void XvfbRun(string command)
+        // True when the program ended by itself.
+        private static bool XvfbRun(string command)
         {
             using (Process process = Process.Start(new ProcessStartInfo("setsid", "xvfb-run -a " + command) { UseShellExecute = false, WorkingDirectory = Dir }))
             {
-                if (!process.WaitForExit(90000))
-                    using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
-                        kill.WaitForExit();
+                if (process.WaitForExit(90000))
+                    return true;
+                using (Process kill = Process.Start(new ProcessStartInfo("kill", "-TERM -- -" + process.Id) { UseShellExecute = false }))
+                    kill.WaitForExit();
+                return false;
             }
+        }
+
+        [Fact]
+        public void XClosesItsWindowWhenTheTableCannotBeRead()
+        {
+            // no schema of that name: the export throws in Load, and the form closed on it stays closed
+            Assert.True(XvfbRun("mono Jalrevik.Forms.Utils.InstallerHelper.exe /JalrevikWebServer:127.0.0.1 /FormsWebServer:Forms01 /JalrevikSqlServer:127.0.0.1 /JalrevikDB:NoSuchDb /U:sa /P:sa /X"));
         }
 
         [Fact]

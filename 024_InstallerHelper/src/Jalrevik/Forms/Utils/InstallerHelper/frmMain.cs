@@ -50,8 +50,8 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
         private ComponentResourceManager m_oRes = null;
         private XmlDocument m_oDom0;
         /// <summary>
-        /// While true, FormClosing cancels every close attempt; each mode clears it just before
-        /// Application.Exit.
+        /// While true, FormClosing cancels every close attempt; each mode clears it when its work
+        /// ends, before Application.Exit.
         /// </summary>
         private bool m_CancelExit = false;
 
@@ -149,9 +149,10 @@ namespace Jalrevik.Forms.Utils.InstallerHelper
             }
             finally
             {
+                // Cleared here so a failed export still lets the window be closed.
+                m_CancelExit = false;
                 GC.Collect();
             }
-            m_CancelExit = false;
             Application.Exit();
         }
 
