@@ -226,7 +226,8 @@ namespace JALREVIK.BPMSuite.Utils.Culture
         /// <summary>
         /// Writes a new file with this skeleton: Culture (page, lang) holding Dynamic, Controls and
         /// Customs. Only Dynamic is filled from the form controls; Controls and Customs are saved
-        /// empty, so their entries are added to the file by other means.
+        /// empty, so their entries are added to the file by other means, and a file already there
+        /// keeps its own.
         /// </summary>
         public static void GenerateCutureFiles(Cultures culture, Page pageToCultorize)
         {
@@ -241,6 +242,19 @@ namespace JALREVIK.BPMSuite.Utils.Culture
                 m_oDom.SelectSingleNode("/Culture").AppendChild(m_oDom.CreateElement("Controls"));
                 m_oDom.SelectSingleNode("/Culture").AppendChild(m_oDom.CreateElement("Customs"));
                 
+                if (System.IO.File.Exists(m_szFileName))
+                {
+                    XmlDocument oOldDom = new XmlDocument();
+                    oOldDom.Load(m_szFileName);
+
+                    foreach (string szSection in new string[] { "Controls", "Customs" })
+                    {
+                        if (oOldDom.SelectSingleNode("/Culture/" + szSection) != null)
+                        {
+                            m_oDom.SelectSingleNode("/Culture").ReplaceChild(m_oDom.ImportNode(oOldDom.SelectSingleNode("/Culture/" + szSection), true), m_oDom.SelectSingleNode("/Culture/" + szSection));
+                        }
+                    }
+                }
 
                 foreach (System.Web.UI.Control ctrItem in pageToCultorize.Form.Controls)
                 {
@@ -248,8 +262,8 @@ namespace JALREVIK.BPMSuite.Utils.Culture
 
                 }
 
-                // Save replaces any existing file, which also clears entries already held under
-                // Controls and Customs.
+                // Save replaces any existing file; its Controls and Customs entries were copied
+                // in above.
                 m_oDom.Save(m_szFileName);
             }
             catch (Exception exc)

@@ -52,6 +52,8 @@ namespace Enterprise.Tests.UserManager
         protected override void OnLoad(EventArgs e)
         {
             Cultures eCulture = (Cultures)Enum.Parse(typeof(Cultures), Request.QueryString["culture"]);
+            if (Request.QueryString["generate"] != null)
+                CultureHelper.GenerateCutureFiles(eCulture, this);
             CultureHelper.TranslatePage(eCulture, this);
             Result = string.Join("|", lblTitle.Text, lblOther.Text, btnOk.Text, spanInfo.InnerHtml, lblTitle.ToolTip,
                 CultureHelper.GetCustomString(eCulture, "msgHello", this), CultureHelper.GetCustomString(eCulture, "msgNone", this));
@@ -90,6 +92,8 @@ namespace Enterprise.Tests.UserManager
         [Theory]
         [InlineData("Spanish", "Usuarios|Other|Aceptar|<b>Información</b>|Lista de usuarios|Hola|")]
         [InlineData("Portugese", "Users|Other|OK|Info|||")]
+        // generated again from the page: Dynamic takes the page's texts, Controls and Customs stay
+        [InlineData("Spanish&generate=1", "Users|Other|OK|Info|Lista de usuarios|Hola|")]
         public void PageIsTranslatedFromTheFileOfItsCulture(string pszCulture, string pszExpected)
         {
             m_oHost.WriteLanguageFile("roles.aspx.Spanish.xml",
