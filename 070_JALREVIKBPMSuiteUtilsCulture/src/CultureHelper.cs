@@ -249,9 +249,10 @@ namespace JALREVIK.BPMSuite.Utils.Culture
 
                     foreach (string szSection in new string[] { "Controls", "Customs" })
                     {
-                        if (oOldDom.SelectSingleNode("/Culture/" + szSection) != null)
+                        XmlNode oOldSection = oOldDom.SelectSingleNode("/Culture/" + szSection);
+                        if (oOldSection != null)
                         {
-                            m_oDom.SelectSingleNode("/Culture").ReplaceChild(m_oDom.ImportNode(oOldDom.SelectSingleNode("/Culture/" + szSection), true), m_oDom.SelectSingleNode("/Culture/" + szSection));
+                            m_oDom.SelectSingleNode("/Culture").ReplaceChild(m_oDom.ImportNode(oOldSection, true), m_oDom.SelectSingleNode("/Culture/" + szSection));
                         }
                     }
                 }
