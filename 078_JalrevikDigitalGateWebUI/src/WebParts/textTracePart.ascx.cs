@@ -1268,12 +1268,12 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
         {
             string szTime = string.Empty;
 
-            if (pTimeSpan.Days > 0)
+            if (pTimeSpan.Days != 0)
             {
                 szTime = pTimeSpan.Days.ToString() + " " + GetLocalResourceObject("zDays").ToString() + " ";
             }
 
-            if (pTimeSpan.Hours > 0)
+            if (pTimeSpan.Hours != 0)
             {
                 szTime = szTime + pTimeSpan.Hours.ToString() + " " + GetLocalResourceObject("zHours").ToString() + " ";
             }

@@ -597,17 +597,18 @@ namespace Enterprise.Tests.DigitalGate
         }
 
         // Job 5, the text trace: a due activity whose definition has no due node (ActivityDueGetOneNode gives no body)
-        // is shown without its due information.
+        // is shown without its due information; finished 2 days and 3 hours before its due time, it shows the whole difference.
         [Fact]
         public void TheTextTraceShowsADueActivityWithoutDueDefinition()
         {
             string szPrf = "TP" + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
             int iPngId = ProcessRows(szPrf);
             Services.PdgsService.Exec("Jalrevik", "UPDATE BprInstSubProActivity SET ISPADue = 1, DueLog = @p1 WHERE InsId = @p0", iPngId + 1,
-                Utf16("<DueLog><DueTime><DateValue>46083</DateValue><TimeValue>5</TimeValue></DueTime></DueLog>"));
+                Utf16("<DueLog><DueTime><DateValue>46085</DateValue><TimeValue>875</TimeValue></DueTime></DueLog>"));
             string szTrace = Raw(TraceWrapper(new LoginBrowser(), "cntTextTraceWrapper.aspx", szPrf, iPngId, ""));
             Assert.StartsWith("HTTP/1.1 200 ", szTrace);
             Assert.Contains(">Approve<", szTrace);
+            Assert.Contains(">&#160;-2 d&#237;as -3 horas 0 minutos<", szTrace);
         }
 
         // Job 8, language: the language page lists the user's languages; choosing one switches the portal to it.
