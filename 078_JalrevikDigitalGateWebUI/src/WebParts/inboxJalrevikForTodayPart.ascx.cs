@@ -92,7 +92,8 @@ namespace Jalrevik.DigitalGate.Web.UI.WebParts
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Request.Params[3].Contains("btn004") || Request.Params[3].Contains("btn005"))
+            string szEventTarget = Request.Form["__EVENTTARGET"] ?? string.Empty;
+            if (szEventTarget.Contains("btn004") || szEventTarget.Contains("btn005"))
             {
                 return;
             }
