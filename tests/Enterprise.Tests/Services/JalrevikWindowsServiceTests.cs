@@ -59,7 +59,7 @@ namespace Enterprise.Tests.Services
         {
             string id = Guid.NewGuid().ToString();
             string file = "/tmp/h161-robot-" + id + ".txt";
-            RunRobot(id, "WriteLog \"" + file + "\", \"robot ran\"", () => Count("rbt_commands", id) == "0" && File.Exists(file));
+            RunRobot(id, "WriteLog \"" + file + "\", \"robot ran\"", () => Count("rbt_commands", id) == "0" && File.Exists(file) && File.ReadAllText(file).Length > 0);
             Assert.Equal("0", Count("rbt_commands", id));
             Assert.Equal("robot ran", File.ReadAllText(file).Trim());
             File.Delete(file);
